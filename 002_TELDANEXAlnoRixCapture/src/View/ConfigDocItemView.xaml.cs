@@ -1,0 +1,62 @@
+using System;
+using System.Windows.Controls;
+using System.Windows.Input;
+using TELDANEX.AlnoRix.Capture.Model;
+using TELDANEX.AlnoRix.Capture.ViewModel;
+
+namespace TELDANEX.AlnoRix.Capture.View
+{
+    /// <summary>
+    /// ConfigDocItemView.xaml
+    /// </summary>
+    public partial class ConfigDocItemView : UserControl
+    {
+        public ConfigDocItemView()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// ConfigDocItem_MouseEnter
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void ConfigDocItem_MouseEnter(object sender, MouseEventArgs e)
+        {
+            try
+            {
+                ((ConfigDocItemViewModel)this.DataContext).FunctionPanelVisbility = System.Windows.Visibility.Visible;
+                ((ConfigDocItemViewModel)this.DataContext).EditBtnVisbility = System.Windows.Visibility.Visible;
+                // The hover background is a shared brush, so every item highlights with the same
+                // color.
+                PanelBorder.Background = GlobalVariablesModel.m_brushItemBackground;              
+                
+            }
+            catch (Exception ex)
+            {
+                Proc.Interface.Utilities.LoggerPSC.Default.Error(string.Format("Failed to ConfigDocItem_MouseEnter.ErrorCode:{0}", ex.Message));
+            }
+                        
+        }
+
+        /// <summary>
+        /// ConfigDocItem_MouseLeave
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void ConfigDocItem_MouseLeave(object sender, MouseEventArgs e)
+        {
+            try
+            {
+                ((ConfigDocItemViewModel)this.DataContext).FunctionPanelVisbility = System.Windows.Visibility.Hidden;
+                ((ConfigDocItemViewModel)this.DataContext).EditBtnVisbility = System.Windows.Visibility.Hidden;
+                PanelBorder.Background = GlobalVariablesModel.m_brushInfoBarWhite;             
+                
+            }
+            catch (Exception ex)
+            {
+                Proc.Interface.Utilities.LoggerPSC.Default.Error(string.Format("Failed to ConfigDocItem_MouseLeave.ErrorCode:{0}", ex.Message));
+            }
+        }
+    }
+}

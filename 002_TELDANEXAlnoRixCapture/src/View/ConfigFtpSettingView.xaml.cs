@@ -1,0 +1,109 @@
+using TELDANEX.AlnoRix.Capture.Data;
+using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
+using System;
+using System.Security.Cryptography;
+using System.Text.RegularExpressions;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using TELDANEX.AlnoRix.Capture.Util;
+
+namespace TELDANEX.AlnoRix.Capture.View
+{
+    public partial class ConfigFtpSettingView
+    {
+        private bool isNeedRestoreText;
+        private String oldNum = "1";
+
+        public ConfigFtpSettingView(Proc.Interface.Bean.Ftp ftpSettings)
+        {
+            InitializeComponent();
+            this.DataContext = new ViewModel.ConfigFtpSettingViewModel(ftpSettings);
+            VM.view = this;
+        }
+
+        public ViewModel.ConfigFtpSettingViewModel VM
+        {
+            get { return DataContext as ViewModel.ConfigFtpSettingViewModel; }
+        }
+
+        /// <summary>
+        /// Text is put back through the dispatcher at Input priority because setting Text inside
+        /// TextChanged raises this handler again during the current change. The deferred write runs
+        /// after the edit has finished.
+        /// </summary>
+        private void NumberTextBox_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            TextBox text = sender as TextBox;
+            long i = 0;
+            // TextBoxNumber_Error sets this flag. The next change is then replaced by oldNum,
+            // whatever was typed.
+            if (isNeedRestoreText)
+            {
+                isNeedRestoreText = false;
+                Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Input, new Action(() =>
+                {
+                    text.Text = oldNum;
+
+                }));
+                return;
+            }
+
+            // Empty text, non-digits and values outside the long range all revert to the last
+            // accepted text.
+            if (!long.TryParse(text.Text, out i))
+            {
+                Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Input, new Action(() =>
+                {
+                    text.Text = oldNum;
+
+                }));
+                return;
+            }
+
+            // Only text that parses is remembered, so oldNum is always a long-parsable string or
+            // "1".
+            oldNum = text.Text;
+        }
+
+        /// <summary>
+        /// Acts only when IntValidationRule has flagged a failure. The flag is cleared at the end
+        /// so each failure is handled once.
+        /// </summary>
+        private void TextBoxNumber_Error(object sender, ValidationErrorEventArgs e)
+        {
+            if (IntValidationRule.IsNumberValidWrong)
+            {
+                TextBox text = sender as TextBox;
+
+                // Empty or "0" error content restores "1".
+                if (String.IsNullOrEmpty(e.Error.ErrorContent.ToString()) || e.Error.ErrorContent.Equals("0"))
+                {
+                    isNeedRestoreText = true;
+                    oldNum = "1";
+                }
+                else
+                {
+                    long i = 0;
+                    if (long.TryParse(text.Text.ToString(), out i))
+                    {
+                        isNeedRestoreText = true;
+                        oldNum = text.Text;
+                    }
+                }
+
+                IntValidationRule.IsNumberValidWrong = false;
+            }
+        }
+
+        private void WindowLoaded(object sender, RoutedEventArgs ex)
+        {
+            VM.confView = Util.Utilities.SearchParentItem<ConfigDestinatoinSettingView>(this);
+
+            if (VM.confView != null)
+            {
+                VM.confView.VM.SubViewNum = (int)DestinationSettingNum.FtpSetting;
+            }
+        }
+    }
+}

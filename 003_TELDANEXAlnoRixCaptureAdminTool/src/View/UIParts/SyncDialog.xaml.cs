@@ -1,0 +1,50 @@
+using System.Windows;
+
+namespace TELDANEX.AlnoRix.Capture.AdminTool.View.UIParts
+{
+    /// <summary>
+    /// SyncDialog.xaml の相互作用ロジック
+    /// </summary>
+    public partial class SyncDialog : Window
+    {
+        /// <summary>
+        /// Polls the Complete flag on the UI thread, so another thread only has to set the flag and
+        /// the dialog closes itself.
+        /// </summary>
+        System.Windows.Threading.DispatcherTimer timer;
+
+        public bool Complete { get; set; }
+        public bool result { get; set; }
+
+        public SyncDialog()
+        {
+            InitializeComponent();
+        }
+
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            // Both flags are reset on every load, so a result set before the dialog was shown is
+            // discarded.
+            Complete = false;
+            result = true;
+
+            timer = new System.Windows.Threading.DispatcherTimer();
+            // Completion is noticed within about 50 milliseconds of Complete being set.
+            timer.Interval = System.TimeSpan.FromMilliseconds(50);
+            timer.Tick += timer_Tick;
+            timer.Start();
+        }
+
+        private void timer_Tick(object sender, System.EventArgs e)
+        {
+            if (Complete)
+            {
+                timer.Stop();
+
+                // Setting DialogResult closes a dialog opened with ShowDialog and hands back the
+                // result.
+                DialogResult = result;
+            }
+        }
+    }
+}

@@ -1,0 +1,115 @@
+using System.Runtime.Serialization;
+using System.ServiceModel;
+
+namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
+{
+    /// <summary>
+    /// Holder for the product, purpose, license and usage enums shared over the service; the class
+    /// itself carries no data members.
+    /// </summary>
+    [DataContract]
+    public class PSCLicense
+    {
+        /// <summary>
+        /// Product type
+        /// </summary>
+        [DataContract]
+        public enum PSCProductType
+        {
+            /// <summary>
+            /// Data contract enums serialize by member name, so renaming a member breaks clients
+            /// built against the old name.
+            /// </summary>
+            [EnumMember]
+            Basic,
+            [EnumMember]
+            FcpaBasic,
+            [EnumMember]
+            FcpaPro
+        }
+
+        /// <summary>
+        /// Members without an explicit Value are sent by their name, so reordering them does not
+        /// change the wire form.
+        /// </summary>
+        [DataContract]
+        public enum ProductPurpose
+        {
+            [EnumMember]
+            ForBasic,
+            [EnumMember]
+            ForFcpa
+        }
+
+        /// <summary>
+        /// License types
+        /// </summary>
+        [DataContract]
+        public enum LicenseTypes
+        {            
+            /// <summary>
+            /// Department type.
+            /// </summary>
+            [EnumMember]
+            DEPARTMENTAL,
+            /// <summary>
+            /// Low volume type.
+            /// </summary>
+            [EnumMember]
+            LOWVOLUME,
+            /// <summary>
+            /// Mid volume type.
+            /// </summary>
+            [EnumMember]
+            MIDVOLUME,
+            /// <summary>
+            /// Not Activated
+            /// </summary>
+            [EnumMember]
+            NOTACTIVATED,
+            /// <summary>
+            /// Station type. Machine license type
+            /// </summary>
+            [EnumMember]
+            STATION,
+            /// <summary>
+            /// Work group type.
+            /// </summary>
+            [EnumMember]
+            WORKGROUP,
+            /// <summary>
+            /// Basic. Machine license for basic.
+            /// </summary>
+            [EnumMember]
+            BASIC,
+            /// <summary>
+            /// Eval.
+            /// </summary>
+            [EnumMember]
+            EVAL
+        }
+
+        /// <summary>
+        /// The license mode
+        /// </summary>
+        [DataContract]
+        public enum UsageModes
+        {
+            /// <summary>
+            /// Unknown is the default value of this enum, so a field of this type that is never set
+            /// reads as Unknown.
+            /// </summary>
+            [EnumMember]
+            Unknown,
+            [EnumMember]
+            Demo,
+            [EnumMember]
+            Eval,
+            [EnumMember]
+            Basic,
+            [EnumMember]
+            Pro
+        }
+
+    }
+}
