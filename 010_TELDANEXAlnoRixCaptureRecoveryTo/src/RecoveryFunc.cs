@@ -43,7 +43,7 @@ namespace TELDANEX.AlnoRix.Capture.RecoveryTool
             List<string> lstJobId = new List<string>();
             List<SuspendJobBean.JOB_STATUS> listrcStatus = new List<SuspendJobBean.JOB_STATUS>();
             //Locked jobs are cleared by default.
-            listrcStatus.Add(SuspendJobBean.JOB_STATUS.Locked);
+            listrcStatus.Add(SuspendJobBean.JOB_STATUS.LOCKED);
             isAllJob = false;
             doListAllJob = false;
             // The first argument has the form "/x:value". The switch before the colon picks the
@@ -69,8 +69,8 @@ namespace TELDANEX.AlnoRix.Capture.RecoveryTool
                         {
                             // Choosing specific jobs widens the statuses that Clear resets from
                             // Locked alone to Locked, Running and Suspended.
-                            listrcStatus.Add(SuspendJobBean.JOB_STATUS.Running);
-                            listrcStatus.Add(SuspendJobBean.JOB_STATUS.Suspended);
+                            listrcStatus.Add(SuspendJobBean.JOB_STATUS.ASSIGNED);
+                            listrcStatus.Add(SuspendJobBean.JOB_STATUS.SUSPEND);
                             // For example, "/p:J1 J2 J3" yields the job IDs J1, J2 and J3.
                             returnCode = AnalyzeSpecificJobArg(spCmdLineInput[1], args, ref lstJobId);
                         }
@@ -126,9 +126,9 @@ namespace TELDANEX.AlnoRix.Capture.RecoveryTool
             foreach (SuspendJobBean bean in lstJobInfo)
             {
                 // Jobs in any other status are already finished or waiting, so they are not shown.
-                if (bean.m_JobStatus == SuspendJobBean.JOB_STATUS.Locked
-                    || bean.m_JobStatus == SuspendJobBean.JOB_STATUS.Running
-                    || bean.m_JobStatus == SuspendJobBean.JOB_STATUS.Suspended)
+                if (bean.m_JobStatus == SuspendJobBean.JOB_STATUS.LOCKED
+                    || bean.m_JobStatus == SuspendJobBean.JOB_STATUS.ASSIGNED
+                    || bean.m_JobStatus == SuspendJobBean.JOB_STATUS.SUSPEND)
                 {
                     Print(bean);
                 }
@@ -158,7 +158,7 @@ namespace TELDANEX.AlnoRix.Capture.RecoveryTool
             string name = string.Empty;
             switch (status)
             {
-                case SuspendJobBean.JOB_STATUS.Locked:
+                case SuspendJobBean.JOB_STATUS.LOCKED:
                     name = Properties.Strings.LabelStateLocked;
                     break;
                 default:
@@ -244,12 +244,12 @@ namespace TELDANEX.AlnoRix.Capture.RecoveryTool
         {
             LoggerPSC.Default.Debug(string.Format("RecoveryFunc.cs {0}:Start", MethodBase.GetCurrentMethod()));
             // Jobs with no operator recorded go back to Wait so they are picked up again.
-            SuspendJobBean.JOB_STATUS changedStatus = SuspendJobBean.JOB_STATUS.Wait;
+            SuspendJobBean.JOB_STATUS changedStatus = SuspendJobBean.JOB_STATUS.WAITING;
 
             //If there is an operator ID, the job is aborted.
             if (!string.IsNullOrEmpty(bean.m_Operator))
             {
-                changedStatus = SuspendJobBean.JOB_STATUS.Aborted;
+                changedStatus = SuspendJobBean.JOB_STATUS.EXCEPTION;
             }
 
             LoggerPSC.Default.Debug(string.Format("RecoveryFunc.cs {0}:End", MethodBase.GetCurrentMethod()));
@@ -355,9 +355,9 @@ namespace TELDANEX.AlnoRix.Capture.RecoveryTool
             // L and S.
             if (args.Length == 2)
             {
-                if (args[1].ToUpper().Contains('R')) statusLst.Add(SuspendJobBean.JOB_STATUS.Running);
-                if (args[1].ToUpper().Contains('L')) statusLst.Add(SuspendJobBean.JOB_STATUS.Locked);
-                if (args[1].ToUpper().Contains('S')) statusLst.Add(SuspendJobBean.JOB_STATUS.Suspended);
+                if (args[1].ToUpper().Contains('R')) statusLst.Add(SuspendJobBean.JOB_STATUS.ASSIGNED);
+                if (args[1].ToUpper().Contains('L')) statusLst.Add(SuspendJobBean.JOB_STATUS.LOCKED);
+                if (args[1].ToUpper().Contains('S')) statusLst.Add(SuspendJobBean.JOB_STATUS.SUSPEND);
 
                 // Each matching letter adds one status. A letter count that differs from the added
                 // count, such as "RX" or "RR", is rejected with 10056.
@@ -393,10 +393,10 @@ namespace TELDANEX.AlnoRix.Capture.RecoveryTool
                     switch (args[1].ToUpper())
                     {
                         case "A":
-                            status = SuspendJobBean.JOB_STATUS.Aborted;
+                            status = SuspendJobBean.JOB_STATUS.EXCEPTION;
                             break;
                         case "W":
-                            status = SuspendJobBean.JOB_STATUS.Wait;
+                            status = SuspendJobBean.JOB_STATUS.WAITING;
                             break;
                         default:
                             returnCode = 10059;

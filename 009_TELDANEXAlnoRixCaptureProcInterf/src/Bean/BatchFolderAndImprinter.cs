@@ -1,5 +1,4 @@
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.Kousin;
 using System.Runtime.Serialization;
 
 namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean

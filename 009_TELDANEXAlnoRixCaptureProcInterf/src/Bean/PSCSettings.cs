@@ -1,7 +1,4 @@
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Business.AlnoRixCaptureProc;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.Kousin;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.Kousin.Master;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.Serialization;

@@ -17,7 +17,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
         {
             // ISIS enables all six patch types; any other driver enables only 1, 2, 3 and T,
             // leaving 4 and 6 off.
-            if (driverType == DocumentTypeBean.DRIVER_TYPE.DRIVER_ISIS)
+            if (driverType == DocumentTypeBean.DRIVER_TYPE.ISIS)
             {
                 IsPatchcodeTypePatch1 = true;
                 IsPatchcodeTypePatch2 = true;

@@ -1,6 +1,3 @@
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Business.AlnoRixCaptureProc;
-using JobBean = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.Kousin.Job.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.Kousin.Master;
 using System.Runtime.Serialization;
 
 namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean

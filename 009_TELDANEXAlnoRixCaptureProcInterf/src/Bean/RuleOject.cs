@@ -1,5 +1,3 @@
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Business.AlnoRixCaptureProc;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.Kousin.Master;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 

@@ -666,7 +666,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Helper
         {
             if (field == null || field.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE || field.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING
                     || field.m_FieldType == DocumentTypeBean.FIELD_TYPE.OCR || field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY ||
-                    field.m_FieldType == DocumentTypeBean.FIELD_TYPE.UNKNOWN)
+                    field.m_FieldType == DocumentTypeBean.FIELD_TYPE.NONE)
             {
                 return false;
             }

@@ -367,7 +367,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                 // compression. This happens once for each such entry.
                 if (releaseSettingsInfoList[count].PixcelTypeKind == PIXEL_TYPE_KIND.AUTOCOLOR_DETECT ||
                     releaseSettingsInfoList[count].PixcelTypeKind == PIXEL_TYPE_KIND.PAPER_LENGTH_JUDGE ||
-                    switchByCodeSheetMode == SWITCH_BY_CODE_SHEET_MODE.SWITCH_BY_CODE_SHEET_NONE)
+                    switchByCodeSheetMode == SWITCH_BY_CODE_SHEET_MODE.OFF)
                 {
                     defaultFileFormat = FILE_FORMAT.TIFF;
                     defaultCompressionType = COMPRESSION_TYPE.SOFTWARE_DETERMINED;

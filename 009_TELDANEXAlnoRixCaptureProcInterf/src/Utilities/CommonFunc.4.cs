@@ -260,7 +260,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                             sbFieldName.Append(strings.strSystemString + RULE_ITEM_FLAG_PARA);
                             switch (objSelectValue.m_SystemValueType)
                             {
-                                case DocumentTypeBean.SYSTEM_VALUE_TYPE.DefaultValue:
+                                case DocumentTypeBean.SYSTEM_VALUE_TYPE.PROFILE_NAME:
                                     {
                                         sbFieldName.Append(strings.MetaDataProfileNameString);
                                         break;
@@ -551,7 +551,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                             strFieldName = "System - ";
                             switch (objSelectValue.m_SystemValueType)
                             {
-                                case DocumentTypeBean.SYSTEM_VALUE_TYPE.DefaultValue:
+                                case DocumentTypeBean.SYSTEM_VALUE_TYPE.PROFILE_NAME:
                                     {
                                         strFieldName += PROFILE_NAME;
                                         break;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean;
 
 namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
 {

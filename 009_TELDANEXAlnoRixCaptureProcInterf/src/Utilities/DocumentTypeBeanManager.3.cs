@@ -10,7 +10,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
     /// <summary>
     /// 文書情報Beanマネージャークラス
     /// </summary>
-    public class DocumentTypeBeanManager
+    public partial class DocumentTypeBeanManager
     {
         /*************************************************************************
             メソッド名　　　：C.Field情報を取得する

@@ -6,7 +6,7 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 
 namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
 {
-    public class DocumentTypeBeanManager
+    public partial class DocumentTypeBeanManager
     {
         #region 全記録方式メンバ
 

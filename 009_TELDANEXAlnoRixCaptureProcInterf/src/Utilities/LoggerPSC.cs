@@ -175,7 +175,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                                 }
                                 catch (Exception ex)
                                 {
-                                    Default.Error(ex.Message);
+                                    // The logger is not built yet here: logging through Default would come back to this method.
+                                    System.Diagnostics.Trace.TraceError(ex.Message);
                                 }
                                 break;
                             }
@@ -193,7 +194,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                                 }
                                 catch (Exception ex)
                                 {
-                                    Default.Error(ex.Message);
+                                    // The logger is not built yet here: logging through Default would come back to this method.
+                                    System.Diagnostics.Trace.TraceError(ex.Message);
                                 }
                                 break;
                             }

@@ -5,7 +5,6 @@ using System.Xml;
 
 using System.Collections.Generic;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.LogProcessing;
 using System.Threading;
 using System.Globalization;
 
@@ -1223,7 +1222,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         /// <param name="str"></param>
         /// <param name="defaultVal"></param>
         /// <returns>変換したbool型、変換失敗したら、defaultValが帰ってくる</returns>
-        public static bool GetXMLBoolVal(string str, bool defaultVal)
+        public static bool GetXMLBoolVal(string str, bool defaultVal = false)
         {
             // Parses an integer, so "0" gives false and any other integer gives true. Text such as
             // "true", or a null string, gives defaultVal.

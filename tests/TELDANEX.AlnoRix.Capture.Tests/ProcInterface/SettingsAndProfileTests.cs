@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
+using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
+using Xunit;
+
+namespace TELDANEX.AlnoRix.Capture.Tests.ProcInterface
+{
+    public class SettingsAndProfileTests : IDisposable
+    {
+        private readonly TestFolder folder = new TestFolder();
+
+        public void Dispose()
+        {
+            folder.Dispose();
+        }
+
+        [Fact]
+        public void SettingsAreSavedWithTheAdminPasswordEncodedAndReadBack()
+        {
+            folder.SaveSettings(s => s.m_strAdminPassword = "Secret-42");
+
+            string text = File.ReadAllText(Path.Combine(CommonFunc.SettingFilesDirectory, CommonFunc.SETTINGSXMLFILENAME));
+            Assert.DoesNotContain("Secret-42", text);
+            PSCSettings loaded = PSCSettingsManager.Instance.LoadPSCSettings("");
+            Assert.Equal("Secret-42", loaded.m_strAdminPassword);
+            Assert.Equal(folder.Path, loaded.m_strStorageSeverWorkFolder);
+        }
+
+        [Fact]
+        public void ProfileIsSavedAndLoadedBack()
+        {
+            PSCSettings settings = folder.SaveSettings();
+            DocumentTypeBean profile = new DocumentTypeBean(DocumentTypeBean.DRIVER_TYPE.TWAIN);
+            profile.m_strDocumentTypeName = "Invoices";
+            profile.m_strDocumentTypeXmlName = "Invoices.xml";
+
+            Assert.True(DocumentTypeBeanManager.Instance.SaveDocumentSettings(profile, CommonFunc.CONFIG_MODE.ADD, ref settings, folder.Path));
+            DocumentTypeBean loaded = DocumentTypeBeanManager.Instance.Load_DocumentTypeSettings("Invoices.xml", settings, folder.Path);
+
+            Assert.Equal("Invoices", loaded.m_strDocumentTypeName);
+        }
+
+        [Fact]
+        public void FileNameRuleIsSplitIntoItsItems()
+        {
+            bool editString = false;
+            List<RuleOject> rules = CommonFunc.GetRulesValues("img<Page Counter>_<Creation Date - yyyy-MM-dd><Editable String><Nope", true, null, "B1", ref editString);
+
+            Assert.Equal(new[] { RULES_TYPE.STRING, RULES_TYPE.PAGE_COUNTER, RULES_TYPE.STRING, RULES_TYPE.DATE, RULES_TYPE.EDIT_STRING, RULES_TYPE.STRING },
+                rules.ConvertAll(r => r.rulesType).ToArray());
+            Assert.Equal("yyyy-MM-dd", rules[3].rulesValueList[1]);
+            Assert.Equal("<Nope", rules[5].rulesValueList[0]);
+            Assert.True(editString);
+        }
+    }
+}
