@@ -36,6 +36,7 @@ namespace TELDANEX.AlnoRix.Capture.Control.Services
                     try
                     {
                         ReleaseJobInfo newJob = new ReleaseJobInfo(jobID, jobID, profileName, clientId, contrlCB);
+                        newJob.JobPriority = jobPriority;
 
                         ReleaseQueue.Instance.Enqueue(newJob);
 

@@ -738,6 +738,27 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
         }
 
         /// <summary>
+        /// The sample profiles, in the order of CommonFunc.DOCTYPE_SAMPLE_XML_LIST.
+        /// </summary>
+        public enum EnTeldanexSampleProfile
+        {
+            /// <summary>
+            /// DocTypeSample1.XML: black and white.
+            /// </summary>
+            TELDANEX_BINARY = 0,
+
+            /// <summary>
+            /// DocTypeSample2.XML: color.
+            /// </summary>
+            TELDANEX_COLOR = 1,
+
+            /// <summary>
+            /// DocTypeSample3.XML: color with automatic cropping.
+            /// </summary>
+            TELDANEX_COLORAUTOCROP = 2
+        }
+
+        /// <summary>
         /// EVENT_LOG_TYPE.
         /// </summary>
         [DataContract()]

@@ -25,7 +25,35 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
             [EnumMember]
             FcpaBasic,
             [EnumMember]
-            FcpaPro
+            FcpaPro,
+            /// <summary>
+            /// Editions the admin tool (003) tells apart when it chooses its pages
+            /// </summary>
+            [EnumMember]
+            ALNORIX_CAPTURE,
+            [EnumMember]
+            PSC_CAPTURE,
+            [EnumMember]
+            IPPIX,
+            [EnumMember]
+            MUITILITE,
+            [EnumMember]
+            AP_STANDARD,
+            [EnumMember]
+            AP_LITE,
+            [EnumMember]
+            Standard,
+            [EnumMember]
+            NETWORK,
+            [EnumMember]
+            ENTERPRISE,
+            [EnumMember]
+            DESKTOP,
+            /// <summary>
+            /// The Lite edition: the one that 002 GlobalVariablesModel.GetPSCProductType answers
+            /// </summary>
+            [EnumMember]
+            PSCLITE
         }
 
         /// <summary>

@@ -355,6 +355,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
 
         [DataMember]
         public string m_strSettingsVersion { get; set; }
+        /// <summary>
+        /// The edition (CommonFunc.RELEASE_VERSION_*) whose title the admin tool shows; not kept
+        /// in settings.xml.
+        /// </summary>
+        [DataMember]
+        public string m_ApVersion { get; set; }
         [DataMember]
         public string m_strStorageSeverAddress { get; set; }
         [DataMember]
