@@ -290,6 +290,8 @@ namespace SPLiberationLib
         /// メソッドを特定するID。
         /// </summary>
         protected string _methodId;
+        /// <summary>型ごとの列情報</summary>
+        protected FieldInfoPacketBase _fieldInfoPacket;
         #endregion メンバ変数
 
         #region 初期化
@@ -358,6 +360,7 @@ namespace SPLiberationLib
                 Boolean.TryParse(GetAttributeValue(node.Attributes[COL_HIDDEN]), out _hidden);
                 // Choice content is built only when the parsed type is Choice.
                 if (Type == ColType.Choice) _content = Choice.CreateFromXmlNode(node);
+                _fieldInfoPacket = FieldsColumnInfo.GetDataInfoPacket(node);
                 // Packets parsed from a node are server originals with no pending operation.
                 _fromServer = true;
                 _oper = Oper.None;
@@ -612,6 +615,13 @@ namespace SPLiberationLib
         public bool IsError
         {
             get { return !(_errorInfo == null); }
+        }
+        /// <summary>
+        /// 型ごとの列情報（サーバから取得した列のみ）
+        /// </summary>
+        public FieldInfoPacketBase FieldInfoPacket
+        {
+            get { return _fieldInfoPacket; }
         }
         /// <summary>
         /// メソッドを特定するID

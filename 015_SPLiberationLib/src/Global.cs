@@ -23,10 +23,10 @@ namespace SPLiberationLib
         public static readonly string HIDDEN_GROUP = "_Hidden";
         public static readonly string APP_FOLDER = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + @"\TELDANEX\SPLiberation\";
         /// <summary>
-        /// Resolved at type load from the entry assembly, so touching Global from a host with no
-        /// managed entry assembly throws here.
+        /// Resolved at type load from the entry assembly, or from this library when the host has no
+        /// managed entry assembly.
         /// </summary>
-        public static readonly string EXE_FOLDER = Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
+        public static readonly string EXE_FOLDER = Path.GetDirectoryName((Assembly.GetEntryAssembly() ?? typeof(Global).Assembly).Location);
         public static readonly string SERACH_PROPERTIES_SYMBOL = "SPLiberation_";
         public static readonly NameAndDisplayName ALL_FIELDS = new NameAndDisplayName("DEFAULTPROPERTIES", "全項目対象");
         public static readonly string DEFAULT_APP_LOGNAME = "app.log";

@@ -16,6 +16,19 @@ namespace SPLiberationLib
         URL,
         User,
         Others,
+        Computed,
+        Lookup,
+        MultiChoice,
+        // The names the callers use.
+        TEXT = Text,
+        NOTE = Note,
+        DATETIME = DateTime,
+        BOOLEAN = Boolean,
+        NUMBER = Number,
+        CURRENCY = Currency,
+        COMPUTED = Computed,
+        LOOKUP = Lookup,
+        MULTICHOICE = MultiChoice,
     }
 
     public abstract class FieldInfoPacketBase
@@ -822,6 +835,9 @@ namespace SPLiberationLib
                 case ColumnType.User:
                     ret = new UserColumnInfo(sub);
                     break;
+                case ColumnType.Computed:
+                case ColumnType.Lookup:
+                case ColumnType.MultiChoice:
                 case ColumnType.Others:
                     ret = new OthersColumnInfo(sub);
                     break;

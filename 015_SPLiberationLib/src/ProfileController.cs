@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 using System.IO;
 using System.Diagnostics;
 using System.Windows.Automation;
+using SPLiberationLib.Util;
 
 namespace SPLiberationLib
 {
@@ -18,6 +19,11 @@ namespace SPLiberationLib
             Manager,
             Search,
             Addons,
+            /// <summary>
+            /// The scan program and its process; they keep a site list as Manager does.
+            /// </summary>
+            PSC,
+            IMC,
         }
 
         protected Dictionary<Uri, WebServiceInfo> _wsInfoDic;
@@ -36,7 +42,7 @@ namespace SPLiberationLib
             _wsInfoDic = new Dictionary<Uri, WebServiceInfo>();
             _orderedUrlList = new List<Uri>();
 
-            if (appType == AppType.Manager)
+            if (appType == AppType.Manager || appType == AppType.PSC || appType == AppType.IMC)
             {
                 Global.userSettings = new ManagerSettings();
             }
@@ -60,7 +66,7 @@ namespace SPLiberationLib
             Clear();
 
             XmlSerializer xs = null;
-            if (_appType == AppType.Manager)
+            if (_appType == AppType.Manager || _appType == AppType.PSC || _appType == AppType.IMC)
             {
                 xs = new XmlSerializer(typeof(ManagerSettings));
             }
@@ -125,7 +131,7 @@ namespace SPLiberationLib
             }
 
             XmlSerializer xs = null;
-            if (_appType == AppType.Manager)
+            if (_appType == AppType.Manager || _appType == AppType.PSC || _appType == AppType.IMC)
             {
                 xs = new XmlSerializer(typeof(ManagerSettings));
             }

@@ -12,7 +12,11 @@ namespace SPLiberationLib {
             Uploading,
             Success,
             Cancelled,
-            Error
+            Error,
+            /// <summary>Not uploaded yet (Standby).</summary>
+            N = Standby,
+            /// <summary>Uploaded (Success).</summary>
+            OK = Success
         };
         #endregion
 
