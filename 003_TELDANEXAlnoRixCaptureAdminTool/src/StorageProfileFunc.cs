@@ -110,7 +110,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool
             {
                 IProfile client = profileProxy.CreateChannel();
                 //Create reset request message
-                RequestMessage rsqMsg = GetRequestMessage(string.Empty, RequestMessage.RequestType.ResetSampleProfile);
+                RequestMessage rsqMsg = GetRequestMessage(string.Empty, RequestMessage.RequestType.RESET_SAMPLE);
                 rsqMsg.Sample1ProfileName = Utilities.GetSampleName(0);
                 rsqMsg.Sample2ProfileName = Utilities.GetSampleName(1);
                 rsqMsg.Sample3ProileName = Utilities.GetSampleName(2);
@@ -122,7 +122,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool
             {
                 connectFailed = true;
                 LoggerPSC.Default.Error(string.Format("Failed to ResetSampleProfile.Error:{0}", ex.Message));
-                svcResult.State = FileState.Error;
+                svcResult.State = FileState.REQUEST_ERROR;
             }
             finally
             {
@@ -167,7 +167,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool
 
             IProfile client = profileProxy.CreateChannel();
             // 创建请求消息
-                RequestMessage requestMsg = GetRequestMessage(string.Empty, RequestMessage.RequestType.GetMaxDocumentProfileNumber);
+                RequestMessage requestMsg = GetRequestMessage(string.Empty, RequestMessage.RequestType.GET_MAX_PROFILE_NUM);
 
             result = client.GetMaxDocumentProfileNumber(requestMsg);
 
@@ -228,7 +228,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool
             {
                 client = profileProxy.CreateChannel();
                 //create request message
-                RequestMessage requestMsg = GetRequestMessage(string.Empty, RequestMessage.RequestType.GetDocumentProfileList);
+                RequestMessage requestMsg = GetRequestMessage(string.Empty, RequestMessage.RequestType.PROFILE_LIST);
 
                 result = client.GetDocumentProfileList(requestMsg).ToList();
                 if (NeedToDownloadIcon(result))
@@ -272,7 +272,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool
             IProfile client = profileProxy.CreateChannel();
             string[] serverFileList = client.GetProfileIconPathsList(xmlFileNameLst.ToArray()).ToArray();
             CloseChannel(client);
-            TransmissionObject transmissionObjectList = new TransmissionObject(serverFileList, string.Empty, CommonFunc.SettingFilesDirectory);
+            TransmissionObject transmissionObjectList = new TransmissionObject(serverFileList, string.Empty, CommonFunc.SettingFilesDirectory, null);
             for (int i = 0; i < transmissionObjectList.ServerFileNameList.Count && i < transmissionObjectList.LocalFileNameList.Count; ++i)
             {
                 if (!TransmissionFunc.Instance.IsExistFileOnLocal(transmissionObjectList.ServerFileNameList[i], transmissionObjectList.LocalFileNameList[i]))
@@ -336,7 +336,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool
             msg.IsAdminRole = false;	// パスワード機能を撤廃しました。
             msg.User = Environment.UserName;
             msg.IPAddress = string.Empty;
-            msg.ActionType = RequestMessage.RequestType.Idle;
+            msg.ActionType = RequestMessage.RequestType.CONNECT;
             msg.TargetName = string.Empty;
         }
 

@@ -105,6 +105,16 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.Util
         public const string LICEXEFILENAME = "LicenseUtility.exe";
 
         /// <summary>
+        /// Storage tool name (starts or stops the storage service, opens or closes its firewall)
+        /// </summary>
+        public const string STORAGETOOL_NAME = "PSCTools.exe";
+
+        /// <summary>
+        /// Help file name
+        /// </summary>
+        public const string HELPFILENAME = "PSC.chm";
+
+        /// <summary>
         /// カレントディレクトリ
         /// </summary>
         public static string CurrentDirectory = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
@@ -112,7 +122,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.Util
         /// <summary>
         /// Setting Files Directory
         /// </summary>
-        public static string SettingFilesDirectory = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\AlnoRixCaptureLite\\";
+        public static string SettingFilesDirectory = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc.SettingFilesDirectory;
 		
         /// <summary>
         /// AlnoRix IP Label of ISIS

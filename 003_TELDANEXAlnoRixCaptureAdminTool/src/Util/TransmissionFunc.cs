@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.ServiceModel;
+using System.ServiceModel.Channels;
 using System.Security.Cryptography;
 using System.Collections.Generic;
 using System.IO;
@@ -10,7 +11,6 @@ using TELDANEX.AlnoRix.Capture.Storage.Interface.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.AdminTool.Model;
-using TELDANEX.AlnoRix.Capture.AdminTool.DB;
 
 namespace TELDANEX.AlnoRix.Capture.AdminTool.Util
 {
@@ -118,7 +118,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.Util
                         else if (!this.IsExistFileOnLocal(transObj.ServerFileNameList[i], transObj.LocalFileNameList[i]))
                         {
                             TransmissionState ret = DownloadFile(work, transObj.ServerFileNameList[i], transObj.LocalFileNameList[i], transObj.Authorization);
-                            if (ret == TransmissionState.Cancel || ret == TransmissionState.UserMiss)
+                            if (ret == TransmissionState.CANCEL || ret == TransmissionState.UNEXCEPTED)
                             {
                                 e.Cancel = true;
                                 downloadEnable = false;
@@ -180,7 +180,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.Util
         /// <returns></returns>
         private TransmissionState DownloadFile(object sender, string srcFileFullName, string dstFileFullName, TransmissionAuthorization authorization)
         {
-            TransmissionState ret = TransmissionState.OK;
+            TransmissionState ret = TransmissionState.START;
             ITransmission client = this.transmissionProxy.CreateChannel();
             BackgroundWorker work = sender as BackgroundWorker;
 
@@ -193,7 +193,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.Util
 
             FileStream tmpDstStream = new FileStream(tmpDstFileFullName, FileMode.OpenOrCreate, FileAccess.Write);
 
-            TransmissionState downloadState = TransmissionState.OK;
+            TransmissionState downloadState = TransmissionState.START;
             List<byte> temp = new List<byte>();
             int tempLength = 0;
             while (true)
@@ -204,30 +204,30 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.Util
                 {
                     if (work != null && work.CancellationPending)
                     {
-                        fileTransMsg.TransmissionState = TransmissionState.Cancel;
+                        fileTransMsg.TransmissionState = TransmissionState.CANCEL;
                         break;
                     }
 
                     fileTransMsg = client.DownloadFile(srcFileFullName, downloadState, authorization,true);
 
-                    if (fileTransMsg.TransmissionState == TransmissionState.Finished || fileTransMsg.Md5Code == this.GetMd5Code(fileTransMsg.Buffer))
+                    if (fileTransMsg.TransmissionState == TransmissionState.END || fileTransMsg.Md5Code == this.GetMd5Code(fileTransMsg.Buffer))
                     {
-                        downloadState = TransmissionState.Continue;
+                        downloadState = TransmissionState.RUNNING;
                         break;
                     }
-                    else if(fileTransMsg.TransmissionState == TransmissionState.ReadError || fileTransMsg.TransmissionState == TransmissionState.UserMiss)
+                    else if(fileTransMsg.TransmissionState == TransmissionState.FILE_NOT_EXIST || fileTransMsg.TransmissionState == TransmissionState.UNEXCEPTED)
                     {
                         //サーバー側で何かエラーが出ている可能性があるのでやめます
                         break;
                     }
                     else
                     {
-                        downloadState = TransmissionState.Retry;
+                        downloadState = TransmissionState.AGAIN;
                         continue;
                     }
                 }
 
-                if (fileTransMsg.TransmissionState == TransmissionState.Finished)
+                if (fileTransMsg.TransmissionState == TransmissionState.END)
                 {
                     tmpDstStream.Write(temp.ToArray(), 0, tempLength);
                     temp.Clear();
@@ -239,10 +239,10 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.Util
                         System.IO.File.Delete(dstFileFullName);
                     }
                     System.IO.File.Move(tmpDstFileFullName, dstFileFullName);
-                    ret = TransmissionState.Finished;
+                    ret = TransmissionState.END;
                     break;
                 }
-                else if (fileTransMsg.TransmissionState == TransmissionState.ReadError || fileTransMsg.TransmissionState == TransmissionState.UserMiss || fileTransMsg.TransmissionState == TransmissionState.Cancel)
+                else if (fileTransMsg.TransmissionState == TransmissionState.FILE_NOT_EXIST || fileTransMsg.TransmissionState == TransmissionState.UNEXCEPTED || fileTransMsg.TransmissionState == TransmissionState.CANCEL)
                 {
                     LoggerPSC.Default.Error(string.Format("Download file error :{0}, {1}", Path.GetFileName(dstFileFullName), fileTransMsg.TransmissionState.ToString()));
                     tmpDstStream.Close();

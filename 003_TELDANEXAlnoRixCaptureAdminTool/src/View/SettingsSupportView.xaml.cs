@@ -1,6 +1,6 @@
 using TELDANEX.AlnoRix.Capture.AdminTool.Util;
 using TELDANEX.AlnoRix.Capture.AdminTool.ViewModel;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
 using System;
 using System.Globalization;
 using System.Windows;

@@ -71,7 +71,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
 
             // FCPA_Basic products see their own title and info panel; the other pair is collapsed
             // so only one shows.
-            if (Utilities.GetPSCProudctType() == PSCLicense.PSCProductType.FCPA_Basic)
+            if (Utilities.GetPSCProudctType() == PSCLicense.PSCProductType.FcpaBasic)
             {
                 this.UpdateSettingTitle.Visibility = Visibility.Collapsed;
                 this.FcpaBasicUpdateSettingTitle.Visibility = Visibility.Visible;

@@ -4,13 +4,10 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using TELDANEX.AlnoRix.Capture.AdminTool.Properties;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.FileOutput.TypeSetting.FileName;
 using TELDANEX.AlnoRix.Capture.AdminTool.Util;
 using TELDANEX.AlnoRix.Capture.AdminTool.ViewModel;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using Extensions = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.Extensions;
 using System.Windows.Controls.Primitives;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.Setting;
 
 namespace TELDANEX.AlnoRix.Capture.AdminTool.View
 {

@@ -4,7 +4,7 @@ using TELDANEX.AlnoRix.Capture.AdminTool.Util;
 using TELDANEX.AlnoRix.Capture.AdminTool.ViewModel;
 using System.Collections.ObjectModel;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
 using System.Windows.Data;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 

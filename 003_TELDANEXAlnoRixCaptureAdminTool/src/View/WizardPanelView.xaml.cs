@@ -8,7 +8,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using TELDANEX.AlnoRix.Capture.AdminTool.Util;
 using TELDANEX.AlnoRix.Capture.AdminTool.ViewModel;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
+using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using System.Collections.ObjectModel;
 
 namespace TELDANEX.AlnoRix.Capture.AdminTool.View

@@ -798,13 +798,13 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.ViewModel
 						{
 							switch (res.State)
 							{
-								// A connection failure state shows no message at this point.
-								case FileState.CONNECT_FAILED:
+								// The server reset the samples: no message.
+								case FileState.IDLE:
 									break;
-								case FileState.DATA_USED:
+								case FileState.BEING_USED:
 									Utilities.PSCMessageBox(Strings.MsgConfigEditUsingProfile, Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
 									break;
-								case FileState.DOCUMENT_MASTER_UP_TO:
+								case FileState.MAX_RANGE:
 									// When the read-only settings point at a local own server but
 									// the current settings no longer do, the limit is refreshed
 									// from the server, so the message shows the server's value.
