@@ -166,11 +166,6 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.Util
             bool bResult = false;
             try
             {
-                if (m_PSCSettings.m_bUsePassword && !string.Equals(m_PSCSettings.m_strAdminPassword, m_PSCSettings.m_strAdminPasswordConfirm))
-                {
-                    PSCMessageBox(Strings.MsgPasswordNotMatch, Const.MESSAGE_TYPE.ERROR, MessageBoxButton.OK);
-                    return false;
-                }
                 bResult = PSCSettingsManager.Instance.SaveSettings(m_PSCSettings, string.Empty);
             }
             catch (Exception ex)
