@@ -696,7 +696,27 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN
         /// <summary>
         /// Set and Get Job control modes setting.
         /// </summary>
-        ExtJobControlMode = 0xA038
+        ExtJobControlMode = 0xA038,
+        /// <summary>
+        /// Set and get the side the camera settings apply to (0: both, 2: back).
+        /// </summary>
+        ExtSetCameraSide = 0xA0B1,
+        /// <summary>
+        /// Set and get the assisted scan mode.
+        /// </summary>
+        ExtAssistedScanMode = 0xA0B2,
+        /// <summary>
+        /// Set to 1 to let the driver keep the source stream for after scan correction.
+        /// </summary>
+        ExtEnableAssist = 0xA0B3,
+        /// <summary>
+        /// Set and get whether the driver detects patch codes.
+        /// </summary>
+        ExtDetectPatchCode = 0xA0B4,
+        /// <summary>
+        /// Set to 1 to let the driver mark blank pages.
+        /// </summary>
+        ExtBlankPageControlEnable = 0xA0B5
         
     }
 }

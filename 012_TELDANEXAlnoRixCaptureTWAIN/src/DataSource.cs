@@ -266,18 +266,18 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN
 				Capability.SetCapability(Capabilities.Indicators, false, m_applicationId, m_sourceId, false);
 
 				// 画像データ転送方式の設定値
-				Capability.SetCapability(Capabilities.TransferType, (Int16)m_settings.TransferType, m_applicationId, m_sourceId, false);
+				Capability.SetCapability(Capabilities.IXferMech, (Int16)m_settings.TransferType, m_applicationId, m_sourceId, false);
 
 				// 圧縮形式
-				Capability.SetCapability(Capabilities.CompressionType, (Int16)m_settings.CompressionType, m_applicationId, m_sourceId, false);
+				Capability.SetCapability(Capabilities.ICompression, (Int16)m_settings.CompressionType, m_applicationId, m_sourceId, false);
 
 				// JPEG品質の設定
-				if (m_settings.FileFormatType == TwainConstants.FileFormatType.Jpeg)
+				if (m_settings.FileFormatType == TwainConstants.FileFormatType.JPEG)
 				{
 					// JPEG quality is sent only for file transfer with JPEG output.
 					if (m_settings.TransferType == TwainConstants.TransferType.File)
 					{
-						Capability.SetCapability(Capabilities.JPEGQuality, (Int16)m_settings.JpegQuality, m_applicationId, m_sourceId, false);
+						Capability.SetCapability(Capabilities.Jpegquality, (Int16)m_settings.JpegQuality, m_applicationId, m_sourceId, false);
 					}
 				}
 
@@ -2811,7 +2811,7 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN
 				// is enabled.
 				if (TwainConstants.ExtJobControlMode.PatchCode == nowDriverExtJobControlMode)
 				{
-					Capability.SetCapability(Capabilities.ExtJobControl, (Int16)0, m_applicationId, m_sourceId, false);
+					Capability.SetCapability(Capabilities.JobControl, (Int16)0, m_applicationId, m_sourceId, false);
 				}
 
 				// バーコード制御を有効

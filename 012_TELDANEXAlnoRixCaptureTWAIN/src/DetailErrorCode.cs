@@ -181,6 +181,16 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN
         /// <summary>
         /// Error when check temp folder.
         /// </summary>
-        CheckTempFolderError = 107
+        CheckTempFolderError = 107,
+
+        /// <summary>
+        /// The user cancelled the choice of the scanner.
+        /// </summary>
+        UserCancelled = 108,
+
+        /// <summary>
+        /// The scan was cancelled in the driver.
+        /// </summary>
+        ScanCancel = 109
     }
 }

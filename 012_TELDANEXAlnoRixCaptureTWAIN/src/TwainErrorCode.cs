@@ -130,6 +130,11 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN
         /// <summary>
         /// TWERROR_SCANAREA_ERROR.
         /// </summary>
-        ScanAreaError = 0x0018
+        ScanAreaError = 0x0018,
+
+        /// <summary>
+        /// The feeder ran out of paper after feeding had started.
+        /// </summary>
+        ADF_PaperEnd = 0x0019
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
-using TELDANEX.AlnoRix.Twain.TwainIF.Services;
+
 
 namespace TELDANEX.AlnoRix.Capture.TWAIN
 {
@@ -598,7 +598,7 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN
                             }
                             else
                             {
-                                    twainErrorCode = TwainErrorCode.ADF_PaperNone;
+                                    twainErrorCode = TwainErrorCode.FeedEmpty;
                             }
                             break;
 

@@ -19,7 +19,7 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN
         /// </summary>
         /// <br>Note       : </br>
         /// **************************************************************************
-        private TwainNative32()
+        protected TwainNative32()
         {
         }
 

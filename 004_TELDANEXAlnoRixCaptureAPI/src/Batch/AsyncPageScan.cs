@@ -503,7 +503,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Batch
                 && pi.Width != 0
                 && pi.Height != 0
                 && twainPi.StreamCounter == 1
-                && sepSett.SeparatorType != BatchSeparatorCommon.SEPARATOR_TYPE.NONE)
+                && sepSett.SeparatorType != ProfileSettings.SEPARATOR_TYPE.NONE)
             {
                 try
                 {

@@ -19,6 +19,8 @@ using TELDANEX.AlnoRix.Capture.API.Scan;
 using TELDANEX.AlnoRix.Capture.API.Output;
 using System.Windows;
 using TELDANEX.AlnoRix.Capture.TWAIN;
+using ASCSettings = TELDANEX.AlnoRix.Capture.API.Settings.ASCSettings;
+using ScanSettingsInfo = TELDANEX.AlnoRix.Capture.API.Settings.ScanSettingsInfo;
 using System.Reflection;
 using System.Threading;
 using System.Linq.Expressions;
@@ -77,7 +79,11 @@ namespace TELDANEX.AlnoRix.Capture.API.Batch
             /// <summary>
             /// スキャナ設定ダイアログを表示
             /// </summary>
-            SHOW_SCANNER_DIALOG
+            SHOW_SCANNER_DIALOG,
+            /// <summary>
+            /// プレビュースキャン (keeps no pages)
+            /// </summary>
+            PREVIEW_SCAN
         }
 
         /// <summary>

@@ -10,8 +10,6 @@ using System.Drawing.Imaging;
 using TELDANEX.AlnoRix.Capture.API.Image;
 using TELDANEX.AlnoRix.Capture.API.Settings.Field;
 using TELDANEX.AlnoRix.Capture.TWAIN;
-using TELDANEX.AlnoRix.Capture.TWAIN.Interop;
-using TELDANEX.AlnoRix.Capture.TWAIN.Native;
 using System.Reflection;
 
 namespace TELDANEX.AlnoRix.Capture.API.Batch
@@ -125,14 +123,14 @@ namespace TELDANEX.AlnoRix.Capture.API.Batch
             : this(twainPageInfo.ScannedFileName, sett, false, false, Constants.THUMBNAIL_FACTOR_400) {
             this.PageSide = twainPageInfo.IsFront ? PAGE_SIDE.FRONT : PAGE_SIDE.BACK;
             this.StreamCounter = twainPageInfo.StreamCounter;
-            this.PatchCodeType = twainPageInfo.PatchCode;
+            this.PatchCodeType = (PATCH_CODE)twainPageInfo.PatchCode;
             this.ActualPageNum = twainPageInfo.PageNumber.ToString();
             this.JpegQuality = (int)sett.JPEGQuality;
             // Runs after the chained constructors so the mark state comes from the scanner marks
             // and not the default NONE.
             SetMarkState(twainPageInfo.MarkList, sett.DoMarkBlankPage);
             if( sett.DoAfterScanCorrection ){
-                this.SourceStream = new ASCSourceStream( true, Path.GetFileName( twainPageInfo.SourceStreamFilePath.SourceStreamImgFilePath ), Path.GetFileName( twainPageInfo.SourceStreamFilePath.SourceStreamInfoFilePath), twainPageInfo.ASCRawDataRotation );
+                this.SourceStream = new ASCSourceStream( true, Path.GetFileName( twainPageInfo.SourceStreamFilePath.SourceStreamImgFilePath ), Path.GetFileName( twainPageInfo.SourceStreamFilePath.SourceStreamInfoFilePath), (PAGE_ORIENTATION)twainPageInfo.ASCRawDataRotation );
             }
         }
 
@@ -237,13 +235,13 @@ namespace TELDANEX.AlnoRix.Capture.API.Batch
             if (markLst != null) {
                 foreach (TwainConstants.MarkType markType in markLst) {
                     switch (markType) {
-                        case TwainConstants.MarkType.AIQC_INFO:
+                        case TwainConstants.MarkType.AIQC:
                             this.MarkState |= (int)PageInfo.MARK_STATE.AUTOIMAGE;
                             break;
-                        case TwainConstants.MarkType.MULTI_FEED_INFO:
+                        case TwainConstants.MarkType.MultiFeed:
                             this.MarkState |= (int)PageInfo.MARK_STATE.MULTIFEED;
                             break;
-                        case TwainConstants.MarkType.BLANK_PAGE:
+                        case TwainConstants.MarkType.BlankPage:
                             // A blank-page mark counts only when the profile asks for blank pages
                             // to be marked.
                             if (doMarkBlankPage) {

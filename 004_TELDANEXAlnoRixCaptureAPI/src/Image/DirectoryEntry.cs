@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
+using BitMiracle.LibTiff.Classic;
 
 namespace TELDANEX.AlnoRix.Capture.API.Image
 {
@@ -167,7 +168,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
                 len = rcnt > PageOfBytes ? PageOfBytes : (int)rcnt;
                 rd = src.Read(data, 0, len);
                 
-                if (this.tag == Define.TIFF.TAG_XRESOLUTION || this.tag == Define.TIFF.TAG_YRESOLUTION)
+                if (this.tag == (UInt16)TiffTag.XRESOLUTION || this.tag == (UInt16)TiffTag.YRESOLUTION)
                 {
                     // For resolution tags the whole 8-byte RATIONAL sits in one chunk, so rounding
                     // sees numerator and denominator together.
@@ -183,7 +184,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
 
         public void CeilingResolution(FileStream fs)
         {
-            if (this.tag == Define.TIFF.TAG_XRESOLUTION || this.tag == Define.TIFF.TAG_YRESOLUTION)
+            if (this.tag == (UInt16)TiffTag.XRESOLUTION || this.tag == (UInt16)TiffTag.YRESOLUTION)
             {
                 byte[] data = new byte[8];
                 // Rewrites the RATIONAL in place, which assumes valueOffset points at it; a
@@ -198,7 +199,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
 
         public void CeilingResolution(ref byte[] res)
         {
-            if (this.tag == Define.TIFF.TAG_XRESOLUTION || this.tag == Define.TIFF.TAG_YRESOLUTION)
+            if (this.tag == (UInt16)TiffTag.XRESOLUTION || this.tag == (UInt16)TiffTag.YRESOLUTION)
             {
                 UInt32 c = BitConverter.ToUInt32(res, 0);
                 UInt32 d = BitConverter.ToUInt32(res, 4);
@@ -228,7 +229,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
         {
             // Only the StripOffsets entry writes strip bytes; dataCnt must hold the byte counts
             // from the StripByteCounts entry, one per strip.
-            if (tag == Define.TIFF.TAG_STRIPOFFSETS)
+            if (tag == (UInt16)TiffTag.STRIPOFFSETS)
             {
                 long[] offsets = GetStripDataCountOrOffsetArray(src);
                 long[] newOffsets = new long[cnt];
@@ -269,8 +270,8 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
 
         public long[] GetStripDataCountOrOffsetArray(FileStream fs)
         {
-            if (tag == Define.TIFF.TAG_STRIPOFFSETS ||
-                tag == Define.TIFF.TAG_STRIPBYTECOUNTS)
+            if (tag == (UInt16)TiffTag.STRIPOFFSETS ||
+                tag == (UInt16)TiffTag.STRIPBYTECOUNTS)
             {
                 byte[] values = LoadValueBytes(fs);
                 long[] array = new long[cnt];

@@ -317,7 +317,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
                 using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
                 {
                     List<DirectoryEntry> dirLst = new List<DirectoryEntry>();
-                    List<ushort> tagIdLst = new List<ushort> { (ushort)TiffTagID.BITSPERSAMPLE };
+                    List<ushort> tagIdLst = new List<ushort> { (ushort)BitMiracle.LibTiff.Classic.TiffTag.BITSPERSAMPLE };
                     MultiTiffFunc.Instance.LoadMultiTiffIFD(fs, tagIdLst, ref dirLst, 0);
                     Exception error;
                     byte[] tmpValueBytes;
@@ -451,7 +451,12 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
         private void SaveBMP(string dstFileName, PageInfo.PAGE_ORIENTATION orientation, Image img)
         {
             Rotate(orientation, img);
-            img.Save(dstFileName, ImageFormat.Bmp);
+            // Written through a FileStream, so the path is resolved as every other file access
+            // resolves it (also where GDI+ is not the Windows one).
+            using (FileStream fs = new FileStream(dstFileName, FileMode.Create, FileAccess.Write))
+            {
+                img.Save(fs, ImageFormat.Bmp);
+            }
         }
 
         private void SaveJPEG(string dstFileName, PageInfo.PAGE_ORIENTATION orientation, int quality, Image img)
@@ -471,7 +476,10 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
             // values carried over from a TIFF source would otherwise be written into the JPEG
             // metadata.
             ClearJPEGPropertyItem(img, 259, 296);
-            img.Save(dstFileName, ici, myEncoderParameters);
+            using (FileStream fs = new FileStream(dstFileName, FileMode.Create, FileAccess.Write))
+            {
+                img.Save(fs, ici, myEncoderParameters);
+            }
 
             myEncoderParameters.Dispose();
         }
@@ -519,7 +527,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
 
             // The generated name is a format string; {0} receives the 1-based page number for each
             // split page.
-            string dstFileName = string.Format(@"{0}\{1}", dstFolder, CommonFunc.Instance.GetNewPageNameFormatForScan(TwainConstants.FileFormatType.Tif));
+            string dstFileName = string.Format(@"{0}\{1}", dstFolder, CommonFunc.Instance.GetNewPageNameFormatForScan(TwainConstants.FileFormatType.TIFF));
 
             //In order to split the multi page tiff, should not use File.Copy directly to read and write the image.
             using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
@@ -768,7 +776,10 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
             Rotate(orientation, tiffImage);
             EncoderParameters ep = new EncoderParameters(1);
             ep.Param[0] = new System.Drawing.Imaging.EncoderParameter(System.Drawing.Imaging.Encoder.Compression, (long)compressionScheme);
-            tiffImage.Save(dstfileName, ici, ep);
+            using (FileStream fs = new FileStream(dstfileName, FileMode.Create, FileAccess.Write))
+            {
+                tiffImage.Save(fs, ici, ep);
+            }
             ep.Dispose();
         }
 

@@ -48,8 +48,8 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
         /// </summary>
         public void CheckLibTiffVersion()
         {
-            // LibTiff.Netバージョン確認
-            if (Tiff.CheckVersion() != "245600")
+            // LibTiff.Netバージョン確認 (the digits of the assembly version the project ships, 2.4.660.0)
+            if (Tiff.AssemblyVersion.Replace(".", "") != "246600")
             {
                 // バージョン違ったら制御できない
                 throw new Exception("LibTiff.Net version is not match.");

@@ -6,6 +6,7 @@ using System.Text;
 using TELDANEX.AlnoRix.Capture.API.Util;
 using TELDANEX.AlnoRix.Capture.API.Batch;
 using TELDANEX.AlnoRix.Capture.API.Settings;
+using BitMiracle.LibTiff.Classic;
 
 namespace TELDANEX.AlnoRix.Capture.API.Image
 {
@@ -212,7 +213,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
                 }
 
                 // タグ番号279（StripByteCounts）は先頭に格納
-                if (de.Tag == (UInt16)PageInfo.TIFF_TAG.STRIP_BYTE_COUNTS && ifd.Count > 0)
+                if (de.Tag == (UInt16)TiffTag.STRIPBYTECOUNTS && ifd.Count > 0)
                 {
                     ifd.Insert(0, de);
                 }
@@ -353,13 +354,13 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
             // TIFF Write
             for (int i = 0; i < ifd.Count; i++)
             {
-                if (ifd[i].Tag == (UInt16)PageInfo.TIFF_TAG.STRIP_BYTE_COUNTS)
+                if (ifd[i].Tag == (UInt16)TiffTag.STRIPBYTECOUNTS)
                 {
                     // 処理の為取得する
                     stripOffsets = ifd[i].GetStripDataCountOrOffsetArray(src);
                 }
 
-                if (ifd[i].Tag != (UInt16)PageInfo.TIFF_TAG.STRIP_OFFSETS)
+                if (ifd[i].Tag != (UInt16)TiffTag.STRIPOFFSETS)
                 {
                     // StripDataFileOffset以外は丸々コピー
                     ifd[i].WriteOver4ByteValue(src, dst);

@@ -2,6 +2,8 @@ using TELDANEX.AlnoRix.Capture.API.Batch;
 using TELDANEX.AlnoRix.Capture.API.Settings;
 using TELDANEX.AlnoRix.Capture.API.Util;
 using TELDANEX.AlnoRix.Capture.TWAIN;
+using ASCSettings = TELDANEX.AlnoRix.Capture.API.Settings.ASCSettings;
+using ScanSettingsInfo = TELDANEX.AlnoRix.Capture.API.Settings.ScanSettingsInfo;
 using System;
 using System.ComponentModel;
 using System.Windows;

@@ -254,7 +254,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Output
                                 // Metadata text is cut to 128 bytes so a single field cannot push
                                 // the path over the length limit.
                                 FieldResult = CommonFunc.Instance.GetStringSuffix(FieldResult, true, false, true, true, false);
-                                if (fi.FieldType == MetaData.METADATA_TYPE.TEXT)
+                                if (fi.FieldType == ProfileSettings.FIELD_TYPE.BARCODEZONE)
                                 {
                                     FieldResult = CommonFunc.Instance.GetUnicodeStringByByteCount(FieldResult, 128);
                                 }
@@ -265,7 +265,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Output
                         break;
 
                     case ProfileSettings.NAME_RULE_ITEM.OUTPUT_SIDE:
-                        sb.Append(pageInfo.PageSide == PageInfo.PAGE_SIDE_TYPE.FRONT ? "F" : "B");
+                        sb.Append(pageInfo.PageSide == PageInfo.PAGE_SIDE.FRONT ? "F" : "B");
                         break;
 
                     case ProfileSettings.NAME_RULE_ITEM.SEPARATOR:

@@ -7,7 +7,6 @@ namespace TELDANEX.AlnoRix.Capture.API.Output {
     using TELDANEX.AlnoRix.Capture.API.Batch;
     using TELDANEX.AlnoRix.Capture.API.Settings;
     using TELDANEX.AlnoRix.Capture.API.Util;
-    using TELDANEX.AlnoRix.Capture.API.Util.DiskUse;
     using TELDANEX.AlnoRix.Capture.TWAIN;
 
     /// <summary>

@@ -78,29 +78,29 @@ namespace TELDANEX.AlnoRix.Capture.API.Scan
             TELDANEX.AlnoRix.Capture.API.Settings.ScanSettingsInfo info = new TELDANEX.AlnoRix.Capture.API.Settings.ScanSettingsInfo {
                 CarrierSheetValue = scanSettingsInfo.CarrierSheetValue,
                 IsDriverDivideMode = scanSettingsInfo.IsDriverDivideMode,
-                DriverContinueScanMode = scanSettingsInfo.DriverContinueScanMode,
+                DriverContinueScanMode = (TELDANEX.AlnoRix.Capture.API.Settings.ProfileSettings.ContinueScanMode) scanSettingsInfo.DriverContinueScanMode,
                 IsAddMode = scanSettingsInfo.IsAddMode,
                 DriverProfileIndex = (int) scanSettingsInfo.DriverProfile.DriverProfileIndex,
                 DriverProfileDesc = scanSettingsInfo.DriverProfile.DriverProfileDescription,
-                PaperSize = scanSettingsInfo.PaperSize,
-                PaperSupplyType = scanSettingsInfo.PaperSupplyType,
-                PaperSupplyValue = scanSettingsInfo.PaperSupplyValue
+                PaperSize = (TELDANEX.AlnoRix.Capture.API.Settings.ProfileSettings.PAPER_SIZE_KIND) scanSettingsInfo.PaperSize,
+                PaperSupplyType = (TELDANEX.AlnoRix.Capture.API.Settings.ProfileSettings.PAPER_SUPPLY_KIND) scanSettingsInfo.PaperSupplyType,
+                PaperSupplyValue = (TELDANEX.AlnoRix.Capture.API.Settings.ProfileSettings.PAPER_SUPPLY_KIND) scanSettingsInfo.PaperSupplyValue
             };
             List<TELDANEX.AlnoRix.Capture.API.Settings.PixelTypeInfo> list = new List<TELDANEX.AlnoRix.Capture.API.Settings.PixelTypeInfo>();
             foreach (TELDANEX.AlnoRix.Capture.TWAIN.PixelTypeInfo srcInfo in scanSettingsInfo.PixelTypeInfoList)
             {
                 TELDANEX.AlnoRix.Capture.API.Settings.PixelTypeInfo item = new TELDANEX.AlnoRix.Capture.API.Settings.PixelTypeInfo {
-                    PixelTypeKind = srcInfo.PixelTypeKind
+                    PixelTypeKind = (TELDANEX.AlnoRix.Capture.API.Settings.ProfileSettings.PIXEL_TYPE_KIND) srcInfo.PixelTypeKind
                 };
                 // Only the resolution kind is kept from each driver resolution object;
                 // ConvertSSIToTWAIN rebuilds the objects from those kinds.
                 foreach (TELDANEX.AlnoRix.Capture.TWAIN.PaperResolution resolution in srcInfo.PaperResolutionList)
                 {
-                    item.PaperResolutionList.Add(resolution.ResolutionKind);
+                    item.PaperResolutionList.Add((TELDANEX.AlnoRix.Capture.API.Settings.ProfileSettings.PAPER_RESOLUTION_KIND) resolution.ResolutionKind);
                 }
                 foreach (TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PixelTypeKind kind in srcInfo.PixelTypeValueList)
                 {
-                    item.PixelTypeValueList.Add(kind);
+                    item.PixelTypeValueList.Add((TELDANEX.AlnoRix.Capture.API.Settings.ProfileSettings.PIXEL_TYPE_KIND) kind);
                 }
                 list.Add(item);
             }
@@ -117,28 +117,28 @@ namespace TELDANEX.AlnoRix.Capture.API.Scan
             outSSI = new TELDANEX.AlnoRix.Capture.TWAIN.ScanSettingsInfo {
                 CarrierSheetValue = scanSettingsInfo.CarrierSheetValue,
                 IsDriverDivideMode = scanSettingsInfo.IsDriverDivideMode,
-                DriverContinueScanMode = scanSettingsInfo.DriverContinueScanMode,
+                DriverContinueScanMode = (TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.ContinueScanMode) scanSettingsInfo.DriverContinueScanMode,
                 IsAddMode = scanSettingsInfo.IsAddMode
             };
             TELDANEX.AlnoRix.Capture.TWAIN.DriverProfileItem item = new TELDANEX.AlnoRix.Capture.TWAIN.DriverProfileItem((uint) scanSettingsInfo.DriverProfileIndex, scanSettingsInfo.DriverProfileDesc);
             outSSI.DriverProfile = item;
-            outSSI.PaperSize = scanSettingsInfo.PaperSize;
-            outSSI.PaperSupplyType = scanSettingsInfo.PaperSupplyType;
-            outSSI.PaperSupplyValue = scanSettingsInfo.PaperSupplyValue;
+            outSSI.PaperSize = (TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PaperSizeKind) scanSettingsInfo.PaperSize;
+            outSSI.PaperSupplyType = (TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PaperSupplyKind) scanSettingsInfo.PaperSupplyType;
+            outSSI.PaperSupplyValue = (TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PaperSupplyKind) scanSettingsInfo.PaperSupplyValue;
             List<TELDANEX.AlnoRix.Capture.TWAIN.PixelTypeInfo> list = new List<TELDANEX.AlnoRix.Capture.TWAIN.PixelTypeInfo>();
             foreach (TELDANEX.AlnoRix.Capture.API.Settings.PixelTypeInfo srcInfo in scanSettingsInfo.PixelTypeInfoList)
             {
                 TELDANEX.AlnoRix.Capture.TWAIN.PixelTypeInfo pixelTypeInfo = new TELDANEX.AlnoRix.Capture.TWAIN.PixelTypeInfo {
-                    PixelTypeKind = srcInfo.PixelTypeKind
+                    PixelTypeKind = (TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PixelTypeKind) srcInfo.PixelTypeKind
                 };
                 foreach (TELDANEX.AlnoRix.Capture.API.Settings.ProfileSettings.PAPER_RESOLUTION_KIND resolutionKind in srcInfo.PaperResolutionList)
                 {
-                    TELDANEX.AlnoRix.Capture.TWAIN.PaperResolution resolution = new TELDANEX.AlnoRix.Capture.TWAIN.PaperResolution(resolutionKind);
+                    TELDANEX.AlnoRix.Capture.TWAIN.PaperResolution resolution = new TELDANEX.AlnoRix.Capture.TWAIN.PaperResolution((TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PaperResolutionKind) resolutionKind);
                     pixelTypeInfo.PaperResolutionList.Add(resolution);
                 }
                 foreach (TELDANEX.AlnoRix.Capture.API.Settings.ProfileSettings.PIXEL_TYPE_KIND pixelTypeKind in srcInfo.PixelTypeValueList)
                 {
-                    pixelTypeInfo.PixelTypeValueList.Add(pixelTypeKind);
+                    pixelTypeInfo.PixelTypeValueList.Add((TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PixelTypeKind) pixelTypeKind);
                 }
                 list.Add(pixelTypeInfo);
             }
@@ -361,7 +361,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Scan
             // twice together with DoMarkBlankPage.
             if (((bpSettings.DocSepSett != null) && (bpSettings.DocSepSett.SeparatorType == ProfileSettings.SEPARATOR_TYPE.BLANKPAGE)) || ((bpSettings.BatchSepSett != null) && (bpSettings.BatchSepSett.SeparatorType == ProfileSettings.SEPARATOR_TYPE.BLANKPAGE)))
             {
-                _dsm.CurrentSettings.MarkSet.Add(TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.MarkType.BLANKPAGE);
+                _dsm.CurrentSettings.MarkSet.Add(TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.MarkType.BlankPage);
             }
             if (bpSettings.DoMarkAIQC)
             {
@@ -369,11 +369,11 @@ namespace TELDANEX.AlnoRix.Capture.API.Scan
             }
             if (bpSettings.DoMarkBlankPage)
             {
-                _dsm.CurrentSettings.MarkSet.Add(TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.MarkType.BLANKPAGE);
+                _dsm.CurrentSettings.MarkSet.Add(TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.MarkType.BlankPage);
             }
             if (bpSettings.DoMarkMultifeed)
             {
-                _dsm.CurrentSettings.MarkSet.Add(TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.MarkType.MULTIFEED);
+                _dsm.CurrentSettings.MarkSet.Add(TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.MarkType.MultiFeed);
             }
         }
 
@@ -493,7 +493,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Scan
             // InitScanSettings stays.
             if (_dsm.CurrentSettings.CompressionType == TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.CompressionType.JPEG)
             {
-                _dsm.CurrentSettings.JpegQuality = bpSettings.JPEGQuality;
+                _dsm.CurrentSettings.JpegQuality = (int) bpSettings.JPEGQuality;
             }
             // The name pattern depends on the final file format, so it must be set after both
             // switches.
@@ -517,24 +517,24 @@ namespace TELDANEX.AlnoRix.Capture.API.Scan
             switch (type)
             {
                 case ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_1:
-                    return TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PatchCodeType.SCANNER_PATCH01;
+                    return TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PatchCodeType.PATCH_CODE1;
 
                 case ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_2:
-                    return TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PatchCodeType.SCANNER_PATCH02;
+                    return TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PatchCodeType.PATCH_CODE2;
 
                 case ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_3:
-                    return TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PatchCodeType.SCANNER_PATCH03;
+                    return TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PatchCodeType.PATCH_CODE3;
 
                 case ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_4:
-                    return TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PatchCodeType.SCANNER_PATCH04;
+                    return TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PatchCodeType.PATCH_CODE4;
 
                 case ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_6:
-                    return TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PatchCodeType.SCANNER_PATCH06;
+                    return TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PatchCodeType.PATCH_CODE6;
 
                 case ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_T:
-                    return TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PatchCodeType.SCANNER_PATCHT;
+                    return TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PatchCodeType.PATCH_T;
             }
-            return TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PatchCodeType.NONE;
+            return TELDANEX.AlnoRix.Capture.TWAIN.TwainConstants.PatchCodeType.None;
         }
 
         private void twainWorker_DoWork(object sender, DoWorkEventArgs e)

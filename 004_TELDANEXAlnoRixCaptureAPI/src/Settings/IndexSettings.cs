@@ -168,7 +168,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings
                             // 最初でない場合、一つ前のインデックスファイルを閉じる
                             if (pageCounter != 1)
                             {
-                                if (IndexingInfoFileType == (short)ScanningInfo.INDEX_FILE_TYPE.INDEX_XML)
+                                if (IndexingInfoFileType == (short)Const.INDEXINGINFO_FILETYPE.XML)
                                 {
                                     SaveIndexXmlFile(_xmlDoc, _xmlNode, _xmlPage, old_index);
                                 }
@@ -178,7 +178,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings
                                 }
                             }
                             // 出力先のインデックスファイルを作成
-                            if (IndexingInfoFileType == (short)ScanningInfo.INDEX_FILE_TYPE.INDEX_XML)
+                            if (IndexingInfoFileType == (short)Const.INDEXINGINFO_FILETYPE.XML)
                             {
                                 CreateIndexXmlFile(indexFilePath, pageCounter, CurrentPageInfo.StreamCounter, _xmlDoc, ref _xmlNode);
 
@@ -194,7 +194,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings
                         string userName = batchInfo.UserName;
 
                         // インデックス書き出ししていたXML文書をインデックスファイルに出力
-                        if (IndexingInfoFileType == (short)ScanningInfo.INDEX_FILE_TYPE.INDEX_XML)
+                        if (IndexingInfoFileType == (short)Const.INDEXINGINFO_FILETYPE.XML)
                         {
                             WriteIndexXmlFile(_xmlDoc, _xmlNode, _xmlPage, strScannerName, pageCounter, totalPageInDocument, pageInDocument, CurrentPageInfo, machineName, userName);
                         }
@@ -225,7 +225,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings
             }
 
             // インデックス情報を記録しているため、最後のインデックスファイルを閉じる
-            if (IndexingInfoFileType == (short)ScanningInfo.INDEX_FILE_TYPE.INDEX_XML)
+            if (IndexingInfoFileType == (short)Const.INDEXINGINFO_FILETYPE.XML)
             {
                 SaveIndexXmlFile(_xmlDoc, _xmlNode, _xmlPage, indexFilePath);
             }
@@ -247,11 +247,11 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings
             // Text files always use a tab. CSV turns an empty setting into a comma, the literal
             // two-character "\t" into a real tab, and "SPACE" into a space. Anything else is cut
             // to its first character, so ";;" becomes ";".
-            if (IndexingInfoFileType == (short)ScanningInfo.INDEX_FILE_TYPE.INDEX_TXT)
+            if (IndexingInfoFileType == (short)Const.INDEXINGINFO_FILETYPE.UNICODE_TEXT)
             {
                 ColumnDelimiter = "\t"; // Tab
             }
-            else if (IndexingInfoFileType == (short)ScanningInfo.INDEX_FILE_TYPE.INDEX_CSV)
+            else if (IndexingInfoFileType == (short)Const.INDEXINGINFO_FILETYPE.CSV)
             {
                 // Throws if ColumnDelimiter is null while the type is CSV.
                 if (ColumnDelimiter.Length == 0)
@@ -314,15 +314,15 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings
 
             switch (IndexingInfoFileType)
             {
-                case (short)ScanningInfo.INDEX_FILE_TYPE.INDEX_TXT:  // Text
+                case (short)Const.INDEXINGINFO_FILETYPE.UNICODE_TEXT:  // Text
                     indexFilePath += ".txt";        // Txt
                     break;
 
-                case (short)ScanningInfo.INDEX_FILE_TYPE.INDEX_CSV:  // Csv
+                case (short)Const.INDEXINGINFO_FILETYPE.CSV:  // Csv
                     indexFilePath += ".csv";        // Csv
                     break;
 
-                case (short)ScanningInfo.INDEX_FILE_TYPE.INDEX_XML: // XML
+                case (short)Const.INDEXINGINFO_FILETYPE.XML: // XML
                     indexFilePath += ".xml";        // Xml
                     break;
             }
@@ -518,7 +518,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings
                     break;
 
                 case INDEXINFOITEM.INDEX_MARK_USER:
-                    strOutputString = ((pageInfo.MarkState & (int)PageInfo.BITMARKINFO.BIT_MARK_USER) != 0 ? "1" : "0");
+                    strOutputString = ((pageInfo.MarkState & (int)PageInfo.MARK_STATE.USER) != 0 ? "1" : "0");
                     strXmlItem = "Mark-user";
                     break;
 
@@ -535,7 +535,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings
                     break;
 
                 case INDEXINFOITEM.INDEX_MARK_BLANKPAGE:
-                    strOutputString = ((pageInfo.MarkState & (int)PageInfo.BITMARKINFO.BIT_MARK_BLANK) != 0 ? "1" : "0");
+                    strOutputString = ((pageInfo.MarkState & (int)PageInfo.MARK_STATE.BLANKPAGE) != 0 ? "1" : "0");
                     strXmlItem = "Mark-blank page";
                     break;
                 case INDEXINFOITEM.INDEX_STR_BARCODE_SEP:           // 分割用バーコード
@@ -906,8 +906,8 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings
                                              ref Name, true);
 
                     // OCR结果输出时候需要加""符号
-                    if ((int)ScanningInfo.INDEX_FILE_TYPE.INDEX_CSV == IndexingInfoFileType ||
-                        ((int)ScanningInfo.INDEX_FILE_TYPE.INDEX_TXT == IndexingInfoFileType && 
+                    if ((int)Const.INDEXINGINFO_FILETYPE.CSV == IndexingInfoFileType ||
+                        ((int)Const.INDEXINGINFO_FILETYPE.UNICODE_TEXT == IndexingInfoFileType && 
                             (IndexInfoItemList[item] == INDEXINFOITEM.INDEX_STR_BARCODE ||          
                              IndexInfoItemList[item] == INDEXINFOITEM.INDEX_STR_ZONE_OCR ||
                              IndexInfoItemList[item] == INDEXINFOITEM.INDEX_STR_BARCODE_SEP ||          
@@ -926,7 +926,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings
 
                 byte[] writeString;
 
-                if ((int)ScanningInfo.INDEX_FILE_TYPE.INDEX_TXT == IndexingInfoFileType) 
+                if ((int)Const.INDEXINGINFO_FILETYPE.UNICODE_TEXT == IndexingInfoFileType) 
                 {
                     writeString = Encoding.Unicode.GetBytes(_indexesStr.ToString());
                 }
@@ -982,7 +982,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings
             {
                 foreach (FieldInfo field in pageInfo.FieldList)
                 {
-                    if ((int)field.FieldType == (int)FieldInfo.FIELDTYPEINFO.TYPE_BARCODE)
+                    if ((int)field.FieldType == (int)ProfileSettings.FIELD_TYPE.BARCODEZONE)
                     {
                         return field;
                     }

@@ -5,10 +5,6 @@ using System.Collections.Generic;
 using System.Windows;
 using System.IO;
 using TELDANEX.AlnoRix.Capture.API.Batch;
-using TELDANEX.AlnoRix.Capture.API.BarcodeRecognition;
-using TELDANEX.AlnoRix.Capture.API.OcrRecognition;
-using TELDANEX.AlnoRix.Capture.API.PatchCodeRecognition;
-using TELDANEX.AlnoRix.Capture.API.TextRecognition;
 using TELDANEX.AlnoRix.Capture.API.Settings.Field;
 using TELDANEX.AlnoRix.Capture.API.Settings.Separator;
 using TELDANEX.AlnoRix.Capture.API.Util;
@@ -892,7 +888,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings
             // items are skipped, so a list with no string items returns an empty string.
             foreach (var item in this.FolderNameItemList)
             {
-                if (item.RuleItem == NameRule.RuleKindLink.String)
+                if (item.RuleItem == NAME_RULE_ITEM.STRING)
                 {
                     // Each string item is expected to hold its text as the first parameter; an
                     // item with an empty parameter list throws here.

@@ -12,6 +12,7 @@ using System.Xml.Serialization;
 using TELDANEX.AlnoRix.Capture.API.Batch;
 using TELDANEX.AlnoRix.Capture.API.Settings;
 using TELDANEX.AlnoRix.Capture.TWAIN;
+using FieldInfo = System.Reflection.FieldInfo;
 
 namespace TELDANEX.AlnoRix.Capture.API.Util
 {
@@ -119,13 +120,13 @@ namespace TELDANEX.AlnoRix.Capture.API.Util
 
         /// <summary>
         /// Grants the built-in Users group full control of an existing file; a null, empty or
-        /// missing path does nothing.
+        /// missing path does nothing, and neither does a system without Windows file ACLs.
         /// </summary>
         public void SetFileAccount(string filePath)
         {
             if (!string.IsNullOrEmpty(filePath))
             {
-                if (File.Exists(filePath))
+                if (File.Exists(filePath) && Environment.OSVersion.Platform == PlatformID.Win32NT)
                 {
                     // FileInfo ctor returns a FileInfo instance even if the file doesn't exist.
                     FileInfo info = new FileInfo(filePath);

@@ -17,7 +17,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Util
     /// parameters. Instances are built only through the static GetPSCEx overloads, because every
     /// constructor is private.
     /// </summary>
-    public class PSCException : Exception
+    public partial class PSCException : Exception
     {
         /// <summary>
         /// Main error codes fall into groups by their leading digit: 1xxx for failed operations,
@@ -553,7 +553,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Util
         {
             // A user cancel is checked before the ErrorCode switch and takes priority over it,
             // whatever operation failed. It always reports ECODE_OPENSCANNER_FAILD.
-            if (twainEx.DetailErrorCode == DetailErrorCode.USERCANCELLED)
+            if (twainEx.DetailErrorCode == DetailErrorCode.UserCancelled)
             {
                 this.ErrCode = ECODE_OPENSCANNER_FAILD;
                 return;
@@ -561,31 +561,31 @@ namespace TELDANEX.AlnoRix.Capture.API.Util
 
             switch (twainEx.ErrorCode)
             {
-                case ErrorCode.CANCELED:
+                case ErrorCode.FailedCancelScan:
                     this.ErrCode = ECODE_CANCELSCAN_FAILD;
                     break;
-                case ErrorCode.AISCAN_STATUS:
+                case ErrorCode.FailedGetAssistedScanEnableFromDriver:
                     this.ErrCode = ECODE_GET_ASSISTEDSCAN_STATUS_ERROR;
                     break;
-                case ErrorCode.DRIVERPROFILE_PARAM:
-                case ErrorCode.DRIVERPROFILE_SAVE:
+                case ErrorCode.FailedGetIsOpenScanner:
+                case ErrorCode.FailedGetDataSource:
                     this.ErrCode = ECODE_OPENSCANNER_FAILD;   // ドライババージョンによってエラーが出るので、共通エラーにする
                     break;
-                case ErrorCode.GET_SETTINGFILELIST:
+                case ErrorCode.FailedGetDriverProfileList:
                     this.ErrCode = ECODE_GET_SETTINGFILELIST_FAILD;
                     break;
-                case ErrorCode.GET_SCANNERLIST:
+                case ErrorCode.FailedGetSannerNameList:
                     this.ErrCode = ECODE_GETSCANNERLIST_FAILD;
                     break;
-                case ErrorCode.GET_SCANSETTING:
+                case ErrorCode.FailedGetScanSettingsInfo:
                     this.ErrCode = ECODE_GET_SCANSETTINGS_INFO_ERROR;
                     break;
-                case ErrorCode.GET_SELECTEDSETTINGFILE:
+                case ErrorCode.FailedGetSelectedDriverProfile:
                     this.ErrCode = ECODE_GET_SELECTEDSETTINGFILE_FAILD;
                     break;
-                case ErrorCode.SET_SCANSETTING:
+                case ErrorCode.FailedSetScanSettingsInfo:
                     this.ErrCode = ECODE_SET_SCANSETTINGS_INFO_ERROR;
-                    if(twainEx.DetailErrorCode ==  DetailErrorCode.PARAM_SENSOR_INVALID)
+                    if(twainEx.DetailErrorCode ==  DetailErrorCode.SaveDriverProfileUnsupport)
                     {
                         // 125 is the numeric value of DRIVER_PROFILE_SAVE_UNSUPPORT in
                         // ERROR_DETAIL_CODE.
@@ -597,13 +597,13 @@ namespace TELDANEX.AlnoRix.Capture.API.Util
                         this.DetailErrCode = 124;   // それ以外は【ドライバプロファイル書き出しに失敗】
                     }
                     break;
-                case ErrorCode.SET_SELECTEDSETTINGFILE:
+                case ErrorCode.FailedSetSelectedDriverProfile:
                     this.ErrCode = ECODE_SET_SELECTEDSETTINGFILE_FAILD;
                     break;
-                case ErrorCode.SHOWUI:
+                case ErrorCode.FailedShowScannerSettingsDialog:
                     this.ErrCode = ECODE_SHOWSCANNERSETTINGDIALOG_FAILD;
                     break;
-                case ErrorCode.SCAN:
+                case ErrorCode.FailedScan:
                     this.SetScanErrorcode(twainEx, scanMode, sett);
                     break;
                 default:
@@ -625,7 +625,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Util
 
             // A scan cancelled in the driver reports the mode's "failed" code, not its "cancel"
             // code. The cancel code is used only when the scanner does not exist, further below.
-            if (twainEx.DetailErrorCode == DetailErrorCode.SCANCANCEL)
+            if (twainEx.DetailErrorCode == DetailErrorCode.ScanCancel)
             {
                 this.ErrCode = scanFailed;
                 return;
@@ -633,23 +633,23 @@ namespace TELDANEX.AlnoRix.Capture.API.Util
 
             switch (twainEx.DetailErrorCode)
             {
-                case DetailErrorCode.AIQC_NOT_SUPPORT:
+                case DetailErrorCode.AIQCMultiFeedMarkForAutoSelectedScannerCheckError:
                     this.ErrCode = ECODE_AIQC_INVALID;
                     break;
-                case DetailErrorCode.AIQC_DRIVER_SET:
+                case DetailErrorCode.CheckAIQCSettingsError:
                     this.ErrCode = ECODE_AIQC_DRIVER_SET;
                     break;
-                case DetailErrorCode.MULTIFEED_DRIVER_SET:
+                case DetailErrorCode.CheckMultiFeedSettingsError:
                     this.ErrCode = ECODE_MULTIFEED_DRIVER_SET;
                     break;
-                case DetailErrorCode.ONE_PAGE_RESOLUTION_ERROR:
+                case DetailErrorCode.CheckResolutionError:
                     this.ErrCode = ECODE_ONE_PAGE_RESOLUTION_ERROR;
                     break;
                 default:
-                    // This runs before the SCANNERNOEXIST test so that DetailErrCode is set, to
+                    // This runs before the Cancel test so that DetailErrCode is set, to
                     // 15, even on that branch.
                     bool isSetted = this.SetDetailScanError(twainEx, scanError, sett);
-                    if (twainEx.TwainErrorCode == TwainErrorCode.SCANNERNOEXIST)
+                    if (twainEx.TwainErrorCode == TwainErrorCode.Cancel)
                     {
                         // A missing scanner reports the mode's cancel code. When nothing could be
                         // matched, the result falls back to ECODE_OPENSCANNER_FAILD.
@@ -676,49 +676,49 @@ namespace TELDANEX.AlnoRix.Capture.API.Util
             bool isSet = true;
             switch (twainEx.TwainErrorCode)
             {
-                case TwainErrorCode.DEVICEOUTOFPAPER:
+                case TwainErrorCode.FeedEmpty:
                     // Each literal equals an ERROR_DETAIL_CODE value. For example, 2 is
                     // SCAN_FEEDEREMPTY, 15 is SCAN_TWAIN_CANCELLED, 18 is SCAN_ALLBLANKSKIP and 1
                     // is SCAN_JAM.
                     this.DetailErrCode = 2;
                     break;
-                case TwainErrorCode.DEVICECOVEROPEN:
+                case TwainErrorCode.OpenedADFCover:
                     this.DetailErrCode = 3;
                     break;
-                case TwainErrorCode.LAMPERR:
+                case TwainErrorCode.RunDownSystem:
                     this.DetailErrCode = 5;
                     break;
-                case TwainErrorCode.SOFTWAREERR:
+                case TwainErrorCode.ScannerNotReady:
                     this.DetailErrCode = 6;
                     break;
-                case TwainErrorCode.DEVICENOMEMORY:
+                case TwainErrorCode.LowMemory:
                     this.DetailErrCode = 7;
                     break;
-                case TwainErrorCode.SELECTEDDEVICEBUSY:
+                case TwainErrorCode.DiskFull:
                     this.DetailErrCode = 9;
                     break;
-                case TwainErrorCode.DEVICEMULTIFEED:
+                case TwainErrorCode.MultiFeed:
                     this.DetailErrCode = 10;
                     break;
-                case TwainErrorCode.ENDORSERPRINTHEADERROR:
+                case TwainErrorCode.EndorserPrintHeadCheck:
                     this.DetailErrCode = 11;
                     break;
-                case TwainErrorCode.SCANNERNOEXIST:
+                case TwainErrorCode.Cancel:
                     this.DetailErrCode = 15;
                     break;
-                case TwainErrorCode.DEVICESKEW:
+                case TwainErrorCode.AbnormalHardware:
                     this.DetailErrCode = 17;
                     break;
-                case TwainErrorCode.IMAGERANGEERROR:
+                case TwainErrorCode.AllBlankPageSkip:
                     this.DetailErrCode = 18;
                     break;
-                case TwainErrorCode.CAPSETFAILURE:
+                case TwainErrorCode.ScanDetectErrorSkew:
                     this.DetailErrCode = 20;
                     break;
-                case TwainErrorCode.IMAGERANGEDETECTOFF:
+                case TwainErrorCode.ScanAreaError:
                     this.DetailErrCode = 21;
                     break;
-                case TwainErrorCode.PRETMG01:
+                case TwainErrorCode.JAM:
                     this.DetailErrCode = 1;
                     break;
                 default:
@@ -733,7 +733,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Util
 
                 switch (twainEx.DetailErrorCode)
                 {
-                    case DetailErrorCode.BLANK:
+                    case DetailErrorCode.CheckBlankPageSettingsError:
                         // Order decides between overlapping settings: blank-page marking (114)
                         // comes first, then job separation (116), then batch separation (115).
                         // When none applies, the result is SCAN_OTHER, 32767. sett must be
@@ -758,26 +758,26 @@ namespace TELDANEX.AlnoRix.Capture.API.Util
                         }
                         break;
 
-                    case DetailErrorCode.DRIVERPROFILE_UNSUPPORTED:
+                    case DetailErrorCode.ASCCheckAssistantScanFromScanSettingsError:
                         // 117 to 120 are the ERRCODE_ASC_ members. Getting and setting ASC data
                         // both report 118, which is ERRCODE_ASC_RAWDATA_GET.
                         this.DetailErrCode = 117;
                         break;
-                    case DetailErrorCode.GET_ASC_DATA:
-                    case DetailErrorCode.SET_ASC_DATA:
+                    case DetailErrorCode.GetSourceStreamFromDriverError:
+                    case DetailErrorCode.WriteSourceStreamToDriverError:
                         this.DetailErrCode = 118;
                         break;
-                    case DetailErrorCode.PARAM_ADF_ERROR:
-                    case DetailErrorCode.PARAM_PAPER_ERROR:
-                    case DetailErrorCode.PARAM_SENSOR_INVALID:
+                    case DetailErrorCode.SetScannerInfoToDriverError:
+                    case DetailErrorCode.SetReprocessModeError:
+                    case DetailErrorCode.SaveDriverProfileUnsupport:
                         this.DetailErrCode = 119;
                         break;
-                    case DetailErrorCode.DRIVERPROFILE_PARAM:
-                    case DetailErrorCode.DRIVERPROFILE_SAVE:
+                    case DetailErrorCode.GetSourceStreamFromFileError:
+                    case DetailErrorCode.ASCCheckSRGBError:
                         this.DetailErrCode = 120;
                         break;
 
-                    case DetailErrorCode.PARAM_SKEW_DETECT_LEVEL:
+                    case DetailErrorCode.CheckTempFolderError:
                         // 50 is the numeric value of MAKE_FOLDER in ERROR_DETAIL_CODE.
                         this.DetailErrCode = 50;
                         break;

@@ -5,6 +5,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings.Field {
     using TELDANEX.AlnoRix.Capture.API.Settings.Detect;
     using TELDANEX.AlnoRix.Capture.API.Util;
     using TELDANEX.AlnoRix.Capture.TWAIN;
+    using FieldInfo = TELDANEX.AlnoRix.Capture.API.Batch.FieldInfo;
 
     public class BarcodeFieldSettings : FieldSettings {
 

@@ -204,7 +204,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings.Separator
 
             // Only the driver's patch result is checked. Any patch type other than NOT_DETECT
             // counts as a separator, whether or not it is listed in DetectPatchCodeType.
-            if (twainPageInfo.PatchCode != TwainConstants.PatchCodeType.NOT_DETECT)
+            if (twainPageInfo.PatchCode != TwainConstants.PatchCodeType.None)
             {
                 isSeparator = true;
                 // A TWAIN patch value that has no mapping becomes NONE, but the page is still
@@ -290,7 +290,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings.Separator
 
             // The page is a separator when the driver marked it BLANK at least once; more than one
             // BLANK mark gives the same result.
-            if (twainPageInfo.MarkList.IndexOf(TwainConstants.MarkType.BLANK) > -1)
+            if (twainPageInfo.MarkList.IndexOf(TwainConstants.MarkType.BlankPage) > -1)
             {
                 isSeparator = true;
                 newSep = new SeparatorInfo();
