@@ -4,12 +4,14 @@ using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
+using CommonFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 using DotCMIS;
 using DotCMIS.Client;
 using DotCMIS.Client.Impl;
 using DotCMIS.Data;
 using DotCMIS.Data.Impl;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
+using FieldInfo = TELDANEX.AlnoRix.Capture.API.Batch.FieldInfo;
 using TELDANEX.AlnoRix.Capture.API.Batch;
 using TELDANEX.AlnoRix.Capture.API.Util;
 using DotCMIS.Enums;
@@ -112,6 +114,37 @@ namespace TELDANEX.AlnoRix.Capture.Proc
                 LoggerPSC.Default.Error(string.Format("Failed to Init.Error:{0}", ex.Message));
                 return false;
             }
+        }
+        #endregion
+
+        #region GetProperties
+
+        /// <summary>
+        /// The properties of the library's documents: those of the first document found in the
+        /// library (its root folder first, then its folders), or an empty list when it holds none.
+        /// Init must have succeeded first.
+        /// </summary>
+        /// <returns></returns>
+        public IList<IProperty> GetProperties()
+        {
+            Queue<IFolder> folders = new Queue<IFolder>();
+            folders.Enqueue(session.GetRootFolder());
+            while (folders.Count > 0)
+            {
+                foreach (ICmisObject o in folders.Dequeue().GetChildren())
+                {
+                    IDocument document = o as IDocument;
+                    if (document != null)
+                    {
+                        return document.Properties;
+                    }
+                    if (o is IFolder)
+                    {
+                        folders.Enqueue((IFolder)o);
+                    }
+                }
+            }
+            return new List<IProperty>();
         }
         #endregion
 

@@ -6,6 +6,7 @@ using System.Net;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.API.Util;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
+using CommonFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 
 namespace TELDANEX.AlnoRix.Capture.Proc
 {

@@ -12,13 +12,11 @@ using TELDANEX.AlnoRix.Capture.API.Scan;
 using TELDANEX.AlnoRix.Capture.API.Batch;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
-using TELDANEX.AlnoRix.Capture.Proc.Properties;
 using TELDANEX.AlnoRix.Capture.Proc.Services;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Windows.Threading;
 using System.Windows.Interop;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Const;
 
 namespace TELDANEX.AlnoRix.Capture.Proc
 {

@@ -13,10 +13,10 @@ using TELDANEX.AlnoRix.Capture.API.Util;
 using System.Drawing.Imaging;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
+using CommonFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 using System.Globalization;
 using TELDANEX.AlnoRix.Capture;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
 using TELDANEX.AlnoRix.Capture.API.Batch;
 using PageInfo = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo;
 using PixelTypeInfo = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PixelTypeInfo;
@@ -54,7 +54,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
 			FieldSettings fieldSettings = null;
-			if (srcField.m_FieldType == DocumentTypeBean.FIELD_TYPE.TYPE_BARCODE)
+			if (srcField.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE)
 			{
 				fieldSettings = ProcFunc.SetBarCodeFieldSetting(srcField);
 			}
@@ -78,14 +78,14 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			TELDANEX.AlnoRix.Capture.API.Batch.PageInfo.PAGE_SIDE page_SIDE;
 			switch (pageSide)
 			{
-			case PageInfo.PAGE_SIDE.SIDE_FRONT:
-				page_SIDE = TELDANEX.AlnoRix.Capture.API.Batch.PageInfo.PAGE_SIDE.SIDE_FRONT;
+			case PageInfo.PAGE_SIDE.FRONT_SIDE:
+				page_SIDE = TELDANEX.AlnoRix.Capture.API.Batch.PageInfo.PAGE_SIDE.FRONT;
 				break;
-			case PageInfo.PAGE_SIDE.SIDE_BACK:
-				page_SIDE = TELDANEX.AlnoRix.Capture.API.Batch.PageInfo.PAGE_SIDE.SIDE_BACK;
+			case PageInfo.PAGE_SIDE.BACK_SIDE:
+				page_SIDE = TELDANEX.AlnoRix.Capture.API.Batch.PageInfo.PAGE_SIDE.BACK;
 				break;
 			default:
-				page_SIDE = TELDANEX.AlnoRix.Capture.API.Batch.PageInfo.PAGE_SIDE.SIDE_FRONT;
+				page_SIDE = TELDANEX.AlnoRix.Capture.API.Batch.PageInfo.PAGE_SIDE.FRONT;
 				break;
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
@@ -120,29 +120,29 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			ProfileSettings.PIXEL_TYPE_KIND result;
 			switch (pixelTypeKind)
 			{
-			case DocumentTypeBean.PIXEL_TYPE_KIND.BLACK_WHITE:
-				result = ProfileSettings.PIXEL_TYPE_KIND.BLACK_WHITE;
+			case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
+				result = ProfileSettings.PIXEL_TYPE_KIND.BIN;
 				break;
-			case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY_SCALE:
-				result = ProfileSettings.PIXEL_TYPE_KIND.GRAY_SCALE;
+			case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
+				result = ProfileSettings.PIXEL_TYPE_KIND.GRAY8;
 				break;
-			case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR:
-				result = ProfileSettings.PIXEL_TYPE_KIND.COLOR;
+			case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
+				result = ProfileSettings.PIXEL_TYPE_KIND.COLOR24;
 				break;
-			case DocumentTypeBean.PIXEL_TYPE_KIND.AUTO_BLACK_WHITE:
-				result = ProfileSettings.PIXEL_TYPE_KIND.AUTO_BLACK_WHITE;
+			case DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT:
+				result = ProfileSettings.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT;
 				break;
-			case DocumentTypeBean.PIXEL_TYPE_KIND.INTELLIGENT_SEPARATOR:
-				result = ProfileSettings.PIXEL_TYPE_KIND.INTELLIGENT_SEPARATOR;
+			case DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE:
+				result = ProfileSettings.PIXEL_TYPE_KIND.MULTI_IMAGE;
 				break;
-			case DocumentTypeBean.PIXEL_TYPE_KIND.AUTO_COLOR:
-				result = ProfileSettings.PIXEL_TYPE_KIND.AUTO_COLOR;
+			case DocumentTypeBean.PIXEL_TYPE_KIND.PAPER_LENGTH_JUDGE:
+				result = ProfileSettings.PIXEL_TYPE_KIND.PAPER_LENGTH_JUDGE;
 				break;
-			case DocumentTypeBean.PIXEL_TYPE_KIND.INTELLIGENT_AREA:
-				result = ProfileSettings.PIXEL_TYPE_KIND.INTELLIGENT_AREA;
+			case DocumentTypeBean.PIXEL_TYPE_KIND.SWITCH_BY_CODE_SHEET:
+				result = ProfileSettings.PIXEL_TYPE_KIND.SWITCH_BY_CODE_SHEET;
 				break;
 			default:
-				result = ProfileSettings.PIXEL_TYPE_KIND.BLACK_WHITE;
+				result = ProfileSettings.PIXEL_TYPE_KIND.BIN;
 				break;
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
@@ -180,14 +180,14 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			ProfileSettings.FILE_PROCESS_TYPE result;
 			switch (processType)
 			{
-			case DocumentTypeBean.FILE_PROCESS_TYPE.PROESS_FILE:
-				result = ProfileSettings.FILE_PROCESS_TYPE.PROESS_FILE;
+			case DocumentTypeBean.FILE_PROCESS_TYPE.ADD:
+				result = ProfileSettings.FILE_PROCESS_TYPE.ADD;
 				break;
-			case DocumentTypeBean.FILE_PROCESS_TYPE.DISTRIBUTE:
-				result = ProfileSettings.FILE_PROCESS_TYPE.DISTRIBUTE;
+			case DocumentTypeBean.FILE_PROCESS_TYPE.INSERT:
+				result = ProfileSettings.FILE_PROCESS_TYPE.INSERT;
 				break;
-			case DocumentTypeBean.FILE_PROCESS_TYPE.AGG_PROCESS_FILE:
-				result = ProfileSettings.FILE_PROCESS_TYPE.AGG_PROCESS_FILE;
+			case DocumentTypeBean.FILE_PROCESS_TYPE.DOCUMENT_ADD:
+				result = ProfileSettings.FILE_PROCESS_TYPE.DOCUMENT_ADD;
 				break;
 			default:
 				throw new ArgumentOutOfRangeException();
@@ -211,50 +211,50 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			List<object> rulesValueList = ruleObject.rulesValueList;
 			switch (rulesType)
 			{
-			case RULES_TYPE.TYPE_PROFILE:
-				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.PROFILE;
+			case RULES_TYPE.PROFILE_NAME:
+				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.PROFILE_NAME;
 				if (rulesValueList != null && rulesValueList.Count > 0)
 				{
 					DocumentTypeBean documentTypeBean = (DocumentTypeBean)rulesValueList[0];
 					nameRuleItem.ParaList.Add(documentTypeBean.m_strDocumentTypeName);
 				}
 				break;
-			case RULES_TYPE.TYPE_FREE_TEXT:
-				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.FREE_TEXT;
+			case RULES_TYPE.STRING:
+				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING;
 				if (rulesValueList != null && rulesValueList.Count > 0)
 				{
 					nameRuleItem.ParaList.Add(rulesValueList[0]);
 				}
 				break;
-			case RULES_TYPE.TYPE_USER_NAME:
-				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.LOGIN_NAME;
+			case RULES_TYPE.USER_NAME:
+				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.USER_NAME;
 				break;
-			case RULES_TYPE.TYPE_COMPUTER:
-				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.COMPUTER_NAME;
+			case RULES_TYPE.STATION_NAME:
+				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.STATION_NAME;
 				break;
-			case RULES_TYPE.TYPE_ENVIRONMENT:
+			case RULES_TYPE.ENVIRONMENT_VALUE:
 				if (!(bool)rulesValueList[0])
 				{
-					nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.USER_ENVIRONMENT_VAR;
+					nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.USER_ENVIRONMENT_VALUE;
 					nameRuleItem.ParaList.Add((string)rulesValueList[1]);
 				}
 				else
 				{
-					nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.COMMON_ENVIRONMENT_VAR;
+					nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.SYS_ENVIRONMENT_VALUE;
 					nameRuleItem.ParaList.Add((string)rulesValueList[1]);
 				}
 				break;
-			case RULES_TYPE.TYPE_DATE:
+			case RULES_TYPE.DATE:
 			{
 				bool flag = (bool)rulesValueList[0];
 				if (flag)
 				{
-					nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_FORMAT_YEAR_DAY;
+					nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_YYDDD;
 					nameRuleItem.ParaList.Add((int)rulesValueList[1]);
 				}
 				else if ("System format".Equals((string)rulesValueList[1]))
 				{
-					nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_FORMAT_SYSTEM;
+					nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_SYS;
 				}
 				else
 				{
@@ -263,50 +263,50 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 					switch ((int)rulesValueList[2])
 					{
 					case 0:
-						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_FORMAT_YEAR;
+						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_YYYYMMDD;
 						break;
 					case 1:
-						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_FORMAT_MONTH;
+						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_MMDDYYYY;
 						break;
 					case 2:
-						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_FORMAT_DAY;
+						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_DDMMYYYY;
 						break;
 					case 3:
-						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_FORMAT_HOUR;
+						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_DD;
 						break;
 					case 4:
-						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_FORMAT_MINUTE;
+						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_MM;
 						break;
 					case 5:
-						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_FORMAT_SECOUND;
+						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_YY;
 						break;
 					case 6:
-						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_FORMAT_MILLISECOUND;
+						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_YYYY;
 						break;
 					case 7:
-						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_FORMAT_YEAR_DAY;
+						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_YYDDD;
 						break;
 					}
 					nameRuleItem.ParaList.Add(rulesValueList[1]);
 				}
 				break;
 			}
-			case RULES_TYPE.TYPE_LINE_FEED:
-				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.NEW_LINE;
+			case RULES_TYPE.TIME:
+				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.TIME_HHMMSS_24;
 				nameRuleItem.ParaList.Add(rulesValueList[0]);
 				break;
-			case RULES_TYPE.TYPE_FIELD:
-				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.FIELD;
+			case RULES_TYPE.META_DATA:
+				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.META_DATA;
 				nameRuleItem.ParaList.Add((string)rulesValueList[0]);
 				break;
-			case RULES_TYPE.RULES_TYPE_FOLDER_SELECTED_BY_OCR:
-				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.OCR;
+			case RULES_TYPE.SEPARATOR:
+				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.SEPARATOR;
 				break;
-			case RULES_TYPE.RULES_TYPE_INCREMENT_CONTINUOUS_BY_LOT:
-				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.INCREMENT_CONTINUOUS_BY_LOT;
+			case RULES_TYPE.PAGE_COUNTER:
+				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.PAGE_COUNTER;
 				break;
-			case RULES_TYPE.RULES_TYPE_INCREMENT_LOTS_IN_A_FOLDER:
-				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.INCREMENT_CONTINUOUS_BY_LOTS_IN_A_FOLDER;
+			case RULES_TYPE.DOCUMENT_COUNTER:
+				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DOCUMENT_COUNTER;
 				break;
 			// These two types are handled by their raw numeric values, each mapped to a raw
 			// NAME_RULE_ITEM value. Renumbering either enum breaks the pairing silently.
@@ -316,15 +316,15 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			case (RULES_TYPE)12:
 				nameRuleItem.RuleItem = (ProfileSettings.NAME_RULE_ITEM)19;
 				break;
-			case RULES_TYPE.RULES_TYPE_CONDITION:
-				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.FOLDER_SELECTED_BY_CONDITION;
+			case RULES_TYPE.SKIP:
+				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.FOLDER_SEPARATOR;
 				nameRuleItem.ParaList.Add((string)rulesValueList[0]);
 				break;
-			case RULES_TYPE.RULES_TYPE_DOC_TYPE:
+			case RULES_TYPE.MULTI_OUTPUT_NUMBER:
 				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.PROFILE_NAME;
 				break;
-			case RULES_TYPE.RULES_TYPE_BATCH_NO:
-				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.BATCH_NUMBER;
+			case RULES_TYPE.BATCH_NAME:
+				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.BATCH_NAME;
 				break;
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
@@ -354,29 +354,29 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			DocumentTypeBean.PIXEL_TYPE_KIND result;
 			switch (pixelTypeKind)
 			{
-			case ProfileSettings.PIXEL_TYPE_KIND.BLACK_WHITE:
-				result = DocumentTypeBean.PIXEL_TYPE_KIND.BLACK_WHITE;
+			case ProfileSettings.PIXEL_TYPE_KIND.BIN:
+				result = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
 				break;
-			case ProfileSettings.PIXEL_TYPE_KIND.GRAY_SCALE:
-				result = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY_SCALE;
+			case ProfileSettings.PIXEL_TYPE_KIND.GRAY8:
+				result = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8;
 				break;
-			case ProfileSettings.PIXEL_TYPE_KIND.COLOR:
-				result = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR;
+			case ProfileSettings.PIXEL_TYPE_KIND.COLOR24:
+				result = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24;
 				break;
-			case ProfileSettings.PIXEL_TYPE_KIND.AUTO_BLACK_WHITE:
-				result = DocumentTypeBean.PIXEL_TYPE_KIND.AUTO_BLACK_WHITE;
+			case ProfileSettings.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT:
+				result = DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT;
 				break;
-			case ProfileSettings.PIXEL_TYPE_KIND.INTELLIGENT_SEPARATOR:
-				result = DocumentTypeBean.PIXEL_TYPE_KIND.INTELLIGENT_SEPARATOR;
+			case ProfileSettings.PIXEL_TYPE_KIND.MULTI_IMAGE:
+				result = DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE;
 				break;
-			case ProfileSettings.PIXEL_TYPE_KIND.AUTO_COLOR:
-				result = DocumentTypeBean.PIXEL_TYPE_KIND.AUTO_COLOR;
+			case ProfileSettings.PIXEL_TYPE_KIND.PAPER_LENGTH_JUDGE:
+				result = DocumentTypeBean.PIXEL_TYPE_KIND.PAPER_LENGTH_JUDGE;
 				break;
-			case ProfileSettings.PIXEL_TYPE_KIND.INTELLIGENT_AREA:
-				result = DocumentTypeBean.PIXEL_TYPE_KIND.INTELLIGENT_AREA;
+			case ProfileSettings.PIXEL_TYPE_KIND.SWITCH_BY_CODE_SHEET:
+				result = DocumentTypeBean.PIXEL_TYPE_KIND.SWITCH_BY_CODE_SHEET;
 				break;
 			default:
-				result = DocumentTypeBean.PIXEL_TYPE_KIND.BLACK_WHITE;
+				result = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
 				break;
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
@@ -433,17 +433,17 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 				SeparatorIndex = pageInfo.DocSepIndex + 1,
 				MarkState = pageInfo.MarkState,
 				StreamCount = pageInfo.StreamCounter,
-				PageSide = pageInfo.PageSide,
+				PageSide = ProcFunc.ConvertPageSideToCapture(pageInfo.PageSide),
 				Width = pageInfo.Width,
 				Height = pageInfo.Height,
 				ResolutionX = pageInfo.ResolutionX,
 				ResolutionY = pageInfo.ResolutionY,
 				BitCount = pageInfo.BitCount,
-				Orientation = pageInfo.Orientation,
+				Orientation = ProcFunc.ConvertOrientationToCapture(pageInfo.Orientation),
 				TempFilePath = pageInfo.TempFileFullPath,
 				TempThumbnailFilePath = pageInfo.TempThumbnailFileFullPath,
 				BatchSeparatorIndex = pageInfo.BatchSepIndex + 1,
-				Filter = pageInfo.Filter,
+				Filter = (PageInfo.FILTER_KIND)pageInfo.Filter,
 				Filtered = pageInfo.Filtered
 			};
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
@@ -482,7 +482,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		public static PageInfo.PAGE_SIDE ConvertPageSideToCapture(TELDANEX.AlnoRix.Capture.API.Batch.PageInfo.PAGE_SIDE pageSide)
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
-			PageInfo.PAGE_SIDE result = (pageSide != TELDANEX.AlnoRix.Capture.API.Batch.PageInfo.PAGE_SIDE.SIDE_FRONT) ? PageInfo.PAGE_SIDE.SIDE_BACK : PageInfo.PAGE_SIDE.SIDE_FRONT;
+			PageInfo.PAGE_SIDE result = (pageSide != TELDANEX.AlnoRix.Capture.API.Batch.PageInfo.PAGE_SIDE.FRONT) ? PageInfo.PAGE_SIDE.BACK_SIDE : PageInfo.PAGE_SIDE.FRONT_SIDE;
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
 			return result;
 		}
@@ -537,8 +537,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			indexSettings.IndexingInfoFileType = (short)documentTypeBean.OutPutIndexInfo.m_IndexInfoFileType;
 			switch (documentTypeBean.DestinationSettings.m_ReleaseTo)
 			{
-			case DocumentTypeBean.LINKING_TYPE.DISTRIBUTE_TYPE_WITHOUT_FOLDER_CREATION:
-			case DocumentTypeBean.LINKING_TYPE.DISTRIBUTE_TYPE_EXCEPT_MOVE_WITHOUT_FOLDER_CREATION:
+			case DocumentTypeBean.LINKING_TYPE.MAIL:
+			case DocumentTypeBean.LINKING_TYPE.PRINT:
 				indexSettings.DoIndexingInfoOverwrite = false;
 				break;
 			default:
@@ -553,7 +553,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			{
 				indexSettings.ColumnDelimiter = documentTypeBean.OutPutIndexInfo.m_strIndexInfoCSVSeparator;
 			}
-			bool isFolderPathEmptyOutput = documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.DISTRIBUTE_TYPE_WITHOUT_FOLDER_CREATION || documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.DISTRIBUTE_TYPE_EXCEPT_MOVE_WITHOUT_FOLDER_CREATION || documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.CEATE_IMAGE_FOLDER_AND_EACH_PAGE_AS_IMAGE_FILES_IN_FOLDER;
+			bool isFolderPathEmptyOutput = documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.MAIL || documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.PRINT || documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.PRINT;
 			indexSettings.IsFolderPathEmptyOutput = isFolderPathEmptyOutput;
 			indexSettings.IndexingInfoBatchName = strBatchName;
 			batchProfile.IndexSett = indexSettings;
@@ -583,7 +583,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		/// target replaces an earlier one. Only barcode and patch code can merge. The ignore flags
 		/// clear either result at the end.
 		/// </summary>
-		public static void SetBatchProfileSeparation(DocumentTypeBean documentTypeBean, ProfileSettings batchProfile, bool ignoreDoc, bool ignoreBatch)
+		public static void SetBatchProfileSeparation(DocumentTypeBean documentTypeBean, ProfileSettings batchProfile, bool ignoreDoc = false, bool ignoreBatch = false)
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
 			// Never set to true, so every "!flag" check below always passes.
@@ -642,7 +642,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			if (patchCodeSeparator != null)
 			{
 				PatchCodeSepSettings patchCodeSepSettings = new PatchCodeSepSettings();
-				if (batchProfile.DriverType == ProfileSettings.DRIVER_TYPE.AlnoRixNX)
+				if (batchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN)
 				{
 					patchCodeSepSettings.DoDriverDetect = true;
 				}
@@ -847,7 +847,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 					pSCProcException.ErrorCode = 10060;
 				}
 			}
-			ERROR_DETAIL_CODE detailErrorCode = ERROR_DETAIL_CODE.NONE;
+			ERROR_DETAIL_CODE detailErrorCode = ERROR_DETAIL_CODE.NON;
 			// Unknown detail codes become NONE instead of an undefined enum value.
 			if (Enum.IsDefined(typeof(ERROR_DETAIL_CODE), ex.DetailErrCode))
 			{
@@ -1036,7 +1036,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 							// for intelligent area in auto code-sheet mode. Slot 2 is used only
 							// when that entry has three output kinds.
 							documentTypeBean.DestinationSettings.m_FolderAndSchemaSettingList[0].m_bUseOutputFolder = true;
-							if (pixelTypeInfo.PixelTypeKind == ProfileSettings.PIXEL_TYPE_KIND.INTELLIGENT_SEPARATOR || (pixelTypeInfo.PixelTypeKind == ProfileSettings.PIXEL_TYPE_KIND.INTELLIGENT_AREA && documentTypeBean.m_SwitchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTO))
+							if (pixelTypeInfo.PixelTypeKind == ProfileSettings.PIXEL_TYPE_KIND.MULTI_IMAGE || (pixelTypeInfo.PixelTypeKind == ProfileSettings.PIXEL_TYPE_KIND.SWITCH_BY_CODE_SHEET && documentTypeBean.m_SwitchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE))
 							{
 								documentTypeBean.DestinationSettings.m_FolderAndSchemaSettingList[1].m_bUseOutputFolder = true;
 								if (pixelTypeInfo.PixelTypeValueList.Count == 3)
@@ -1077,32 +1077,32 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			ProfileSettings.PAPER_SUPPLY_KIND paperSupplyType = scansettingsinfo.PaperSupplyType;
 			switch (paperSupplyType)
 			{
-			case ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_AUTO:
-			case ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_FEEDER:
-			case ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_AUTO_FEEDER:
-				documentTypeBean.m_PaperSupply = DocumentTypeBean.PAPER_SUPPLY.AutoFeed;
+			case ProfileSettings.PAPER_SUPPLY_KIND.AUTO:
+			case ProfileSettings.PAPER_SUPPLY_KIND.ADF:
+			case ProfileSettings.PAPER_SUPPLY_KIND.ADF_BACKSIDE:
+				documentTypeBean.m_PaperSupply = DocumentTypeBean.PAPER_SUPPLY.SIMPLEX;
 				break;
-			case ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_MANUAL:
-				documentTypeBean.m_PaperSupply = DocumentTypeBean.PAPER_SUPPLY.ManualFeed;
+			case ProfileSettings.PAPER_SUPPLY_KIND.DUPLEX:
+				documentTypeBean.m_PaperSupply = DocumentTypeBean.PAPER_SUPPLY.DUPLEX;
 				break;
-			case ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_F2_AUTO:
-				documentTypeBean.m_PaperSupply = DocumentTypeBean.PAPER_SUPPLY.None;
+			case ProfileSettings.PAPER_SUPPLY_KIND.NONE:
+				documentTypeBean.m_PaperSupply = DocumentTypeBean.PAPER_SUPPLY.DRIVER;
 				break;
 			default:
-				documentTypeBean.m_PaperSupply = DocumentTypeBean.PAPER_SUPPLY.None;
+				documentTypeBean.m_PaperSupply = DocumentTypeBean.PAPER_SUPPLY.DRIVER;
 				break;
 			}
 			// The F2 auto feed does not update continuous-scan mode, so the profile keeps its own
 			// value. GetScanSettingsInfoFromParams applies the same rule in reverse.
-			if (paperSupplyType != ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_F2_AUTO)
+			if (paperSupplyType != ProfileSettings.PAPER_SUPPLY_KIND.NONE)
 			{
-				documentTypeBean.m_DriverContinueScan = scansettingsinfo.DriverContinueScanMode;
+				documentTypeBean.m_DriverContinueScan = (DocumentTypeBean.CONTINUE_SCAN_MODE)scansettingsinfo.DriverContinueScanMode;
 			}
 			// Single-sheet, single-page and card-slot feeds have no selectable size, so the UI
 			// shows None. The reverse conversion sends usStandardSize for these.
-			if (paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_MANUAL_1_SHEET || paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_MANUAL_1_PAGE || paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_CARD_SLOT)
+			if (paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.CARRIERSHEET_SPREAD || paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.CARRIERSHEET_SINGLECLIPPING || paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.CARRIERSHEET_DUPLEXCLIPPING)
 			{
-				documentTypeBean.m_PaperSize = DocumentTypeBean.PAPER_SIZE.None;
+				documentTypeBean.m_PaperSize = DocumentTypeBean.PAPER_SIZE.DRIVER;
 			}
 			else
 			{
@@ -1110,44 +1110,44 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			}
 			if (scansettingsinfo.PixelTypeInfoList.Count > 1)
 			{
-				documentTypeBean.m_ColorMode = DocumentTypeBean.COLOR_MODE.None;
-				documentTypeBean.m_Resolution = DocumentTypeBean.RESOLUTION_TYPE.None;
+				documentTypeBean.m_ColorMode = DocumentTypeBean.COLOR_MODE.DRIVER;
+				documentTypeBean.m_Resolution = DocumentTypeBean.RESOLUTION_TYPE.DRIVER;
 			}
 			else
 			{
 				ProfileSettings.PIXEL_TYPE_KIND pixelTypeKind = scansettingsinfo.PixelTypeInfoList[0].PixelTypeKind;
 				switch (pixelTypeKind)
 				{
-				case ProfileSettings.PIXEL_TYPE_KIND.BLACK_WHITE:
-					documentTypeBean.m_ColorMode = DocumentTypeBean.COLOR_MODE.BlackAndWhite;
+				case ProfileSettings.PIXEL_TYPE_KIND.BIN:
+					documentTypeBean.m_ColorMode = DocumentTypeBean.COLOR_MODE.BIN;
 					documentTypeBean.m_Resolution = ProcFunc.ConvertPapeResolutionToCapture(scansettingsinfo.PixelTypeInfoList[0].PaperResolutionList[0]);
 					break;
-				case ProfileSettings.PIXEL_TYPE_KIND.GRAY_SCALE:
-					documentTypeBean.m_ColorMode = DocumentTypeBean.COLOR_MODE.Gray256;
+				case ProfileSettings.PIXEL_TYPE_KIND.GRAY8:
+					documentTypeBean.m_ColorMode = DocumentTypeBean.COLOR_MODE.GRAY8;
 					documentTypeBean.m_Resolution = ProcFunc.ConvertPapeResolutionToCapture(scansettingsinfo.PixelTypeInfoList[0].PaperResolutionList[0]);
 					break;
-				case ProfileSettings.PIXEL_TYPE_KIND.COLOR:
-					documentTypeBean.m_ColorMode = DocumentTypeBean.COLOR_MODE.Color;
+				case ProfileSettings.PIXEL_TYPE_KIND.COLOR24:
+					documentTypeBean.m_ColorMode = DocumentTypeBean.COLOR_MODE.COLOR24;
 					documentTypeBean.m_Resolution = ProcFunc.ConvertPapeResolutionToCapture(scansettingsinfo.PixelTypeInfoList[0].PaperResolutionList[0]);
 					break;
-				case ProfileSettings.PIXEL_TYPE_KIND.AUTO_BLACK_WHITE:
+				case ProfileSettings.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT:
 					// Only a [B/W, COLOR] pair counts as the simple auto mode. Fewer than two
 					// values throws.
-					if (scansettingsinfo.PixelTypeInfoList[0].PixelTypeValueList[0] == ProfileSettings.PIXEL_TYPE_KIND.BLACK_WHITE && scansettingsinfo.PixelTypeInfoList[0].PixelTypeValueList[1] == ProfileSettings.PIXEL_TYPE_KIND.COLOR)
+					if (scansettingsinfo.PixelTypeInfoList[0].PixelTypeValueList[0] == ProfileSettings.PIXEL_TYPE_KIND.BIN && scansettingsinfo.PixelTypeInfoList[0].PixelTypeValueList[1] == ProfileSettings.PIXEL_TYPE_KIND.COLOR24)
 					{
-						documentTypeBean.m_ColorMode = DocumentTypeBean.COLOR_MODE.AutoBlackAndWhite;
+						documentTypeBean.m_ColorMode = DocumentTypeBean.COLOR_MODE.AUTO_COLOR_DETECT;
 					}
 					else
 					{
-						documentTypeBean.m_ColorMode = DocumentTypeBean.COLOR_MODE.None;
+						documentTypeBean.m_ColorMode = DocumentTypeBean.COLOR_MODE.DRIVER;
 					}
-					documentTypeBean.m_Resolution = DocumentTypeBean.RESOLUTION_TYPE.None;
+					documentTypeBean.m_Resolution = DocumentTypeBean.RESOLUTION_TYPE.DRIVER;
 					break;
-				case ProfileSettings.PIXEL_TYPE_KIND.INTELLIGENT_SEPARATOR:
-				case ProfileSettings.PIXEL_TYPE_KIND.INTELLIGENT_AREA:
-				case ProfileSettings.PIXEL_TYPE_KIND.AUTO_COLOR:
-					documentTypeBean.m_ColorMode = DocumentTypeBean.COLOR_MODE.None;
-					documentTypeBean.m_Resolution = DocumentTypeBean.RESOLUTION_TYPE.None;
+				case ProfileSettings.PIXEL_TYPE_KIND.MULTI_IMAGE:
+				case ProfileSettings.PIXEL_TYPE_KIND.SWITCH_BY_CODE_SHEET:
+				case ProfileSettings.PIXEL_TYPE_KIND.PAPER_LENGTH_JUDGE:
+					documentTypeBean.m_ColorMode = DocumentTypeBean.COLOR_MODE.DRIVER;
+					documentTypeBean.m_Resolution = DocumentTypeBean.RESOLUTION_TYPE.DRIVER;
 					break;
 				}
 			}
@@ -1164,9 +1164,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
 			ScanSettingsInfo scanSettingsInfo = new ScanSettingsInfo();
-			if (currentScansettingsinfo.PaperSupplyType != ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_F2_AUTO)
+			if (currentScansettingsinfo.PaperSupplyType != ProfileSettings.PAPER_SUPPLY_KIND.NONE)
 			{
-				scanSettingsInfo.DriverContinueScanMode = documentTypeBean.m_DriverContinueScan;
+				scanSettingsInfo.DriverContinueScanMode = (ProfileSettings.ContinueScanMode)documentTypeBean.m_DriverContinueScan;
 			}
 			else
 			{
@@ -1174,12 +1174,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			}
 			switch (documentTypeBean.m_PaperSupply)
 			{
-			case DocumentTypeBean.PAPER_SUPPLY.AutoFeed:
+			case DocumentTypeBean.PAPER_SUPPLY.SIMPLEX:
 			{
 				ProfileSettings.PAPER_SUPPLY_KIND paperSupplyType = currentScansettingsinfo.PaperSupplyType;
-				if (paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_MANUAL || paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_F2_AUTO)
+				if (paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.DUPLEX || paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.NONE)
 				{
-					scanSettingsInfo.PaperSupplyType = ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_AUTO;
+					scanSettingsInfo.PaperSupplyType = ProfileSettings.PAPER_SUPPLY_KIND.AUTO;
 				}
 				else
 				{
@@ -1187,12 +1187,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 				}
 				break;
 			}
-			case DocumentTypeBean.PAPER_SUPPLY.ManualFeed:
+			case DocumentTypeBean.PAPER_SUPPLY.DUPLEX:
 			{
 				ProfileSettings.PAPER_SUPPLY_KIND paperSupplyType = currentScansettingsinfo.PaperSupplyType;
-				if (paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_AUTO || paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_FEEDER || paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_AUTO_FEEDER || paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_F2_AUTO)
+				if (paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.AUTO || paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.ADF || paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.ADF_BACKSIDE || paperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.NONE)
 				{
-					scanSettingsInfo.PaperSupplyType = ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_MANUAL;
+					scanSettingsInfo.PaperSupplyType = ProfileSettings.PAPER_SUPPLY_KIND.DUPLEX;
 				}
 				else
 				{
@@ -1207,21 +1207,21 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 				scanSettingsInfo.PaperSupplyValue = currentScansettingsinfo.PaperSupplyValue;
 				break;
 			}
-			if (currentScansettingsinfo.PaperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_MANUAL_1_SHEET || currentScansettingsinfo.PaperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_MANUAL_1_PAGE || currentScansettingsinfo.PaperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.PAPERSUPPLY_CARD_SLOT)
+			if (currentScansettingsinfo.PaperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.CARRIERSHEET_SPREAD || currentScansettingsinfo.PaperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.CARRIERSHEET_SINGLECLIPPING || currentScansettingsinfo.PaperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.CARRIERSHEET_DUPLEXCLIPPING)
 			{
-				scanSettingsInfo.PaperSize = ProfileSettings.PAPER_SIZE_KIND.usStandardSize;
+				scanSettingsInfo.PaperSize = ProfileSettings.PAPER_SIZE_KIND.OTHER;
 			}
 			else
 			{
 				scanSettingsInfo.PaperSize = ProcFunc.ConvertPaperSizeKindToAPI(documentTypeBean.m_PaperSize);
 			}
-			if (documentTypeBean.m_ColorMode == DocumentTypeBean.COLOR_MODE.None)
+			if (documentTypeBean.m_ColorMode == DocumentTypeBean.COLOR_MODE.DRIVER)
 			{
 				// The list is shared with the current settings object, so the resolution loop
 				// below changes that object too.
 				scanSettingsInfo.PixelTypeInfoList = currentScansettingsinfo.PixelTypeInfoList;
-				ProfileSettings.PAPER_RESOLUTION_KIND paperResolutionKind = ProfileSettings.PAPER_RESOLUTION_KIND.ANY_CAPABILITY;
-				if (documentTypeBean.m_Resolution != DocumentTypeBean.RESOLUTION_TYPE.None)
+				ProfileSettings.PAPER_RESOLUTION_KIND paperResolutionKind = ProfileSettings.PAPER_RESOLUTION_KIND.RESOLUTION_OTHER;
+				if (documentTypeBean.m_Resolution != DocumentTypeBean.RESOLUTION_TYPE.DRIVER)
 				{
 					paperResolutionKind = ProcFunc.ConvertPapeResolutionToAPI(documentTypeBean.m_Resolution);
 				}
@@ -1236,11 +1236,11 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			else
 			{
 				TELDANEX.AlnoRix.Capture.API.Settings.PixelTypeInfo pixelTypeInfo = new TELDANEX.AlnoRix.Capture.API.Settings.PixelTypeInfo();
-				if (documentTypeBean.m_ColorMode == DocumentTypeBean.COLOR_MODE.AutoBlackAndWhite)
+				if (documentTypeBean.m_ColorMode == DocumentTypeBean.COLOR_MODE.AUTO_COLOR_DETECT)
 				{
-					pixelTypeInfo.PixelTypeKind = ProfileSettings.PIXEL_TYPE_KIND.AUTO_BLACK_WHITE;
-					pixelTypeInfo.PixelTypeValueList.Add(ProfileSettings.PIXEL_TYPE_KIND.BLACK_WHITE);
-					pixelTypeInfo.PixelTypeValueList.Add(ProfileSettings.PIXEL_TYPE_KIND.COLOR);
+					pixelTypeInfo.PixelTypeKind = ProfileSettings.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT;
+					pixelTypeInfo.PixelTypeValueList.Add(ProfileSettings.PIXEL_TYPE_KIND.BIN);
+					pixelTypeInfo.PixelTypeValueList.Add(ProfileSettings.PIXEL_TYPE_KIND.COLOR24);
 					// Auto B/W needs one resolution for each of its two output kinds.
 					pixelTypeInfo.PaperResolutionList.Add(ProcFunc.ConvertPapeResolutionToAPI(documentTypeBean.m_Resolution));
 					pixelTypeInfo.PaperResolutionList.Add(ProcFunc.ConvertPapeResolutionToAPI(documentTypeBean.m_Resolution));
@@ -1262,17 +1262,17 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			ProfileSettings.PIXEL_TYPE_KIND result;
 			switch (colorMode)
 			{
-			case DocumentTypeBean.COLOR_MODE.BlackAndWhite:
-				result = ProfileSettings.PIXEL_TYPE_KIND.BLACK_WHITE;
+			case DocumentTypeBean.COLOR_MODE.BIN:
+				result = ProfileSettings.PIXEL_TYPE_KIND.BIN;
 				break;
-			case DocumentTypeBean.COLOR_MODE.Gray256:
-				result = ProfileSettings.PIXEL_TYPE_KIND.GRAY_SCALE;
+			case DocumentTypeBean.COLOR_MODE.GRAY8:
+				result = ProfileSettings.PIXEL_TYPE_KIND.GRAY8;
 				break;
-			case DocumentTypeBean.COLOR_MODE.Color:
-				result = ProfileSettings.PIXEL_TYPE_KIND.COLOR;
+			case DocumentTypeBean.COLOR_MODE.COLOR24:
+				result = ProfileSettings.PIXEL_TYPE_KIND.COLOR24;
 				break;
 			default:
-				result = ProfileSettings.PIXEL_TYPE_KIND.BLACK_WHITE;
+				result = ProfileSettings.PIXEL_TYPE_KIND.BIN;
 				break;
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
@@ -1290,7 +1290,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			try
 			{
 				bool flag = false;
-				if (batchProfile.DriverType == ProfileSettings.DRIVER_TYPE.AlnoRixNX)
+				if (batchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN)
 				{
 					bool flag2 = scannerName.IndexOf("Import") != -1;
 					if (!ProcFunc.IsDiskImportAllowed(readOnlySettings))
@@ -1305,7 +1305,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 						flag = true;
 					}
 				}
-				else if (readOnlySettings.PSCType == PSCProductType.ALNORIX_IP)
+				else if (readOnlySettings.PSCType == PSCLicense.PSCProductType.IPPIX)
 				{
 					flag = true;
 				}
@@ -1385,7 +1385,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 					}
 					if (!result)
 					{
-						if (doChangeScanner && list2.Count > 0 && readOnlySettings.PSCType == PSCProductType.ALNORIX_IP)
+						if (doChangeScanner && list2.Count > 0 && readOnlySettings.PSCType == PSCLicense.PSCProductType.IPPIX)
 						{
 							batchProfile.ScannerName = ProcFunc.GetDefaultDriver(list2);
 							result = true;
@@ -1607,22 +1607,22 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			{
 				switch (rulesType)
 				{
-				case RULES_TYPE.TYPE_PROFILE:
+				case RULES_TYPE.PROFILE_NAME:
 				{
 					DocumentTypeBean documentTypeBean = (DocumentTypeBean)paraList[0];
 					result = documentTypeBean.m_strDocumentTypeName;
 					break;
 				}
-				case RULES_TYPE.TYPE_FREE_TEXT:
+				case RULES_TYPE.STRING:
 					result = (string)paraList[0];
 					break;
-				case RULES_TYPE.TYPE_USER_NAME:
+				case RULES_TYPE.USER_NAME:
 					result = Environment.UserName;
 					break;
-				case RULES_TYPE.TYPE_COMPUTER:
+				case RULES_TYPE.STATION_NAME:
 					result = Environment.MachineName;
 					break;
-				case RULES_TYPE.TYPE_ENVIRONMENT:
+				case RULES_TYPE.ENVIRONMENT_VALUE:
 					if (!(bool)paraList[0])
 					{
 						result = Environment.GetEnvironmentVariable((string)paraList[1], EnvironmentVariableTarget.User);
@@ -1632,7 +1632,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 						result = Environment.GetEnvironmentVariable((string)paraList[1], EnvironmentVariableTarget.Machine);
 					}
 					break;
-				case RULES_TYPE.TYPE_DATE:
+				case RULES_TYPE.DATE:
 				{
 					bool flag = (bool)paraList[0];
 					if (flag)
@@ -1652,12 +1652,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 					}
 					break;
 				}
-				case RULES_TYPE.TYPE_LINE_FEED:
+				case RULES_TYPE.TIME:
 					// Line feed is formatted through the date's ToString, so the stored pattern
 					// text goes through date formatting.
 					result = outputPagesStartDateTime.ToString((string)paraList[0]);
 					break;
-				case RULES_TYPE.TYPE_FIELD:
+				case RULES_TYPE.META_DATA:
 					result = (string)paraList[0];
 					break;
 				}
@@ -1714,7 +1714,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 				{
 					NameRuleItem item = new NameRuleItem
 					{
-						RuleItem = ProfileSettings.NAME_RULE_ITEM.YEN
+						RuleItem = ProfileSettings.NAME_RULE_ITEM.FOLDER_SEPARATOR
 					};
 					nameRule.NameRuleItemList.Add(item);
 				}
@@ -1723,7 +1723,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 					if (!string.IsNullOrEmpty(array[i]))
 					{
 						NameRuleItem nameRuleItem = new NameRuleItem();
-						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.FIELD;
+						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.META_DATA;
 						nameRuleItem.ParaList.Add(array[i]);
 						nameRule.NameRuleItemList.Add(nameRuleItem);
 					}
@@ -1731,7 +1731,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 					{
 						NameRuleItem item2 = new NameRuleItem
 						{
-							RuleItem = ProfileSettings.NAME_RULE_ITEM.YEN
+							RuleItem = ProfileSettings.NAME_RULE_ITEM.FOLDER_SEPARATOR
 						};
 						nameRule.NameRuleItemList.Add(item2);
 					}
@@ -1934,7 +1934,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			Field field = new Field();
 			field.m_strFieldID = fi.FieldID;
 			field.m_strFieldResult = fi.FieldResult;
-			SPSColType columnType = SPSColType.None;
+			SPSColType columnType = SPSColType.NONE;
 			Field matchedField = null;
 			foreach (Field setting in fieldSettings)
 			{
@@ -1950,13 +1950,13 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 				CultureInfo culture = CommonFunc.GetCurrentCulture(false);
 				switch (columnType)
 				{
-				case SPSColType.Number:
-					result = (CommonFunc.CheckIsDoubleValue(field, NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite | NumberStyles.AllowLeadingSign | NumberStyles.AllowTrailingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands | NumberStyles.AllowExponent, culture, matchedField.SPSColumnInfo.Decimals, ref number) == CommonFunc.FIELD_PROPERTY_ERROR.NO_ERROR);
+				case SPSColType.NUMBER:
+					result = (CommonFunc.CheckIsDoubleValue(field, NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite | NumberStyles.AllowLeadingSign | NumberStyles.AllowTrailingSign | NumberStyles.AllowDecimalPoint | NumberStyles.AllowThousands | NumberStyles.AllowExponent, culture, matchedField.SPSColumnInfo.Decimals, out number) == CommonFunc.FIELD_PROPERTY_ERROR.NONE);
 					break;
-				case SPSColType.Money:
+				case SPSColType.CURRENCY:
 					// An invalid culture name throws here, and nothing in this method catches it.
 					culture = new CultureInfo(matchedField.SPSColumnInfo.CurrencyFormat);
-					result = (CommonFunc.CheckIsDoubleValue(field, NumberStyles.Any, culture, matchedField.SPSColumnInfo.Decimals, ref number) == CommonFunc.FIELD_PROPERTY_ERROR.NO_ERROR);
+					result = (CommonFunc.CheckIsDoubleValue(field, NumberStyles.Any, culture, matchedField.SPSColumnInfo.Decimals, out number) == CommonFunc.FIELD_PROPERTY_ERROR.NONE);
 					break;
 				}
 			}
@@ -1972,8 +1972,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			ProfileSettings.FILE_FORMAT result = (ProfileSettings.FILE_FORMAT)(-1);
 			switch (fileFormat)
 			{
-			case DocumentTypeBean.FILE_FORMAT.BMP:
-				result = ProfileSettings.FILE_FORMAT.BMP;
+			case DocumentTypeBean.FILE_FORMAT.BITMAP:
+				result = ProfileSettings.FILE_FORMAT.BITMAP;
 				break;
 			case DocumentTypeBean.FILE_FORMAT.JPEG:
 				result = ProfileSettings.FILE_FORMAT.JPEG;
@@ -1981,20 +1981,20 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			case DocumentTypeBean.FILE_FORMAT.PDF:
 				result = ProfileSettings.FILE_FORMAT.PDF;
 				break;
-			case DocumentTypeBean.FILE_FORMAT.PNG:
-				result = ProfileSettings.FILE_FORMAT.PNG;
+			case DocumentTypeBean.FILE_FORMAT.JPEG2000:
+				result = ProfileSettings.FILE_FORMAT.JPEG2000;
 				break;
-			case DocumentTypeBean.FILE_FORMAT.RTF:
-				result = ProfileSettings.FILE_FORMAT.RTF;
+			case DocumentTypeBean.FILE_FORMAT.SINGLEPAGE_PDF:
+				result = ProfileSettings.FILE_FORMAT.SINGLEPAGE_PDF;
 				break;
 			case DocumentTypeBean.FILE_FORMAT.TIFF:
 				result = ProfileSettings.FILE_FORMAT.TIFF;
 				break;
-			case DocumentTypeBean.FILE_FORMAT.RTFWithTextAndImage:
-				result = ProfileSettings.FILE_FORMAT.RTFWithTextAndImage;
+			case DocumentTypeBean.FILE_FORMAT.SINGLEPAGE_PDF_A:
+				result = ProfileSettings.FILE_FORMAT.SINGLEPAGE_PDF_A;
 				break;
-			case DocumentTypeBean.FILE_FORMAT.TextPDF:
-				result = ProfileSettings.FILE_FORMAT.TextPDF;
+			case DocumentTypeBean.FILE_FORMAT.PDF_A:
+				result = ProfileSettings.FILE_FORMAT.PDF_A;
 				break;
 			default:
 				result = ProfileSettings.FILE_FORMAT.NONE;
@@ -2012,14 +2012,14 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			ProfileSettings.COMPRESSION_TYPE result = ProfileSettings.COMPRESSION_TYPE.NONE;
 			switch (compressionType)
 			{
-			case DocumentTypeBean.COMPRESSION_TYPE.MH:
-				result = ProfileSettings.COMPRESSION_TYPE.MH;
+			case DocumentTypeBean.COMPRESSION_TYPE.G3_1D:
+				result = ProfileSettings.COMPRESSION_TYPE.G3_1D;
 				break;
-			case DocumentTypeBean.COMPRESSION_TYPE.MR:
-				result = ProfileSettings.COMPRESSION_TYPE.MR;
+			case DocumentTypeBean.COMPRESSION_TYPE.G3_2D:
+				result = ProfileSettings.COMPRESSION_TYPE.G3_2D;
 				break;
-			case DocumentTypeBean.COMPRESSION_TYPE.MRL:
-				result = ProfileSettings.COMPRESSION_TYPE.MRL;
+			case DocumentTypeBean.COMPRESSION_TYPE.G4:
+				result = ProfileSettings.COMPRESSION_TYPE.G4;
 				break;
 			case DocumentTypeBean.COMPRESSION_TYPE.JBIG:
 				result = ProfileSettings.COMPRESSION_TYPE.JBIG;
@@ -2027,26 +2027,26 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			default:
 				switch (compressionType)
 				{
-				case DocumentTypeBean.COMPRESSION_TYPE.PDF_PACKBITS:
-					result = ProfileSettings.COMPRESSION_TYPE.PDF_PACKBITS;
+				case DocumentTypeBean.COMPRESSION_TYPE.PACKBITS:
+					result = ProfileSettings.COMPRESSION_TYPE.PACKBITS;
 					break;
-				case DocumentTypeBean.COMPRESSION_TYPE.PDF_FLATE:
-					result = ProfileSettings.COMPRESSION_TYPE.PDF_FLATE;
+				case DocumentTypeBean.COMPRESSION_TYPE.LZW:
+					result = ProfileSettings.COMPRESSION_TYPE.LZW;
 					break;
-				case DocumentTypeBean.COMPRESSION_TYPE.PDF_JBIG:
-					result = ProfileSettings.COMPRESSION_TYPE.PDF_JBIG;
+				case DocumentTypeBean.COMPRESSION_TYPE.JBIG:
+					result = ProfileSettings.COMPRESSION_TYPE.JBIG;
 					break;
-				case DocumentTypeBean.COMPRESSION_TYPE.JPG_PDF:
-					result = ProfileSettings.COMPRESSION_TYPE.JPG_PDF;
+				case DocumentTypeBean.COMPRESSION_TYPE.JPEG:
+					result = ProfileSettings.COMPRESSION_TYPE.JPEG;
 					break;
-				case DocumentTypeBean.COMPRESSION_TYPE.IN_CASE_COLOR_JPG_ELSE_PDF_PACKBITS:
-					result = ProfileSettings.COMPRESSION_TYPE.IN_CASE_COLOR_JPG_ELSE_PDF_PACKBITS;
+				case DocumentTypeBean.COMPRESSION_TYPE.SOFTWARE_DETERMINED:
+					result = ProfileSettings.COMPRESSION_TYPE.SOFTWARE_DETERMINED;
 					break;
-				case DocumentTypeBean.COMPRESSION_TYPE.IN_CASE_COLOR_JPG_ELSE_PDF_FLATE:
-					result = ProfileSettings.COMPRESSION_TYPE.IN_CASE_COLOR_JPG_ELSE_PDF_FLATE;
+				case DocumentTypeBean.COMPRESSION_TYPE.PROGRESSIVEJPEG:
+					result = ProfileSettings.COMPRESSION_TYPE.PROGRESSIVEJPEG;
 					break;
-				case DocumentTypeBean.COMPRESSION_TYPE.IN_CASE_COLOR_JPG_ELSE_PDF_JBIG:
-					result = ProfileSettings.COMPRESSION_TYPE.IN_CASE_COLOR_JPG_ELSE_PDF_JBIG;
+				case DocumentTypeBean.COMPRESSION_TYPE.JPEG2000:
+					result = ProfileSettings.COMPRESSION_TYPE.JPEG2000;
 					break;
 				}
 				break;
@@ -2061,29 +2061,29 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		public static ProfileSettings.JPEG_QUALITY ConvertJpegQuality(DocumentTypeBean.JPEG_QUALITY quality)
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
-			ProfileSettings.JPEG_QUALITY result = ProfileSettings.JPEG_QUALITY.JPEG_QUALITY_70;
+			ProfileSettings.JPEG_QUALITY result = ProfileSettings.JPEG_QUALITY.QUALITY_4;
 			switch (quality)
 			{
-			case DocumentTypeBean.JPEG_QUALITY.QUALITY_LOW_40:
-				result = ProfileSettings.JPEG_QUALITY.JPEG_QUALITY_40;
+			case DocumentTypeBean.JPEG_QUALITY.RATE1:
+				result = ProfileSettings.JPEG_QUALITY.QUALITY_1;
 				break;
-			case DocumentTypeBean.JPEG_QUALITY.QUALITY_MID_LOW_50:
-				result = ProfileSettings.JPEG_QUALITY.JPEG_QUALITY_50;
+			case DocumentTypeBean.JPEG_QUALITY.RATE2:
+				result = ProfileSettings.JPEG_QUALITY.QUALITY_2;
 				break;
-			case DocumentTypeBean.JPEG_QUALITY.QUALITY_LOW_60:
-				result = ProfileSettings.JPEG_QUALITY.JPEG_QUALITY_60;
+			case DocumentTypeBean.JPEG_QUALITY.RATE3:
+				result = ProfileSettings.JPEG_QUALITY.QUALITY_3;
 				break;
-			case DocumentTypeBean.JPEG_QUALITY.QUALITY_NORMAL_70:
-				result = ProfileSettings.JPEG_QUALITY.JPEG_QUALITY_70;
+			case DocumentTypeBean.JPEG_QUALITY.RATE4:
+				result = ProfileSettings.JPEG_QUALITY.QUALITY_4;
 				break;
-			case DocumentTypeBean.JPEG_QUALITY.QUALITY_HIGH_80:
-				result = ProfileSettings.JPEG_QUALITY.JPEG_QUALITY_80;
+			case DocumentTypeBean.JPEG_QUALITY.RATE5:
+				result = ProfileSettings.JPEG_QUALITY.QUALITY_5;
 				break;
-			case DocumentTypeBean.JPEG_QUALITY.QUALITY_HIGH_90:
-				result = ProfileSettings.JPEG_QUALITY.JPEG_QUALITY_90;
+			case DocumentTypeBean.JPEG_QUALITY.RATE6:
+				result = ProfileSettings.JPEG_QUALITY.QUALITY_6;
 				break;
-			case DocumentTypeBean.JPEG_QUALITY.QUALITY_HIGH_100:
-				result = ProfileSettings.JPEG_QUALITY.JPEG_QUALITY_100;
+			case DocumentTypeBean.JPEG_QUALITY.RATE7:
+				result = ProfileSettings.JPEG_QUALITY.QUALITY_7;
 				break;
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
@@ -2098,13 +2098,13 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			int result = CommonFunc.FACTOR_OF_THUMBNAIL_400;
 			switch (quality)
 			{
-			case PSCSettings.IMAGE_QUALITY.High:
+			case PSCSettings.IMAGE_QUALITY.HIGH:
 				result = CommonFunc.FACTOR_OF_THUMBNAIL_400;
 				break;
-			case PSCSettings.IMAGE_QUALITY.Standard:
+			case PSCSettings.IMAGE_QUALITY.MEDIUM:
 				result = CommonFunc.FACTOR_OF_THUMBNAIL_300;
 				break;
-			case PSCSettings.IMAGE_QUALITY.Low:
+			case PSCSettings.IMAGE_QUALITY.LOW:
 				result = CommonFunc.FACTOR_OF_THUMBNAIL_200;
 				break;
 			default:
@@ -2120,7 +2120,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			bool result = false;
 			if (compressionType == DocumentTypeBean.COMPRESSION_TYPE.NONE)
 			{
-				if (fileFormat == DocumentTypeBean.FILE_FORMAT.BMP || fileFormat == DocumentTypeBean.FILE_FORMAT.TIFF)
+				if (fileFormat == DocumentTypeBean.FILE_FORMAT.BITMAP || fileFormat == DocumentTypeBean.FILE_FORMAT.TIFF)
 				{
 					result = true;
 				}
@@ -2286,40 +2286,40 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
 			batchProfile.FileFormat = ProfileSettings.FILE_FORMAT.TIFF;
-			batchProfile.CompressionType = ProfileSettings.COMPRESSION_TYPE.MR;
-			batchProfile.ColorFormat = ProfileSettings.COLOR_FORMAT.RGB;
+			batchProfile.CompressionType = ProfileSettings.COMPRESSION_TYPE.G3_2D;
+			batchProfile.ColorFormat = ProfileSettings.COLOR_FORMAT.COLOR24;
 			if (releaseSettingsInfo.ReleaseSettingsInfoList.Count == 1)
 			{
-				if (releaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.BLACK_WHITE || releaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.GRAY_SCALE || releaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.COLOR)
+				if (releaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.BIN || releaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8 || releaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24)
 				{
 					SchemaInfo schemaInfo = schemaInfoList[0];
 					// JPEG with JPG_PDF and PNG with PDF_PNG are sent as NONE/NONE, which leaves
 					// the format for the driver to choose.
-					if ((schemaInfo.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.JPEG && schemaInfo.m_CompressionType == DocumentTypeBean.COMPRESSION_TYPE.JPG_PDF) || (schemaInfo.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PNG && schemaInfo.m_CompressionType == DocumentTypeBean.COMPRESSION_TYPE.PDF_PNG))
+					if ((schemaInfo.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.JPEG && schemaInfo.m_CompressionType == DocumentTypeBean.COMPRESSION_TYPE.JPEG) || (schemaInfo.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.JPEG2000 && schemaInfo.m_CompressionType == DocumentTypeBean.COMPRESSION_TYPE.JPEG2000))
 					{
 						batchProfile.FileFormat = ProfileSettings.FILE_FORMAT.NONE;
 						batchProfile.CompressionType = ProfileSettings.COMPRESSION_TYPE.NONE;
 					}
 					else
 					{
-						batchProfile.FileFormat = schemaInfo.m_OutputFileType;
-						batchProfile.CompressionType = schemaInfo.m_CompressionType;
+						batchProfile.FileFormat = (ProfileSettings.FILE_FORMAT)schemaInfo.m_OutputFileType;
+						batchProfile.CompressionType = (ProfileSettings.COMPRESSION_TYPE)schemaInfo.m_CompressionType;
 					}
 					switch (releaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind)
 					{
-					case DocumentTypeBean.PIXEL_TYPE_KIND.BLACK_WHITE:
-						batchProfile.ColorFormat = ProfileSettings.COLOR_FORMAT.MONO;
+					case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
+						batchProfile.ColorFormat = ProfileSettings.COLOR_FORMAT.BIN;
 						break;
-					case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY_SCALE:
-						batchProfile.ColorFormat = ProfileSettings.COLOR_FORMAT.GRAY;
+					case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
+						batchProfile.ColorFormat = ProfileSettings.COLOR_FORMAT.GRAY8;
 						break;
-					case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR:
-						batchProfile.ColorFormat = ProfileSettings.COLOR_FORMAT.RGB;
+					case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
+						batchProfile.ColorFormat = ProfileSettings.COLOR_FORMAT.COLOR24;
 						break;
 					}
 					// PDF output with JPG_PDF or PACKBITS compression clears the compression,
 					// while the PDF file format is kept.
-					bool flag = (schemaInfo.m_CompressionType == DocumentTypeBean.COMPRESSION_TYPE.JPG_PDF || schemaInfo.m_CompressionType == DocumentTypeBean.COMPRESSION_TYPE.PDF_PACKBITS) && (schemaInfo.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PDF || schemaInfo.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.TextPDF);
+					bool flag = (schemaInfo.m_CompressionType == DocumentTypeBean.COMPRESSION_TYPE.JPEG || schemaInfo.m_CompressionType == DocumentTypeBean.COMPRESSION_TYPE.PACKBITS) && (schemaInfo.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PDF || schemaInfo.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PDF_A);
 					if (flag)
 					{
 						batchProfile.CompressionType = ProfileSettings.COMPRESSION_TYPE.NONE;
@@ -2338,10 +2338,10 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 				SchemaInfo schemaInfo = schemaInfoList[0];
 				switch (pixelTypeInfo.PixcelTypeKind)
 				{
-				case DocumentTypeBean.PIXEL_TYPE_KIND.AUTO_BLACK_WHITE:
-				case DocumentTypeBean.PIXEL_TYPE_KIND.INTELLIGENT_SEPARATOR:
-				case DocumentTypeBean.PIXEL_TYPE_KIND.AUTO_COLOR:
-				case DocumentTypeBean.PIXEL_TYPE_KIND.INTELLIGENT_AREA:
+				case DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT:
+				case DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE:
+				case DocumentTypeBean.PIXEL_TYPE_KIND.PAPER_LENGTH_JUDGE:
+				case DocumentTypeBean.PIXEL_TYPE_KIND.SWITCH_BY_CODE_SHEET:
 					for (int j = 0; j < pixelTypeInfo.OutPutFileInfoList.Count; j++)
 					{
 						// Indexes the schema list by output position, so the list must have at
@@ -2360,7 +2360,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 						}
 						if (!flag3)
 						{
-							flag3 = (pixelTypeInfo.OutPutFileInfoList[j] == DocumentTypeBean.PIXEL_TYPE_KIND.BLACK_WHITE);
+							flag3 = (pixelTypeInfo.OutPutFileInfoList[j] == DocumentTypeBean.PIXEL_TYPE_KIND.BIN);
 						}
 					}
 					break;
@@ -2371,7 +2371,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 					}
 					if (!flag3)
 					{
-						flag3 = (pixelTypeInfo.PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.BLACK_WHITE);
+						flag3 = (pixelTypeInfo.PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.BIN);
 					}
 					break;
 				}
@@ -2382,15 +2382,15 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			}
 			if (flag2)
 			{
-				batchProfile.FileFormat = ProfileSettings.FILE_FORMAT.BMP;
+				batchProfile.FileFormat = ProfileSettings.FILE_FORMAT.BITMAP;
 				batchProfile.CompressionType = ProfileSettings.COMPRESSION_TYPE.NONE;
 			}
 			else if (flag3)
 			{
-				batchProfile.FileFormat = ProfileSettings.FILE_FORMAT.BMP;
+				batchProfile.FileFormat = ProfileSettings.FILE_FORMAT.BITMAP;
 				// A black-and-white result is captured as BMP, with the JPG_PDF compression code
 				// passed along with it.
-				batchProfile.CompressionType = ProfileSettings.COMPRESSION_TYPE.JPG_PDF;
+				batchProfile.CompressionType = ProfileSettings.COMPRESSION_TYPE.JPEG;
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
 		}
@@ -2422,7 +2422,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
 			string text = null;
-			CommonFunc.SplitValue(srcString, '-', ref text, ref pathValue);
+			CommonFunc.SplitValue(srcString, '-', out text, out pathValue);
 			if (text == "User variables")
 			{
 				mode = true;
@@ -2468,107 +2468,107 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			{
 				if (array[i].Equals("SeparatorNo"))
 				{
-					list.Add(INDEXINFOITEM.SeparatorNumber);
+					list.Add(INDEXINFOITEM.INDEX_JOB_SEP_NO);
 				}
 				else if (array[i].Equals("TotalPagesInCurrentDocument"))
 				{
-					list.Add(INDEXINFOITEM.TotalPagesInCurrentDocument);
+					list.Add(INDEXINFOITEM.INDEX_STR_TOTAL_PAGE_IN_DOCUMENT);
 				}
 				else if (array[i].Equals("PageNumberInDocument"))
 				{
-					list.Add(INDEXINFOITEM.PageNumberInCurrentDocument);
+					list.Add(INDEXINFOITEM.INDEX_PAGE_IN_DOCUMENT);
 				}
 				else if (array[i].Equals("PageNumber"))
 				{
-					list.Add(INDEXINFOITEM.PageNumber);
+					list.Add(INDEXINFOITEM.INDEX_PAGE_COUNTER);
 				}
 				else if (array[i].Equals("ActualPageNumber"))
 				{
-					list.Add(INDEXINFOITEM.ActualPageNumber);
+					list.Add(INDEXINFOITEM.INDEX_ACTUAL_PAGE_NUMBER);
 				}
 				else if (array[i].Equals("DateTime"))
 				{
-					list.Add(INDEXINFOITEM.DateTime);
+					list.Add(INDEXINFOITEM.INDEX_STR_DATE_AND_TIME);
 				}
 				else if (array[i].Equals("ComputerName"))
 				{
-					list.Add(INDEXINFOITEM.ComputerName);
+					list.Add(INDEXINFOITEM.INDEX_STR_COMPUTER_NAME);
 				}
 				else if (array[i].Equals("UserName"))
 				{
-					list.Add(INDEXINFOITEM.LoginUserName);
+					list.Add(INDEXINFOITEM.INDEX_STR_USER_NAME);
 				}
 				else if (array[i].Equals("FullPath"))
 				{
-					list.Add(INDEXINFOITEM.FilePath);
+					list.Add(INDEXINFOITEM.INDEX_FULL_PATH);
 				}
 				else if (array[i].Equals("FileName"))
 				{
-					list.Add(INDEXINFOITEM.FileName);
+					list.Add(INDEXINFOITEM.INDEX_FILE_NAME);
 				}
 				else if (array[i].Equals("FolderName"))
 				{
-					list.Add(INDEXINFOITEM.DirName);
+					list.Add(INDEXINFOITEM.INDEX_FOLDER_NAME);
 				}
 				else if (array[i].Equals("ScannerName"))
 				{
-					list.Add(INDEXINFOITEM.ScannerName);
+					list.Add(INDEXINFOITEM.INDEX_SCANNER_NAME);
 				}
 				else if (array[i].Equals("Resolution"))
 				{
-					list.Add(INDEXINFOITEM.Resolution);
+					list.Add(INDEXINFOITEM.INDEX_RESOLUTION);
 				}
 				else if (array[i].Equals("Width"))
 				{
-					list.Add(INDEXINFOITEM.Width);
+					list.Add(INDEXINFOITEM.INDEX_IMAGE_WIDTH);
 				}
 				else if (array[i].Equals("Height"))
 				{
-					list.Add(INDEXINFOITEM.Height);
+					list.Add(INDEXINFOITEM.INDEX_IMAGE_HEIGHT);
 				}
 				else if (array[i].Equals("Barcode"))
 				{
-					list.Add(INDEXINFOITEM.BarCode);
+					list.Add(INDEXINFOITEM.INDEX_STR_BARCODE);
 				}
 				else if (array[i].Equals("BarcodeType"))
 				{
-					list.Add(INDEXINFOITEM.BarCodeType);
+					list.Add(INDEXINFOITEM.INDEX_STR_BARCODE_TYPE);
 				}
 				else if (array[i].Equals("ZoneOCR"))
 				{
-					list.Add(INDEXINFOITEM.ZoneOCR);
+					list.Add(INDEXINFOITEM.INDEX_STR_ZONE_OCR);
 				}
 				else if (array[i].Equals("BitDepth"))
 				{
-					list.Add(INDEXINFOITEM.BitDepth);
+					list.Add(INDEXINFOITEM.INDEX_BITDEPTH);
 				}
 				else if (array[i].Equals("MarkUser"))
 				{
-					list.Add(INDEXINFOITEM.MarkUser);
+					list.Add(INDEXINFOITEM.INDEX_MARK_USER);
 				}
 				else if (array[i].Equals("MarkMultifeed"))
 				{
-					list.Add(INDEXINFOITEM.MarkMultifeed);
+					list.Add(INDEXINFOITEM.INDEX_MARK_MULTIFEED);
 				}
 				else if (array[i].Equals("MarkAIQC"))
 				{
-					list.Add(INDEXINFOITEM.MarkAIQC);
+					list.Add(INDEXINFOITEM.INDEX_MARK_AIQC);
 				}
 				else if (array[i].Equals("MarkBlankPage"))
 				{
-					list.Add(INDEXINFOITEM.MarkBlankPage);
+					list.Add(INDEXINFOITEM.INDEX_MARK_BLANKPAGE);
 				}
 				else if (array[i].Equals("BarcodeSep"))
 				{
-					list.Add(INDEXINFOITEM.BarCodeSep);
+					list.Add(INDEXINFOITEM.INDEX_STR_BARCODE_SEP);
 				}
 				else if (array[i].Equals("BarcodeSepType"))
 				{
-					list.Add(INDEXINFOITEM.BarCodeSepType);
+					list.Add(INDEXINFOITEM.INDEX_STR_BARCODE_SEP_TYPE);
 				}
 				else if (array[i].Equals("ZoneOCRSep"))
 				{
-					list.Add(INDEXINFOITEM.ZoneOCRSep);
+					list.Add(INDEXINFOITEM.INDEX_STR_ZONE_OCR_SEP);
 				}
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
@@ -2584,27 +2584,27 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			List<ProfileSettings.PATCH_CODE_TYPE> list = new List<ProfileSettings.PATCH_CODE_TYPE>();
 			if (patchCode.IsPatchcodeTypePatch1)
 			{
-				list.Add(ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_PATCH1);
+				list.Add(ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_1);
 			}
 			if (patchCode.IsPatchcodeTypePatch2)
 			{
-				list.Add(ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_PATCH2);
+				list.Add(ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_2);
 			}
 			if (patchCode.IsPatchcodeTypePatch3)
 			{
-				list.Add(ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_PATCH3);
+				list.Add(ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_3);
 			}
 			if (patchCode.IsPatchcodeTypePatch4)
 			{
-				list.Add(ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_PATCH4);
+				list.Add(ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_4);
 			}
 			if (patchCode.IsPatchcodeTypePatch6)
 			{
-				list.Add(ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_PATCH6);
+				list.Add(ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_6);
 			}
 			if (patchCode.IsPatchcodeTypePatchT)
 			{
-				list.Add(ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_PATCHT);
+				list.Add(ProfileSettings.PATCH_CODE_TYPE.PATCHCODE_TYPE_T);
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
 			return list;
@@ -2616,32 +2616,32 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		private static DocumentTypeBean.PAPER_SIZE ConvertPaperSizeKindToCapture(ProfileSettings.PAPER_SIZE_KIND paperSizeKind)
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
-			DocumentTypeBean.PAPER_SIZE result = DocumentTypeBean.PAPER_SIZE.None;
+			DocumentTypeBean.PAPER_SIZE result = DocumentTypeBean.PAPER_SIZE.DRIVER;
 			switch (paperSizeKind)
 			{
-			case ProfileSettings.PAPER_SIZE_KIND.usBusinessCard:
-				result = DocumentTypeBean.PAPER_SIZE.BusinessCard;
+			case ProfileSettings.PAPER_SIZE_KIND.LEGAL:
+				result = DocumentTypeBean.PAPER_SIZE.LEGAL;
 				break;
-			case ProfileSettings.PAPER_SIZE_KIND.jpBusinessCard:
-				result = DocumentTypeBean.PAPER_SIZE.JpBusinessCard;
+			case ProfileSettings.PAPER_SIZE_KIND.EXECUTIVE:
+				result = DocumentTypeBean.PAPER_SIZE.EXECTIVE;
 				break;
-			case ProfileSettings.PAPER_SIZE_KIND.cnBusinessCard:
-				result = DocumentTypeBean.PAPER_SIZE.CnBusinessCard;
+			case ProfileSettings.PAPER_SIZE_KIND.A3:
+				result = DocumentTypeBean.PAPER_SIZE.A3;
 				break;
-			case ProfileSettings.PAPER_SIZE_KIND.ePostCard:
-				result = DocumentTypeBean.PAPER_SIZE.PostCardSize;
+			case ProfileSettings.PAPER_SIZE_KIND.A4:
+				result = DocumentTypeBean.PAPER_SIZE.A4;
 				break;
-			case ProfileSettings.PAPER_SIZE_KIND.eReceipt:
-				result = DocumentTypeBean.PAPER_SIZE.ReceiptSize;
+			case ProfileSettings.PAPER_SIZE_KIND.A5:
+				result = DocumentTypeBean.PAPER_SIZE.A5;
 				break;
-			case (ProfileSettings.PAPER_SIZE_KIND)0:
-				result = DocumentTypeBean.PAPER_SIZE.Auto;
+			case ProfileSettings.PAPER_SIZE_KIND.MAX:
+				result = DocumentTypeBean.PAPER_SIZE.MAX;
 				break;
-			case ProfileSettings.PAPER_SIZE_KIND.Letter:
-				result = DocumentTypeBean.PAPER_SIZE.Letter;
+			case ProfileSettings.PAPER_SIZE_KIND.LETTER:
+				result = DocumentTypeBean.PAPER_SIZE.LETTER;
 				break;
 			default:
-				result = DocumentTypeBean.PAPER_SIZE.None;
+				result = DocumentTypeBean.PAPER_SIZE.DRIVER;
 				break;
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
@@ -2654,32 +2654,32 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		private static ProfileSettings.PAPER_SIZE_KIND ConvertPaperSizeKindToAPI(DocumentTypeBean.PAPER_SIZE paperSize)
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
-			ProfileSettings.PAPER_SIZE_KIND result = ProfileSettings.PAPER_SIZE_KIND.usStandardSize;
+			ProfileSettings.PAPER_SIZE_KIND result = ProfileSettings.PAPER_SIZE_KIND.OTHER;
 			switch (paperSize)
 			{
-			case DocumentTypeBean.PAPER_SIZE.BusinessCard:
-				result = ProfileSettings.PAPER_SIZE_KIND.usBusinessCard;
+			case DocumentTypeBean.PAPER_SIZE.LEGAL:
+				result = ProfileSettings.PAPER_SIZE_KIND.LEGAL;
 				break;
-			case DocumentTypeBean.PAPER_SIZE.PostCardSize:
-				result = ProfileSettings.PAPER_SIZE_KIND.ePostCard;
+			case DocumentTypeBean.PAPER_SIZE.A4:
+				result = ProfileSettings.PAPER_SIZE_KIND.A4;
 				break;
-			case DocumentTypeBean.PAPER_SIZE.ReceiptSize:
-				result = ProfileSettings.PAPER_SIZE_KIND.eReceipt;
+			case DocumentTypeBean.PAPER_SIZE.A5:
+				result = ProfileSettings.PAPER_SIZE_KIND.A5;
 				break;
-			case DocumentTypeBean.PAPER_SIZE.JpBusinessCard:
-				result = ProfileSettings.PAPER_SIZE_KIND.jpBusinessCard;
+			case DocumentTypeBean.PAPER_SIZE.EXECTIVE:
+				result = ProfileSettings.PAPER_SIZE_KIND.EXECUTIVE;
 				break;
-			case DocumentTypeBean.PAPER_SIZE.CnBusinessCard:
-				result = ProfileSettings.PAPER_SIZE_KIND.cnBusinessCard;
+			case DocumentTypeBean.PAPER_SIZE.A3:
+				result = ProfileSettings.PAPER_SIZE_KIND.A3;
 				break;
-			case DocumentTypeBean.PAPER_SIZE.Auto:
+			case DocumentTypeBean.PAPER_SIZE.MAX:
 				result = (ProfileSettings.PAPER_SIZE_KIND)0;
 				break;
-			case DocumentTypeBean.PAPER_SIZE.Letter:
-				result = ProfileSettings.PAPER_SIZE_KIND.Letter;
+			case DocumentTypeBean.PAPER_SIZE.LETTER:
+				result = ProfileSettings.PAPER_SIZE_KIND.LETTER;
 				break;
 			default:
-				result = ProfileSettings.PAPER_SIZE_KIND.usStandardSize;
+				result = ProfileSettings.PAPER_SIZE_KIND.OTHER;
 				break;
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
@@ -2689,29 +2689,29 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		private static DocumentTypeBean.RESOLUTION_TYPE ConvertPapeResolutionToCapture(ProfileSettings.PAPER_RESOLUTION_KIND resolutionKind)
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
-			DocumentTypeBean.RESOLUTION_TYPE result = DocumentTypeBean.RESOLUTION_TYPE.None;
+			DocumentTypeBean.RESOLUTION_TYPE result = DocumentTypeBean.RESOLUTION_TYPE.DRIVER;
 			switch (resolutionKind)
 			{
 			case ProfileSettings.PAPER_RESOLUTION_KIND.RESOLUTION_150:
-				result = DocumentTypeBean.RESOLUTION_TYPE._150;
+				result = DocumentTypeBean.RESOLUTION_TYPE.DPI150;
 				break;
 			case ProfileSettings.PAPER_RESOLUTION_KIND.RESOLUTION_200:
-				result = DocumentTypeBean.RESOLUTION_TYPE._200;
+				result = DocumentTypeBean.RESOLUTION_TYPE.DPI200;
 				break;
 			case ProfileSettings.PAPER_RESOLUTION_KIND.RESOLUTION_240:
-				result = DocumentTypeBean.RESOLUTION_TYPE._240;
+				result = DocumentTypeBean.RESOLUTION_TYPE.DPI240;
 				break;
 			case ProfileSettings.PAPER_RESOLUTION_KIND.RESOLUTION_300:
-				result = DocumentTypeBean.RESOLUTION_TYPE._300;
+				result = DocumentTypeBean.RESOLUTION_TYPE.DPI300;
 				break;
 			case ProfileSettings.PAPER_RESOLUTION_KIND.RESOLUTION_400:
-				result = DocumentTypeBean.RESOLUTION_TYPE._400;
+				result = DocumentTypeBean.RESOLUTION_TYPE.DPI400;
 				break;
 			case ProfileSettings.PAPER_RESOLUTION_KIND.RESOLUTION_600:
-				result = DocumentTypeBean.RESOLUTION_TYPE._600;
+				result = DocumentTypeBean.RESOLUTION_TYPE.DPI600;
 				break;
 			default:
-				result = DocumentTypeBean.RESOLUTION_TYPE.None;
+				result = DocumentTypeBean.RESOLUTION_TYPE.DRIVER;
 				break;
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
@@ -2724,29 +2724,29 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		private static ProfileSettings.PAPER_RESOLUTION_KIND ConvertPapeResolutionToAPI(DocumentTypeBean.RESOLUTION_TYPE resolutionKind)
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
-			ProfileSettings.PAPER_RESOLUTION_KIND result = ProfileSettings.PAPER_RESOLUTION_KIND.ANY_CAPABILITY;
+			ProfileSettings.PAPER_RESOLUTION_KIND result = ProfileSettings.PAPER_RESOLUTION_KIND.RESOLUTION_OTHER;
 			switch (resolutionKind)
 			{
-			case DocumentTypeBean.RESOLUTION_TYPE._150:
+			case DocumentTypeBean.RESOLUTION_TYPE.DPI150:
 				result = ProfileSettings.PAPER_RESOLUTION_KIND.RESOLUTION_150;
 				break;
-			case DocumentTypeBean.RESOLUTION_TYPE._200:
+			case DocumentTypeBean.RESOLUTION_TYPE.DPI200:
 				result = ProfileSettings.PAPER_RESOLUTION_KIND.RESOLUTION_200;
 				break;
-			case DocumentTypeBean.RESOLUTION_TYPE._240:
+			case DocumentTypeBean.RESOLUTION_TYPE.DPI240:
 				result = ProfileSettings.PAPER_RESOLUTION_KIND.RESOLUTION_240;
 				break;
-			case DocumentTypeBean.RESOLUTION_TYPE._300:
+			case DocumentTypeBean.RESOLUTION_TYPE.DPI300:
 				result = ProfileSettings.PAPER_RESOLUTION_KIND.RESOLUTION_300;
 				break;
-			case DocumentTypeBean.RESOLUTION_TYPE._400:
+			case DocumentTypeBean.RESOLUTION_TYPE.DPI400:
 				result = ProfileSettings.PAPER_RESOLUTION_KIND.RESOLUTION_400;
 				break;
-			case DocumentTypeBean.RESOLUTION_TYPE._600:
+			case DocumentTypeBean.RESOLUTION_TYPE.DPI600:
 				result = ProfileSettings.PAPER_RESOLUTION_KIND.RESOLUTION_600;
 				break;
 			default:
-				result = ProfileSettings.PAPER_RESOLUTION_KIND.ANY_CAPABILITY;
+				result = ProfileSettings.PAPER_RESOLUTION_KIND.RESOLUTION_OTHER;
 				break;
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));

@@ -113,8 +113,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 //新規追加の場合、保存に失敗時、作成したファイルを削除
                 if (!string.IsNullOrEmpty(documentTypeBean.m_strDocumentTypeXmlName))
                 {
-                    if (configMode == CommonFunc.CONFIG_MODE.ADD_NEW ||
-                        configMode == CommonFunc.CONFIG_MODE.APPEND )
+                    if (configMode == CommonFunc.CONFIG_MODE.ADD ||
+                        configMode == CommonFunc.CONFIG_MODE.CLONE )
                     {                        
                         DeleteDocumentTypeBean(documentTypeBean.m_strDocumentTypeXmlName);
                     }
@@ -281,7 +281,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             switch (configMode)
             {
 
-                case CommonFunc.CONFIG_MODE.ADD_NEW:
+                case CommonFunc.CONFIG_MODE.ADD:
                     //ADD_NEW用の設定取得
                     documentTypeBean = new DocumentTypeBean(driverType);
                     // Issue842対応<TASK#630用>
@@ -292,7 +292,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     break;
 
                 case CommonFunc.CONFIG_MODE.EDIT:
-                case CommonFunc.CONFIG_MODE.APPEND:
+                case CommonFunc.CONFIG_MODE.CLONE:
                     //EDIT、APPENDの場合
 
                     DocumentTypeBean.DRIVER_TYPE driverTypeTemp = DocumentTypeBean.DRIVER_TYPE.TWAIN;
@@ -481,7 +481,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
 
             try
             {
-                MainWin.PermanetBatchProfile.DriverType = driverType;
+                MainWin.PermanetBatchProfile.DriverType = (ProfileSettings.DRIVER_TYPE)driverType;
             }
             catch (Exception ex)
             {
@@ -1502,7 +1502,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
          
 
             //SetScannerではDriverTypeの設定がカットされるので、ここで予め設定します。
-            MainWin.PermanetBatchProfile.DriverType = driverType;
+            MainWin.PermanetBatchProfile.DriverType = (ProfileSettings.DRIVER_TYPE)driverType;
             MainWin.PermanetBatchProfile.ScannerName = documentTypeBean.m_strScannerName;
             SetDefaultBatchProfile(ref MainWin.PermanetBatchProfile);
 
@@ -1550,7 +1550,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 }
 
                 //新規追加の場合
-                if (configMode == CommonFunc.CONFIG_MODE.APPEND &&
+                if (configMode == CommonFunc.CONFIG_MODE.CLONE &&
 	                batchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN &&
 	                batchProfile.ScannerName.Equals(string.Empty))
                 {
@@ -1614,9 +1614,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             }
 
             //製品チェック
-            if (configMode == CommonFunc.CONFIG_MODE.APPEND
+            if (configMode == CommonFunc.CONFIG_MODE.CLONE
                 && !result
-                && MainWin.PermanetReadOnlySettings.PSCType == PSCLicense.PSCProductType.AlnoRixCapturePro
+                && MainWin.PermanetReadOnlySettings.PSCType == PSCLicense.PSCProductType.ALNORIX_CAPTURE
                 && !string.IsNullOrEmpty(batchProfile.ScannerName)
                 && batchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN)
             {
@@ -1696,7 +1696,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 if (driverType == DocumentTypeBean.DRIVER_TYPE.TWAIN)
                 {
                     //設定チェック
-                    batchProfile.DriverType = driverType;
+                    batchProfile.DriverType = (ProfileSettings.DRIVER_TYPE)driverType;
 
                     List<string> strList = null;
 
@@ -1790,7 +1790,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
 
             // These are the defaults for a new profile; values loaded afterwards may overwrite
             // them.
-            batchprofile.ColorFormat = ProfileSettings.COLOR_FORMAT.Color;
+            batchprofile.ColorFormat = ProfileSettings.COLOR_FORMAT.COLOR24;
 
             NameRuleItem nameRuleItem = new NameRuleItem();
             nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING;
@@ -1801,7 +1801,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             batchprofile.FolderNameItemList.Add(nameRuleItem);
 
             //圧縮タイプ
-            batchprofile.CompressionType = ProfileSettings.COMPRESSION_TYPE.ByGroup4;
+            batchprofile.CompressionType = ProfileSettings.COMPRESSION_TYPE.G4;
 
             LoggerPSC.Default.Debug("DocumentTypeBeanImplementation.cs " + MethodBase.GetCurrentMethod() + ":End");
         }

@@ -5,6 +5,7 @@ using System.ServiceModel;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
+using CommonFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 using TELDANEX.AlnoRix.Capture.DetectProc.Interface;
 
 using TELDANEX.AlnoRix.Capture.API.Image;
@@ -16,20 +17,20 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
 {
     public partial class ScanImplementation : IScan
     {
-        private sealed partial class h
+        /// <summary>
+        /// Release data.
+        /// </summary>
+        private void DoRelease(DocumentTypeBean documentTypeBean, string jobID, bool isBatchRelease, string tempFolderPath)
         {
-            /// <summary>
-            /// Release data.
-            /// </summary>
-            public void ah()
             {
+                ScanImplementation ag = this;
                 // Stays null on success; any caught error is turned into this and decides the
                 // cleanup in the finally block.
                 PSCProcException ex = null;
                 bool isDuring = false;
                 // Marked running here and always put back to NORMAL in the finally block, whatever
                 // the outcome.
-                ag.SetReleaseExecState(CommonFunc.RELEASE_EXEC_STATE.COMPLETE_RUNNING, jobID);
+                ag.SetReleaseExecState(CommonFunc.RELEASE_EXEC_STATE.EXECUTING, jobID);
 
                 try
                 {
@@ -76,9 +77,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     List<TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.COMPRESSION_TYPE?> compressionTypes = new List<TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.COMPRESSION_TYPE?>();
 
                     if (ag.m_isImageFromScanView)
-                        ag.GetPixelTypes(ag.CurrentDocumentTypeBean, ref fileFormatDatas, ref compressionTypes, ref pixelTypeKinds); //グレー・カラーに分けて画像出力する
+                        ag.GetPixelTypes(ag.CurrentDocumentTypeBean, out fileFormatDatas, out compressionTypes, out pixelTypeKinds); //グレー・カラーに分けて画像出力する
                     else
-                        ag.GetPixelTypes(ag.CurrentSuspendJobBean, ref fileFormatDatas, ref compressionTypes, ref pixelTypeKinds); //グレー・カラーに分けて画像出力する
+                        ag.GetPixelTypes(ag.CurrentSuspendJobBean, out fileFormatDatas, out compressionTypes, out pixelTypeKinds); //グレー・カラーに分けて画像出力する
                     ag.PermanetBatch.FixFileNameFunc = new BatchInfo.FixFileNameHandler(ag.FixFileName);
                     ag.PermanetBatch.OverWriteFunc = new BatchInfo.OverWriteHandler(ag.OverWrite);
                     // FTP is set up once, before the loop, with the overwrite flag and callbacks
@@ -87,7 +88,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     {
                         FTPFunc.Instance.Init(ag.CurrentDocumentTypeBean.DestinationSettings.m_FtpSettings, ag.CurrentDocumentTypeBean.m_bOverWrite, new FTPFunc.FtpOverwriteEventHandler(ag.FTPFileOverWrite), new FTPFunc.FtpUploadErr(ag.FTPFileUploadErr));
                     }
-                    CommonFunc.PAGECOUNTER_FIX_PROCESS processing = CommonFunc.PAGECOUNTER_FIX_PROCESS.NOT;
+                    CommonFunc.PAGECOUNTER_FIX_PROCESS processing = CommonFunc.PAGECOUNTER_FIX_PROCESS.NONE;
                     bool fixPageCounterNG = false;
                     string strTempFileName = string.Empty;
                     bool isFail = false;
@@ -173,8 +174,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                         // Clearing the list makes the cleanup below get null for the
                         // isFirstNonEmptySharp pass; every other pass gets its own file names.
                         arrFileName = isFirstNonEmptySharp? null: arrFileName;
-                        if (ag.CurrentDocumentTypeBean.DestinationSettings.m_ReleaseTo == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.LINKING_TYPE.WEBDAV ||
-                            ag.CurrentDocumentTypeBean.DestinationSettings.m_ReleaseTo == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.LINKING_TYPE.ONEDRIVE)
+                        if (ag.CurrentDocumentTypeBean.DestinationSettings.m_ReleaseTo == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.LINKING_TYPE.SPS ||
+                            ag.CurrentDocumentTypeBean.DestinationSettings.m_ReleaseTo == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.LINKING_TYPE.RELEASEAPI)
                         {
                             // WebDAV and OneDrive upload from a shared "PSCRelease" temp folder,
                             // while FTP uses a folder per sharp type.
@@ -190,7 +191,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     }
 
                     // Runs after all passes so the program gets the files from every sharp type.
-                    if (documentTypeBean.DestinationSettings.m_ReleaseTo == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.LINKING_TYPE.OPTION)
+                    if (documentTypeBean.DestinationSettings.m_ReleaseTo == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION)
                     {
                         string strProgramPath = documentTypeBean.DestinationSettings.m_strProgramPath;
                         string strArgument = documentTypeBean.DestinationSettings.m_strArgument;
@@ -232,7 +233,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     }
 
                     ag.DoAfterOperation(ex, null);
-                    ag.SetReleaseExecState(CommonFunc.RELEASE_EXEC_STATE.NORMAL, jobID);
+                    ag.SetReleaseExecState(CommonFunc.RELEASE_EXEC_STATE.FIN, jobID);
                     LoggerPSC.Default.Debug(string.Format("ScanImplementation.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
                 }
             }

@@ -9,10 +9,8 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.API.Batch;
 using TELDANEX.AlnoRix.Capture.API.Settings;
 using System.ServiceModel;
-using TELDANEX.AlnoRix.Capture.Proc.Facade;
 using System.ComponentModel;
 using DetectProc = TELDANEX.AlnoRix.Capture.DetectProc.Interface;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.Settings;
 using System.Windows.Forms;
 using PageInfo = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo;
 
@@ -374,17 +372,17 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 List<int> rotateList = new List<int>();
                 rotateList.Add(pageIndex);
                 // Degrees with no case below, such as zero, fall through to REVERT.
-                API.Batch.PageInfo.PAGE_ORIENTATION rotateDir = API.Batch.PageInfo.PAGE_ORIENTATION.REVERT;
+                API.Batch.PageInfo.PAGE_ORIENTATION rotateDir = API.Batch.PageInfo.PAGE_ORIENTATION.ORIENTATION_0;
                 switch (degrees)
                 {
-                    case DocumentTypeBean.ROTATE_DEGREES.ROTATE_CCW_90_DEGREES:
-                        rotateDir = API.Batch.PageInfo.PAGE_ORIENTATION.ROTATE_TO_LEFT;
+                    case DocumentTypeBean.ROTATE_DEGREES.CCW90:
+                        rotateDir = API.Batch.PageInfo.PAGE_ORIENTATION.ORIENTATION_270;
                         break;
-                    case DocumentTypeBean.ROTATE_DEGREES.ROTATE_CW_180_DEGREES:
-                        rotateDir = API.Batch.PageInfo.PAGE_ORIENTATION.ROTATE_OPPOSITE;
+                    case DocumentTypeBean.ROTATE_DEGREES.CW180:
+                        rotateDir = API.Batch.PageInfo.PAGE_ORIENTATION.ORIENTATION_180;
                         break;
-                    case DocumentTypeBean.ROTATE_DEGREES.ROTATE_CW_90_DEGREES:
-                        rotateDir = API.Batch.PageInfo.PAGE_ORIENTATION.ROTATE_TO_RIGHT;
+                    case DocumentTypeBean.ROTATE_DEGREES.CW90:
+                        rotateDir = API.Batch.PageInfo.PAGE_ORIENTATION.ORIENTATION_90;
                         break;
                     default:
                         break;
@@ -602,7 +600,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 markList.Add(pageIndex);
                 // The API takes an array, so the single page is wrapped. The same applies to
                 // Unmark and RotateImage.
-                this.PermanetBatch.Mark(markList.ToArray(), markState);
+                this.PermanetBatch.Mark(markList.ToArray(), (API.Batch.PageInfo.MARK_STATE)markState);
             }
             catch (Exception e)
             {

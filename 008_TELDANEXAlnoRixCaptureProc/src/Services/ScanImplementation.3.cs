@@ -1,29 +1,11 @@
 using DotCMIS.Client;
 using DotCMIS.Enums;
 using TELDANEX.AlnoRix.Capture.API.Batch;
-using TELDANEX.AlnoRix.Capture.API.Reader;
-using TELDANEX.AlnoRix.Capture.API.Scanner;
 using TELDANEX.AlnoRix.Capture.API.Settings;
 using TELDANEX.AlnoRix.Capture.DetectProc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SpoBean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Outline_Process.UI_Check_Fields;
-using TELDANEX.AlnoRix.Capture.Proc.Outline_Process.UI_Main;
-using TELDANEX.AlnoRix.Capture.Proc.Outline_Process.UI_Main.BatchCounterView;
-using TELDANEX.AlnoRix.Capture.Proc.Outline_Process.UI_Main.CounterView;
-using TELDANEX.AlnoRix.Capture.Proc.Outline_Process.UI_MainSYS;
-using TELDANEX.AlnoRix.Capture.Proc.Outline_Process.UI_Option;
-using TELDANEX.AlnoRix.Capture.Proc.Outline_Process.UI_Popup;
-using TELDANEX.AlnoRix.Capture.Proc.Outline_Process.UI_Preview;
-using TELDANEX.AlnoRix.Capture.Proc.Outline_Process.UI_SCPhase;
-using TELDANEX.AlnoRix.Capture.Proc.Outline_Process.UI_SYSPhase;
-using TELDANEX.AlnoRix.Capture.Proc.Outline_Process.UI_Version;
-using TELDANEX.AlnoRix.Capture.Proc.Pages;
-using TELDANEX.AlnoRix.Capture.Proc.ProcessFunctions;
-using TELDANEX.AlnoRix.Capture.Proc.Service;
-using TELDANEX.AlnoRix.Capture.Proc.Settings;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -76,13 +58,13 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             try
             {
                 // ファイルチェック
-                CheckFile(imageFullPath, DocumentTypeBean.FILE_PROCESS_TYPE.Add);
+                CheckFile(imageFullPath, DocumentTypeBean.FILE_PROCESS_TYPE.ADD);
 
-                // This flag is passed by reference to AddFile, and its returned value is not read
+                // This flag receives AddFile's out value (whether the page limit was passed), which is not read
                 // afterwards.
                 bool buildXMLThumbnailCoordinates = false;
                 // データ追加
-                PermanetBatch.AddFile(imageFullPath, GetThumbnailFactor(), true, ref buildXMLThumbnailCoordinates);
+                PermanetBatch.AddFile(imageFullPath, GetThumbnailFactor(), true, out buildXMLThumbnailCoordinates);
 
                 return;
             }
@@ -117,7 +99,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 CheckFile(imageFullPath, DocumentTypeBean.FILE_PROCESS_TYPE.INSERT);
 
                 // データ追加
-                PermanetBatch.DocumentAddFile(pageIndex, imageFullPath, out Result, GetThumbnailFactor());
+                PermanetBatch.DocumentAddFile(pageIndex, imageFullPath, ref Result, GetThumbnailFactor());
 
                 // Unlike the other file methods, this one reports failure through the returned
                 // dictionary rather than a fault. On success the exception entry holds null, so
@@ -367,7 +349,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 {
                     // Only the Standard driver type is checked against the disk-import permission
                     // and the scanner license. Other driver types go straight to the dialog.
-                    if (PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.Standard)
+                    if (PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN)
                     {
                         // The import source is recognised only by the ordinal, case-sensitive
                         // substring "Import" in the scanner name.
@@ -434,7 +416,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             LoggerPSC.Default.Debug(String.Format("ScanImplementation.cs Start:{0}", MethodBase.GetCurrentMethod()));
 
             // Any separator type other than Sync is run as an asynchronous splitter scan.
-            if (sepType == DocumentTypeBean.SEPARATOR_TYPE.Sync)
+            if (sepType == DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR)
             {
                 ProcessType = CommonFunc.PROCESS_TYPE.BatchSplitterScanSync;
             }
@@ -569,7 +551,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             LoggerPSC.Default.Debug(String.Format("ScanImplementation.cs Start:{0}", MethodBase.GetCurrentMethod()));
             try
             {
-                PermanetBatch.SetFilter(filterType);
+                PermanetBatch.SetFilter((API.Batch.PageInfo.FILTER_KIND)filterType);
             }
             catch (Exception e)
             {
@@ -659,13 +641,13 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
         {
             // The comparison is ordinal and case-sensitive. Any ProcKey other than SuspendProc is
             // treated as release.
-            if (MainWin.ProcKey.Equals(CommonFunc.PROC_KEY.SuspendProc.ToString()))
+            if (MainWin.ProcKey.Equals(CommonFunc.PROC_KEY.SUSPEND.ToString()))
             {
-                SetSuspendExecState(CommonFunc.SUSPEND_EXEC_STATE.Idle, jobId);
+                SetSuspendExecState(CommonFunc.SUSPEND_EXEC_STATE.FIN, jobId);
             }
             else
             {
-                SetReleaseExecState(CommonFunc.RELEASE_EXEC_STATE.Idle, jobId);
+                SetReleaseExecState(CommonFunc.RELEASE_EXEC_STATE.FIN, jobId);
             }
         }
         /// <summary>

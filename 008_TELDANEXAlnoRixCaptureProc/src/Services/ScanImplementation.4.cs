@@ -15,17 +15,15 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
     using System.Windows;
     using System.Windows.Forms;
     using TELDANEX.AlnoRix.Capture.API.Batch;
-    using TELDANEX.AlnoRix.Capture.API.Scanner;
     using TELDANEX.AlnoRix.Capture.API.Settings;
     using TELDANEX.AlnoRix.Capture.API.Util;
-    using TELDANEX.AlnoRix.Capture.API.Cim;
     using TELDANEX.AlnoRix.Capture.API;
     using TELDANEX.AlnoRix.Capture.Proc.Interface;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
+    using PageInfo = TELDANEX.AlnoRix.Capture.API.Batch.PageInfo;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-    using TELDANEX.AlnoRix.Capture.Proc.Interface.Exceptions;
+    using CommonFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 	using TELDANEX.AlnoRix.Capture.DetectProc.Interface;
-    using TELDANEX.AlnoRix.Capture.DetectProc.Interface.Bean;
 
     /// <summary>
     /// Handle scanning image (MainProc).
@@ -50,9 +48,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     {
                         if (CurrentDocumentTypeBean != null && CurrentDocumentTypeBean.m_bScanDisplayPages)
                         {
-                            if (ProcessType == CommonFunc.PROCESS_TYPE.New || ProcessType == CommonFunc.PROCESS_TYPE.Resume || ProcessType == CommonFunc.PROCESS_TYPE.AdjustOriginalSetting)
+                            if (ProcessType == CommonFunc.PROCESS_TYPE.BATCH_SCAN || ProcessType == CommonFunc.PROCESS_TYPE.ADD || ProcessType == CommonFunc.PROCESS_TYPE.BATCH_SCAN_AFTER_EDIT)
                             {
-                                // Only New, Resume and AdjustOriginalSetting runs that display
+                                // Only batch scans and add scans that display
                                 // pages pass true here and start background image creation. All
                                 // other paths only check the batch separator.
                                 CheckBatchSeparator(pageInfo, BatchSepaSuspInfoBeanlst, true);
@@ -285,7 +283,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             LoggerPSC.Default.Debug(string.Format("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod()));
             // Ask is returned only when the client cannot be reached. Any dialog outcome other
             // than a yes becomes Rename.
-            ProfileSettings.OVER_WRITE_MODE result = ProfileSettings.OVER_WRITE_MODE.Ask;
+            ProfileSettings.OVER_WRITE_MODE result = ProfileSettings.OVER_WRITE_MODE.QUESTION;
 
             if (ScanCallBack != null && ((ICommunicationObject)ScanCallBack).State == CommunicationState.Opened)
             {
@@ -298,11 +296,11 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 bool? showDialog = callBackDialog.ShowDialog();
                 if (showDialog.HasValue && showDialog.Value)
                 {
-                    result = this.messageResult != null && this.messageResult.Value ? ProfileSettings.OVER_WRITE_MODE.OverWrite : ProfileSettings.OVER_WRITE_MODE.Rename;
+                    result = this.messageResult != null && this.messageResult.Value ? ProfileSettings.OVER_WRITE_MODE.YES : ProfileSettings.OVER_WRITE_MODE.NO;
                 }
                 else
                 {
-                    result = ProfileSettings.OVER_WRITE_MODE.Rename;
+                    result = ProfileSettings.OVER_WRITE_MODE.NO;
                 }
             }
 
@@ -589,8 +587,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
         /// <param name="batchSepaSuspInfoBeanlst">batchSepaSuspInfoBeanlst</param>
         /// <returns>null if suspende successfully</returns>
         private PSCProcException Suspend(SuspendJobBean suspendJobBean, List<BatchSeparatorSuspendInfoBean> batchSepaSuspInfoBeanlst, bool bTempFileSort,
-            bool isGetOcrBarCodeField,
-            bool isClearFilter)
+            bool isGetOcrBarCodeField = false,
+            bool isClearFilter = false)
         {
             PSCProcException resultEx = null;
 
@@ -636,7 +634,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
 
                 if (isGetOcrBarCodeField)
                 {
-                    if (MainWin.ProcKey.Equals(CommonFunc.PROC_KEY.KEY1.ToString()))
+                    if (MainWin.ProcKey.Equals(CommonFunc.PROC_KEY.SCAN.ToString()))
                     {
                         // do nothing because not yet using.
                     }
@@ -647,7 +645,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 {
                     // Clearing the filter to None happens before the backup, so the backup sees
                     // the unfiltered page set.
-                    PermanetBatch.SetFilter(PageInfo.FILTER_KIND.None);
+                    PermanetBatch.SetFilter(PageInfo.FILTER_KIND.OFF);
                 }
 
                 // A null or empty separator list means the whole batch is suspended as one job,

@@ -1,6 +1,5 @@
 namespace TELDANEX.AlnoRix.Capture.Proc.Services
 {
-    using TELDANEX.AlnoRix.Capture.API.JobSettingFile;
     using System;
     using System.Collections.Generic;
     using System.IO;
@@ -14,12 +13,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
     using TELDANEX.AlnoRix.Capture.API.Util;
     using TELDANEX.AlnoRix.Capture.Proc.Interface;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
+    using PixelTypeInfo = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PixelTypeInfo;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-    using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.ConvertJobFile;
-    using TELDANEX.AlnoRix.Capture.Proc.Window;
-    using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.Queue;
-    using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.Queue;
-    using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.QueueNotifications;
+    using CommonFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
     using System.Diagnostics;
 
     /// <summary>
@@ -43,7 +39,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 {
                     // For SANE drivers the generic current-setting entry is mapped to the profile
                     // name the driver uses for it.
-                    if (PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.SANE
+                    if (PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN
                        && CurrentDocumentTypeBean.m_strProfileSelected.Equals(PermanetStrings.CurrentSetting))
                     {
                         PermanetBatchProfile.SetSelectedProfile("000 : Current Setting");
@@ -59,7 +55,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     // it.
                     SetScanContinueScan(newSettingInfo, CurrentDocumentTypeBean.m_DriverContinueScan);
 
-                    PermanetBatchProfile.SetScanSettingsInfo(ref newSettingInfo);
+                    PermanetBatchProfile.SetScanSettingsInfo(ref newSettingInfo, false, true);
                     bIsSetSelectedSettingFile = true;
                 }
             }
@@ -101,7 +97,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     // mode on. Every other case explicitly clears it, so a value left over from an
                     // earlier job does not carry over.
                     if (CurrentSuspendJobBean.m_ReleaseSettingsInfo.PaperSupplyType == DocumentTypeBean.PAPER_SUPPLY_KIND.FLATBED
-                        && CurrentDocumentTypeBean.m_DriverContinueScan == DocumentTypeBean.CONTINUE_SCAN_MODE.ON)
+                        && CurrentDocumentTypeBean.m_DriverContinueScan == DocumentTypeBean.CONTINUE_SCAN_MODE.DRIVER)
                     {
                         this.PermanetBatchProfile.DoScanContinue = true;
                     }
@@ -210,7 +206,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
         /// <param name="batchInfo">the Batch Info</param>
         /// <param name="batchProfile">the Batch Profile</param>
         /// <param name="doCreateThumbnail">Do create thumbnail.</param>
-        private void BatchScan(string tempFolder, BatchInfo batchInfo, ProfileSettings batchProfile, bool doCreateThumbnail)
+        private void BatchScan(string tempFolder, BatchInfo batchInfo, ProfileSettings batchProfile, bool doCreateThumbnail = true)
         {
             LoggerPSC.Default.Debug(string.Format("ScanImplementation.cs Start:{0}", MethodBase.GetCurrentMethod()));
             try
@@ -232,7 +228,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 // Only PIXEL drivers get a retry, only for errors 1115 and 2024, and only when the
                 // port could be switched. The scan is retried exactly once, and a second failure
                 // propagates.
-                if (batchProfile.DriverType == ProfileSettings.DRIVER_TYPE.PIXEL)
+                if (batchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN)
                 {
                     if (ex.ErrCode == 1115 || ex.ErrCode == 2024)
                     {
@@ -288,7 +284,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 // Light/dark mode always rules out the printer-linked batch folder. Otherwise the
                 // printer link and the batch folder must both be on, and page counter printing
                 // must be off.
-                return switchByCodeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.LIGHTDARK_MODE
+                return switchByCodeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE
                         && batchFolderAndImprinter.m_bLinkUpWithPrinter && batchFolderAndImprinter.m_bUseBatchFolder && !batchFolderAndImprinter.m_bPrintPageCounter;
             }
             catch (Exception error)
@@ -338,9 +334,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             try
             {
                 Dictionary<DocumentTypeBean.SHARP_TYPE, List<int>> dicSharpTypeIndex = new Dictionary<DocumentTypeBean.SHARP_TYPE, List<int>>();
-                dicSharpTypeIndex.Add(DocumentTypeBean.SHARP_TYPE.STREAM_1, new List<int>());
-                dicSharpTypeIndex.Add(DocumentTypeBean.SHARP_TYPE.STREAM_2, new List<int>());
-                dicSharpTypeIndex.Add(DocumentTypeBean.SHARP_TYPE.STREAM_3, new List<int>());
+                dicSharpTypeIndex.Add(DocumentTypeBean.SHARP_TYPE.SHARP1, new List<int>());
+                dicSharpTypeIndex.Add(DocumentTypeBean.SHARP_TYPE.SHARP2, new List<int>());
+                dicSharpTypeIndex.Add(DocumentTypeBean.SHARP_TYPE.SHARP3, new List<int>());
 
                 ReleaseSettingsInfo releaseSettingsInfo = isImageFromScanView ? documentTypeBean.ReleaseSettingsInfo : suspendJobBean.m_ReleaseSettingsInfo;
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = isImageFromScanView ? documentTypeBean.m_SwitchByCodeSheetMode : suspendJobBean.m_SwitchByCodeSheetMode;
@@ -360,7 +356,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     }
 
                     int pixelType = 1;
-                    if (currentSwitchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.LIGHTDARK_MODE)
+                    if (currentSwitchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE)
                     {
                         // In light/dark mode the stream follows bit depth. One bit or less goes to
                         // stream 1, up to eight bits goes to stream 2, and anything deeper goes to
@@ -471,7 +467,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                                         nameRule.IsPcStartingValueDigitsFix = canUpdatePCDigitsFix;
                                         nameRule.PageMinDigit = pageMinDigit;
                                         // Only the adjusted auto-update, digits-fix and
-                                        // minimum-digit values are used afterwards. The other out
+                                        // minimum-digit values are used afterwards. The other ref
                                         // results are discarded.
                                         this.CurrentDocTypeBeanImplementation.ChangeFileNameOrNameSchema(
                                             ref nameRule,
@@ -480,9 +476,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                                             false,
                                             false,
                                             false,
-                                            out param1,
-                                            out param2,
-                                            out procFix);
+                                            ref param1,
+                                            ref param2,
+                                            ref procFix);
                                         canUpdatePC = nameRule.IsPcStartingValueAutoUpdate;
                                         canUpdatePCDigitsFix = nameRule.IsPcStartingValueDigitsFix;
                                         pageMinDigit = nameRule.PageMinDigit;
@@ -654,8 +650,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             // used. If they differ, the result is GRAY.
             if (releaseSettingsInfoList.Count > 1)
             {
-                DocumentTypeBean.PIXEL_TYPE_KIND? cpp = this.GetPixelTypeKind(releaseSettingsInfoList, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.PAGE_SIDE.FRONT, streamCounter, switchByCodeSheetMode);
-                DocumentTypeBean.PIXEL_TYPE_KIND? rpp = this.GetPixelTypeKind(releaseSettingsInfoList, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.PAGE_SIDE.REAR, streamCounter, switchByCodeSheetMode);
+                DocumentTypeBean.PIXEL_TYPE_KIND? cpp = this.GetPixelTypeKind(releaseSettingsInfoList, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.PAGE_SIDE.FRONT_SIDE, streamCounter, switchByCodeSheetMode);
+                DocumentTypeBean.PIXEL_TYPE_KIND? rpp = this.GetPixelTypeKind(releaseSettingsInfoList, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.PAGE_SIDE.BACK_SIDE, streamCounter, switchByCodeSheetMode);
                 if (!cpp.HasValue)
                 {
                     pixelType = rpp;
@@ -670,13 +666,13 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 }
                 else
                 {
-                    pixelType = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY;
+                    pixelType = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8;
                 }
             }
             else
             {
                 // A single entry, or an empty list, is looked up as the front side only.
-                pixelType = this.GetPixelTypeKind(releaseSettingsInfoList, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.PAGE_SIDE.FRONT, streamCounter, switchByCodeSheetMode);
+                pixelType = this.GetPixelTypeKind(releaseSettingsInfoList, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.PAGE_SIDE.FRONT_SIDE, streamCounter, switchByCodeSheetMode);
             }
 
             LoggerPSC.Default.Debug(string.Format("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod()));

@@ -6,51 +6,33 @@ using System.Reflection;
 using System.Text;
 using TELDANEX.AlnoRix.Capture.API;
 using TELDANEX.AlnoRix.Capture.API.Batch;
-using TELDANEX.AlnoRix.Capture.API.Imprint;
 using TELDANEX.AlnoRix.Capture.API.Scan;
 using TELDANEX.AlnoRix.Capture.API.Settings;
 using TELDANEX.AlnoRix.Capture.API.Util;
 using TELDANEX.AlnoRix.Capture.DetectProc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
+using PixelTypeInfo = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PixelTypeInfo;
+using PageInfo = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.View.WPF;
+using CommonFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 using System.Windows.Forms;
-using TELDANEX.AlnoRix.Capture.Proc.Services.ServiceReference1;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Tutorial;
 using System.Windows;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.View.WPF.MainWindow;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.View.WPF.AdministratorWindow;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.View.WPF.Message;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Exceptions;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.Environments;
 using System.ServiceProcess;
-using TELDANEX.CL.Admin;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.View.WPF.Restart;
 using System.Security.Principal;
 using System.ServiceModel;
-using SPMessageBox = TELDANEX.AlnoRix.Capture.Proc.Interface.View.WPF.Message.MessageBox;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Type;
-using TELDANEX.AlnoRix.Capture.API.Log;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.Import;
 using System.Management;
 
-using TELDANEX.AlnoRix.Capture.Proc.Interface.View.WPF.Converter;
 using System.Collections.Concurrent;
 using System.Linq.Expressions;
-using DotCMIS.Binding;
 using DotCMIS;
 using DotCMIS.Client;
-using DotCMIS.Exceptions;
 using DotCMIS.Client.Impl;
 using DotCMIS.Enums;
 using DotCMIS.Data;
 
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.ActiveDirectory;
 using System.Text.RegularExpressions;
 using DotCMIS.Data.Impl;
-using TELDANEX.AlnoRix.Capture.Interface.Soap;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Anchor;
 
 namespace TELDANEX.AlnoRix.Capture.Proc.Services
 {
@@ -73,18 +55,18 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             // hold one entry per PAGE_SIDE value in enum order.
             switch (releaseSettingsInfoList[(int)pageSide].PixcelTypeKind)
             {
-                case DocumentTypeBean.PIXEL_TYPE_KIND.AUTO_DETECT_B_OR_C:
-                case DocumentTypeBean.PIXEL_TYPE_KIND.AUTO_DETECT_BC:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.PAPER_LENGTH_JUDGE:
                     // Stream Counter  つの場合は、明示的に明暗判定マルチページ TIFFを設定する（画素情報が変化しないプログラム側の不具合の対応）  
                     if (streamCounter == 1)
                     {
-                        pixelTypeKind = DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_PAGE_TIFF_AUTO_DETECT_BINARY;
+                        pixelTypeKind = DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT;
                     }
                     break;
 
-                case DocumentTypeBean.PIXEL_TYPE_KIND.BINARY:
-                case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY_SCALE:
-                case DocumentTypeBean.PIXEL_TYPE_KIND.COLOUR:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
                     // Fixed colour depths produce one output stream, so only streamCounter 1 gets
                     // the first entry of OutPutFileInfoList.
                     if (streamCounter == 1)
@@ -93,7 +75,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     }
                     break;
 
-                case DocumentTypeBean.PIXEL_TYPE_KIND.SINGLE_PAGE_TIFF:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE:
                     // streamCounter is 1-based: stream n takes entry n-1, and a counter past the
                     // list's end returns null rather than throwing.
                     if (streamCounter <= releaseSettingsInfoList[(int)pageSide].OutPutFileInfoList.Count)
@@ -102,10 +84,10 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     }
                     break;
 
-                case DocumentTypeBean.PIXEL_TYPE_KIND.BINARY_OR_LIST_COLOUR:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.SWITCH_BY_CODE_SHEET:
                     // In LIST mode each stream takes its own list entry; in any other mode only
                     // the first stream gets a value.
-                    if (switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.LIST)
+                    if (switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.MULTI_IMAGE_STYLE)
                     {
                         if (streamCounter <= releaseSettingsInfoList[(int)pageSide].OutPutFileInfoList.Count)
                         {
@@ -114,7 +96,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     }
                     else if (streamCounter == 1)
                     {
-                        pixelTypeKind = DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_PAGE_TIFF_AUTO_DETECT_BINARY;
+                        pixelTypeKind = DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT;
                     }
                     break;
                 default:
@@ -168,7 +150,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 // reset to match single-page output.
                 if (isTiff2GB)
                 {
-                    batchProfile.FileFormat = ProfileSettings.FILE_FORMAT.SINGLE_TIFF;
+                    batchProfile.FileFormat = ProfileSettings.FILE_FORMAT.TIFF;
                     //リンクアップで複数枚TIFFや分割出力のプロパティ系の値はリセットする
                     ResetFileNameOrNameSchemaForTIFF2GB(sharpType, documentTypeBean, batchProfile);
 
@@ -193,13 +175,13 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 batchProfile.SwitchByCodeSheetMode = 0;
                 switch (tempSwitchByCodeSheetMode)
                 {
-                    case DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.LIST:
+                    case DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.MULTI_IMAGE_STYLE:
                         batchProfile.SwitchByCodeSheetMode = 2;
                         break;
-                    case DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SEPARATE:
+                    case DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE:
                         batchProfile.SwitchByCodeSheetMode = 1;
                         break;
-                    case DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.INVALID:
+                    case DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF:
                         break;
 
                 }
@@ -215,7 +197,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     tempBatchFolder = tempFolderPath;
                 }
                 string[] outFileName = PermanetBatch.SaveAllPages(batchProfile, sharpPages, streamCounter, isLastSharp, pageIndex, ref partitionIndex, ref indexFilePathList, outputPagesStartDateTime, true, tempBatchFolder);
-                if (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.SharePoint)
+                if (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.SPS)
                 {
                     Dictionary<int, List<int>> sharepointPageIndex = null;
                     // sharpPages is passed by ref and may be rewritten here, so the SharePoint
@@ -235,7 +217,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     }
                     FTPFunc.Instance.Upload(ftpPath, GetFTPUploadTempPath(documentTypeBean, sharpType), tempUploadStringList.ToArray());
                 }
-                else if (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.CUSTOM_RELEASE)
+                else if (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.RELEASEAPI)
                 {
                     // For custom release the saved file names are only handed back to the caller;
                     // nothing is transferred here.
@@ -277,7 +259,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 // limit; if the user confirms, the release is run once more with isTiff2GB set,
                 // which writes single-page TIFFs. The !isTiff2GB check keeps this retry from
                 // happening more than once.
-                if (!isTiff2GB && fileFormat == DocumentTypeBean.FILE_FORMAT.MULTI_PAGE_TIFF && pex.ErrCode == 1121 && pex.DetailErrCode == 123)
+                if (!isTiff2GB && fileFormat == DocumentTypeBean.FILE_FORMAT.MULTIPAGE_TIFF && pex.ErrCode == 1121 && pex.DetailErrCode == 123)
                 {
                     int countDelayTIFF2GB = 0;
                     if (MultiTiffOver2GB(sharpType, countDelayTIFF2GB) == System.Windows.Forms.DialogResult.OK)
@@ -337,22 +319,22 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
 
             switch (pixelTypeKind.Value)
             {
-                case DocumentTypeBean.PIXEL_TYPE_KIND.AUTO_DETECT_B_OR_C:
-                case DocumentTypeBean.PIXEL_TYPE_KIND.AUTO_DETECT_BC:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.PAPER_LENGTH_JUDGE:
                     // Bit depth 0 is used for the auto-detect kinds; kinds not listed get -1 after
                     // logging.
                     batchProfile.FileBitDepth = 0;
                     break;
 
-                case DocumentTypeBean.PIXEL_TYPE_KIND.BINARY:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
                     batchProfile.FileBitDepth = 1;
                     break;
 
-                case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY_SCALE:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
                     batchProfile.FileBitDepth = 8;
                     break;
 
-                case DocumentTypeBean.PIXEL_TYPE_KIND.COLOUR:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
                     batchProfile.FileBitDepth = 24;
                     break;
 
@@ -370,19 +352,19 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             // Files are never overwritten unless overwrite is enabled; RELEASE_API and SharePoint
             // always use the overwrite-with-confirmation mode because their files go to a
             // temporary upload folder.
-            if (!documentTypeBean.m_bOverWrite && documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.RELEASE_API
-                && documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.SharePoint)
+            if (!documentTypeBean.m_bOverWrite && documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.RELEASEAPI
+                && documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.SPS)
             {
-                batchProfile.OverWriteMode = ProfileSettings.OVER_WRITE_MODE.NO_OVER_WRITE;
+                batchProfile.OverWriteMode = ProfileSettings.OVER_WRITE_MODE.NO;
             }
             else
             {
-                batchProfile.OverWriteMode = ProfileSettings.OVER_WRITE_MODE.OVER_WRITE_ONLY_CONFIRMED_WITH_WPF_MSG_CUNSTOM_RELEASE;
+                batchProfile.OverWriteMode = ProfileSettings.OVER_WRITE_MODE.QUESTION;
             }
 
             switch (documentTypeBean.DestinationSettings.m_ReleaseTo)
             {
-                case DocumentTypeBean.LINKING_TYPE.NetworkFolder:
+                case DocumentTypeBean.LINKING_TYPE.NETWORK:
                     // Network credentials are copied only for NetworkFolder; every other
                     // destination clears DoReleaseToNetwork.
                     batchProfile.DoReleaseToNetwork = true;
@@ -410,19 +392,19 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             // S1 and SONOTA to S2. Sides sharing a path therefore share one temp folder.
             string formattedFtpPathCurrent = GetFormattedFtpPath(documentTypeBean, sharpType);
             List<string> formattedFtpPathList = new List<string>();
-            string formattedFtpPathAppendixS1 = GetFormattedFtpPath(documentTypeBean, DocumentTypeBean.SHARP_TYPE.FRONT);
+            string formattedFtpPathAppendixS1 = GetFormattedFtpPath(documentTypeBean, DocumentTypeBean.SHARP_TYPE.SHARP1);
             formattedFtpPathList.Add(formattedFtpPathAppendixS1);
-            if (documentTypeBean.DestinationSettings.m_FolderAndSchemaSettingList[(int)DocumentTypeBean.SHARP_TYPE.BACK].m_bUseOutputFolder)
+            if (documentTypeBean.DestinationSettings.m_FolderAndSchemaSettingList[(int)DocumentTypeBean.SHARP_TYPE.SHARP2].m_bUseOutputFolder)
             {
-                string formattedFtpPathAppendixS2 = GetFormattedFtpPath(documentTypeBean, DocumentTypeBean.SHARP_TYPE.BACK);
+                string formattedFtpPathAppendixS2 = GetFormattedFtpPath(documentTypeBean, DocumentTypeBean.SHARP_TYPE.SHARP2);
                 if (!string.IsNullOrEmpty(formattedFtpPathAppendixS2) && !formattedFtpPathList.Contains(formattedFtpPathAppendixS2))
                 {
                     formattedFtpPathList.Add(formattedFtpPathAppendixS2);
                 }
             }
-            if (documentTypeBean.DestinationSettings.m_FolderAndSchemaSettingList[(int)DocumentTypeBean.SHARP_TYPE.SONOTA].m_bUseOutputFolder)
+            if (documentTypeBean.DestinationSettings.m_FolderAndSchemaSettingList[(int)DocumentTypeBean.SHARP_TYPE.SHARP3].m_bUseOutputFolder)
             {
-                string formattedFtpPathAppendixS3 = GetFormattedFtpPath(documentTypeBean, DocumentTypeBean.SHARP_TYPE.SONOTA);
+                string formattedFtpPathAppendixS3 = GetFormattedFtpPath(documentTypeBean, DocumentTypeBean.SHARP_TYPE.SHARP3);
                 if (!string.IsNullOrEmpty(formattedFtpPathAppendixS3) && !formattedFtpPathList.Contains(formattedFtpPathAppendixS3))
                 {
                     formattedFtpPathList.Add(formattedFtpPathAppendixS3);
@@ -491,26 +473,26 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             // SharePoint, a loaded release API DLL, FTP and custom release all save to a single
             // fixed folder in place of the configured folder rules; the files are moved on from
             // there afterwards.
-            if (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.SharePoint ||
-                (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.RELEASE_API && isLoadReleaseApiDll == true))
+            if (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.SPS ||
+                (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.RELEASEAPI && isLoadReleaseApiDll == true))
             {
                 NameRuleItem nameRuleItem = new NameRuleItem();
-                nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.Text;
+                nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING;
                 nameRuleItem.ParaList.Add(CommonFunc.GetTempDirectoryForUplaod(this.PermanetSettings, this.PermanetReadOnlySettings, "PSCRelease"));
                 nameRuleItemList.Add(nameRuleItem);
             }
             else if (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.FTP)
             {
                 NameRuleItem nameRuleItem = new NameRuleItem();
-                nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.Text;
+                nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING;
                 nameRuleItem.ParaList.Add(GetFTPUploadTempPath(documentTypeBean, sharpType));
                 nameRuleItemList.Add(nameRuleItem);
             }
-            else if (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.CUSTOM_RELEASE)
+            else if (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.RELEASEAPI)
             {
                 //添加CUSTOM_RELEASE
                 NameRuleItem nameRuleItem = new NameRuleItem();
-                nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.Text;
+                nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING;
                 nameRuleItem.ParaList.Add(documentTypeBean.DestinationSettings.m_strApplicationWorkFolder);
                 nameRuleItemList.Add(nameRuleItem);
             }
@@ -527,7 +509,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
 
                     nameRuleItemList = MakeFolderName(folderRules, documentTypeBean, batchName, suspendJobBean.SkipIndex, outputPagesStartDateTime);
                     NameRuleItem nameRuleItem = new NameRuleItem();
-                    nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.Text;
+                    nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING;
                     // The manual batch folder is appended as a subfolder under the folder built
                     // from the rules.
                     nameRuleItem.ParaList.Add(@"\" + tempBatchFolder);
@@ -576,13 +558,13 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                         if (!string.IsNullOrEmpty(tempRulesValue))
                         {
                             nameRuleItem = new NameRuleItem();
-                            nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.Text;
+                            nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING;
                             nameRuleItem.ParaList.Add(tempRulesValue);
                             nameRuleItemList.Add(nameRuleItem);
                             finalRulesString.Clear();
                         }
                         nameRuleItem = new NameRuleItem();
-                        nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.StepOfProperty;
+                        nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.FOLDER_SEPARATOR;
                         nameRuleItem.ParaList.Add((string)r.rulesValueList[0]);
                         nameRuleItemList.Add(nameRuleItem);
                     }
@@ -599,7 +581,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             if (!string.IsNullOrEmpty(tempRulesValue))
             {
                 nameRuleItem = new NameRuleItem();
-                nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.Text;
+                nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING;
                 nameRuleItem.ParaList.Add(tempRulesValue);
                 nameRuleItemList.Add(nameRuleItem);
             }

@@ -9,16 +9,15 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
+using CommonFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
+using PageInfo = TELDANEX.AlnoRix.Capture.API.Batch.PageInfo;
 using DotCMIS.Client;
 
 using TELDANEX.AlnoRix.Capture.API;
 using TELDANEX.AlnoRix.Capture.API.Util;
-using TELDANEX.AlnoRix.Capture.API.Api;
 using TELDANEX.AlnoRix.Capture.API.Batch;
 using TELDANEX.AlnoRix.Capture.API.Settings;
-using TELDANEX.AlnoRix.Capture.API.Function;
-using TELDANEX.AlnoRix.Capture.Proc.Services.Utilities;
 
 namespace TELDANEX.AlnoRix.Capture.Proc.Services
 {
@@ -42,7 +41,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                                           DocumentTypeBean documentTypeBean, string batchName, bool bSkipIndex, ReleaseSettingsInfo releaseSettingsInfo,
                                           DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE codeSheetMode)
         {
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             NameRule fileNameRule = new NameRule();
 
@@ -76,7 +75,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             // #3350.01　排他処理見送りのため、再修正 Issue.1335.01.Redmine 対応 ↓
             //        FileNameRulePageCounterLinkingImprinterを設定
             fileNameRule.IsPcLinkingImprinter = CommonFunc.GetSwitchByCodeSheetMode(releaseSettingsInfo, codeSheetMode)
-                != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.NAMING
+                != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE
                 && batchFolderAndImprinter.m_bLinkUpWithPrinter
                 && batchFolderAndImprinter.m_bPrintPageCounter
                 && CommonFunc.Contains(folderAndNameSchema.m_strImageFileName, "Page Counter");
@@ -110,7 +109,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 switch (nameRuleItem.RuleItem)
                 {
                     // DESIGN:変数部以外は「RuleWord」
-                    case ProfileSettings.NAME_RULE_ITEM.RuleWord:
+                    case ProfileSettings.NAME_RULE_ITEM.STRING:
                         // ファイル名はProductの制限があるのでSQADと対話してNameRuleでなく設定値で渡す仕様となった
 
                         ProcFunc.SplitNameRule_String((string)nameRuleItem.ParaList[0], ref fileNameRule);
@@ -118,7 +117,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     // #3475.No.2但　（Indexファイル出力） ↓
                     // メーカに依頼し、Image/Index 出力有り場合、Scanアプリから添付文書ジョブ情報をMarge 処理からINDEXファイル名を入手する仕組みとなりました。
                     // これに対しScan ProcのコードはImage/Indexの出力有り際、WriteIndex時indexファイル名が正常に作成されるように修正した。
-                    case ProfileSettings.NAME_RULE_ITEM.INDEX_FILE_NAME:
+                    case ProfileSettings.NAME_RULE_ITEM.EDIT_STRING:
                         // When the index is skipped, the index-file-name item is dropped and names
                         // carry no index part.
                         if (!bSkipIndex)
@@ -134,7 +133,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 }
             }
 
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
             return fileNameRule;
         }
 
@@ -162,14 +161,14 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                        ref CommonFunc.PAGECOUNTER_FIX_PROCESS pageCounterFixProcess,
                        ref string orgPageCounterString)
         {
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             //#3398+#3401：　情報確認 
             // Redmineの対応内容：MessageBox表記修正で仮固定ネームの場合、ドキュメントカウンタを指示するタイミング部は無過失ファイルのみ行う仕様となりました。
-            if (DocumentTypeBean.LINKING_TYPE.LinkApp == documentTypeBean.DestinationSettings.m_ReleaseTo
+            if (DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION == documentTypeBean.DestinationSettings.m_ReleaseTo
                 && documentTypeBean.DestinationSettings.m_bUseFixedNameChecked)
             {
-                if (sharpType == DocumentTypeBean.SHARP_TYPE.ADF_FRONT)
+                if (sharpType == DocumentTypeBean.SHARP_TYPE.SHARP1)
                 {
                     batchProfile.NameSchema = GetLinkAppNameRule(1);
                 }
@@ -212,7 +211,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
 
                 //#3398+#3401：　情報確認  
                 // Redmineの対応内容：MessageBox表記修正でPC桁数固定処理での変更処理を行います。
-                if (suspendJobBeanUsingPrinter && sharpType == DocumentTypeBean.SHARP_TYPE.ADF_FRONT
+                if (suspendJobBeanUsingPrinter && sharpType == DocumentTypeBean.SHARP_TYPE.SHARP1
                     && CommonFunc.Contains(folderAndSchemaSetting.m_strImageFileName, "Page Counter"))
                 {
                     // 　無過失ファイルスキャンの為には条件整合性＋再修正　但、条件統一して処理方法も変更する方針
@@ -229,7 +228,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 }
             }
 
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
         }
 
         /// <summary>
@@ -247,7 +246,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                        CommonFunc.PAGECOUNTER_FIX_PROCESS pageCounterFixProcess,
                        string orgPageCounterString)
         {
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             // Destination設定のバッチフォルダ/プリンタ連携タブの機能を有効時
             //   FileNameRule変更：Prinerr出力しない時変更NG　固定するには混合条件のためUTILメソッド化する
@@ -266,7 +265,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
 
             //#3398+#3401：　情報確認  
             // Redmineの対応内容：MessageBox表記修正でPC桁数固定処理での変更処理を行います。
-            if (suspendJobBeanUsingPrinter && sharpType == DocumentTypeBean.SHARP_TYPE.ADF_FRONT
+            if (suspendJobBeanUsingPrinter && sharpType == DocumentTypeBean.SHARP_TYPE.SHARP1
                 && CommonFunc.Contains(folderAndSchemaSetting.m_strImageFileName, "Page Counter"))
             {
                 // This undoes the change made by ChangeFileNameOrNameSchema in
@@ -281,7 +280,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             }
 
             //Do not write at the time of release to LinkApp.
-            if (DocumentTypeBean.LINKING_TYPE.LinkApp == documentTypeBean.DestinationSettings.m_ReleaseTo
+            if (DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION == documentTypeBean.DestinationSettings.m_ReleaseTo
                 && documentTypeBean.DestinationSettings.m_bUseFixedNameChecked)
             {
                 return;
@@ -320,7 +319,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                                                                         true);
                 }
             }
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
         }
 
         /// <summary>
@@ -334,7 +333,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
         private bool ResetFileNameOrNameSchemaForTIFF2GB(DocumentTypeBean.SHARP_TYPE sharpType, DocumentTypeBean documentTypeBean,
                                                               ProfileSettings bpProfile)
         {
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             try
             {
@@ -350,12 +349,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             }
             catch (Exception ex)
             {
-                LoggerPSC.Default.Error("Failed to FileNameOrNameSchema.ErrorCode:{0}", ex.Message);
+                LoggerPSC.Default.ErrorFormat("Failed to FileNameOrNameSchema.ErrorCode:{0}", ex.Message);
 
                 return false;
             }
 
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
 
             return true;
         }
@@ -368,7 +367,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
         /// <param name="nameRule"></param>
         private void UpdateSchemaNameForTIFF2GB(string strFileName, ref NameRule nameRule)
         {
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             try
             {
@@ -386,7 +385,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 {
                     NameRuleItem nameRuleItem1 = new NameRuleItem()
                     {
-                        RuleItem = ProfileSettings.NAME_RULE_ITEM.MoveNext
+                        RuleItem = ProfileSettings.NAME_RULE_ITEM.PAGE_COUNTER
                     };
 
                     nameRule.NameRuleItemList.Add(nameRuleItem1);
@@ -406,7 +405,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 LoggerPSC.Default.Error("UpdateSchemaNameForTIFF2GB Error.");
             }
 
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
         }
 
         /// <summary>
@@ -430,7 +429,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                                               Dictionary<int, List<int>> docPageLst,
                                               bool bSkipIndex)
         {
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             int errorcode = 0;
             try
@@ -488,7 +487,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                             // ファイルアプロード（带Meata数据）
                             string strFolderPath = PermanetBatchProfile.GetFolderNameWithoutMetaData();
                             spsSts = sharePoint.UpLoad(uploadToSPSFileLst.ToArray(),
-                                                       CommonFunc.RELEASE_TYPE.ScanApp,
+                                                       CommonFunc.RELEASE_TYPE.SharePoint,
                                                        CurrentDocTypeBeanImplementation,
                                                        documentTypeBean,
                                                        strFolderPath,
@@ -539,7 +538,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                                     errorcode = 10037;
                                     break;
                             }
-                            LoggerPSC.Default.Error("Failed to Upload SPS.ErrorCode:{0}", errorcode); //#857 : エラーログを規定日数以前は削除する機能
+                            LoggerPSC.Default.ErrorFormat("Failed to Upload SPS.ErrorCode:{0}", errorcode); //#857 : エラーログを規定日数以前は削除する機能
                             throw new Exception(errorcode.ToString());
                         }
                     }
@@ -556,12 +555,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 {
                     errorcode = 10037;
                 }
-                LoggerPSC.Default.Error("Failed to Upload SPS.ErrorCode:{0}, Error:{1}", errorcode, ex.Message); //#857 : エラーログを規定日数以前は削除する機能
+                LoggerPSC.Default.ErrorFormat("Failed to Upload SPS.ErrorCode:{0}, Error:{1}", errorcode, ex.Message); //#857 : エラーログを規定日数以前は削除する機能
                 throw new Exception(errorcode.ToString());
             }
             finally
             {
-                LoggerPSC.Default.Debug("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
+                LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
             }
         }
 
@@ -570,7 +569,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
         private void DoAfterOperation(PSCProcException procEx,
                                       Dictionary<string, GenericData> dictionary = null)
         {
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             try
             {
@@ -584,7 +583,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             }
             finally
             {
-                LoggerPSC.Default.Debug("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
+                LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
             }
         }
 
@@ -594,13 +593,13 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
         /// <param name="pageInfo"></param>
         /// <param name="beanLst"></param>
         /// <param name="doScanDisplayPages"></param>
-        private void CheckBatchSeparator(PageInfo pageInfo, List<BatchSeparatorSuspendInfoBean> beanLst, bool doScanDisplayPages)
+        private void CheckBatchSeparator(PageInfo pageInfo, List<BatchSeparatorSuspendInfoBean> beanLst, bool doScanDisplayPages = false)
         {
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             try
             {
-                if (App.mainWin.ProcessType != CommonFunc.PROCESS_TYPE.BatchSeparatorScan)
+                if (App.mainWin.ProcessType != CommonFunc.PROCESS_TYPE.BATCH_SCAN_AFTER_EDIT)
                 {
                     return;
                 }
@@ -673,7 +672,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             }
             finally
             {
-                LoggerPSC.Default.Debug("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
+                LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
             }
         }
 
@@ -686,7 +685,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
         /// <returns></returns>
         private SuspendJobBean CreateBatchSeparatorScanSuspendJobBean(DocumentTypeBean documentTypeBean, string scanStartTime, bool isTestScan)
         {
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             try
             {
@@ -696,12 +695,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 {
                     m_JobID = CommonFunc.CreateJobID(this.PermanetReadOnlySettings),
                     m_JobName = CommonFunc.CreateBatchName(documentTypeBean, false),
-                    m_JobState = isTestScan ? SuspendJobBean.JOB_STATE.ScanStopped : SuspendJobBean.JOB_STATE.ReadyForQC,
-                    m_JobStatus = SuspendJobBean.JOB_STATUS.ProcessCompleted,
+                    m_JobState = isTestScan ? SuspendJobBean.JOB_STATE.TEST_QC : SuspendJobBean.JOB_STATE.QC,
+                    m_JobStatus = SuspendJobBean.JOB_STATUS.WAITING,
                     m_Remarks = "",
                     m_ScanStartTime = scanStartTime,
                     m_ImageFromFile = false,
-                    m_DisplayMode = SuspendJobBean.DISPLAY_MODE.MODE_LASER_SCANNED,
+                    m_DisplayMode = SuspendJobBean.DISPLAY_MODE.BROWSE,
                     m_bSeparatorQC = documentTypeBean.m_bIsSkipQC,
                     m_ProfileName = documentTypeBean.m_strDocumentTypeName,
                     SkipIndex = documentTypeBean.SkipIndex
@@ -715,7 +714,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             }
             finally
             {
-                LoggerPSC.Default.Debug("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
+                LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
             }
         }
 
@@ -726,7 +725,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
         /// <returns></returns>
         private NameRule GetLinkAppNameRule(int startVal)
         {
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             NameRule nameRule    = new NameRule();
             nameRule.PageMinDigit = 4;
@@ -736,11 +735,11 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             // #3370.Scan起動横17(事象2)、LinkAppの修正不備で2回以上EjectすれためNameRuleの定義をJob.csに移動 ↑
             nameRule.IsPcStartingValueAutoUpdate = true;
 
-            NameRuleItem item             = new NameRuleItem() { RuleItem = ProfileSettings.NAME_RULE_ITEM.MoveNext };
+            NameRuleItem item             = new NameRuleItem() { RuleItem = ProfileSettings.NAME_RULE_ITEM.PAGE_COUNTER };
 
             nameRule.NameRuleItemList.Add(item);
 
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
 
             return nameRule;
         }
@@ -752,23 +751,23 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
         /// <param name="updatePageCounter">固定ページカウンター</param>
         /// <param name="minDigit">最低桁数</param>
         /// <returns></returns>
-        private NameRule GetInitalNameRule(int startValue, bool updatePageCounter, int minDigit)
+        private NameRule GetInitalNameRule(int startValue = 1, bool updatePageCounter = true, int minDigit = 4)
         {
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             NameRule nameRule = new NameRule();
             nameRule.PageMinDigit = minDigit;
             nameRule.PageStartingValue = startValue;
             nameRule.IsPcStartingValueAutoUpdate = updatePageCounter;
 
-            NameRuleItem item = new NameRuleItem() {RuleItem = ProfileSettings.NAME_RULE_ITEM.RuleWord };
+            NameRuleItem item = new NameRuleItem() {RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING };
             item.ParaList.Add("image");
 
-            NameRuleItem item2 = new NameRuleItem() { RuleItem = ProfileSettings.NAME_RULE_ITEM.MoveNext };
+            NameRuleItem item2 = new NameRuleItem() { RuleItem = ProfileSettings.NAME_RULE_ITEM.PAGE_COUNTER };
 
             nameRule.NameRuleItemList.Add(item);
             nameRule.NameRuleItemList.Add(item2);
-            LoggerPSC.Default.Debug("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
             return nameRule;
         }
 

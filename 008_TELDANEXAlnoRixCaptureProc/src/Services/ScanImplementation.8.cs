@@ -13,17 +13,14 @@ using System.ServiceModel;
 
 using TELDANEX.AlnoRix.Capture.API.Batch;
 using TELDANEX.AlnoRix.Capture.API.Settings;
-using TELDANEX.AlnoRix.Capture.API.PaperStm;
-using TELDANEX.AlnoRix.Capture.API.Component.Scanner;
 using TELDANEX.AlnoRix.Capture.API.Util;
 
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.VerifyOperation;
+using CommonFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 using TELDANEX.AlnoRix.Capture.DetectProc.Interface;
 using SPLiberationLib;
-using TELDANEX.AlnoRix.Capture.API.Component;
 
 namespace TELDANEX.AlnoRix.Capture.Proc.Services
 {
@@ -55,7 +52,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             {
                 // The state is recorded only when the main window runs in Release mode. In any
                 // other mode the call does nothing.
-                if (MainWin.ProcKey.Equals(CommonFunc.PROC_KEY.Release.ToString()))
+                if (MainWin.ProcKey.Equals(CommonFunc.PROC_KEY.RELEASE.ToString()))
                 {
                     ReleaseExecState = releaseExecState;
                     ReleaseExecJobID = jobID;
@@ -77,7 +74,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             var folders = new List<string>();
             switch (linkingType)
             {
-                case DocumentTypeBean.LINKING_TYPE.SAP_ARCLINK:
+                case DocumentTypeBean.LINKING_TYPE.FTP:
 
                     // The formatter is a path template that keeps "{0}". It expands to three SAP
                     // folders, numbered 1 to 3.
@@ -87,8 +84,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     folders.Add(string.Format(formatter, 3));
                     break;
 
-                case DocumentTypeBean.LINKING_TYPE.WEB_DOWNLOAD:
-                case DocumentTypeBean.LINKING_TYPE.CMDSERVER:
+                case DocumentTypeBean.LINKING_TYPE.RELEASEAPI:
+                case DocumentTypeBean.LINKING_TYPE.SPS:
                     folders.Add(CommonFunc.GetTempDirectoryForUplaod(PermanetSettings, PermanetReadOnlySettings, "PSCRelease"));
 
                     break;
@@ -117,9 +114,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 
                 // && binds tighter than ||, so CMDSERVER and SAP_ARCLINK folders are always
                 // processed. WEB_DOWNLOAD is processed only when isDeleteReleaseApiDll is true.
-                if (linkingType == DocumentTypeBean.LINKING_TYPE.CMDSERVER
-                    || linkingType == DocumentTypeBean.LINKING_TYPE.SAP_ARCLINK
-                    || linkingType == DocumentTypeBean.LINKING_TYPE.WEB_DOWNLOAD && isDeleteReleaseApiDll == true)
+                if (linkingType == DocumentTypeBean.LINKING_TYPE.SPS
+                    || linkingType == DocumentTypeBean.LINKING_TYPE.FTP
+                    || linkingType == DocumentTypeBean.LINKING_TYPE.RELEASEAPI && isDeleteReleaseApiDll == true)
                 {
 
                     // Any leftover state for this folder is cleared before the wrappers are built.
@@ -165,7 +162,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             }
         }
 
-        private void DoReview(string batchJobID, bool bGetBeans, string strProfileFolderName = "")
+        private void DoReview(string batchJobID, bool bGetBeans = true, string strProfileFolderName = "")
         {
             m_isImageFromScanView = false;
             bIsSetSelectedSettingFile = false;
@@ -183,8 +180,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     // check.
                     if (!CurrentDocumentTypeBean.IsLoadBatchProfileSucceed)
                     {
-                        LoggerPSC.Default.Error(String.Format("Failed to DoReview.ERROR_CODE:{0}", (int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10046));
-                        throw new Exception(((int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10046).ToString());
+                        LoggerPSC.Default.Error(String.Format("Failed to DoReview.ERROR_CODE:{0}", (int)ERROR_CODE.ERROR_MSG_FAILED_TO_RESTORE_PROFILE));
+                        throw new Exception(((int)ERROR_CODE.ERROR_MSG_FAILED_TO_RESTORE_PROFILE).ToString());
                     }
                 }
                 else
@@ -201,8 +198,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             // same code used for a restore that throws or one that yields zero pages.
             if (!File.Exists(xmlPath))
             {
-                LoggerPSC.Default.Error(String.Format("Failed to Review5.ERROR_CODE:{0}", (int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10047));
-                throw new Exception(((int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10047).ToString());
+                LoggerPSC.Default.Error(String.Format("Failed to Review5.ERROR_CODE:{0}", (int)ERROR_CODE.ERROR_MSG_FAILED_TO_RESTORE_BACKDATA));
+                throw new Exception(((int)ERROR_CODE.ERROR_MSG_FAILED_TO_RESTORE_BACKDATA).ToString());
             }
 
             XmlTool xmlTool = XmlTool.Instance;
@@ -218,8 +215,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             }
             catch
             {
-                LoggerPSC.Default.Error(String.Format("Failed to Review9.ERROR_CODE:{0}", (int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10047));
-                throw new Exception(((int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10047).ToString());
+                LoggerPSC.Default.Error(String.Format("Failed to Review9.ERROR_CODE:{0}", (int)ERROR_CODE.ERROR_MSG_FAILED_TO_RESTORE_BACKDATA));
+                throw new Exception(((int)ERROR_CODE.ERROR_MSG_FAILED_TO_RESTORE_BACKDATA).ToString());
             }
 
             int pageCount = PermanetBatch.PageCount;
@@ -227,8 +224,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             // restore.
             if (pageCount == 0)
             {
-                LoggerPSC.Default.Error(String.Format("Failed to Review11.ERROR_CODE:{0}", (int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10047));
-                throw new Exception(((int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10047).ToString());
+                LoggerPSC.Default.Error(String.Format("Failed to Review11.ERROR_CODE:{0}", (int)ERROR_CODE.ERROR_MSG_FAILED_TO_RESTORE_BACKDATA));
+                throw new Exception(((int)ERROR_CODE.ERROR_MSG_FAILED_TO_RESTORE_BACKDATA).ToString());
             }
             // If the restored profile has no scanner, the scanner saved with the suspended job is
             // used.
@@ -261,21 +258,21 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             // A work folder made only of spaces counts as empty and is rejected with 10043.
             if (workFolder.Replace(" ", "").Equals(string.Empty))
             {
-                LoggerPSC.Default.Error(String.Format("Failed to Review1.ERROR_CODE:{0}", (int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10043));
-                throw new Exception(((int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10043).ToString());
+                LoggerPSC.Default.Error(String.Format("Failed to Review1.ERROR_CODE:{0}", (int)ERROR_CODE.ERROR_MSG_NO_SHARE_FOLDER_PATH));
+                throw new Exception(((int)ERROR_CODE.ERROR_MSG_NO_SHARE_FOLDER_PATH).ToString());
             }
             if (!CommonFunc.CheckDiskFreeSpace(workFolder))
             {
-                LoggerPSC.Default.Error(String.Format("Failed to Review2.ERROR_CODE:{0}", (int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10048));
-                throw new Exception(((int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10048).ToString());
+                LoggerPSC.Default.Error(String.Format("Failed to Review2.ERROR_CODE:{0}", (int)ERROR_CODE.ERROR_MSG_RELEASE_FOLDER_DISK_FULL));
+                throw new Exception(((int)ERROR_CODE.ERROR_MSG_RELEASE_FOLDER_DISK_FULL).ToString());
             }
 
             string xmlFolderPath = SuspendJobBeanManager.Instance.GetJobXMLPath(workFolder, batchJobID);
             
             if (!File.Exists(xmlFolderPath))
             {
-                LoggerPSC.Default.Error(String.Format("Failed to Review3.ERROR_CODE:{0}, {1}", (int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10044, xmlFolderPath));
-                throw new Exception(((int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10044).ToString());
+                LoggerPSC.Default.Error(String.Format("Failed to Review3.ERROR_CODE:{0}, {1}", (int)ERROR_CODE.ERROR_MSG_FAILED_TO_RESTORE_JOBINFO_FILE, xmlFolderPath));
+                throw new Exception(((int)ERROR_CODE.ERROR_MSG_FAILED_TO_RESTORE_JOBINFO_FILE).ToString());
             }
 
             SuspendJobBean suspendJobBean = SuspendJobBeanManager.Instance.LoadJobBean(xmlFolderPath);
@@ -292,11 +289,11 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 if (!File.Exists(docPath) ||
                     ProcFunc.FileIsUsed(docPath, false))
                 {
-                    LoggerPSC.Default.Error(String.Format("Failed to Review4.ERROR_CODE:{0}", (int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10045));
-                    throw new Exception(((int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10045).ToString());
+                    LoggerPSC.Default.Error(String.Format("Failed to Review4.ERROR_CODE:{0}", (int)ERROR_CODE.ERROR_MSG_FAILED_TO_LOAD_PROFILE));
+                    throw new Exception(((int)ERROR_CODE.ERROR_MSG_FAILED_TO_LOAD_PROFILE).ToString());
                 }
 
-                DocumentTypeBean.DRIVER_TYPE driverType = DocumentTypeBean.DRIVER_TYPE.SCANSNAP;
+                DocumentTypeBean.DRIVER_TYPE driverType = DocumentTypeBean.DRIVER_TYPE.TWAIN;
 
                 CurrentDocumentTypeBean = CurrentDocTypeBeanImplementation.GetDocumentTypeBean(suspendJobBean.m_DocType, PermanetSettings, false, ref driverType);
             }
@@ -316,7 +313,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             {
                 // The state is recorded only in Suspend mode. In any other mode the call does
                 // nothing.
-                if (MainWin.ProcKey.Equals(CommonFunc.PROC_KEY.Suspend.ToString()))
+                if (MainWin.ProcKey.Equals(CommonFunc.PROC_KEY.SUSPEND.ToString()))
                 {
                     SuspendExecState = suspendExecState;
                     SuspendExecJobID = jobID;
@@ -353,76 +350,76 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     // when jumpQC is set, otherwise to separation. The modification states follow
                     // the same pattern through their own MODIFICATION_* stages.
                     case SuspendJobBean.JOB_STATE.SCAN:
-                        jobTempStatus = SuspendJobBean.JOB_STATUS.BACKUP_DENY;
+                        jobTempStatus = SuspendJobBean.JOB_STATUS.LOCKED;
                         if (bIsCompleteBatch && jumpQC == true) //スキャン完了⇒検証
                         {
-                            jobState = SuspendJobBean.JOB_STATE.VALIDATION;
-                            jobStatus = SuspendJobBean.JOB_STATUS.NORMAL;
+                            jobState = SuspendJobBean.JOB_STATE.INDEX;
+                            jobStatus = SuspendJobBean.JOB_STATUS.WAITING;
                         }
                         else if (bIsCompleteBatch) //スキャン完了⇒分割
                         {
-                            jobState = SuspendJobBean.JOB_STATE.BATCH_SEPARATION;
-                            jobStatus = SuspendJobBean.JOB_STATUS.NORMAL;
+                            jobState = SuspendJobBean.JOB_STATE.QC;
+                            jobStatus = SuspendJobBean.JOB_STATUS.WAITING;
                         }
                         else //スキャン(実行中)⇒スキャン
                         {
                             jobState = SuspendJobBean.JOB_STATE.SCAN;
-                            jobStatus = SuspendJobBean.JOB_STATUS.BACKUP;
+                            jobStatus = SuspendJobBean.JOB_STATUS.SUSPEND;
                         }
                         break;
-                    case SuspendJobBean.JOB_STATE.BATCH_SEPARATION:
-                        jobTempStatus = SuspendJobBean.JOB_STATUS.BACKUP_DENY;
+                    case SuspendJobBean.JOB_STATE.QC:
+                        jobTempStatus = SuspendJobBean.JOB_STATUS.LOCKED;
                         if (bIsCompleteBatch) //分割完了⇒検証
                         {
-                            jobState = SuspendJobBean.JOB_STATE.VALIDATION;
-                            jobStatus = SuspendJobBean.JOB_STATUS.NORMAL;
+                            jobState = SuspendJobBean.JOB_STATE.INDEX;
+                            jobStatus = SuspendJobBean.JOB_STATUS.WAITING;
                         }
                         else //分割(実行中)⇒分割
                         {
-                            jobState = SuspendJobBean.JOB_STATE.BATCH_SEPARATION;
-                            jobStatus = SuspendJobBean.JOB_STATUS.BACKUP;
+                            jobState = SuspendJobBean.JOB_STATE.QC;
+                            jobStatus = SuspendJobBean.JOB_STATUS.SUSPEND;
                         }
                         break;
-                    case SuspendJobBean.JOB_STATE.VALIDATION:
-                        jobTempStatus = SuspendJobBean.JOB_STATUS.BACKUP_DENY;
-                        jobState = SuspendJobBean.JOB_STATE.VALIDATION;
-                        jobStatus = SuspendJobBean.JOB_STATUS.BACKUP;
+                    case SuspendJobBean.JOB_STATE.INDEX:
+                        jobTempStatus = SuspendJobBean.JOB_STATUS.LOCKED;
+                        jobState = SuspendJobBean.JOB_STATE.INDEX;
+                        jobStatus = SuspendJobBean.JOB_STATUS.SUSPEND;
                         break;
-                    case SuspendJobBean.JOB_STATE.SCAN_MODIFICATION:
-                        jobTempStatus = SuspendJobBean.JOB_STATUS.BACKUP_DENY;
+                    case SuspendJobBean.JOB_STATE.TEST_SCAN:
+                        jobTempStatus = SuspendJobBean.JOB_STATUS.LOCKED;
                         if (bIsCompleteBatch && jumpQC == true) //(修正)⇒検証
                         {
-                            jobState = SuspendJobBean.JOB_STATE.MODIFICATION_AFTER_VALIDATION;
-                            jobStatus = SuspendJobBean.JOB_STATUS.NORMAL;
+                            jobState = SuspendJobBean.JOB_STATE.TEST_INDEX;
+                            jobStatus = SuspendJobBean.JOB_STATUS.WAITING;
                         }
                         else if (bIsCompleteBatch) //(修正)⇒分割
                         {
-                            jobState = SuspendJobBean.JOB_STATE.MODIFICATION_BATCH_SEPARATION;
-                            jobStatus = SuspendJobBean.JOB_STATUS.NORMAL;
+                            jobState = SuspendJobBean.JOB_STATE.TEST_QC;
+                            jobStatus = SuspendJobBean.JOB_STATUS.WAITING;
                         }
                         else //(修正)(実行中)⇒(修正)
                         {
-                            jobState = SuspendJobBean.JOB_STATE.SCAN_MODIFICATION;
-                            jobStatus = SuspendJobBean.JOB_STATUS.BACKUP;
+                            jobState = SuspendJobBean.JOB_STATE.TEST_SCAN;
+                            jobStatus = SuspendJobBean.JOB_STATUS.SUSPEND;
                         }
                         break;
-                    case SuspendJobBean.JOB_STATE.MODIFICATION_BATCH_SEPARATION:
-                        jobTempStatus = SuspendJobBean.JOB_STATUS.BACKUP_DENY;
+                    case SuspendJobBean.JOB_STATE.TEST_QC:
+                        jobTempStatus = SuspendJobBean.JOB_STATUS.LOCKED;
                         if (bIsCompleteBatch) //(修正)⇒検証
                         {
-                            jobState = SuspendJobBean.JOB_STATE.MODIFICATION_AFTER_VALIDATION;
-                            jobStatus = SuspendJobBean.JOB_STATUS.NORMAL;
+                            jobState = SuspendJobBean.JOB_STATE.TEST_INDEX;
+                            jobStatus = SuspendJobBean.JOB_STATUS.WAITING;
                         }
                         else //(修正)(実行中)⇒(修正)
                         {
-                            jobState = SuspendJobBean.JOB_STATE.MODIFICATION_BATCH_SEPARATION;
-                            jobStatus = SuspendJobBean.JOB_STATUS.BACKUP;
+                            jobState = SuspendJobBean.JOB_STATE.TEST_QC;
+                            jobStatus = SuspendJobBean.JOB_STATUS.SUSPEND;
                         }
                         break;
-                    case SuspendJobBean.JOB_STATE.MODIFICATION_AFTER_VALIDATION:
-                        jobTempStatus = SuspendJobBean.JOB_STATUS.BACKUP_DENY;
-                        jobState = SuspendJobBean.JOB_STATE.MODIFICATION_AFTER_VALIDATION;
-                        jobStatus = SuspendJobBean.JOB_STATUS.BACKUP;
+                    case SuspendJobBean.JOB_STATE.TEST_INDEX:
+                        jobTempStatus = SuspendJobBean.JOB_STATUS.LOCKED;
+                        jobState = SuspendJobBean.JOB_STATE.TEST_INDEX;
+                        jobStatus = SuspendJobBean.JOB_STATUS.SUSPEND;
                         break;
                     // States not listed keep both their state and status unchanged. jobTempStatus
                     // still starts as the bean's current m_JobStatus.
@@ -496,9 +493,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
 
                 switch (fileFormat)
                 {
-                    case DocumentTypeBean.FILE_FORMAT.PDF_TIFF:
+                    case DocumentTypeBean.FILE_FORMAT.PDF:
                     case DocumentTypeBean.FILE_FORMAT.TIFF:
-                    case DocumentTypeBean.FILE_FORMAT.TIFF_MULTI:
+                    case DocumentTypeBean.FILE_FORMAT.MULTIPAGE_TIFF:
 
                         if (docPageLst == null)
                             docPageLst = new Dictionary<int, System.Collections.Generic.List<int>>();
@@ -557,9 +554,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
 
                 switch (fileFormat)
                 {
-                    case DocumentTypeBean.FILE_FORMAT.PDF_TIFF:
+                    case DocumentTypeBean.FILE_FORMAT.PDF:
                     case DocumentTypeBean.FILE_FORMAT.TIFF:
-                    case DocumentTypeBean.FILE_FORMAT.TIFF_MULTI:
+                    case DocumentTypeBean.FILE_FORMAT.MULTIPAGE_TIFF:
 
                         // In this overload, docPageLst is keyed by zero-based document number,
                         // DocSepIndex - 1. Each document's first page becomes its entry in
@@ -686,7 +683,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             {
                 // A fault from the service is always reported as 1115, whatever its own code was.
                 pscEx = Ex.Detail;
-                pscEx.ErrorCode = (int)CommonFunc.PSC_ERRORCODE.PSC_ERR_1115;
+                pscEx.ErrorCode = (int)ERROR_CODE.ERROR_SELECTED_SCANNER;
             }
             catch (PSCException ex)
             {
@@ -698,8 +695,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 if (PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN)
                 {
                     //ポートが無いエラーの場合は、スキャナポートを再取得する
-                    if (ex.ErrCode == (int)CommonFunc.PSC_ERRORCODE.PSC_ERR_1115 || 
-                        ex.ErrCode == (int)CommonFunc.PSC_ERRORCODE.PSC_ERR_2024)
+                    if (ex.ErrCode == (int)ERROR_CODE.ERROR_SELECTED_SCANNER || 
+                        ex.ErrCode == (int)ERROR_CODE.ERROR_SCANNER_NAME)
                     {
                         if (ProcFunc.ChangeScannerPort(PermanetBatchProfile, PermanetReadOnlySettings, true, true))
                         {
@@ -714,7 +711,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                             catch (Exception e)
                             {
                                 LoggerPSC.Default.Error(ProcFunc.GetErrorLog("Failed to ReplaceScan", e));
-                                pscEx = ProcFunc.GetPSCProcEx(e, (int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10033);
+                                pscEx = ProcFunc.GetPSCProcEx(e, (int)ERROR_CODE.ERROR_UNANTICIPATED);
                             }
                         }
                     }
@@ -731,7 +728,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             catch (Exception Ex)
             {
                 LoggerPSC.Default.Error(ProcFunc.GetErrorLog("Failed to AddScan", Ex));
-                pscEx = ProcFunc.GetPSCProcEx(Ex, (int)CommonFunc.PSC_ERRORCODE.PSC_ERR_10033);
+                pscEx = ProcFunc.GetPSCProcEx(Ex, (int)ERROR_CODE.ERROR_UNANTICIPATED);
             }
             
 

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using TELDANEX.AlnoRix.Capture.API;
 using TELDANEX.AlnoRix.Capture.API.Batch;
-using TELDANEX.AlnoRix.Capture.API.Communication.Client;
 using TELDANEX.AlnoRix.Capture.API.Settings;
 using TELDANEX.AlnoRix.Capture.DetectProc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Windows.Controls;
+using CommonFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 using System.Windows.Threading;
 using System.Xml.Serialization;
 using System.Windows.Forms;
@@ -28,8 +26,6 @@ using System.Windows;
 using System.Security.Cryptography;
 using System.ServiceModel;
 using System.ServiceModel.Description;
-using TELDANEX.AlnoRix.Capture.Proc.Models;
-using TELDANEX.AlnoRix.Capture.Proc.Windows;
 
 namespace TELDANEX.AlnoRix.Capture.Proc.Services
 {
@@ -47,7 +43,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 // scan; the fixed kinds pass through unchanged.
                 switch (info.PixcelTypeKind)
                 {
-                    case DocumentTypeBean.PIXEL_TYPE_KIND.AUTO:
+                    case DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT:
                         // Takes the first output file entry, so OutPutFileInfoList must hold at
                         // least one item here.
                         info.PixcelTypeKind = info.OutPutFileInfoList[0];
@@ -56,7 +52,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                         {
                             // Only BINARY mode takes the first output entry; every other mode is
                             // scanned as COLOR.
-                            if (switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.BINARY)
+                            if (switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE)
                             {
                                 // binary
                                 info.PixcelTypeKind = info.OutPutFileInfoList[0];
@@ -64,20 +60,20 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                             else
                             {
                                 // color
-                                info.PixcelTypeKind = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR;
+                                info.PixcelTypeKind = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24;
                             }
                         }
                         break;
-                    case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR:
+                    case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
                         // do nothing
                         break;
-                    case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY:
+                    case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
                         // do nothing
                         break;
-                    case DocumentTypeBean.PIXEL_TYPE_KIND.BINARY:
+                    case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
                         // do nothing
                         break;
-                    case DocumentTypeBean.PIXEL_TYPE_KIND.AGAING:
+                    case DocumentTypeBean.PIXEL_TYPE_KIND.PAPER_LENGTH_JUDGE:
                         // do nothing
                         break;
                 }
@@ -96,7 +92,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             NameRuleItem nameRuleItemWork = new NameRuleItem();
             // The release folder becomes a fixed path under the profile folder, so config images
             // collect in one place.
-            nameRuleItemWork.RuleItem = ProfileSettings.NAME_RULE_ITEM.FIXED_CHARACTER;
+            nameRuleItemWork.RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING;
             ((List<object>)nameRuleItemWork.ParaList).Add(
                     System.IO.Path.Combine(CommonFunc.GetProfileFolder(PermanetSettings, PermanetReadOnlySettings),
                     "AlnoRixCaptureConfig")
@@ -115,10 +111,10 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             // 1.
             nameRule.IsPcStartingValueAutoUpdate = false; // do not update page starting value
             NameRuleItem nameruleitem1 = new NameRuleItem();
-            nameruleitem1.RuleItem = ProfileSettings.NAME_RULE_ITEM.FIXED_CHARACTER;
+            nameruleitem1.RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING;
             ((List<object>)nameruleitem1.ParaList).Add(strar);
             NameRuleItem nameruleitem2 = new NameRuleItem();
-            nameruleitem2.RuleItem = ProfileSettings.NAME_RULE_ITEM.PAGE_NUM;
+            nameruleitem2.RuleItem = ProfileSettings.NAME_RULE_ITEM.PAGE_COUNTER;
             nameRule.NameRuleItemList.Add(nameruleitem1);
             nameRule.NameRuleItemList.Add(nameruleitem2);
             PermanetBatchProfile.NameSchema = nameRule;
@@ -167,7 +163,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             }
         }
 
-        private string GetJobWorkFolder(bool bIsConfigJobScan, string strDocumentTypeFileName = "")
+        private string GetJobWorkFolder(bool bIsConfigJobScan = false, string strDocumentTypeFileName = "")
         {
             //[BIP調整] Configスキャンジョブ時の作業フォルダは、
             //設定ファイル名のフォルダに格納
@@ -200,7 +196,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
 
                     try
                     {
-                        SetReleaseExecState(CommonFunc.RELEASE_EXEC_STATE.REVIEW_IN_PROGRESS, batchJobID);
+                        SetReleaseExecState(CommonFunc.RELEASE_EXEC_STATE.EXECUTING, batchJobID);
                         // Review only used for normal flow
                         // [BIP調整]
                         if (!isConfigJob)
@@ -219,7 +215,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                         procEx = ProcFunc.GetPSCProcEx(e, 10045);
                         // ないと，スキャン後固まる
                         if (!PermanetReadOnlySettings.m_bRunWithServer)
-                            SetReleaseExecState(CommonFunc.RELEASE_EXEC_STATE.READY, batchJobID);
+                            SetReleaseExecState(CommonFunc.RELEASE_EXEC_STATE.FIN, batchJobID);
                     }
 
                     finally
@@ -524,7 +520,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                         this.InitCreateImageFile();
 
                         // IDAS
-                        if (PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.IDAS)
+                        if (PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.ISIS)
                         {
                             //[BIP調整]
                             if (isConfigAddJob && PermanetBatchProfile.ScannerName.Equals(string.Empty))
@@ -603,8 +599,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
 
                         // [ScanContinue]
                         // ドキュメントフィーダーのときのみ
-                        if (scanSettingsInfoWork.PaperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.FEEDER
-                            && dbTypeBean.m_DriverContinueScan == DocumentTypeBean.CONTINUE_SCAN_MODE.ON)
+                        if (scanSettingsInfoWork.PaperSupplyType == ProfileSettings.PAPER_SUPPLY_KIND.ADF
+                            && dbTypeBean.m_DriverContinueScan == DocumentTypeBean.CONTINUE_SCAN_MODE.DRIVER)
                         {
                             PermanetBatchProfile.DoScanContinue = true;
                         }
@@ -680,7 +676,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             return isNetworkFolder;
         }
 
-        private void SetScanContinueScan(ScanSettingsInfo ssi, ProfileSettings.ContinueScanMode continueScanMode)
+        private void SetScanContinueScan(ScanSettingsInfo ssi, DocumentTypeBean.CONTINUE_SCAN_MODE continueScanMode)
         {
             if (ssi == null)
             {
@@ -688,9 +684,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             }
 
             // Continue mode is written only when the paper source is not the feeder.
-            if (ssi.PaperSupplyType != ProfileSettings.PAPER_SUPPLY_KIND.FEEDER)
+            if (ssi.PaperSupplyType != ProfileSettings.PAPER_SUPPLY_KIND.ADF)
             {
-                ssi.DriverContinueScanMode = continueScanMode;
+                ssi.DriverContinueScanMode = (ProfileSettings.ContinueScanMode)continueScanMode;
             }
         }
 

@@ -13,23 +13,20 @@ using log4net;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Threading;
-using SPLiberationLib.Util;
 
-using PPConvert = TELDANEX.AlnoRix.Capture.API.Util.Convert;
-using PPFile = TELDANEX.AlnoRix.Capture.API.Util.FileSystem;
-using PPWarning = TELDANEX.AlnoRix.Capture.API.Util.Warning;
 
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
+using PageInfo = TELDANEX.AlnoRix.Capture.API.Batch.PageInfo;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
+using CommonFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 using TELDANEX.AlnoRix.Capture.API;
 using TELDANEX.AlnoRix.Capture.API.Scan;
 using TELDANEX.AlnoRix.Capture.API.Batch;
 using TELDANEX.AlnoRix.Capture.API.Settings;
 using TELDANEX.AlnoRix.Capture.API.Util;
-using TELDANEX.AlnoRix.Capture.API.Util.Detector;
+using static TELDANEX.AlnoRix.Capture.API.Util.Detector;
 
-using PCW = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCCamera.PSCWarning;
 using FieldInfo = TELDANEX.AlnoRix.Capture.API.Batch.FieldInfo;
 
 namespace TELDANEX.AlnoRix.Capture.Proc.Services
@@ -610,14 +607,14 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 // create job temp folder
                 ProcFunc.CreateDir(GetJobWorkFolder(false, ""));
                 // change release request state
-                if (this.ReleaseExecState == CommonFunc.RELEASE_EXEC_STATE.EXEC)
+                if (this.ReleaseExecState == CommonFunc.RELEASE_EXEC_STATE.EXECUTING)
                 {
-                    SetReleaseExecState(CommonFunc.RELEASE_EXEC_STATE.FINISH, string.Empty);
+                    SetReleaseExecState(CommonFunc.RELEASE_EXEC_STATE.FIN, string.Empty);
                 }
                 // change suspend job state
-                if (this.SuspendExecState == CommonFunc.SUSPEND_EXEC_STATE.MAIL_WAIT)
+                if (this.SuspendExecState == CommonFunc.SUSPEND_EXEC_STATE.EXECUTING)
                 {
-                    SetSuspendExecState(CommonFunc.SUSPEND_EXEC_STATE.FINISH, string.Empty);
+                    SetSuspendExecState(CommonFunc.SUSPEND_EXEC_STATE.FIN, string.Empty);
                 }
                 
                 return true;
@@ -672,10 +669,10 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             catch (PSCException ex)
             {
                 // The scanner port is changed and the call retried only for the FI5120 driver with
-                // the E_HT_LIBRARY error. Every other scanner exception is passed on with its own
+                // the scanner-not-found error (1115). Every other scanner exception is passed on with its own
                 // error code.
-                if ((MainWin.PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.FI5120) &&
-                    (ex.ErrCode == (int)CommonFunc.SCANNER_ERRORCODE.E_HT_LIBRARY))
+                if ((MainWin.PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN) &&
+                    (ex.ErrCode == (int)ERROR_CODE.ERROR_SELECTED_SCANNER))
                 {
                     // Only one retry is made. If the retry fails, its error is reported with code
                     // 10033, not the code of the first error.
@@ -755,7 +752,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     ReturnField = new  TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.Field[mPageInfo.FieldList.Count];
                     for (int index = 0; index < mPageInfo.FieldList.Count; index++)
                     {
-                        ReturnField[index] = GetFieldItem(mPageInfo.FieldList[index]);
+                        ReturnField[index] = GetFieldItem((FieldInfo)mPageInfo.FieldList[index]);
                     }
                 }
                 return ReturnField;
@@ -790,8 +787,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             // copied.
             switch (fieldInfo.FieldType)
             {
-                case ProfileSettings.FIELD_TYPE.Barcode:
-                    mField.m_FieldType = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.Barcode;
+                case ProfileSettings.FIELD_TYPE.BARCODEZONE:
+                    mField.m_FieldType = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.BARCODE;
 
                     // A region whose four edges are all zero means no area was chosen, so the
                     // barcode is searched for on the whole page.
@@ -896,36 +893,23 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             // The flag is reset before queuing, so the page scan error state of an earlier scan
             // does not carry over.
             isPageScanHasEx = false;
-            // Load the flow setting file that was specified after startup.
             App.mainWin.Dispatcher.BeginInvoke((Action)(() =>
             {
                 try
                 {
                     ProcFunc.CheckScannerByLicense(PermanetBatchProfile.ScannerName, PermanetBatchProfile, PermanetReadOnlySettings);
 
-                    // Save flow operation setting file path
-                    if (jobId != string.Empty)
-                    {
-                        PermanetBatchProfile.FlowOperationSettingFilePath = ProcFunc.GetFlowSettingPath(jobId);
-                    }
-
-                    // Get the job id
-                    JobId = (new DirectoryInfo(dbTypeBean.m_strSettingFilePath)).Parent.Name;
-
-                    // Save information whether the flow setting is used
-                    m_IsConfigJobScan = dbTypeBean.m_IsConfigJobScan;
-
-                    // The image and field recognition handlers are attached last, only after the
-                    // license check and the job state above have succeeded.
-                    PermanetBatch.SetScanEvents(CreateImageFile, FieldRecogFinished, CreateImageFileToConfigJobScan);
+                    // The batch scan itself (job ID, scan events, profile and scan) runs only after the
+                    // license check above has succeeded.
+                    GotoBatch(jobId, dbTypeBean);
                 }
                 catch (FaultException<PSCProcException> ex)
                 {
                     //Warning of outside Setting(ver.1.3)
                     procEx = ex.Detail;
                     // Any fault raised here, such as from the license check, is reported as
-                    // E_NO_PAPER_FEED, whatever code it carried.
-                    procEx.ErrorCode = (int)CommonFunc.BATCH_ERRCODES.E_NO_PAPER_FEED;
+                    // scanner-not-found (1115), whatever code it carried.
+                    procEx.ErrorCode = (int)PSCProcStatusCode.DETECT_SCANNER_ERROR;
                 }
                 catch (Exception ex)
                 {
@@ -981,14 +965,14 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 catch (FaultException<PSCProcException> ex)
                 {
                     procEx = ex.Detail;
-                    // A fault raised here is reported as E_NO_PAPER_FEED, whatever code it
+                    // A fault raised here is reported as scanner-not-found (1115), whatever code it
                     // carried.
-                    procEx.ErrorCode = (int)CommonFunc.BATCH_ERRCODES.E_NO_PAPER_FEED;
+                    procEx.ErrorCode = (int)PSCProcStatusCode.DETECT_SCANNER_ERROR;
                 }
                 catch (PSCException ex)
                 {
                     // when occured error(error code 1115 or 2024),try to change port and resume scaning.
-                    if (PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.FI5120 && (ex.ErrCode == (int)CommonFunc.SCANNER_ERRORCODE.E_HT_LIBRARY || ex.ErrCode == (int)CommonFunc.SCANNER_ERRORCODE.E_SC_DEVICENG))
+                    if (PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN && (ex.ErrCode == (int)ERROR_CODE.ERROR_SELECTED_SCANNER || ex.ErrCode == (int)ERROR_CODE.ERROR_SCANNER_NAME))
                     {
                         if (ProcFunc.ChangeScannerPort(PermanetBatchProfile, PermanetReadOnlySettings, true, true))
                         {
@@ -1072,12 +1056,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 catch (FaultException<PSCProcException> ex)
                 {
                     procEx = ex.Detail;
-                    procEx.ErrorCode = (int)CommonFunc.BATCH_ERRCODES.E_NO_PAPER_FEED;
+                    procEx.ErrorCode = (int)PSCProcStatusCode.DETECT_SCANNER_ERROR;
                 }
                 catch (PSCException ex)
                 {
                     // when occured error(error code 1115 or 2024),try to change port and resume scaning.
-                    if (PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.FI5120 && (ex.ErrCode == (int)CommonFunc.SCANNER_ERRORCODE.E_HT_LIBRARY || ex.ErrCode == (int)CommonFunc.SCANNER_ERRORCODE.E_SC_DEVICENG))
+                    if (PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN && (ex.ErrCode == (int)ERROR_CODE.ERROR_SELECTED_SCANNER || ex.ErrCode == (int)ERROR_CODE.ERROR_SCANNER_NAME))
                     {
                         if (ProcFunc.ChangeScannerPort(PermanetBatchProfile, PermanetReadOnlySettings, true, true))
                         {

@@ -43,6 +43,10 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
         /// Last member; it is the place to append any new element type so that existing values keep
         /// their numbers.
         /// </summary>
-        [EnumMemberAttribute()]STRING
+        [EnumMemberAttribute()]STRING,
+        /// <summary>
+        /// A barcode read while scanning.
+        /// </summary>
+        [EnumMemberAttribute()]BARCODE
     }
 }

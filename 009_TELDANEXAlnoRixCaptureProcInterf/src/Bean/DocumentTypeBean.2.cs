@@ -1355,7 +1355,19 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
             /// releaseapi.
             /// </summary>
             [EnumMember]
-            RELEASEAPI = 7
+            RELEASEAPI = 7,
+
+            /// <summary>
+            /// document management system (not released to by this edition).
+            /// </summary>
+            [EnumMember]
+            XDOC = 8,
+
+            /// <summary>
+            /// content platform (not released to by this edition).
+            /// </summary>
+            [EnumMember]
+            FILENET_CPS = 9
         }
 
         /// <summary>
@@ -1594,7 +1606,19 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
             /// switch by code sheet.
             /// </summary> 
             [EnumMember]
-            SWITCH_BY_CODE_SHEET = 6
+            SWITCH_BY_CODE_SHEET = 6,
+
+            /// <summary>
+            /// 14-bit gray (the main program's display kinds).
+            /// </summary>
+            [EnumMember]
+            PIXEL_TYPE_GREY14 = 7,
+
+            /// <summary>
+            /// multi-color 24-bit (the main program's display kinds).
+            /// </summary>
+            [EnumMember]
+            PIXEL_TYPE_MC24 = 8
         }
 
         /// <summary>
@@ -1849,7 +1873,13 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
             /// BATCH Separator.
             /// </summary>
             [EnumMember]
-            BATCH_SEPARATOR = 1
+            BATCH_SEPARATOR = 1,
+
+            /// <summary>
+            /// no separator (an index zone).
+            /// </summary>
+            [EnumMember]
+            NONE = 2
         }
 
         /// <summary>

@@ -31,6 +31,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
         [EnumMember] SCAN_UNSUPPORTED_DROPOUTCOLORCUSTOM = 19,
         [EnumMember] SCAN_DRIVER_DETECTERRORSKEW = 20,
         [EnumMember] SCAN_DRIVER_DETECTREADINGAREAERROR = 21,
+        /// <summary>The scanner cannot be used over USB with its driver settings (002 shows the USB driver setting message).</summary>
+        [EnumMember] SCAN_CANNOT_USE_USB = 22,
         [EnumMember] MAKE_FOLDER = 50,
         [EnumMember] NOT_EXISTSDRIVE = 51,
         [EnumMember] NGCHARACTER = 52,
@@ -66,6 +68,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
         [EnumMember] RELEASE_2GB_FILE = 123,
         [EnumMember] DRIVER_PROFILE_SAVE_FAILED = 124,
         [EnumMember] DRIVER_PROFILE_SAVE_UNSUPPORT = 125,
+        /// <summary>The image processing interrupted the scan (002 shows the reason it is given).</summary>
+        [EnumMember] PIX_INTERRUPT = 126,
         [EnumMember] SCAN_OTHER = 32767
     }
 }

@@ -53,7 +53,36 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
             /// The Lite edition: the one that 002 GlobalVariablesModel.GetPSCProductType answers
             /// </summary>
             [EnumMember]
-            PSCLITE
+            PSCLITE,
+            /// <summary>
+            /// Editions the main program checks for; no licence of this build reports them.
+            /// </summary>
+            [EnumMember]
+            AlnoRixCaptureAccel,
+            [EnumMember]
+            AlnoRixCaptureBasicAccel,
+            [EnumMember]
+            AlnoRixCaptureFCPAAccel,
+            [EnumMember]
+            AlnoRixIP,
+            [EnumMember]
+            AlnoRixNX,
+            [EnumMember]
+            Invalid,
+            [EnumMember]
+            MobileScan,
+            [EnumMember]
+            Pro,
+            [EnumMember]
+            ScanOnly,
+            [EnumMember]
+            Trial,
+            [EnumMember]
+            VerifyOnly,
+            [EnumMember]
+            scnVrfdExpt,
+            [EnumMember]
+            BUILD_PRODUCT
         }
 
         /// <summary>
@@ -114,7 +143,24 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
             /// Eval.
             /// </summary>
             [EnumMember]
-            EVAL
+            EVAL,
+            /// <summary>
+            /// Licence kinds the main program's messages name; no licence of this build reports them.
+            /// </summary>
+            [EnumMember]
+            DASH,
+            [EnumMember]
+            DiskImport,
+            [EnumMember]
+            MobileScan,
+            [EnumMember]
+            NONE,
+            [EnumMember]
+            Scan,
+            [EnumMember]
+            Unknown,
+            [EnumMember]
+            PSCPRO
         }
 
         /// <summary>

@@ -39,7 +39,16 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
             [EnumMember]
             TEST_INDEX = 7,
             [EnumMember]
-            TEST_RELEASED = 8
+            TEST_RELEASED = 8,
+            /// <summary>
+            /// The scan stopped on an error, was cancelled, or finished (main program's batch scan).
+            /// </summary>
+            [EnumMember]
+            SCAN_ERROR = 9,
+            [EnumMember]
+            SCAN_CANCELED = 10,
+            [EnumMember]
+            FINISHED = 11
         }
 
         /// <summary>
@@ -66,7 +75,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
             [EnumMember]
             SUSPENDING =6,
             [EnumMember]
-            RELEASING = 7
+            RELEASING = 7,
+            /// <summary>
+            /// Waiting to be done again (after a failed release or upload).
+            /// </summary>
+            [EnumMember]
+            STATUS_REDO = 8
         }
 
         [DataContract]

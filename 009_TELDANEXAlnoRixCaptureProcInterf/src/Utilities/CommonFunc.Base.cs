@@ -15,7 +15,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         /// <summary>
         /// Splits a file-name or folder-name rule such as "img&lt;Page Counter&gt;" into its items.
         /// Text outside the brackets is a STRING item. Value layouts: PROFILE_NAME [profile],
-        /// BATCH_NAME [batch name], DATE [false, format] or [true, separator index] for a Julian date,
+        /// BATCH_NAME [batch name], DATE [false, format, kind] (kind 0-2 the patterns of RULE_ITEM_DATE_PATTERN,
+        /// 3-6 day, month, two- and four-digit year) or [true, separator index] for a Julian date,
         /// TIME [format], ENVIRONMENT_VALUE [is system variable, name], META_DATA [field id],
         /// SKIP [step]. An unclosed or unknown tag is kept as text.
         /// </summary>
@@ -143,13 +144,13 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             switch (attribute)
             {
                 case "DD":
-                    return NewRule(RULES_TYPE.DATE, false, DD);
+                    return NewRule(RULES_TYPE.DATE, false, DD, 3);
                 case "MM":
-                    return NewRule(RULES_TYPE.DATE, false, MM);
+                    return NewRule(RULES_TYPE.DATE, false, MM, 4);
                 case "YY":
-                    return NewRule(RULES_TYPE.DATE, false, YY);
+                    return NewRule(RULES_TYPE.DATE, false, YY, 5);
                 case "YYYY":
-                    return NewRule(RULES_TYPE.DATE, false, YYYY);
+                    return NewRule(RULES_TYPE.DATE, false, YYYY, 6);
             }
             for (int j = 0; j < RULE_ITEM_DATE_SPLIT.Length; ++j)
             {
@@ -161,7 +162,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                         {
                             return NewRule(RULES_TYPE.DATE, true, j);
                         }
-                        return NewRule(RULES_TYPE.DATE, false, string.Format(RULE_ITEM_DATE_PATTERN_VALUE[nIndex], RULE_ITEM_DATE_SPLIT[j]));
+                        return NewRule(RULES_TYPE.DATE, false, string.Format(RULE_ITEM_DATE_PATTERN_VALUE[nIndex], RULE_ITEM_DATE_SPLIT[j]), nIndex);
                     }
                 }
             }
