@@ -4,14 +4,8 @@ using System.Windows.Forms;
 using System.ServiceModel;
 using System.ServiceModel.Description;
 using TELDANEX.AlnoRix.Capture.Proc;
-using TELDANEX.AlnoRix.Capture.Scan;
-using TELDANEX.AlnoRix.Capture.Scan.Scanner;
-using TELDANEX.AlnoRix.Capture.Scan.Scanner.SpScanDriver;
-using TELDANEX.AlnoRix.Capture.Log;
-using TELDANEX.AlnoRix.Capture.Scan.Scanner.SpIPCControl;
 using System.Xml.Serialization;
 using TELDANEX.AlnoRix.Capture;
-using TELDANEX.AlnoRix.Capture.Control.ControlService;
 
 namespace TELDANEX.AlnoRix.Capture
 {

@@ -621,7 +621,7 @@ namespace TELDANEX.AlnoRix.Capture
                             for (int cnt = 0; cnt < GlobalVariablesModel.settings.DocumentProfileList.Count; cnt++)
                             {
                                 if (Utilities.IsScanTerminal()
-                                && (GlobalVariablesModel.settings.DocumentProfileList[cnt].m_ProfileType == DocumentTypeBean.PROFILE_TYPE.Common))
+                                && (GlobalVariablesModel.settings.DocumentProfileList[cnt].m_ProfileType == DocumentTypeBean.PROFILE_TYPE.PRIVATE))
                                 {
                                     continue;
                                 }
@@ -639,7 +639,7 @@ namespace TELDANEX.AlnoRix.Capture
                         for (int cnt = 0; cnt < GlobalVariablesModel.settings.DocumentProfileList.Count; cnt++)
                         {
                             if (Utilities.IsScanTerminal()
-                                && (GlobalVariablesModel.settings.DocumentProfileList[cnt].m_ProfileType == DocumentTypeBean.PROFILE_TYPE.Common))
+                                && (GlobalVariablesModel.settings.DocumentProfileList[cnt].m_ProfileType == DocumentTypeBean.PROFILE_TYPE.PRIVATE))
                             {
                                 continue;
                             }
@@ -1556,7 +1556,7 @@ namespace TELDANEX.AlnoRix.Capture
             {
                 try
                 {
-                    bool success = CommunicationTool.Instance.GetControlChannel(TELDANEX.AlnoRix.Capture.Control.Interface.Helper.CommonTool.CTRL_PROC_KEY.BATCH_SCAN_PROJECT)
+                    bool success = CommunicationTool.Instance.GetControlChannel(TELDANEX.AlnoRix.Capture.Control.Interface.Helper.CommonTool.CTRL_PROC_KEY.SUSPENDCTRL)
                                                              .Connect();
                     if (success)
                     {

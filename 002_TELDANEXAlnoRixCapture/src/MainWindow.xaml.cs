@@ -20,7 +20,7 @@ using System.Windows.Forms;
 using System.Diagnostics.CodeAnalysis;
 using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using Microsoft.Win32;
 using System.Security.Principal;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
@@ -100,7 +100,7 @@ namespace TELDANEX.AlnoRix.Capture
         {
             get
             {
-                var channelFactory = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEF, true, true, "", "");
+                var channelFactory = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "");
                 return channelFactory.GetScanChannel(true);
             }
         }
@@ -109,7 +109,7 @@ namespace TELDANEX.AlnoRix.Capture
         {
             get
             {
-                var channelFactory = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEF, true, true, "", "");
+                var channelFactory = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "");
                 return channelFactory.GetDocumentTypeBeanChannel(true);
             }
         }
@@ -423,7 +423,7 @@ namespace TELDANEX.AlnoRix.Capture
                     if (Utilities.IsScanTerminal() == false ||
                         (Utilities.IsScanTerminal() &&
                         GlobalVariablesModel.settings.DocumentProfileList[i].m_ProfileType !=
-                        DocumentTypeBean.PROFILE_TYPE.LOCAL))
+                        DocumentTypeBean.PROFILE_TYPE.PRIVATE))
                     {
                         listIndex++;
                         if (wParam == (IntPtr)(100 + i + 1))
@@ -502,7 +502,7 @@ namespace TELDANEX.AlnoRix.Capture
                     if (Utilities.IsScanTerminal() == false ||
                        (Utilities.IsScanTerminal() &&
                        GlobalVariablesModel.settings.DocumentProfileList[i].m_ProfileType !=
-                       DocumentTypeBean.PROFILE_TYPE.LOCAL))
+                       DocumentTypeBean.PROFILE_TYPE.PRIVATE))
                     {
                         listIndex++;
                         if (GlobalVariablesModel.settings.DocumentProfileList[i].m_strDocumentXmlFileName.Equals(filename))
@@ -559,7 +559,7 @@ namespace TELDANEX.AlnoRix.Capture
                     if (Utilities.IsScanTerminal() == false ||
                         (Utilities.IsScanTerminal() &&
                         GlobalVariablesModel.settings.DocumentProfileList[i].m_ProfileType !=
-                        DocumentTypeBean.PROFILE_TYPE.LOCAL))
+                        DocumentTypeBean.PROFILE_TYPE.PRIVATE))
                     {
                         listIndex++;
                         // Sample profiles can be chosen by name only when m_bDisplaySampleProfile
@@ -720,11 +720,11 @@ namespace TELDANEX.AlnoRix.Capture
                         Utilities.GetWindowPlacement(hWnd, ref Utilities.m_WindowPlacement);
                         if (IsWindowMinimizeStartUp)
                         {
-                            Utilities.m_WindowPlacement.showCmd = (int)HideActionType.SW_SHOWMINIMIZED;
+                            Utilities.m_WindowPlacement.showCmd = (int)SHOWWINDOW_SWITCH.SW_SHOWMINIMIZED;
                         }
                         else
                         {
-                            Utilities.m_WindowPlacement.showCmd = (int)HideActionType.SW_NORMAL;
+                            Utilities.m_WindowPlacement.showCmd = (int)SHOWWINDOW_SWITCH.SW_NORMAL;
                         }
                         Utilities.SetWindowPlacement(hWnd, ref Utilities.m_WindowPlacement);
                     }
@@ -732,12 +732,12 @@ namespace TELDANEX.AlnoRix.Capture
                     {
                         if (IsWindowMinimizeStartUp)
                         {
-                            Utilities.m_WindowPlacement.showCmd = (int)HideActionType.SW_SHOWMINIMIZED;
+                            Utilities.m_WindowPlacement.showCmd = (int)SHOWWINDOW_SWITCH.SW_SHOWMINIMIZED;
                         }
                         else if (GlobalVariablesModel.settings.m_WindowPlacement.showCmd != (int)SHOWWINDOW_SWITCH.SW_MAXIMIZE)
                         {
                             //最大化で起動しない場合
-                            Utilities.m_WindowPlacement.showCmd = (int)HideActionType.SW_NORMAL;
+                            Utilities.m_WindowPlacement.showCmd = (int)SHOWWINDOW_SWITCH.SW_NORMAL;
                         }
 
                         Utilities.SetWindowPlacement(hWnd, ref Utilities.m_WindowPlacement);
@@ -792,7 +792,7 @@ namespace TELDANEX.AlnoRix.Capture
 
                 // This runs on every size and location change and makes a cross-process call each
                 // time; failures are only logged.
-                IScan channelFactory = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEF, true, true, "", "").GetScanChannel(true);
+                IScan channelFactory = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").GetScanChannel(true);
                 channelFactory.MoveProcWindowLocation(X, Y);
             }
             catch (Exception ex)

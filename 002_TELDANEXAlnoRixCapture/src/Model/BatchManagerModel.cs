@@ -523,8 +523,8 @@ namespace TELDANEX.AlnoRix.Capture.Model
                             // folder without deleting anything.
                             if (checkReleasedJob)
                             {
-                                if (sjbSuspendJob.m_JobState == SuspendJobBean.JOB_STATE.JOB_RELEASEED
-                                    || sjbSuspendJob.m_JobState == SuspendJobBean.JOB_STATE.JOB_TEST_RELEASEED)
+                                if (sjbSuspendJob.m_JobState == SuspendJobBean.JOB_STATE.RELEASED
+                                    || sjbSuspendJob.m_JobState == SuspendJobBean.JOB_STATE.TEST_RELEASED)
                                 {
                                     // A released job that is old enough is deleted and left out of
                                     // the list. A younger one falls through and is listed like any
@@ -543,7 +543,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
                         }
                         // Drops jobs whose status is STATUS_REDO or JOB_EXCEPTION unless they
                         // carry a redo type. A redo job is kept whatever its status.
-                        if ((sjbSuspendJob.m_JobStatus != SuspendJobBean.JOB_STATUS.STATUS_REDO && sjbSuspendJob.m_JobStatus != SuspendJobBean.JOB_STATUS.JOB_EXCEPTION) || sjbSuspendJob.m_RedoType != SuspendJobBean.JOB_REDOTYPE.NONE)
+                        if ((sjbSuspendJob.m_JobStatus != SuspendJobBean.JOB_STATUS.STATUS_REDO && sjbSuspendJob.m_JobStatus != SuspendJobBean.JOB_STATUS.EXCEPTION) || sjbSuspendJob.m_RedoType != SuspendJobBean.JOB_REDOTYPE.NONE)
                         {
                             suspendJobModelList.Add(sjbSuspendJob);
                         }
@@ -609,7 +609,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
                         // A job with a redo type is shown as an upload exception. The bean's
                         // status is changed in memory, not in its file.
                         if(suspendJobModel.m_RedoType!=SuspendJobBean.JOB_REDOTYPE.NONE)
-                            suspendJobModel.m_JobStatus = SuspendJobBean.JOB_STATUS.UPLOAD_EXCEPTION;
+                            suspendJobModel.m_JobStatus = SuspendJobBean.JOB_STATUS.EXCEPTION;
                         batchManagerModelList.Add(ConvertJobBeanToBatchManagerModel(suspendJobModel));
                     }
                 }
@@ -678,20 +678,20 @@ namespace TELDANEX.AlnoRix.Capture.Model
                         {
                             if (uploadReleasedExJob)
                             {
-                                if (jobInfo.m_JobState == SuspendJobBean.JOB_STATE.JOB_RELEASEED
-                                    || jobInfo.m_JobState == SuspendJobBean.JOB_STATE.JOB_TEST_RELEASEED)
+                                if (jobInfo.m_JobState == SuspendJobBean.JOB_STATE.RELEASED
+                                    || jobInfo.m_JobState == SuspendJobBean.JOB_STATE.TEST_RELEASED)
                                 {
                                     WorkSpaceInstance.Instance.UploadExJob(jobInfo.m_JobID, jobInfo.m_JobName, jobInfo.m_DocType);
                                     // A re-uploaded job is not listed in this pass.
                                     continue;
                                 }
                             }
-                            jobInfo.m_JobStatus = SuspendJobBean.JOB_STATUS.UPLOAD_EXCEPTION;
+                            jobInfo.m_JobStatus = SuspendJobBean.JOB_STATUS.EXCEPTION;
                             batchManagerModelList.Add(ConvertJobBeanToBatchManagerModel(jobInfo));
                         }
                     else if (!szJobListColl.Contains(jobInfo.m_JobID) && jobInfo.m_RedoType != SuspendJobBean.JOB_REDOTYPE.NONE && index >= 0)
                     {
-                        jobInfo.m_JobStatus = SuspendJobBean.JOB_STATUS.UPLOAD_EXCEPTION;
+                        jobInfo.m_JobStatus = SuspendJobBean.JOB_STATUS.EXCEPTION;
                         batchManagerModelList.Add(ConvertJobBeanToBatchManagerModel(jobInfo));
                     }
                     else if (!szJobListColl.Contains(jobInfo.m_JobID) && !jobInfo.m_bUploadExceptionOccured && string.IsNullOrEmpty(App.mainWin.StatusJobRunningMessage.Text) && GlobalVariablesModel.GetJobWorkingCount() == 0)//Delete suspend job which has not UploadExceptionOccured.
@@ -738,13 +738,13 @@ namespace TELDANEX.AlnoRix.Capture.Model
             // without a redo type, or while it is being scanned or uploaded.
             LoggerPSC.Default.Debug(string.Format("BatchManagerModel.cs {0}:Start", MethodBase.GetCurrentMethod()));
             bool resJobDisplay = false;
-            bool scanTerminalRes = scanTerminal && (state == SuspendJobBean.JOB_STATE.JOB_SCAN
-                                    || state == SuspendJobBean.JOB_STATE.JOB_TEST_SCAN);
-            bool qcTerminalRes = qcTerminal && (state == SuspendJobBean.JOB_STATE.JOB_QC
-                                    || state == SuspendJobBean.JOB_STATE.JOB_TEST_QC);
-            bool indexTerminalRes = indexTerminal && (state == SuspendJobBean.JOB_STATE.JOB_IDX
-                                    || state == SuspendJobBean.JOB_STATE.JOB_TEST_IDX);
-            bool jobRelease = (state == SuspendJobBean.JOB_STATE.JOB_RELEASEED || state == SuspendJobBean.JOB_STATE.JOB_TEST_RELEASEED);
+            bool scanTerminalRes = scanTerminal && (state == SuspendJobBean.JOB_STATE.SCAN
+                                    || state == SuspendJobBean.JOB_STATE.TEST_SCAN);
+            bool qcTerminalRes = qcTerminal && (state == SuspendJobBean.JOB_STATE.QC
+                                    || state == SuspendJobBean.JOB_STATE.TEST_QC);
+            bool indexTerminalRes = indexTerminal && (state == SuspendJobBean.JOB_STATE.INDEX
+                                    || state == SuspendJobBean.JOB_STATE.TEST_INDEX);
+            bool jobRelease = (state == SuspendJobBean.JOB_STATE.RELEASED || state == SuspendJobBean.JOB_STATE.TEST_RELEASED);
 
             // The conditional operator binds more loosely than ||, so this reads as (scan || qc ||
             // index) ? true : jobRelease. That is the same as any role match or a released job.
@@ -752,7 +752,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
                                   || indexTerminalRes ? true : jobRelease;
             // True means hide: the status is STATUS_REDO or JOB_EXCEPTION and the job has no redo
             // type. This mirrors the keep rule in GetLocalJobBeanList.
-            bool tempStatusOK = (status == SuspendJobBean.JOB_STATUS.STATUS_REDO || status == SuspendJobBean.JOB_STATUS.JOB_EXCEPTION) && (redoType == SuspendJobBean.JOB_REDOTYPE.NONE);
+            bool tempStatusOK = (status == SuspendJobBean.JOB_STATUS.STATUS_REDO || status == SuspendJobBean.JOB_STATUS.EXCEPTION) && (redoType == SuspendJobBean.JOB_REDOTYPE.NONE);
 
             // A job in the working list for SCAN or UPLOAD is hidden, so it cannot be edited while
             // in use.
@@ -782,20 +782,20 @@ namespace TELDANEX.AlnoRix.Capture.Model
             // and the job is hidden.
             switch (state)
             {
-                case SuspendJobBean.JOB_STATE.JOB_SCAN:
-                case SuspendJobBean.JOB_STATE.JOB_TEST_SCAN:
+                case SuspendJobBean.JOB_STATE.SCAN:
+                case SuspendJobBean.JOB_STATE.TEST_SCAN:
                     resJobDisplay = scanTerminal;
                     break;
-                case SuspendJobBean.JOB_STATE.JOB_QC:
-                case SuspendJobBean.JOB_STATE.JOB_TEST_QC:
+                case SuspendJobBean.JOB_STATE.QC:
+                case SuspendJobBean.JOB_STATE.TEST_QC:
                     resJobDisplay = qcTerminal;
                     break;
-                case SuspendJobBean.JOB_STATE.JOB_IDX:
-                case SuspendJobBean.JOB_STATE.JOB_TEST_IDX:
+                case SuspendJobBean.JOB_STATE.INDEX:
+                case SuspendJobBean.JOB_STATE.TEST_INDEX:
                     resJobDisplay = indexTerminal;
                     break;
-                case SuspendJobBean.JOB_STATE.JOB_RELEASEED:
-                case SuspendJobBean.JOB_STATE.JOB_TEST_RELEASEED:
+                case SuspendJobBean.JOB_STATE.RELEASED:
+                case SuspendJobBean.JOB_STATE.TEST_RELEASED:
                     resJobDisplay = true;
                     break;
             }
@@ -806,7 +806,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
                 // visible only if its local upload failed, it is locked, or it has a redo type. In
                 // the first and last cases the server bean takes the local state, status and
                 // remarks.
-                if(status == SuspendJobBean.JOB_STATUS.STATUS_REDO || status == SuspendJobBean.JOB_STATUS.JOB_EXCEPTION || status == SuspendJobBean.JOB_STATUS.JOB_LOCKED)
+                if(status == SuspendJobBean.JOB_STATUS.STATUS_REDO || status == SuspendJobBean.JOB_STATUS.EXCEPTION || status == SuspendJobBean.JOB_STATUS.LOCKED)
                 {
                     string jobInfoPath = SuspendJobBeanManager.Instance.GetJobXMLPath(GlobalVariablesModel.GetJobShareFolder(), jobBean.m_JobID);
                     SuspendJobBean tempJob = null;
@@ -821,8 +821,8 @@ namespace TELDANEX.AlnoRix.Capture.Model
                     if (uploadExOcc)
                     {
                         if (uploadReleasedExJob
-                            && (tempJob.m_JobState == SuspendJobBean.JOB_STATE.JOB_RELEASEED
-                                || tempJob.m_JobState == SuspendJobBean.JOB_STATE.JOB_TEST_RELEASEED))
+                            && (tempJob.m_JobState == SuspendJobBean.JOB_STATE.RELEASED
+                                || tempJob.m_JobState == SuspendJobBean.JOB_STATE.TEST_RELEASED))
                         {
                             WorkSpaceInstance.Instance.UploadExJob(tempJob.m_JobID, tempJob.m_JobName,
                                                 tempJob.m_DocType);
@@ -834,12 +834,12 @@ namespace TELDANEX.AlnoRix.Capture.Model
                         {
                             // The server state is replaced only by a released local state, so a
                             // released local job is not shown at an earlier stage.
-                            if (tempJob.m_JobState == SuspendJobBean.JOB_STATE.JOB_RELEASEED || tempJob.m_JobState == SuspendJobBean.JOB_STATE.JOB_TEST_RELEASEED)
+                            if (tempJob.m_JobState == SuspendJobBean.JOB_STATE.RELEASED || tempJob.m_JobState == SuspendJobBean.JOB_STATE.TEST_RELEASED)
                             {
                                 jobBean.m_JobState = tempJob.m_JobState;
                             }
 
-                            jobBean.m_JobStatus = SuspendJobBean.JOB_STATUS.UPLOAD_EXCEPTION;
+                            jobBean.m_JobStatus = SuspendJobBean.JOB_STATUS.EXCEPTION;
                             jobBean.m_bUploadExceptionOccured = true;
                             jobBean.m_Remarks = tempJob.m_Remarks;
                         }
@@ -850,16 +850,16 @@ namespace TELDANEX.AlnoRix.Capture.Model
                     bool jobRedoenState = tempJob != null ? (tempJob.m_RedoType != SuspendJobBean.JOB_REDOTYPE.NONE) : false;
                     if (jobRedoenState)
                     {
-                        if (tempJob.m_JobState == SuspendJobBean.JOB_STATE.JOB_RELEASEED || tempJob.m_JobState == SuspendJobBean.JOB_STATE.JOB_TEST_RELEASEED)
+                        if (tempJob.m_JobState == SuspendJobBean.JOB_STATE.RELEASED || tempJob.m_JobState == SuspendJobBean.JOB_STATE.TEST_RELEASED)
                         {
                             jobBean.m_JobState = tempJob.m_JobState;
                         }
-                        jobBean.m_JobStatus = SuspendJobBean.JOB_STATUS.UPLOAD_EXCEPTION;
+                        jobBean.m_JobStatus = SuspendJobBean.JOB_STATUS.EXCEPTION;
                         jobBean.m_RedoType = tempJob.m_RedoType;
                         jobBean.m_Remarks = tempJob.m_Remarks;
                     }
 
-                    resJobDisplay = uploadExOcc || status == SuspendJobBean.JOB_STATUS.JOB_LOCKED || jobRedoenState;
+                    resJobDisplay = uploadExOcc || status == SuspendJobBean.JOB_STATUS.LOCKED || jobRedoenState;
                 }
             }
             LoggerPSC.Default.Debug(string.Format("BatchManagerModel.cs {0}:End", MethodBase.GetCurrentMethod()));
@@ -1055,55 +1055,55 @@ namespace TELDANEX.AlnoRix.Capture.Model
                 
                 // From scan or QC: QC is offered only with separator QC, and index is offered only
                 // when the profile has fields and index is not skipped.
-                if (strState == SuspendJobBean.JOB_STATE.JOB_SCAN || strState == SuspendJobBean.JOB_STATE.JOB_QC)
+                if (strState == SuspendJobBean.JOB_STATE.SCAN || strState == SuspendJobBean.JOB_STATE.QC)
                 {
-                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_SCAN), Strings.LabelScan);
+                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.SCAN), Strings.LabelScan);
                     if (JobSeparatorQC)
                     {
-                        dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_QC), Strings.LabelQC);
+                        dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.QC), Strings.LabelQC);
                     }
                     if (selectobj[0].m_iFieldCount > 0 && !JobSkipIndex)
                     {
-                        dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_IDX), Strings.LabelIndex);
+                        dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.INDEX), Strings.LabelIndex);
                     }
                 }
-                else if (strState == SuspendJobBean.JOB_STATE.JOB_IDX)
+                else if (strState == SuspendJobBean.JOB_STATE.INDEX)
                 {
-                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_SCAN), Strings.LabelScan);
+                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.SCAN), Strings.LabelScan);
                     if (JobSeparatorQC)
                     {
-                        dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_QC), Strings.LabelQC);
+                        dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.QC), Strings.LabelQC);
                     }
-                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_IDX), Strings.LabelIndex);
+                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.INDEX), Strings.LabelIndex);
                 }
-                else if (strState == SuspendJobBean.JOB_STATE.JOB_RELEASEED)
+                else if (strState == SuspendJobBean.JOB_STATE.RELEASED)
                 {
-                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_RELEASEED), Strings.LabelReleased);
+                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.RELEASED), Strings.LabelReleased);
                 }
-                else if (strState == SuspendJobBean.JOB_STATE.JOB_TEST_SCAN || strState == SuspendJobBean.JOB_STATE.JOB_TEST_QC)
+                else if (strState == SuspendJobBean.JOB_STATE.TEST_SCAN || strState == SuspendJobBean.JOB_STATE.TEST_QC)
                 {
-                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_TEST_SCAN), Strings.LabelTestScan);
+                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.TEST_SCAN), Strings.LabelTestScan);
                     if (JobSeparatorQC)
                     {
-                        dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_TEST_QC), Strings.LabelTestQC);
+                        dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.TEST_QC), Strings.LabelTestQC);
                     }
                     if (selectobj[0].m_iFieldCount > 0 && !JobSkipIndex)
                     {
-                        dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_TEST_IDX), Strings.LabelTestIndex);
+                        dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.TEST_INDEX), Strings.LabelTestIndex);
                     }
                 }
-                else if (strState == SuspendJobBean.JOB_STATE.JOB_TEST_IDX)
+                else if (strState == SuspendJobBean.JOB_STATE.TEST_INDEX)
                 {
-                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_TEST_SCAN), Strings.LabelTestScan);
+                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.TEST_SCAN), Strings.LabelTestScan);
                     if (JobSeparatorQC)
                     {
-                        dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_TEST_QC), Strings.LabelTestQC);
+                        dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.TEST_QC), Strings.LabelTestQC);
                     }
-                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_TEST_IDX), Strings.LabelTestIndex);
+                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.TEST_INDEX), Strings.LabelTestIndex);
                 }
-                else if (strState == SuspendJobBean.JOB_STATE.JOB_TEST_RELEASEED)
+                else if (strState == SuspendJobBean.JOB_STATE.TEST_RELEASED)
                 {
-                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_TEST_RELEASEED), Strings.LabelTestReleased);
+                    dicState.Add(Convert.ToInt32(SuspendJobBean.JOB_STATE.TEST_RELEASED), Strings.LabelTestReleased);
                 }
                 LoggerPSC.Default.Debug(string.Format("BatchManagerModel.cs {0}:End", MethodBase.GetCurrentMethod()));
                 return dicState;
@@ -1125,43 +1125,43 @@ namespace TELDANEX.AlnoRix.Capture.Model
             try
             {
                 var dicStatus = new Dictionary<int, string>();
-                if (strStatus == SuspendJobBean.JOB_STATUS.UPLOAD_EXCEPTION)
+                if (strStatus == SuspendJobBean.JOB_STATUS.EXCEPTION)
                 {
-                    dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.UPLOAD_EXCEPTION), Strings.ReviewHeaderException);
+                    dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.EXCEPTION), Strings.ReviewHeaderException);
                     // With no operator, the job is offered as waiting (JOB_COMPLETE). With an
                     // operator, it is offered as assigned.
                     if (string.IsNullOrEmpty(JobOperator))
                     {
-                        dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_COMPLETE), Strings.LabelStateWaiting);
+                        dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.WAITING), Strings.LabelStateWaiting);
                     }
                     else
                     {
-                        dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_ASSIGNED), Strings.LabelStateAssigned);
+                        dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.ASSIGNED), Strings.LabelStateAssigned);
                     }
                 }
-                else if (strStatus == SuspendJobBean.JOB_STATUS.JOB_SUSPEND)
+                else if (strStatus == SuspendJobBean.JOB_STATUS.SUSPEND)
                 {
-                    dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_SUSPEND), Strings.ReviewHeaderSuspend);
+                    dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.SUSPEND), Strings.ReviewHeaderSuspend);
                     if (string.IsNullOrEmpty(JobOperator))
                     {
-                        dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_COMPLETE), Strings.LabelStateWaiting);
+                        dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.WAITING), Strings.LabelStateWaiting);
                     }
                     else
                     {
-                        dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_ASSIGNED), Strings.LabelStateAssigned);
+                        dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.ASSIGNED), Strings.LabelStateAssigned);
                     }
                 }
-                else if (strStatus == SuspendJobBean.JOB_STATUS.JOB_COMPLETE)
+                else if (strStatus == SuspendJobBean.JOB_STATUS.WAITING)
                 {
-                    dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_COMPLETE), Strings.LabelStateWaiting);
+                    dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.WAITING), Strings.LabelStateWaiting);
                 }
-                else if (strStatus == SuspendJobBean.JOB_STATUS.JOB_ASSIGNED)
+                else if (strStatus == SuspendJobBean.JOB_STATUS.ASSIGNED)
                 {
-                    dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_ASSIGNED), Strings.LabelStateAssigned);
+                    dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.ASSIGNED), Strings.LabelStateAssigned);
                 }
-                else if (strStatus == SuspendJobBean.JOB_STATUS.JOB_LOCKED)
+                else if (strStatus == SuspendJobBean.JOB_STATUS.LOCKED)
                 {
-                    dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_LOCKED), Strings.LabelStateLocked);
+                    dicStatus.Add(Convert.ToInt32(SuspendJobBean.JOB_STATUS.LOCKED), Strings.LabelStateLocked);
                 }
                 LoggerPSC.Default.Debug(string.Format("BatchManagerModel.cs {0}:End", MethodBase.GetCurrentMethod()));
                 return dicStatus;

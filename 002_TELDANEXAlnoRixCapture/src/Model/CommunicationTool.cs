@@ -58,7 +58,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
         /// <param name="ip">IP address of HTTP endpoint for the process</param>
         /// <param name="httpPort">HTTP port number for the process</param>
         /// <returns></returns>
-        public ProcChannel GetProc(CommonFunc.PROC_KEY procKey, bool doCheckAlive = true, bool doRestartScanProc = true, string ip = "", string httpPort = "")
+        public ProcChannel GetProc(CommonFunc.PROC_KEY procKey = CommonFunc.PROC_KEY.SCAN, bool doCheckAlive = true, bool doRestartScanProc = true, string ip = "", string httpPort = "")
         {
             if (procChannelFactory == null)
             {
@@ -79,9 +79,9 @@ namespace TELDANEX.AlnoRix.Capture.Model
                 procChannelFactory[procKey] = new ProcChannel(procKey, ip, httpPort);
             }
 
-            // Only ImageProc is health-checked. With doRestartScanProc false it is checked but not
+            // Only the scan process is health-checked. With doRestartScanProc false it is checked but not
             // restarted.
-            if (doCheckAlive && procKey == CommonFunc.PROC_KEY.ImageProc)
+            if (doCheckAlive && procKey == CommonFunc.PROC_KEY.SCAN)
             {
                 App.IsProcessAlive(procKey, doRestartScanProc);
             }
@@ -120,7 +120,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
             string releaseViceAddress = "";
             // Check if run with server mode
             if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer &&
-                ctrlProcKey == CommonTool.CTRL_PROC_KEY.RELEASE)
+                ctrlProcKey == CommonTool.CTRL_PROC_KEY.RELEASECTRL)
             {
                 // Get release vice address
                 releaseViceAddress = StorageProfileFunc.Instance.GetControlServerAddress();

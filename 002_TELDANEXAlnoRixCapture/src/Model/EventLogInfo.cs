@@ -1,4 +1,4 @@
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 
 namespace TELDANEX.AlnoRix.Capture.Model
 {
@@ -99,23 +99,23 @@ namespace TELDANEX.AlnoRix.Capture.Model
 			}
 			else if (doRelease)
 			{
-				this.Log_Kind = isStart ? EVENT_LOG_KIND.JOB_RESUME : EVENT_LOG_KIND.JOB_SUSPEND;
+				this.Log_Kind = isStart ? EVENT_LOG_KIND.START_RELEASE : EVENT_LOG_KIND.END_RELEASE;
 			}
 			else
 			{ 
 				switch (oldState)
 				{
-					case Proc.Interface.Bean.SuspendJobBean.JOB_STATE.PageConfirmation:
-					case Proc.Interface.Bean.SuspendJobBean.JOB_STATE.Waiting:
-						this.Log_Kind = isStart ? EVENT_LOG_KIND.SCAN_START : EVENT_LOG_KIND.SCAN_STOP;
+					case Proc.Interface.Bean.SuspendJobBean.JOB_STATE.SCAN:
+					case Proc.Interface.Bean.SuspendJobBean.JOB_STATE.TEST_SCAN:
+						this.Log_Kind = isStart ? EVENT_LOG_KIND.START_SCAN : EVENT_LOG_KIND.END_SCAN;
 						break;
-					case Proc.Interface.Bean.SuspendJobBean.JOB_STATE.Printering:
-					case Proc.Interface.Bean.SuspendJobBean.JOB_STATE.CharacterSetting:
-						this.Log_Kind = isStart ? EVENT_LOG_KIND.CHARA_OCR_START : EVENT_LOG_KIND.CHARA_OCR_STOP;
+					case Proc.Interface.Bean.SuspendJobBean.JOB_STATE.INDEX:
+					case Proc.Interface.Bean.SuspendJobBean.JOB_STATE.TEST_INDEX:
+						this.Log_Kind = isStart ? EVENT_LOG_KIND.START_INDEXING : EVENT_LOG_KIND.END_INDEXING;
 						break;
-					case Proc.Interface.Bean.SuspendJobBean.JOB_STATE.Scanning:
-					case Proc.Interface.Bean.SuspendJobBean.JOB_STATE.Edit:
-						this.Log_Kind = isStart ? EVENT_LOG_KIND.MOVE_POINT_START : EVENT_LOG_KIND.MOVE_POINT_STOP;
+					case Proc.Interface.Bean.SuspendJobBean.JOB_STATE.QC:
+					case Proc.Interface.Bean.SuspendJobBean.JOB_STATE.TEST_QC:
+						this.Log_Kind = isStart ? EVENT_LOG_KIND.START_QC : EVENT_LOG_KIND.END_QC;
 						break;
 					default:
 						break;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Interop;
@@ -46,6 +47,28 @@ namespace TELDANEX.AlnoRix.Capture.Model
             }
             Proc.Interface.Utilities.LoggerPSC.Default.Debug(string.Format("{0}.cs {1}:End", "Extensions", System.Reflection.MethodBase.GetCurrentMethod()));
                 return new Point(1, 1);
+        }
+
+        /// <summary>
+        /// The elements of a type below the given element in the visual tree, depth first.
+        /// </summary>
+        /// <param name="root">Element to search under.</param>
+        /// <returns>The matching descendants.</returns>
+        public static IEnumerable<T> Descendants<T>(this DependencyObject root) where T : DependencyObject
+        {
+            int count = VisualTreeHelper.GetChildrenCount(root);
+            for (int i = 0; i < count; i++)
+            {
+                DependencyObject child = VisualTreeHelper.GetChild(root, i);
+                if (child is T)
+                {
+                    yield return (T)child;
+                }
+                foreach (T descendant in Descendants<T>(child))
+                {
+                    yield return descendant;
+                }
+            }
         }
     }
 }

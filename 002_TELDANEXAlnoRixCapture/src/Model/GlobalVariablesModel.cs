@@ -11,25 +11,13 @@ using System.Collections.ObjectModel;
 using log4net;
 
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.Error;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Controller;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Metadata;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Storage;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.ImpositionProfileSelector;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Storage.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Storage.Error;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Storage.Message;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Storage.Utilities;
 
 using TELDANEX.AlnoRix.Capture;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.ViewModel;
 
-using TELDANEX.AlnoRix.Capture.ControlAdmin.Interface.IF;
-using TeldanexLib.PSMultiStreamCOM;
 using System.Diagnostics;
-using TeldanexLib.PSMultiStreamCOM.SPLiberationImage;
 using System.Windows.Threading;
 
 using System.Windows.Media.Imaging;
@@ -125,7 +113,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
       internal static bool m_bKoreanStyle;
     }
 
-    internal static DocumentTypeBean documentTypeBean = new DocumentTypeBean(DocumentTypeBean.DRIVER_TYPE.DRIVER_TYPE_1);
+    internal static DocumentTypeBean documentTypeBean = new DocumentTypeBean(DocumentTypeBean.DRIVER_TYPE.TWAIN);
     internal static SuspendJobBean suspendJobBean = new SuspendJobBean();
     internal static IntPtr m_pProcessMainWindowHwnd = IntPtr.Zero;
     internal static bool m_bIsScanStopHotkey = false;//scan stop by hotkey. 
@@ -145,8 +133,8 @@ namespace TELDANEX.AlnoRix.Capture.Model
     //Scan special page, whether or not link to Printer.
     internal static bool m_configTestLinkUpWithPrinter = false;
     //Scan special page config mode
-    internal static DocumentTypeBean configTestDocumentTypeBeanReadOnly = new DocumentTypeBean(DocumentTypeBean.DRIVER_TYPE.DRIVER_TYPE_1);
-    internal static CommonFunc.CONFIG_MODE configTestConfigMode = CommonFunc.CONFIG_MODE.CONFIG_TEST_MODE; // Create Doc Test
+    internal static DocumentTypeBean configTestDocumentTypeBeanReadOnly = new DocumentTypeBean(DocumentTypeBean.DRIVER_TYPE.TWAIN);
+    internal static CommonFunc.CONFIG_MODE configTestConfigMode = CommonFunc.CONFIG_MODE.ADD; // Create Doc Test
 
     /// <summary>
     /// Whether or not have doing scan job save, for docnuemt type
@@ -292,7 +280,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
     internal static bool m_bIsJobEditting = false;
 
     // job status
-    internal static SuspendJobBean.JOB_STATE m_strJobState = SuspendJobBean.JOB_STATE.QCRELEASE_STATE_RELEASING;
+    internal static SuspendJobBean.JOB_STATE m_strJobState = SuspendJobBean.JOB_STATE.NONE;
 
     //The display sharp of job list
     internal static int m_iJobDisplaySharp = -1;
@@ -300,7 +288,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
     /// <summary>
     /// job info filter mode
     /// </summary>
-    internal static SuspendJobBean.FILTER_MODE m_JobFilterMode = SuspendJobBean.FILTER_MODE.MODE_NOFILTER;
+    internal static SuspendJobBean.FILTER_MODE m_JobFilterMode = SuspendJobBean.FILTER_MODE.FILTEROFF;
 
     #endregion
 
@@ -393,6 +381,15 @@ namespace TELDANEX.AlnoRix.Capture.Model
     /// MultiStream number start from 1
     /// </summary>
     internal static int m_iOldMaxMultiStreamCount = 1;
+
+    /// <summary>
+    /// How many release settings (stacks: front, front and back) a profile has.
+    /// </summary>
+    internal enum MULTI_STACK_KIND
+    {
+      STEP_1_MULTI_STACK = 1,
+      STEP_2_MULTI_STACK = 2
+    }
     /// <summary>
     /// Multi-stream numbers start at 1. Use SetCurrentMultiStreamAndDisplaySharpMode so that
     /// m_DisplaySharpMode stays in step.
@@ -438,7 +435,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
     /// <summary>
     /// Display Mode
     /// </summary>
-    internal static SuspendJobBean.DISPLAY_MODE m_DisplayMode = SuspendJobBean.DISPLAY_MODE.TWO;
+    internal static SuspendJobBean.DISPLAY_MODE m_DisplayMode = SuspendJobBean.DISPLAY_MODE.TWOPAGE;
 
     /// <summary>
     /// FITTO Mode
@@ -453,7 +450,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
     /// <summary>
     /// Filter Mode
     /// </summary>
-    internal static SuspendJobBean.FILTER_MODE m_FilterMode = SuspendJobBean.FILTER_MODE.MODE_NOFILTER;
+    internal static SuspendJobBean.FILTER_MODE m_FilterMode = SuspendJobBean.FILTER_MODE.FILTEROFF;
 
     /// <summary>
     /// Display Sharp
@@ -552,7 +549,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
 
         if (IsPSCProVersion())
         {
-          settings.m_DriverType = DocumentTypeBean.DRIVER_TYPE.DRIVER_TYPE_1;
+          settings.m_DriverType = DocumentTypeBean.DRIVER_TYPE.TWAIN;
 
           if (checkServer)
           {

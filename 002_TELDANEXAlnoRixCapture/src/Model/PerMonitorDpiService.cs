@@ -4,10 +4,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
 
     using System.Windows;
     using System.Windows.Interop;
-    using TELDANEX.AlnoRix.Capture.Native;
-    using TELDANEX.AlnoRix.Capture.Native.Const;
     using System.Windows.Threading;
-    using Extent;
 
     public static class PerMonitorDpiService
     {

@@ -46,7 +46,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
         {
             get
             {
-                return CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.RELEASE);
+                return CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.RELEASECTRL);
             }
         }
 
@@ -188,7 +188,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
                             // Order: the job is marked RELEASE_COMPLETED in the share folder
                             // first, then the release control is notified, and only then is the
                             // job recorded locally as notified.
-                            Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), jobId, SuspendJobBean.JOB_CTRL_STATE.RELEASE_COMPLETED);
+                            Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), jobId, SuspendJobBean.JOB_CTRL_STATE.NONE);
                             this.ReleaseCtrl.NotifyJobReleased(jobId, profileName);
                             GlobalVariablesModel.ReleasingJobNotified(jobId);
                         }

@@ -4,7 +4,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
     using TELDANEX.AlnoRix.Capture.Util;
-    using TELDANEX.AlnoRix.Capture.Util.Const;
+    using static TELDANEX.AlnoRix.Capture.Util.Const;
     using System;
     using System.Collections.Generic;
     using System.Reflection;
@@ -524,15 +524,15 @@ namespace TELDANEX.AlnoRix.Capture.Model
             {
                 // 画像の回転方向
                 System.Windows.Media.Imaging.Rotation selectRotation = System.Windows.Media.Imaging.Rotation.Rotate0;
-                if (pageInfo.Orientation == PageInfo.ORIENTATION.ROTATE_90)
+                if (pageInfo.Orientation == PageInfo.ORIENTATION.ORIENTATION_90)
                 {
                     selectRotation = System.Windows.Media.Imaging.Rotation.Rotate90;
                 }
-                else if (pageInfo.Orientation == PageInfo.ORIENTATION.ROTATE_180)
+                else if (pageInfo.Orientation == PageInfo.ORIENTATION.ORIENTATION_180)
                 {
                     selectRotation = System.Windows.Media.Imaging.Rotation.Rotate180;
                 }
-                else if (pageInfo.Orientation == PageInfo.ORIENTATION.ROTATE_270)
+                else if (pageInfo.Orientation == PageInfo.ORIENTATION.ORIENTATION_270)
                 {
                     selectRotation = System.Windows.Media.Imaging.Rotation.Rotate270;
                 }

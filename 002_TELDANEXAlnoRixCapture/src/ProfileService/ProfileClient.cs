@@ -5,7 +5,6 @@ using System.Diagnostics;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.ProfileService;
 using log4net;
-using TELDANEX.AlnoRix.Capture.Log;
 using System.Xml.Serialization;
 using System.ComponentModel;
 using System.Runtime.Serialization;

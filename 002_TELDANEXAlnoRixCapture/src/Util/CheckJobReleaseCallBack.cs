@@ -44,7 +44,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
         {
             get
             {
-                return CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.PROC_RELEASE);
+                return CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.RELEASECTRL);
             }
         }
         private void Start()

@@ -1920,6 +1920,67 @@ namespace TELDANEX.AlnoRix.Capture.Util
         /// </summary>
         public const double METADATA_DIALOG_INTERVAL = 396.0;
 
+        /// <summary>
+        /// The empty string.
+        /// </summary>
+        public const string EMPTY_STRING = "";
+
+        /// <summary>
+        /// The numbers 1 to 6.
+        /// </summary>
+        public const int NUM_INT_1 = 1;
+        public const int NUM_INT_2 = 2;
+        public const int NUM_INT_3 = 3;
+        public const int NUM_INT_4 = 4;
+        public const int NUM_INT_5 = 5;
+        public const int NUM_INT_6 = 6;
+
+        /// <summary>
+        /// The mark of the editable string in a file name schema.
+        /// </summary>
+        public const string EDITABLE_MARK = "<EDITSTR>";
+
+        /// <summary>
+        /// SetWindowPos flags.
+        /// </summary>
+        [Flags]
+        public enum SWP
+        {
+            NOSIZE = 0x0001,
+            NOMOVE = 0x0002
+        }
+
+        /// <summary>
+        /// The suspend reasons, in the order of the suspend dialog's list.
+        /// </summary>
+        public enum SCANSUSPEND_REASON
+        {
+            WillResume = 0,
+            ImageQuality,
+            Others
+        }
+
+        /// <summary>
+        /// The thumbnail sizes of the browse view.
+        /// </summary>
+        public enum BROWSE_THUMBNAIL_SIZE
+        {
+            SMALL = 0,
+            MIDDLE,
+            LARGE
+        }
+
+        /// <summary>
+        /// The show state of a window (showCmd of its placement, as ShowWindow takes it).
+        /// </summary>
+        public enum SHOWWINDOW_SWITCH
+        {
+            SW_HIDE = 0,
+            SW_NORMAL = 1,
+            SW_SHOWMINIMIZED = 2,
+            SW_MAXIMIZE = 3
+        }
+
         #endregion Common Define
     }
 

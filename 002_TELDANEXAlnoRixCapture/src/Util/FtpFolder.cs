@@ -7,7 +7,6 @@ namespace TELDANEX.AlnoRix.Capture.Util
     using System.Net;
     using System.Text;
     using TELDANEX.AlnoRix.Capture.Model;
-    using TELDANEX.AlnoRix.Capture.Resources;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 

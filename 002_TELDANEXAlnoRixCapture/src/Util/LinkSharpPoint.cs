@@ -10,19 +10,13 @@ namespace TELDANEX.AlnoRix.Capture.Util
     using System.Windows.Forms;
 
     using TELDANEX.AlnoRix.Capture.Model;
-    using TELDANEX.AlnoRix.Capture.Resources;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
     using TELDANEX.AlnoRix.Capture.ViewModel;
 
 
-    using WSmainRef;
-    using WSContentTypeRef;
-    using WSSitecolumnsRef;
 
     using SPLiberationLib;
 
-    using ScriptControl_AlnoRix = TELDANEX.AlnoRix.Capture.Control.Interface.ScriptControl_AlnoRix;
-    using Translation = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.Translation;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
     using TELDANEX.AlnoRix.Capture.Proc.Interface;
 
@@ -41,7 +35,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             // The channel is fetched again on every access rather than cached.
             get
             {
-                return CommunicationTool.Instance.GetProc(Proc.Interface.Utilities.CommonFunc.PROC_KEY.UI ).GetDocumentTypeBeanChannel(true);
+                return CommunicationTool.Instance.GetProc(Proc.Interface.Utilities.CommonFunc.PROC_KEY.SCAN ).GetDocumentTypeBeanChannel(true);
             }
         }
 

@@ -242,7 +242,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 bool result = client.DeleteDocumentProfile(requestMsg);
                 // The state is IDLE only on a true reply. On a connection failure the state keeps
                 // the default of a new SvcResult, not REQUEST_ERROR as in EditDocumentProfile.
-                deleteResult.State = (result) ? FileState.IDLE : FileState.ERROR;
+                deleteResult.State = (result) ? FileState.IDLE : FileState.REQUEST_ERROR;
             }
             catch (Exception exp)
             {
@@ -302,10 +302,10 @@ namespace TELDANEX.AlnoRix.Capture.Util
             bool result = false;
             try
             {
-                RequestMessage.RequestType reqType = RequestMessage.RequestType.PROFILE_CANCEL;
+                RequestMessage.RequestType reqType = RequestMessage.RequestType.PROFILE_CLOSE;
                 if (bBatchCancel)
                 {
-                    reqType = RequestMessage.RequestType.BATCHSCAN_CANCEL;
+                    reqType = RequestMessage.RequestType.BATCHSCAN_CANCEL_JOB;
                 }
 
                 RequestMessage requestMsg = this.GetRequestMessage(targetName, reqType);
@@ -452,13 +452,13 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 // The job's profile is moved from RESTORING to RELEASING or SCANNING. The profile
                 // name comes from the job file in the share folder, so a missing or unreadable job
                 // file fails here like a connection error.
-                RequestMessage.RequestType type = (bRelease) ? RequestMessage.RequestType.JOB_RELEASE : RequestMessage.RequestType.JOB_SCAN;
+                RequestMessage.RequestType type = (bRelease) ? RequestMessage.RequestType.JOB_COMPLETE : RequestMessage.RequestType.BATCHSCAN;
                 RequestMessage msg = GetRequestMessage(jobID, type);
                 string path = SuspendJobBeanManager.Instance.GetJobXMLPath(GlobalVariablesModel.GetJobShareFolder(), jobID);
                 SuspendJobBean bean = SuspendJobBeanManager.Instance.LoadJobBean(path);
 
                 msg.TargetStatus = ProfileSTATUS.RESTORING;
-                msg.ToStatus = (bRelease) ? ProfileSTATUS.RELEASING : ProfileSTATUS.SCANNING;
+                msg.ToStatus = (bRelease) ? ProfileSTATUS.RELEASING : ProfileSTATUS.PROFILE_EDIT;
                 msg.DocumentProfileXMLName = bean.m_DocType;
 
                 result = client.ChangeDocumentProfileStatus(msg);
@@ -879,7 +879,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             return result;
         }
 
-        public void ReportEvent(string message, DocumentTypeBean.EVENT_LOG_TYPE logType)
+        public void ReportEvent(string message, DocumentTypeBean.EVENT_LOG_TYPE logType = DocumentTypeBean.EVENT_LOG_TYPE.INFORMATION)
         {
             ProfileClient client = new ProfileClient();
 
@@ -1002,7 +1002,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 string[] srvFileList = client.GetProfileIconPathsList(docList.ToArray());
                 client.Close();
                 {
-                    TransmissionObject tranlateObj = new TransmissionObject(srvFileList, string.Empty, CommonFunc.GetProfileFolder(GlobalVariablesModel.settings, GlobalVariablesModel.ReadOnlySettings));
+                    TransmissionObject tranlateObj = new TransmissionObject(srvFileList, string.Empty, CommonFunc.GetProfileFolder(GlobalVariablesModel.settings, GlobalVariablesModel.ReadOnlySettings), null);
                     {
                         // Both name lists are bounded, so a length mismatch compares only the
                         // shared prefix. An empty profile list means no download.

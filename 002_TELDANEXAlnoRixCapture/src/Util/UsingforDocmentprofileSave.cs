@@ -2,9 +2,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
 {
     using TELDANEX.AlnoRix.Capture.Model;
     using TELDANEX.AlnoRix.Capture.ViewModel;
-    using TELDANEX.AlnoRix.Capture.Resources;
     using TELDANEX.AlnoRix.Capture.Control.Interface;
-    using TELDANEX.AlnoRix.Capture.Control.Interface.Constants;
     using TELDANEX.AlnoRix.Capture.View;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 
@@ -13,11 +11,9 @@ namespace TELDANEX.AlnoRix.Capture.Util
     using System.IO.Pipes;
     using System.Runtime.CompilerServices;
     using System.Xml.Serialization;
-    using FS = TELDANEX.AlnoRix.Capture.Model.FileSecurityManager;
 
     using Microsoft.Win32;
 
-    using Utilities = TELDANEX.AlnoRix.Capture.Control.Interface.Utilities;
     
     
 

@@ -97,10 +97,10 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     }
 
                     //読込画像がA3/A4切替の時、replaceCodeSheetMode
-                    if (releaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.SWITCH_A4_A3 ||
+                    if (releaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE ||
                         (releaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind
-                            == DocumentTypeBean.PIXEL_TYPE_KIND.SWITCH_A4_A3_AF_MODE_PICS &&
-                        switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.REPLACECODESHEETMODE)
+                            == DocumentTypeBean.PIXEL_TYPE_KIND.SWITCH_BY_CODE_SHEET &&
+                        switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.MULTI_IMAGE_STYLE)
                         )
                     {
                         #region 表面設置属性
@@ -162,7 +162,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     if (releaseSettingsInfo.ReleaseSettingsInfoList.Count == 2)
                     {
                         //背面情報設置
-                        if (releaseSettingsInfo.ReleaseSettingsInfoList[1].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.SWITCH_A4_A3)
+                        if (releaseSettingsInfo.ReleaseSettingsInfoList[1].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE)
                         {
                             #region 背面設置属性
 
@@ -214,7 +214,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     // gives GRAY with multi-color false.
                     if (existBinary)
                     {
-                        releaseSettingsInfoList[0].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.BINARY;
+                        releaseSettingsInfoList[0].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
 
                         if (existGray || existColor)
                         {
@@ -228,7 +228,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     else if (existGray)
                     {
 
-                        releaseSettingsInfoList[0].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY;
+                        releaseSettingsInfoList[0].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8;
 
                         if (existColor)
                         {
@@ -244,7 +244,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
 
                         // This branch is also taken when no flag was set, such as an empty output
                         // list, so nothing seen still reports COLOR.
-                        releaseSettingsInfoList[0].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR;
+                        releaseSettingsInfoList[0].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24;
 
                         releaseSettingsInfoList[0].m_bMultiColor = false;
                     }
@@ -256,7 +256,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         #region "2つ目ファイルのファイル情報"
                         if (existBinary2)
                         {
-                            releaseSettingsInfoList[1].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.BINARY;
+                            releaseSettingsInfoList[1].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
 
                             if (existGray2 || existColor2)
                             {
@@ -269,7 +269,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         }
                         else if (existGray2)
                         {
-                            releaseSettingsInfoList[1].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY;
+                            releaseSettingsInfoList[1].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8;
 
                             if (existColor2)
                             {
@@ -282,7 +282,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         }
                         else
                         {
-                            releaseSettingsInfoList[1].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR;
+                            releaseSettingsInfoList[1].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24;
 
                             releaseSettingsInfoList[1].m_bMultiColor = false;
                         }
@@ -293,7 +293,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         #region "3つ目ファイルのファイル情報"
                         if (existBinary3)
                         {
-                            releaseSettingsInfoList[2].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.BINARY;
+                            releaseSettingsInfoList[2].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
 
                             if (existGray3 || existColor3)
                             {
@@ -306,7 +306,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         }
                         else if (existGray3)
                         {
-                            releaseSettingsInfoList[2].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY;
+                            releaseSettingsInfoList[2].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8;
 
                             if (existColor3)
                             {
@@ -319,7 +319,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         }
                         else
                         {
-                            releaseSettingsInfoList[2].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR;
+                            releaseSettingsInfoList[2].FileFormatPixel = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24;
 
                             releaseSettingsInfoList[2].m_bMultiColor = false;
                         }

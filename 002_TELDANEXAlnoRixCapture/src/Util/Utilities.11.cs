@@ -120,7 +120,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 IDocumentTypeBean channel_doctypebean = CommunicationTool.Instance.GetProc().GetDocumentTypeBeanChannel(true);
                 // For a KVS driver, any "000" selection is sent to the driver under the fixed name
                 // "000 : Current Setting". Every other name is passed through unchanged.
-                if (Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.KVS
+                if (Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.TWAIN
                 && CommonFunc.GetDriverProfileIndexFromName(SelectedDriverName).Equals("000"))
                 {
                     //story 5617 use 000 for driver selected setting:current setting
@@ -132,11 +132,11 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     channel_doctypebean.SetDriverSelectedSettingFile(SelectedDriverName);
                 }
 
-                // When the release settings are read, the out parameter replaces the caller's bean
+                // When the release settings are read, the ref parameter replaces the caller's bean
                 // with the driver's copy.
                 if (needGetReleaseInfo)
                 {
-                    bool? bReleaseInfoResult = channel_doctypebean.GetReleaseSettingInfoFromDriver(out m_UsingdocumentProfileInfo, isStopMonitor, true);
+                    bool? bReleaseInfoResult = channel_doctypebean.GetReleaseSettingInfoFromDriver(ref m_UsingdocumentProfileInfo, isStopMonitor, true);
                     // A null result leaves the change flag as it is. Only an explicit false marks
                     // the release settings as changed.
                     if (bReleaseInfoResult != null && !(bool)bReleaseInfoResult)
@@ -957,10 +957,10 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     || s.m_bUseLength
                     || s.m_bUseNumericValue
                     || s.m_bUseCharacterMask
-                    || s.SPSColumnInfo.ColumnType == SPSColType.TypeDate
-                    || s.SPSColumnInfo.ColumnType == SPSColType.TypeDefaultValue
-                    || s.SPSColumnInfo.ColumnType == SPSColType.TypeNumber
-                    || s.SPSColumnInfo.ColumnType == SPSColType.TypeCurrency).ToList();
+                    || s.SPSColumnInfo.ColumnType == SPSColType.DATETIME
+                    || s.SPSColumnInfo.ColumnType == SPSColType.BOOL
+                    || s.SPSColumnInfo.ColumnType == SPSColType.NUMBER
+                    || s.SPSColumnInfo.ColumnType == SPSColType.CURRENCY).ToList();
             }
             catch (Exception ex)
             {
@@ -1054,7 +1054,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
         /// <returns>FIELD_TYPE of DocumentTypeBean</returns>
         public static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE GetDefaultFieldType()
         {
-            return DocumentTypeBean.FIELD_TYPE.TYPE_TOKEN ;
+            return DocumentTypeBean.FIELD_TYPE.OCR ;
         }
         /// <summary>
         /// GetSummaryTitleString

@@ -5,13 +5,11 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using TELDANEX.AlnoRix.Capture.Factory;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Properties;
-using TELDANEX.AlnoRix.Capture.Service;
 using TELDANEX.AlnoRix.Capture.ViewModel;
 
 namespace TELDANEX.AlnoRix.Capture.Util
@@ -29,20 +27,20 @@ namespace TELDANEX.AlnoRix.Capture.Util
 			// mode is not Use_MONO_and_COLOR.
 			string iconPath = "\\assets\\icn_Toolbar_BW.png";
 
-			if( pixcelType == DocumentTypeBean.PIXEL_TYPE_KIND.BlackAndWhite )
+			if( pixcelType == DocumentTypeBean.PIXEL_TYPE_KIND.BIN )
 			{
 				iconPath = "\\assets\\icn_Toolbar_BW.png";
 			}
-			else if( pixcelType == DocumentTypeBean.PIXEL_TYPE_KIND.GrayScale )
+			else if( pixcelType == DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8 )
 			{
 				iconPath = "\\assets\\icn_Toolbar_gray.png";
 			}
-			else if( pixcelType == DocumentTypeBean.PIXEL_TYPE_KIND.Color )
+			else if( pixcelType == DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24 )
 			{
 				iconPath = "\\assets\\icn_Toolbar_color.png";
 			}
-			else if(pixcelType == DocumentTypeBean.PIXEL_TYPE_KIND.AutomaticRecognitionColor || 
-				    (pixcelType == DocumentTypeBean.PIXEL_TYPE_KIND.AutomaticRecognitionMono && switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.Use_MONO_and_COLOR ))
+			else if(pixcelType == DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT || 
+				    (pixcelType == DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT && switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE ))
 			{
 				iconPath = "\\assets\\icn_Toolbar_auto.png";
 			}
@@ -60,23 +58,23 @@ namespace TELDANEX.AlnoRix.Capture.Util
 		{
 			switch (filterKind)
 			{
-				case PageInfo.FILTER_KIND.Blank:
-					return SuspendJobBean.FILTER_MODE.Blank;
+				case PageInfo.FILTER_KIND.BLANK:
+					return SuspendJobBean.FILTER_MODE.FILTERBLANCKPAGE;
 
-				case PageInfo.FILTER_KIND.Show:
-					return SuspendJobBean.FILTER_MODE.Show;
+				case PageInfo.FILTER_KIND.MULTIFEED:
+					return SuspendJobBean.FILTER_MODE.FILTERMULTIFEED;
 
-				case PageInfo.FILTER_KIND.Hide:
-					return SuspendJobBean.FILTER_MODE.Hide;
+				case PageInfo.FILTER_KIND.AIQC:
+					return SuspendJobBean.FILTER_MODE.FILTERAIQC;
 
-				case PageInfo.FILTER_KIND.Error:
-					return SuspendJobBean.FILTER_MODE.Error;
+				case PageInfo.FILTER_KIND.MARK:
+					return SuspendJobBean.FILTER_MODE.FILTERMARK;
 
-				case PageInfo.FILTER_KIND.PatchCode:
-					return SuspendJobBean.FILTER_MODE.PatchCode;
+				case PageInfo.FILTER_KIND.UNINDEXED:
+					return SuspendJobBean.FILTER_MODE.FILTERUNINDEXED;
 
 				default:
-					return SuspendJobBean.FILTER_MODE.None;
+					return SuspendJobBean.FILTER_MODE.FILTEROFF;
 			}
 		}
 		#endregion
@@ -91,11 +89,11 @@ namespace TELDANEX.AlnoRix.Capture.Util
 		{
 			// Returns the slider step for the image quality. High gives 30, Default gives 20, and
 			// every other quality gives 10.
-			if (imageQuality == PSCSettings.IMAGE_QUALITY.High)
+			if (imageQuality == PSCSettings.IMAGE_QUALITY.HIGH)
 			{
 				return 30.0;
 			}
-			else if (imageQuality == PSCSettings.IMAGE_QUALITY.Default)
+			else if (imageQuality == PSCSettings.IMAGE_QUALITY.MEDIUM)
 			{
 				return 20.0;
 			}
@@ -208,11 +206,11 @@ namespace TELDANEX.AlnoRix.Capture.Util
 			{
 				switch (documentProfileInfo.m_ReleaseTo)
 				{
-					case DocumentTypeBean.LINKING_TYPE.NETWORK_FOLDER:
+					case DocumentTypeBean.LINKING_TYPE.NETWORK:
 						return Strings.CheckboxNetworkFolder;
-					case DocumentTypeBean.LINKING_TYPE.SHAREPOINT:
+					case DocumentTypeBean.LINKING_TYPE.SPS:
 						return Strings.RadioSharePoint;
-					case DocumentTypeBean.LINKING_TYPE.APP:
+					case DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION:
 						return Strings.RadioAPP;
 					case DocumentTypeBean.LINKING_TYPE.FTP:
 						return Strings.RadioFTP;

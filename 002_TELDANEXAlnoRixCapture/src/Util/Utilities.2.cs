@@ -1,27 +1,17 @@
 using System.Windows;
 using Microsoft.Win32;
-using TELDANEX.AlnoRix.Capture.Control.Interface.InterfaceDefine.LogicInterface;
-using TELDANEX.AlnoRix.Capture.Control.Interface.UtilClass.Defin;
-using TELDANEX.AlnoRix.Capture.Control.Interface.UtilClass.UIHelper;
-using TELDANEX.AlnoRix.Capture.Data;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.Const;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.View;
 using System;
 using TELDANEX.AlnoRix.Capture.Control.Interface;
-using TELDANEX.AlnoRix.Capture.Control.Interface.InterfaceDefine;
-using ActivateCode;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Communication;
 using System.Windows.Threading;
-using TELDANEX.AlnoRix.Capture.View.Utilities;
-using TELDANEX.AlnoRix.Capture.ScannerIBForm;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Facades;
 using System.Windows.Controls;
 using log4net;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 
 namespace TELDANEX.AlnoRix.Capture.Util
 {
@@ -31,7 +21,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
         /// Show error message when scan error.
         /// </summary>
         public MessageBoxResult ShowScanErrorMessage(PSCProcException exception,
-                                                     CommonFunc.PROCESS_TYPE processType,
+                                                     CommonFunc.PROCESS_TYPE processType = CommonFunc.PROCESS_TYPE.NONE,
                                                      bool bIsFromConfig = false)
         {
             MessageBoxResult mbResult = MessageBoxResult.None;
@@ -158,7 +148,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 mbResult = PSCMessageBox(messageContent, MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
                             }
                         }
-                        else if ((processType == CommonFunc.PROCESS_TYPE.REPLACE_SCAN)
+                        else if ((processType == CommonFunc.PROCESS_TYPE.REPLACESCAN)
                                  || (processType == CommonFunc.PROCESS_TYPE.CHANGE_SCANNINTINFO_REPLACE_SCAN)
                                  || (processType == CommonFunc.PROCESS_TYPE.SUBSTITUTE_SCAN))
                         {
@@ -291,7 +281,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             messageContent = Strings.MsgFailedToDeleteImage;
                             mbResult = PSCMessageBox(messageContent, MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
                         }
-                        else if ((processType == CommonFunc.PROCESS_TYPE.REPLACE_SCAN)
+                        else if ((processType == CommonFunc.PROCESS_TYPE.REPLACESCAN)
                                  || (processType == CommonFunc.PROCESS_TYPE.CHANGE_SCANNINTINFO_REPLACE_SCAN)
                                  || (processType == CommonFunc.PROCESS_TYPE.SUBSTITUTE_SCAN))
                         {
@@ -370,11 +360,11 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         mbResult = PSCMessageBox(messageContent, MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
                         break;
 		            case (int)ErrorCodeDefine.ERR_ADFAIQC_SET:
-                        messageContent = (GetDriverType() == DocumentTypeBean.DRIVER_TYPE.COMMON) ? Strings.MsgAIQCDriverSET : Strings.MsgAIQCDriverSET;
+                        messageContent = (GetDriverType() == DocumentTypeBean.DRIVER_TYPE.TWAIN) ? Strings.MsgAIQCDriverSET : Strings.MsgAIQCDriverSET;
                         mbResult = PSCMessageBox(messageContent, MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
 		                break;
                     case (int)ErrorCodeDefine.ERR_MULTIFEED_SET:
-                        messageContent = (GetDriverType() == DocumentTypeBean.DRIVER_TYPE.COMMON) ? Strings.MsgMultiFeedDriverSET : Strings.MsgMultiFeedDriverSET;
+                        messageContent = (GetDriverType() == DocumentTypeBean.DRIVER_TYPE.TWAIN) ? Strings.MsgMultiFeedDriverSET : Strings.MsgMultiFeedDriverSET;
                         mbResult = PSCMessageBox(messageContent, MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
                         break;
                     case (int)ErrorCodeDefine.ERR_VIRTUALDUPLEX_ONE_SIDE:
@@ -455,7 +445,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             messageContent = string.Format(Strings.MsgUnexpectedError, Strings.MsgFailedToAddScan);
                             mbResult = PSCMessageBox(messageContent, MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
                         }
-                        else if ((processType == CommonFunc.PROCESS_TYPE.REPLACE_SCAN)
+                        else if ((processType == CommonFunc.PROCESS_TYPE.REPLACESCAN)
                                  || (processType == CommonFunc.PROCESS_TYPE.CHANGE_SCANNINTINFO_REPLACE_SCAN)
                                  || (processType == CommonFunc.PROCESS_TYPE.SUBSTITUTE_SCAN))
                         {

@@ -1,19 +1,7 @@
 using System;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Bean.MainWindow;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Scan;
-using TELDANEX.AlnoRix.Capture.Control.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Util;
-using Scanner;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Explorer;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Property;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.WIA;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.WIA;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Scan;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Service;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Util;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using System.Drawing.Imaging;
 using TELDANEX.AlnoRix.Capture.Model;
@@ -49,14 +37,14 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 // category.
                 switch (exception.DetailErrorCode)
                 {
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_NO_PAPER:
+                    case ERROR_DETAIL_CODE.SCAN_FEEDEREMPTY:
                         msg = Properties.Strings.MsgFeederEmpty;
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         // The second argument is false in every case of this method. Each case
                         // reports exactly one event before breaking.
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_COVER_OPEN:
+                    case ERROR_DETAIL_CODE.SCAN_COVEROPEN:
                         // The cases built with MsgInterruptScanForReason insert a short reason
                         // string into one shared "scan interrupted" template. Changing that
                         // template changes every such message at once.
@@ -64,58 +52,58 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_LACK_FOR_PAPER:
+                    case ERROR_DETAIL_CODE.SCAN_NOT_ENOUGH_PAPER:
                         msg = Properties.Strings.MsgNotEnoughPaper;
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_RUNDOWN:
+                    case ERROR_DETAIL_CODE.SCAN_RUNDOWN_SYSTEM:
                         msg = string.Format(Properties.Strings.MsgInterruptScanForReason, Properties.Strings.MsgInteruptRundownSystem);
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_NOT_READY:
+                    case ERROR_DETAIL_CODE.SCAN_SCANNER_NOTREADY:
                         msg = string.Format(Properties.Strings.MsgInterruptScanForReason, Properties.Strings.MsgInteruptNotready);
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_OUT_OF_MEMORY:   //Insufficient capacity of memory
+                    case ERROR_DETAIL_CODE.SCAN_DRIVER_OUTOF_MEMORY:   //Insufficient capacity of memory
                         msg = string.Format(Properties.Strings.MsgInterruptScanForReason, Properties.Strings.MsgInteruptOutMemory);
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_NOT_SUCH_DEVICE: //The specified device is not found
+                    case ERROR_DETAIL_CODE.SCAN_CANNOT_USE_SELECTED_SCANNER: //The specified device is not found
                         msg = Properties.Strings.MsgCannotUseSelectedScanner;
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_DISK_FULL:   //Insufficient capacity of the hard disk  
+                    case ERROR_DETAIL_CODE.SCAN_DISKFULL:   //Insufficient capacity of the hard disk  
                         msg = Properties.Strings.MsgReleaseFolderDiskFull;
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
                     // Multi-feed is logged under the MULTIFEED event kind rather than OTHERS. That
                     // lets event-log consumers filter it apart from the general interruptions.
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_INVAL_AT_END:    //Multi-feed detected 
+                    case ERROR_DETAIL_CODE.SCAN_MULTIFEED:    //Multi-feed detected 
                         msg = string.Format(Properties.Strings.MsgInterruptScanForReason, Properties.Strings.MsgInteruptMultifeed);
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.MULTIFEED, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
                     // Per the existing comment, this code stands for an endorser device error, so
                     // the endorser-check reason is used.
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_INVAL_DIRECTION: //Authentication stamp device error 
+                    case ERROR_DETAIL_CODE.SCAN_ENDORSER_PRINTHEAD_CHECK: //Authentication stamp device error 
                         msg = string.Format(Properties.Strings.MsgInterruptScanForReason, Properties.Strings.MsgInteruptEndorserCheck);
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
                     // Per the existing comment, this code is raised when the preview page limit is
                     // exceeded, so the max-display-pages text is shown.
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_INVAL_UNIT:  //Preview window exceeded
+                    case ERROR_DETAIL_CODE.SCAN_OVER_MAX_DISPLAYABLE_PAGES:  //Preview window exceeded
                         msg = Properties.Strings.MsgOverMaxDisplayPages;
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_NO_SUPPORT:
+                    case ERROR_DETAIL_CODE.SCAN_NODEVICE:
                         // documentTypeBean may be null at this point. An empty scanner name is
                         // passed on then, so the lookup below never dereferences null.
                         string scannerName = (GlobalVariablesModel.documentTypeBean != null ? GlobalVariablesModel.documentTypeBean.m_strScannerName : string.Empty);
@@ -126,49 +114,49 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_CANNOT_USE_USB:
+                    case ERROR_DETAIL_CODE.SCAN_CANNOT_USE_USB:
                         msg = Properties.Strings.MsgUSBDriverSetting;
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_TWAIN_CANCEL:
+                    case ERROR_DETAIL_CODE.SCAN_TWAIN_CANCELLED:
                         msg = string.Format(Properties.Strings.MsgInterruptScanForReason, Properties.Strings.MsgInteruptTWAINCancelled);
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_CANNOT_SIMPLEX_TO_DUPLEX:
+                    case ERROR_DETAIL_CODE.SCAN_VIRTUALDUPEX_AND_DONOTSCAN:
                         msg = Properties.Strings.MsgCannotSimplexToDuplex;
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_ABNORMAL_OF_HARDWARE:
+                    case ERROR_DETAIL_CODE.SCAN_ABNORMALHARDWARE:
                         msg = string.Format(Properties.Strings.MsgInterruptScanForReason, Properties.Strings.MsgInteruptAbnormalHardware);
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_BLANKPAGE_SKIP:
+                    case ERROR_DETAIL_CODE.SCAN_ALLBLANKSKIP:
                         msg = Properties.Strings.MsgAllPageBlankSkip;
                         // All-pages-blank is the other case with its own event kind,
                         // ALLPAGEBLANKSKIP. Every remaining case uses OTHERS.
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.ALLPAGEBLANKSKIP, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_NO_SUPPORT_DROPOUT_COLOR_CUSTOM:
+                    case ERROR_DETAIL_CODE.SCAN_UNSUPPORTED_DROPOUTCOLORCUSTOM:
                         msg = Properties.Strings.MsgUnSupportedDropoutColorCustom;
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_ERR_SKEW:
+                    case ERROR_DETAIL_CODE.SCAN_DRIVER_DETECTERRORSKEW:
                         msg = string.Format(Properties.Strings.MsgInterruptScanForReason, Properties.Strings.MsgInteruptDetectErrorSkew);
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_ERR_READ_AREA:
+                    case ERROR_DETAIL_CODE.SCAN_DRIVER_DETECTREADINGAREAERROR:
                         msg = string.Format(Properties.Strings.MsgInterruptScanForReason, Properties.Strings.MsgInteruptDetectAreaError);
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_NO_ACCESS_CTG_FOLDER:
+                    case ERROR_DETAIL_CODE.MAKE_FOLDER:
                         // Cases that read ParaList[0] report only when the list is non-null and
                         // has at least one entry. With a null or empty list, nothing is logged and
                         // the method still returns None.
@@ -182,7 +170,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             PSCReportEvent(expEventLogInfo, false);
                         }
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_NO_EXIST_CTG:
+                    case ERROR_DETAIL_CODE.NOT_EXISTSDRIVE:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             msg = string.Format(Properties.Strings.MsgNoDriver, exception.ParaList[0]);
@@ -190,7 +178,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             PSCReportEvent(expEventLogInfo, false);
                         }
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_NO_EXIST_SAVED_CTG:
+                    case ERROR_DETAIL_CODE.NGCHARACTER:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             // The saved-category case uses the invalid-character text with the
@@ -200,7 +188,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             PSCReportEvent(expEventLogInfo, false);
                         }
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_NO_ACCESS_FILE_FOLDER:
+                    case ERROR_DETAIL_CODE.ACCESS_VIOLATION:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             msg = string.Format(Properties.Strings.MsgFolderNoAccess, exception.ParaList[0]);
@@ -208,7 +196,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             PSCReportEvent(expEventLogInfo, false);
                         }
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_NO_DIR:
+                    case ERROR_DETAIL_CODE.NO_SAVE_FOLDER:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             msg = string.Format(Properties.Strings.MsgReleaseNoSaveFolder, exception.ParaList[0]);
@@ -216,7 +204,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             PSCReportEvent(expEventLogInfo, false);
                         }
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_NOCREATE_FILE:
+                    case ERROR_DETAIL_CODE.CREATE_FILE:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             msg = string.Format(Properties.Strings.MsgCreateFile, exception.ParaList[0]);
@@ -224,7 +212,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             PSCReportEvent(expEventLogInfo, false);
                         }
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_INVAL_PATH_LONG:
+                    case ERROR_DETAIL_CODE.TEMPPATH_TOOLONG:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             msg = string.Format(Properties.Strings.MsgTooLongPath, exception.ParaList[0]);
@@ -232,8 +220,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             PSCReportEvent(expEventLogInfo, false);
                         }
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_ERRWRITEPDF:
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_ERRWRITEMULTI:
+                    case ERROR_DETAIL_CODE.PDF_ERROR:
+                    case ERROR_DETAIL_CODE.LINKAPPLICATION:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
 
@@ -295,7 +283,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         break;
                     // INVAL_PATH reuses the folder-no-access text used by NO_ACCESS_FILE_FOLDER.
                     // The ParaList entry is shown in place of the first format slot.
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_INVAL_PATH:
+                    case ERROR_DETAIL_CODE.FOLDER_CANNOT_ACCESS:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             msg = string.Format(Properties.Strings.MsgFolderNoAccess, exception.ParaList[0]);
@@ -303,7 +291,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             PSCReportEvent(expEventLogInfo, false);
                         }
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_NEWARRIVE:
+                    case ERROR_DETAIL_CODE.STARTAPPLICATION:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             msg = string.Format(Properties.Strings.MsgReleaseApplication, exception.ParaList[0]);
@@ -311,7 +299,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             PSCReportEvent(expEventLogInfo, false);
                         }
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_NO_SCANNER:
+                    case ERROR_DETAIL_CODE.NGWINDOWSDEVICE:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             msg = string.Format(Properties.Strings.MsgNGWindowsDevice, exception.ParaList[0]);
@@ -321,16 +309,16 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         break;
                     // These five processing-module errors are all reported as out of memory with
                     // one shared text, and no ParaList value is used.
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_SXIMGCPL_ERR:
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_SXCLRCPL_ERR:
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_SXMPLCTR_ERR:
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_SXSKWDTC_ERR:
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_SXSKWCCTR_ERR:
+                    case ERROR_DETAIL_CODE.SCAN_NOTINIT:
+                    case ERROR_DETAIL_CODE.SCAN_PARAM:
+                    case ERROR_DETAIL_CODE.PROGRAM:
+                    case ERROR_DETAIL_CODE.SERUENCE:
+                    case ERROR_DETAIL_CODE.OUTOFMEMORY:
                         msg = Properties.Strings.MsgOutOfMemory;
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_IPCERR:
+                    case ERROR_DETAIL_CODE.PIX_INTERRUPT:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             msg = string.Format(Properties.Strings.MsgInterruptScanForPIX, exception.ParaList[0]);
@@ -338,20 +326,20 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             PSCReportEvent(expEventLogInfo, false);
                         }
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_BLANKING_SETERR:
+                    case ERROR_DETAIL_CODE.BLANKPAGE_DEL_MARK:
                         msg = Properties.Strings.MsgBlankPageMarkDriverSET;
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
                     // Both separation setting errors map to the same blank-page-separation driver
                     // message.
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_SEPARATION_SETERR:
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_SEPARATIONWORD_SETERR:
+                    case ERROR_DETAIL_CODE.BLANKPAGE_DEL_JOBSEPA:
+                    case ERROR_DETAIL_CODE.BLANKPAGE_DEL_BATCHSEPA:
                         msg = Properties.Strings.MsgBlankPageSepDriverSET;
                         expEventLogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.OTHERS, msgKind, msg);
                         PSCReportEvent(expEventLogInfo, false);
                         break;
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_NOTWORDERR:
+                    case ERROR_DETAIL_CODE.ERRCODE_ASC_DRIVER_UNSUPPORT:
                         {
                             msg = Properties.Strings.MsgNotSupportASCPSIP;
 
@@ -359,7 +347,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             PSCReportEvent(expEventLogInfo, false);
                             break;
                         }
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_OUTIMGDTAPS_ERR:
+                    case ERROR_DETAIL_CODE.ERRCODE_ASC_RAWDATA_SET:
                         {
                             msg = Properties.Strings.MsgFailedCreateRawData;
 
@@ -367,7 +355,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             PSCReportEvent(expEventLogInfo, false);
                             break;
                         }
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_INIMGDTAPS_ERR:
+                    case ERROR_DETAIL_CODE.ERRCODE_ASC_RAWDATA_GET:
                         {
                             msg = Properties.Strings.MsgFailedGetRawData;
 
@@ -375,7 +363,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             PSCReportEvent(expEventLogInfo, false);
                             break;
                         }
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_NOTWORD_SETERR:
+                    case ERROR_DETAIL_CODE.ERRCODE_ASC_UNABLE:
                         {
                             msg = Properties.Strings.MsgNotSupportASCPSIPSetting;
 
@@ -386,7 +374,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     // UNDEFINED and any code not listed above share the generic unexpected-error
                     // text. A new detail code added to ERROR_DETAIL_CODE lands here until it gets
                     // its own case.
-                    case ERROR_DETAIL_CODE.C_DETAIL_RESULT_UNDEFINED:
+                    case ERROR_DETAIL_CODE.SCAN_OTHER:
                     default:
                         // The generic text is formatted with the "failed to edit job" reason,
                         // whichever operation actually raised the exception.

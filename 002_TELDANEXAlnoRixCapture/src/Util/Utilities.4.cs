@@ -26,40 +26,40 @@ namespace TELDANEX.AlnoRix.Capture.Util
             {
                 switch (exception.DetailErrorCode)
                 {
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_ALLEMPTYPAGE:
+                    case ERROR_DETAIL_CODE.SCAN_FEEDEREMPTY:
                         reason = Strings.MsgFeederEmpty;
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_COVER:
+                    case ERROR_DETAIL_CODE.SCAN_COVEROPEN:
                         reason = string.Format(Strings.MsgInterruptScanForReason, Strings.MsgInteruptCoverOpen);
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_FEEDPAPER:
+                    case ERROR_DETAIL_CODE.SCAN_NOT_ENOUGH_PAPER:
                         reason = Strings.MsgNotEnoughPaper;
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_M9:
+                    case ERROR_DETAIL_CODE.SCAN_RUNDOWN_SYSTEM:
                         reason = string.Format(Strings.MsgInterruptScanForReason, Strings.MsgInteruptRundownSystem);
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_NOTREADY:
+                    case ERROR_DETAIL_CODE.SCAN_SCANNER_NOTREADY:
                         reason = string.Format(Strings.MsgInterruptScanForReason, Strings.MsgInteruptNotready);
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_OUTMEMORY:
+                    case ERROR_DETAIL_CODE.SCAN_DRIVER_OUTOF_MEMORY:
                         reason = string.Format(Strings.MsgInterruptScanForReason, Strings.MsgInteruptOutMemory);
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_R2:
+                    case ERROR_DETAIL_CODE.SCAN_CANNOT_USE_SELECTED_SCANNER:
                         reason = Strings.MsgCannotUseSelectedScanner;
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_RELEASEDISKFULL:
+                    case ERROR_DETAIL_CODE.SCAN_DISKFULL:
                         reason = Strings.MsgReleaseDiskFull;
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_REPEATFEED:
+                    case ERROR_DETAIL_CODE.SCAN_MULTIFEED:
                         reason = string.Format(Strings.MsgInterruptScanForReason, Strings.MsgInteruptMultifeed);
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_S4:
+                    case ERROR_DETAIL_CODE.SCAN_ENDORSER_PRINTHEAD_CHECK:
                         reason = string.Format(Strings.MsgInterruptScanForReason, Strings.MsgInteruptEndorserCheck);
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_SCANTOTALNUM:
+                    case ERROR_DETAIL_CODE.SCAN_OVER_MAX_DISPLAYABLE_PAGES:
                         reason = Strings.MsgOverMaxDisplayPages;
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_SELECTDOCTYPE:
+                    case ERROR_DETAIL_CODE.SCAN_NODEVICE:
                         // The scanner name comes from the selected document type; when none is
                         // selected an empty name is passed, so the "Import" test in
                         // GetScannerNotFoundMsg cannot match.
@@ -69,31 +69,31 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         // under this error always gets the no-import text.
                         reason = this.GetScannerNotFoundMsg(selectedDeviceName, PSCLicense.LicenseTypes.MobileScan, false);
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_USBDRIVE:
+                    case ERROR_DETAIL_CODE.SCAN_CANNOT_USE_USB:
                         reason = Strings.MsgUSBDriverSetting;
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_USERCANCEL: // interupted by operator
+                    case ERROR_DETAIL_CODE.SCAN_TWAIN_CANCELLED: // interupted by operator
                         reason = string.Format(Strings.MsgInterruptScanForReason, Strings.MsgInteruptTWAINCancelled);
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_XFER2FEED:
+                    case ERROR_DETAIL_CODE.SCAN_VIRTUALDUPEX_AND_DONOTSCAN:
                         reason = Strings.MsgCannotSimplexToDuplex;
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_SKIP_XFERINFO:
+                    case ERROR_DETAIL_CODE.SCAN_ABNORMALHARDWARE:
                         reason = string.Format(Strings.MsgInterruptScanForReason, Strings.MsgInteruptAbnormalHardware);
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_GOOD_PAGE_SKIP:
+                    case ERROR_DETAIL_CODE.SCAN_ALLBLANKSKIP:
                         reason = Strings.MsgAllPageBlankSkip;
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_N6_DOUT_COLOR:
+                    case ERROR_DETAIL_CODE.SCAN_UNSUPPORTED_DROPOUTCOLORCUSTOM:
                         reason = Strings.MsgUnSupportedDropoutColorCustom;
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_N7_SKEW:
+                    case ERROR_DETAIL_CODE.SCAN_DRIVER_DETECTERRORSKEW:
                         reason = string.Format(Strings.MsgInterruptScanForReason, Strings.MsgInteruptDetectErrorSkew);
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_N7_AREA:
+                    case ERROR_DETAIL_CODE.SCAN_DRIVER_DETECTREADINGAREAERROR:
                         reason = string.Format(Strings.MsgInterruptScanForReason, Strings.MsgInteruptDetectAreaError);
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_CANNOTCREATEDIRECTORY:
+                    case ERROR_DETAIL_CODE.MAKE_FOLDER:
                         // Save errors carry the affected path or name as the first parameter. When
                         // it is absent, the generic save-failure text is used so that a
                         // placeholder is never left unfilled.
@@ -106,7 +106,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             reason = Strings.MsgFailedToSaveJob;
                         }
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_NODRIVER:
+                    case ERROR_DETAIL_CODE.NOT_EXISTSDRIVE:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             reason = string.Format(Strings.MsgNoDriver, exception.ParaList[0]);
@@ -116,7 +116,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             reason = Strings.MsgFailedToSaveJob;
                         }
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_NG_CHARACTER:
+                    case ERROR_DETAIL_CODE.NGCHARACTER:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             reason = string.Format(Strings.MsgNgCharacter, exception.ParaList[0]);
@@ -126,7 +126,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             reason = Strings.MsgFailedToSaveJob;
                         }
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_FOILDERERROR: 
+                    case ERROR_DETAIL_CODE.FOLDER_CANNOT_ACCESS: 
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             reason = string.Format(Strings.MsgReleaseFolderCannotAccess, exception.ParaList[0]);
@@ -136,7 +136,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             reason = Strings.MsgFailedToSaveJob;
                         }
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_NOSAVEFOLDER:
+                    case ERROR_DETAIL_CODE.NO_SAVE_FOLDER:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             reason = string.Format(Strings.MsgReleaseNoSaveFolder, exception.ParaList[0]);
@@ -146,7 +146,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             reason = Strings.MsgFailedToSaveJob;
                         }
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_CREATEFILE:
+                    case ERROR_DETAIL_CODE.CREATE_FILE:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             reason = string.Format(Strings.MsgReleaseCreateFile, exception.ParaList[0]);
@@ -156,7 +156,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             reason = Strings.MsgFailedToSaveJob;
                         }
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_TOOLONGFILENAME:
+                    case ERROR_DETAIL_CODE.TEMPPATH_TOOLONG:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             reason = string.Format(Strings.MsgTooLongFileName, exception.ParaList[0]);
@@ -166,7 +166,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             reason = Strings.MsgFailedToSaveJob;
                         }
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_WRITEIMAGEFAILED:
+                    case ERROR_DETAIL_CODE.SAVE_FILE_FAILED:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             reason = string.Format(Strings.MsgReleaseImageFailed, exception.ParaList[0]);
@@ -178,8 +178,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         break;
                     // PDF and FTP failures share this branch because both report their cause as a
                     // code in the first parameter.
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_PDF_ERROR:
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_FTP_ERROR:
+                    case ERROR_DETAIL_CODE.PDF_ERROR:
+                    case ERROR_DETAIL_CODE.LINKAPPLICATION:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             // The first parameter is taken as a code from the PDF or FTP step and
@@ -235,7 +235,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             }
                         }
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_FOLDER_ACCESS_DENIED:
+                    case ERROR_DETAIL_CODE.ACCESS_VIOLATION:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             reason = string.Format(Strings.MsgFolderNoAccess, exception.ParaList[0]);
@@ -245,7 +245,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             reason = Strings.MsgFailedToSaveJob;
                         }
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_APPLICATIONERROR:
+                    case ERROR_DETAIL_CODE.STARTAPPLICATION:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             reason = string.Format(Strings.MsgReleaseApplication, exception.ParaList[0]);
@@ -255,7 +255,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             reason = Strings.MsgFailedToSaveJob;
                         }
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_WINDOWSERROR:
+                    case ERROR_DETAIL_CODE.NGWINDOWSDEVICE:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             reason = string.Format(Strings.MsgReleaseWindowsDeviceNG, exception.ParaList[0]);
@@ -265,19 +265,19 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             reason = Strings.MsgFailedToSaveJob;
                         }
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_EMPTYPJ:
+                    case ERROR_DETAIL_CODE.FILENAME_EMPTY:
                         reason = Strings.MsgMayBeEmptyNameSchema;
                         break;
                     // Out-of-memory in any stage (release, scan, image, OCR, barcode) shows the
                     // same text, so the operator is not told which stage ran out.
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_OUTMEMORY:
-                    case ERROR_DETAIL_CODE.PSC_E_SCAN_OUTMEMORY:
-                    case ERROR_DETAIL_CODE.PSC_E_IMAGE_OUTMEMORY:
-                    case ERROR_DETAIL_CODE.PSC_E_OCR_OUTMEMORY:
-                    case ERROR_DETAIL_CODE.PSC_E_BARCODE_OUTMEMORY:
+                    case ERROR_DETAIL_CODE.SCAN_NOTINIT:
+                    case ERROR_DETAIL_CODE.SCAN_PARAM:
+                    case ERROR_DETAIL_CODE.PROGRAM:
+                    case ERROR_DETAIL_CODE.SERUENCE:
+                    case ERROR_DETAIL_CODE.OUTOFMEMORY:
                         reason = Strings.MsgOutOfMemory;
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_RELEASE_FILE_EXIST:
+                    case ERROR_DETAIL_CODE.RELEASE_OVERWRITE_CANCEL:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             reason = string.Format(Strings.MsgErrorToOverwrite, exception.ParaList[0]);
@@ -287,7 +287,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             reason = Strings.MsgFailedToSaveJob;
                         }
                         break;
-                    case ERROR_DETAIL_CODE.PSC_E_PIX_INTERRUPT:
+                    case ERROR_DETAIL_CODE.PIX_INTERRUPT:
                         if (exception.ParaList != null && exception.ParaList.Count > 0)
                         {
                             reason = string.Format(Strings.MsgInterruptScanForPIX, exception.ParaList[0]);

@@ -18,7 +18,6 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Model;
-using JobStateRelationItem = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.StackerFunctionSettingsBean.JobStateRelationItem;
 
 namespace TELDANEX.AlnoRix.Capture.Util
 {
@@ -82,8 +81,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 // with logInfo.JobId.
                                 strMessage = String.Format(strMsgKey, GlobalVariablesModel.m_strJobID);
 
-                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEFAULT, true, false);
-                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.COMMON);
+                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, false);
+                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.INFORMATION);
                                 // When running with the server, the same message is also sent to
                                 // the storage profile; the page-delete and jam entries are only
                                 // written locally.
@@ -117,8 +116,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                         break;
                                 }
 
-                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEFAULT, true, false);
-                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMsg, (int)DocumentTypeBean.EVENT_LOG_TYPE.COMMON);
+                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, false);
+                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMsg, (int)DocumentTypeBean.EVENT_LOG_TYPE.INFORMATION);
                             }
                             break;
                         }
@@ -130,9 +129,9 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 GlobalVariablesModel.settings.m_bOutPutJamEventLog)
                             {
                                 String strMessage = Strings.EventLogScanStopJam;
-                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEFAULT, true, false);
+                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, false);
                                 // Jam uses its own event log type instead of COMMON.
-                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.STARTSCAN_JAM);
+                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.WARNING);
                             }
                             break;
                         }
@@ -166,8 +165,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 GlobalVariablesModel.settings.m_bOutPutCreatedBatchLog)
                             {
                                 string strMessage = String.Format(Strings.EventLogCreateBatch, logInfo.JobId);
-                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEFAULT, true, false);
-                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.COMMON);
+                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, false);
+                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.INFORMATION);
 
                                 if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer == true)
                                 {
@@ -182,8 +181,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 GlobalVariablesModel.settings.m_bOutPutStartScanLog)
                             {
                                 string strMessage = String.Format(Strings.EventLogStartScan, logInfo.JobId);
-                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEFAULT, true, false);
-                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.COMMON);
+                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, false);
+                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.INFORMATION);
                                 if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer == true)
                                 {
                                     StorageProfileFunc.Instance.ReportEvent(strMessage);
@@ -197,8 +196,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 GlobalVariablesModel.settings.m_bOutPutEndScanLog)
                             {
                                 string strMessage = String.Format(Strings.EventLogEndScan, logInfo.JobId);
-                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEFAULT, true, false);
-                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.COMMON);
+                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, false);
+                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.INFORMATION);
                                 if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer == true)
                                 {
                                     StorageProfileFunc.Instance.ReportEvent(strMessage);
@@ -212,8 +211,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 GlobalVariablesModel.settings.m_bOutPutStartQCLog)
                             {
                                 string strMessage = String.Format(Strings.EventLogStartQC, logInfo.JobId);
-                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEFAULT, true, false);
-                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.COMMON);
+                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, false);
+                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.INFORMATION);
                                 if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer == true)
                                 {
                                     StorageProfileFunc.Instance.ReportEvent(strMessage);
@@ -227,8 +226,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 GlobalVariablesModel.settings.m_bOutPutEndQCLog)
                             {
                                 string strMessage = String.Format(Strings.EventLogEndQC, logInfo.JobId);
-                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEFAULT, true, false);
-                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.COMMON);
+                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, false);
+                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.INFORMATION);
                                 if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer == true)
                                 {
                                     StorageProfileFunc.Instance.ReportEvent(strMessage);
@@ -242,8 +241,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 GlobalVariablesModel.settings.m_bOutPutStartIndexingLog)
                             {
                                 string strMessage = String.Format(Strings.EventLogStartIndex, logInfo.JobId);
-                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEFAULT, true, false);
-                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.COMMON);
+                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, false);
+                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.INFORMATION);
                                 if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer == true)
                                 {
                                     StorageProfileFunc.Instance.ReportEvent(strMessage);
@@ -257,8 +256,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 GlobalVariablesModel.settings.m_bOutPutEndIndexingLog)
                             {
                                 string strMessage = String.Format(Strings.EventLogEndIndex, logInfo.JobId);
-                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEFAULT, true, false);
-                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.COMMON);
+                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, false);
+                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.INFORMATION);
                                 if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer == true)
                                 {
                                     StorageProfileFunc.Instance.ReportEvent(strMessage);
@@ -273,8 +272,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 GlobalVariablesModel.settings.m_bOutPutStartReleaseLog)
                             {
                                 string strMessage = String.Format(Strings.EventLogStartRelease, logInfo.JobId);
-                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEFAULT, true, false);
-                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.COMMON);
+                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, false);
+                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.INFORMATION);
                                 if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer == true)
                                 {
                                     StorageProfileFunc.Instance.ReportEvent(strMessage);
@@ -288,8 +287,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 GlobalVariablesModel.settings.m_bOutPutEndReleaseLog)
                             {
                                 string strMessage = String.Format(Strings.EventLogEndRelease, logInfo.JobId);
-                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEFAULT, true, false);
-                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.COMMON);
+                                var docCreateProc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, false);
+                                docCreateProc.GetDocumentTypeBeanChannel(true).ReportEvent(strMessage, (int)DocumentTypeBean.EVENT_LOG_TYPE.INFORMATION);
                                 if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer == true)
                                 {
                                     StorageProfileFunc.Instance.ReportEvent(strMessage);
@@ -757,7 +756,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 GlobalVariablesModel.m_bDoCancelReview = true;
 
                 var pscEx = exc.Detail;
-                ShowScanErrorMessage(pscEx, CommonFunc.PROCESS_TYPE.None, false);
+                ShowScanErrorMessage(pscEx, CommonFunc.PROCESS_TYPE.NONE, false);
                 LoggerPSC.Default.Error(string.Format("Failed to Review.ErrorCode:{0}", exc.Message));
             }
             catch (Exception exc)

@@ -18,20 +18,13 @@ namespace TELDANEX.AlnoRix.Capture.Util
     using System.Windows.Interop;
     using System.Windows.Threading;
     using System.Windows.Shell;
-    using Common;
-    using Common.Const;
-    using Common.Utility;
-    using Control.Interface.Bean;
-    using Log;
     using Microsoft.Win32;
     using ViewModel;
     using Proc.Interface.Utilities;
     using Proc.Interface;
     using System.Windows.Forms;
-    using TELDANEX.AlnoRix.Capture.Entity;
     using TELDANEX.AlnoRix.Capture.ViewModel;
     using TELDANEX.AlnoRix.Capture.Model;
-    using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.Operation;
     using Model;
     using TELDANEX.AlnoRix.Capture.Properties;
     using Proc.Interface.Helper;
@@ -254,7 +247,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 {
                     // On a scan terminal, SUB profiles are skipped but keep their index, so the
                     // ids of the remaining profiles do not shift.
-                    if (IsScanTerminal() && GlobalVariablesModel.settings.DocumentProfileList[index].m_ProfileType == DocumentTypeBean.PROFILE_TYPE.SUB)
+                    if (IsScanTerminal() && GlobalVariablesModel.settings.DocumentProfileList[index].m_ProfileType == DocumentTypeBean.PROFILE_TYPE.PRIVATE)
                     {
                         continue;
                     }
@@ -557,10 +550,10 @@ namespace TELDANEX.AlnoRix.Capture.Util
         {
             switch (fieldtype)
             {
-                case DocumentTypeBean.FIELD_TYPE.IMPRINTER:
-                case DocumentTypeBean.FIELD_TYPE.CUSTOM: // Zone :Define, OCR : Use
-                case DocumentTypeBean.FIELD_TYPE.OMRFIELD: // Zone:define, OCR :use
-                case DocumentTypeBean.FIELD_TYPE.DROPDOWN:
+                case DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY:
+                case DocumentTypeBean.FIELD_TYPE.OCR: // Zone :Define, OCR : Use
+                case DocumentTypeBean.FIELD_TYPE.BARCODE: // Zone:define, OCR :use
+                case DocumentTypeBean.FIELD_TYPE.CHOICE_LIST:
                     return true;
                 default:
                     return false;
@@ -595,7 +588,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
 
                 foreach (RuleOject rule in rulesResult)
                 {
-                    if (rule.rulesType == RULES_TYPE.FIELD_RULESETTING)
+                    if (rule.rulesType == RULES_TYPE.META_DATA)
                     {
                         if (!bIsAutoReleaseSkipIndex)
                         {
@@ -648,7 +641,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             }
                         }
                     }
-                    else if (rule.rulesType == RULES_TYPE.TEMPORARY_NO_CUSTOM)
+                    else if (rule.rulesType == RULES_TYPE.STRING)
                     {
                         //the temporary directory case, just ignore taise [/]
                         foreach (string tempaorayredirectory in rule.rulesValueList)
@@ -691,10 +684,10 @@ namespace TELDANEX.AlnoRix.Capture.Util
         /// <returns>Return Bool</returns>
         private bool IsFieldTypeMaybeEmpty(DocumentTypeBean.FIELD_TYPE fieldType)
         {
-            return fieldType != DocumentTypeBean.FIELD_TYPE.CUSTOM && fieldType != DocumentTypeBean.FIELD_TYPE.IMPRINTER &&
-                fieldType != DocumentTypeBean.FIELD_TYPE.DROPDOWN && fieldType != DocumentTypeBean.FIELD_TYPE.RADIO &&
-                fieldType != DocumentTypeBean.FIELD_TYPE.CHECKBOX && fieldType != DocumentTypeBean.FIELD_TYPE.COMMBOX
-                && fieldType != DocumentTypeBean.FIELD_TYPE.OMRFIELD && fieldType != DocumentTypeBean.FIELD_TYPE.NOTREAD &&
+            return fieldType != DocumentTypeBean.FIELD_TYPE.SYSTEM && fieldType != DocumentTypeBean.FIELD_TYPE.SYSTEM &&
+                fieldType != DocumentTypeBean.FIELD_TYPE.CHOICE_LIST && fieldType != DocumentTypeBean.FIELD_TYPE.CHOICE_LIST &&
+                fieldType != DocumentTypeBean.FIELD_TYPE.CHOICE_LIST && fieldType != DocumentTypeBean.FIELD_TYPE.CHOICE_LIST
+                && fieldType != DocumentTypeBean.FIELD_TYPE.CHOICE_LIST && fieldType != DocumentTypeBean.FIELD_TYPE.NONE &&
                 fieldType != DocumentTypeBean.FIELD_TYPE.BARCODE;
         }
 
@@ -800,7 +793,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             LoggerPSC.Default.Debug(string.Format("Utilities.cs {0}:Start", MethodBase.GetCurrentMethod()));
             bool Flag = true;
             char[] charList;
-            if (ReleaseTo == DocumentTypeBean.LINKING_TYPE.NETWORK_WITH_MANIFEST)
+            if (ReleaseTo == DocumentTypeBean.LINKING_TYPE.NETWORK)
             {
                 if (isFolder)
                 {
@@ -818,7 +811,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 charList = "/?*\":<>|".ToCharArray();
             }
 
-            if (isFolder && ReleaseTo == DocumentTypeBean.LINKING_TYPE.NETWORK_WITH_MANIFEST)
+            if (isFolder && ReleaseTo == DocumentTypeBean.LINKING_TYPE.NETWORK)
             {
                 // For manifest network folders the raw text is checked directly, rule tokens
                 // included, and the loop keeps going after the first hit.
@@ -847,14 +840,14 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             {
                                 bIsUseOutputFolderNameField = true;
                             }
-                            else if (rulesResult[0].rulesType == RULES_TYPE.FIELD_RULESETTING)
+                            else if (rulesResult[0].rulesType == RULES_TYPE.META_DATA)
                             {
                                 foreach (Proc.Interface.Bean.Field field in usingdocumentProfileInfo.FieldSettingsList)
                                 {
                                     if (rulesResult[0].rulesValueList[0].ToString() == field.m_strFieldID)
                                     {
-                                        if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.COMMBOX &&
-                                            field.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.OMR_TYPE_DATE)
+                                        if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.CHOICE_LIST &&
+                                            field.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.DATE)
                                         {
                                             bIsUseOutputFolderNameField = true;
                                             break;
@@ -866,7 +859,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                                 foreach (Proc.Interface.Bean.Field SubField in usingdocumentProfileInfo.FieldSettingsList)
                                                 {
                                                     if (SubField.m_strFieldID == field.m_strCombinationMetaDataIDList[i] &&
-                                                        SubField.m_FieldType == DocumentTypeBean.FIELD_TYPE.COMMBOX)
+                                                        SubField.m_FieldType == DocumentTypeBean.FIELD_TYPE.CHOICE_LIST)
                                                     {
                                                         bIsUseOutputFolderNameField = true;
                                                         break;
@@ -917,7 +910,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
 
                     foreach (var item in rulesValue)
                     {
-                        if (item.rulesType == RULES_TYPE.TEMPORARY_NO_CUSTOM)
+                        if (item.rulesType == RULES_TYPE.STRING)
                         {
                             foreach (string temprarySetting in item.rulesValueList)
                             {

@@ -11,7 +11,6 @@ using System.Reflection;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.ViewModel;
-using TELDANEX.SPLib.LibrarySampleFramework.SPLF;
 using System.Collections.ObjectModel;
 using System.Text.RegularExpressions;
 using System.Windows.Controls;
@@ -157,7 +156,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 // For REST API, bResult turns false when access is required. That sends the path
                 // through format checking instead of the accept-all branch.
                 bool bResult = true;
-                if (ReleaseTo == DocumentTypeBean.LINKING_TYPE.REST_API)
+                if (ReleaseTo == DocumentTypeBean.LINKING_TYPE.RELEASEAPI)
                 {
                     //REST API
                     if (usingdocumentProfileInfo.DestinationSettings.m_ReleaseAPIInfo.m_bIsRequiresAccess)
@@ -168,7 +167,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 }
 
                 //Check format and not Sharepoint or API
-                if (ReleaseTo == DocumentTypeBean.LINKING_TYPE.NETWORKFOLDER)
+                if (ReleaseTo == DocumentTypeBean.LINKING_TYPE.NETWORK)
                 {
                     //Check relative path
                     string driveFolderChk = strFolder.Substring(0, 1);
@@ -180,8 +179,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         return true;
                     }
                 }
-                else if (ReleaseTo != DocumentTypeBean.LINKING_TYPE.SHAREPOINTONLINE && bResult == true &&
-                          ReleaseTo != DocumentTypeBean.LINKING_TYPE.TOTALCONNECT)
+                else if (ReleaseTo != DocumentTypeBean.LINKING_TYPE.SPS && bResult == true &&
+                          ReleaseTo != DocumentTypeBean.LINKING_TYPE.FILENET_CPS)
                 {
                     //Is valid if there is a reference to the database
                     bool bisBarcode = false;
@@ -197,7 +196,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             //As a result of analyzing the form, designated as a List
                             return true;
                         }
-                        else if (List_RuleOject[0].rulesType == RULES_TYPE.INDEX)
+                        else if (List_RuleOject[0].rulesType == RULES_TYPE.META_DATA)
                         {
                             foreach (Field FieldInfo in usingdocumentProfileInfo.FieldSettingsList)
                             {
@@ -206,7 +205,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 if (((List<object>)List_RuleOject[0].rulesValueList)[0].ToString() == FieldInfo.m_strFieldID)
                                 {
                                     if (FieldInfo.m_FieldType == DocumentTypeBean.FIELD_TYPE.SYSTEM &&
-                                        FieldInfo.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.FILE_PATH)
+                                        FieldInfo.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.ORIGINAL_FILE_NAME)
                                     {
                                         //As a result of analyzing the form, designated as the path
                                         return true;
@@ -219,7 +218,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                             {
                                                 if (FieldInfo_Combi.m_strFieldID == FieldInfo.m_strCombinationMetaDataIDList[i] &&
                                                     FieldInfo_Combi.m_FieldType == DocumentTypeBean.FIELD_TYPE.SYSTEM &&
-                                                    FieldInfo_Combi.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.FILE_PATH)
+                                                    FieldInfo_Combi.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.ORIGINAL_FILE_NAME)
                                                 {
                                                     //Analysis of the organization, if you specify a path by specifying the field value by the combination
                                                     return true;
@@ -270,7 +269,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
         public string testBarcode(string strFilePath, BarCode barcodetype)
         {
             string strTestResult =  Const.EMPTY_STRING;
-            RECT rect = new RECT();
+            Proc.Interface.Bean.RECT rect = new Proc.Interface.Bean.RECT();
             rect.top = barcodetype.BarcodeSepRange.m_iDetectRangeTop;
             rect.left = barcodetype.BarcodeSepRange.m_iDetectRangeLeft;
             rect.right = barcodetype.BarcodeSepRange.m_iDetectRangeRight;
@@ -307,23 +306,23 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 int iRotateNo = -1;
                 // The rotation code stays -1 when the orientation matches none of the three
                 // options. The value is passed on unchanged.
-                if (FieldImage.m_PageRotate == PageInfo.ORIENTATION.OPTION_0)
+                if (FieldImage.m_PageRotate == PageInfo.ORIENTATION.ORIENTATION_0)
                 {
                     //Returns the form image as a forward
                     iRotateNo = 0;
                 }
-                else if (FieldImage.m_PageRotate == PageInfo.ORIENTATION.OPTION_MINUS_90)
+                else if (FieldImage.m_PageRotate == PageInfo.ORIENTATION.ORIENTATION_270)
                 {
                     //Returns the form image 90 degrees counterclockwise
                     iRotateNo = Const.NUM_INT_2;
                 }
-                else if (FieldImage.m_PageRotate == PageInfo.ORIENTATION.OPTION_90)
+                else if (FieldImage.m_PageRotate == PageInfo.ORIENTATION.ORIENTATION_90)
                 {
                     //Returns the form image 90 degrees clockwise
                     iRotateNo = Const.NUM_INT_1;
                 }
 
-                RECT rect = new RECT();
+                Proc.Interface.Bean.RECT rect = new Proc.Interface.Bean.RECT();
                 rect.top = oCRtype.OcrSepRange.m_iDetectRangeTop;
                 rect.left = oCRtype.OcrSepRange.m_iDetectRangeLeft;
                 rect.right = oCRtype.OcrSepRange.m_iDetectRangeRight;
@@ -351,23 +350,23 @@ namespace TELDANEX.AlnoRix.Capture.Util
             {
                 //Rotation of the image
                 int iRotateNo = -1;
-                if (FieldImage.m_PageRotate == PageInfo.ORIENTATION.OPTION_0)
+                if (FieldImage.m_PageRotate == PageInfo.ORIENTATION.ORIENTATION_0)
                 {
                     //Returns the form image as a forward
                     iRotateNo = 0;
                 }
-                else if (FieldImage.m_PageRotate == PageInfo.ORIENTATION.OPTION_MINUS_90)
+                else if (FieldImage.m_PageRotate == PageInfo.ORIENTATION.ORIENTATION_270)
                 {
                     //Returns the form image 90 degrees counterclockwise
                     iRotateNo = Const.NUM_INT_1;
                 }
-                else if (FieldImage.m_PageRotate == PageInfo.ORIENTATION.OPTION_90)
+                else if (FieldImage.m_PageRotate == PageInfo.ORIENTATION.ORIENTATION_90)
                 {
                     //Returns the form image 90 degrees clockwise
                     iRotateNo = Const.NUM_INT_2;
                 }
 
-                RECT rect = new RECT();
+                Proc.Interface.Bean.RECT rect = new Proc.Interface.Bean.RECT();
                 rect.top = ManualDetectRange.m_iDetectRangeTop;
                 rect.left = ManualDetectRange.m_iDetectRangeLeft;
                 rect.right = ManualDetectRange.m_iDetectRangeRight;
@@ -435,7 +434,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         htmlFile = "scanedit-rel.html";
                     }
                     else if (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMCONFIGTEST ||
-                            GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST)
+                            GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_SCAN)
                     {
                         htmlFile = "dbox_conf_testscan.html";
                     }

@@ -6,7 +6,6 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Helper;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Utility;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.View.UIParts;
 using TELDANEX.AlnoRix.Capture.View;
@@ -88,7 +87,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 // DocumentProfileList and matches its own hotkey. A match counts
                                 // as a conflict only when its XML file name belongs to another
                                 // profile. In any other mode, every match is a conflict.
-                                if (m_ConfigMode != CommonFunc.CONFIG_MODE.MODIFICATION || (!dpInfo.m_strDocumentXmlFileName.Equals(documentTypeBean.m_strDocumentTypeXmlName)))
+                                if (m_ConfigMode != CommonFunc.CONFIG_MODE.EDIT || (!dpInfo.m_strDocumentXmlFileName.Equals(documentTypeBean.m_strDocumentTypeXmlName)))
                                 {
                                     this.ShowConfigErrorMessage("SX02005E", string.Empty);
                                     blChkResult = false;
@@ -246,7 +245,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 foreach (Field field in documentTypeBean.FieldSettingsList)
                 {
                     // BarCode field
-                    if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE || field.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE_CUSTOM)
+                    if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE || field.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE)
                     {
                         // check dpi of field images. It is between 200 and 1200.
                         if (!string.IsNullOrEmpty(field.FieldImage.m_strPageFileName))
@@ -291,14 +290,14 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         }
                     }
                     
-                    if(field.m_FieldType == DocumentTypeBean.FIELD_TYPE.OCR_CUSTOM)
+                    if(field.m_FieldType == DocumentTypeBean.FIELD_TYPE.OCR)
                     {
                         //OCR(Custom)
                         Field refSplitField = ConfigDocTypeFunc.FindFieldById(documentTypeBean, field.m_strRefSplitFieldID);
                         // The start/end order is checked only when the referenced field exists and
                         // splits by CHARACTERS. A missing reference or any other split type skips
                         // it.
-                        if(refSplitField != null && refSplitField.SplitSetting != null && refSplitField.SplitSetting.Type == Proc.Interface.Bean.SPLITTYPE.CHARACTERS)
+                        if(refSplitField != null && refSplitField.SplitSetting != null && refSplitField.SplitSetting.Type == Proc.Interface.Bean.SPLITTYPE.CHAR)
                         {
                             // An equal start and end is accepted; only start greater than end
                             // fails.
@@ -349,7 +348,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         }
                     }
 
-                    if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.CHOICE)
+                    if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.CHOICE_LIST)
                     {
                         // Applies only to a choice field that does not import from the database
                         // and has an empty choice list.
@@ -476,7 +475,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     this.ShowConfigErrorMessage("SX04053E", string.Empty);
                     blChkResult = false;
                 }
-                else if (m_ConfigMode != CommonFunc.CONFIG_MODE.MODIFICATION)
+                else if (m_ConfigMode != CommonFunc.CONFIG_MODE.EDIT)
                 {
                     // Whether a scanner can be selected in the value of a current document type.
                     String strScannerName = documentTypeBean.m_strScannerName;
@@ -491,7 +490,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             Proc.Interface.Bean.PSCLicense.LicenseTypes.Scan,
                             false
                             );
-                        this.PSCMessageBox(strMsg, TELDANEX.AlnoRix.Capture.Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo, null);
+                        this.PSCMessageBox(strMsg, Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo, null);
                         blChkResult = false;
                     }
                 }
@@ -525,8 +524,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     {
                         if (folderNameShema.m_bUseOutputFolder)
                         {
-                            if (folderNameShema.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PDFA_SEARCHARABLE ||
-                                 folderNameShema.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PDFA)
+                            if (folderNameShema.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.SINGLEPAGE_PDF_A ||
+                                 folderNameShema.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PDF_A)
                             {
                                 IsPDFA = true;
                                 break;
@@ -568,7 +567,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     SuspendJobBean jobBean = new SuspendJobBean();
                     jobBean.m_JobID = "ConfigJob";
                     jobBean.m_JobState = SuspendJobBean.JOB_STATE.SCAN;
-                    jobBean.m_JobStatus = SuspendJobBean.JOB_STATUS.ERROR;
+                    jobBean.m_JobStatus = SuspendJobBean.JOB_STATUS.EXCEPTION;
                     // A fresh callback argument is set on the scan proc before Suspend and before
                     // the worker starts.
                     CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN).SetCallBackArg(new CallBackArgument());

@@ -4,36 +4,18 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using System;
 using System.IO;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCConfig;
 using System.ServiceModel;
-using TELDANEX.AlnoRix.Capture.UI;
 using TELDANEX.AlnoRix.Capture.Properties;
-using TELDANEX.AlnoRix.Capture.UI.FolderNameSchema;
-using TELDANEX.AlnoRix.Capture.AppParam;
 using TELDANEX.AlnoRix.Capture.Model;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
 
-using ScanOptionType = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ScanerParam.ScanOption.SCANOPTIONTYPE;
-using ResolutionForScanType = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ScanerParam.ScanOption.ResolutionForScan.RESOLUTIONFORSCANTYPE;
-using ScanModeType = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ScanerParam.ScanMode.SCANMODETYPE;
 
-using IndexType = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ReleaseParam.ApplicationParam.Index.INDEXTYPE;
-using PcType = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ImageProcessingParam.BlankPageRemoval.PCTYPE;
-using ApplicationType = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ReleaseParam.ApplicationParam.LINKAPP_TYPE;
-using DestConnentOnSchemeInputType = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ReleaseParam.DestinationParam.Folder.CntOnSchemeInput.CNT_ON_SCHEME_INPUTTYPE;
-using CompletionEventType = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ReleaseParam.ApplicationParam.CompletionEvent.COMPLETION_EVENTTYPE;
-using ReleaseSeparatorType = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ImageProcessingParam.BlankPageRemoval.ReleaseSeparator.RELEASE_SEPARATORTYPE;
-using FileTypeNameSchemaType = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ReleaseParam.DestinationParam.File.FileTypeNameSchema.FILE_TYPE_NAME_SCHEMATYPE;
-using SerialReleaseType = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ScanerParam.SerialRelease.SERIALRELEASETYPE;
 
 using System.Windows.Forms;
 using System.Windows.Controls;
 using System.Text.RegularExpressions;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Helper;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.Common;
 
-using SearchableDirection = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ReleaseParam.PdfJpegOptionParam.SearchablePDF.DIRECTION;
-using SearchablePDFResolution = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ReleaseParam.PdfJpegOptionParam.SearchablePDF.SEARCHABLEPDFRESOLUTIONTYPE;
 
 namespace TELDANEX.AlnoRix.Capture.Util
 {
@@ -57,7 +39,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             // For a PSC driver, the driver profile is checked and saved before anything else. If
             // that fails, the method returns before validation and before any time or icon
             // changes, so the bean is left unchanged.
-            if (Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.PSC)
+            if (Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.TWAIN)
             {
                 // if index and driver profile save not finish normally, return false
                 if (!CheckSaveDriverProfile(ref documentTypeBean, usingforDocmentprofileSave, ref bIsEditDriverProfile))
@@ -170,7 +152,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     string strOldIconPath = string.Empty;
                     bool bNeedSaveIcon = false;
                     // profile icon change check
-                    if (m_ConfigMode == CommonFunc.CONFIG_MODE.NEW)
+                    if (m_ConfigMode == CommonFunc.CONFIG_MODE.ADD)
                     {
                         bNeedSaveIcon = true;
                         // In NEW mode the current icon name is taken from the settings icon
@@ -223,7 +205,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     // suspend owner input control
                     SuspendConfigImage(documentTypeBean);
                     // update xml cache for scan
-                    App.UpdateSettings(CommonFunc.PROC_KEY.SAVE);
+                    App.UpdateSettings(CommonFunc.PROC_KEY.SCAN);
                     // regist or update
                     DocumentBeanChannel.SaveDocumentTypeBean(documentTypeBean, m_ConfigMode, ref GlobalVariablesModel.settings);
                     // When SaveSettings returns false, nothing is shown and the method still
@@ -655,13 +637,13 @@ namespace TELDANEX.AlnoRix.Capture.Util
             {
                 switch (pixelType)
                 {
-                    case DocumentTypeBean.PIXEL_TYPE_KIND.BM:
+                    case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
                         isBM = true;
                         break;
-                    case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY:
+                    case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
                         isGray = true;
                         break;
-                    case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR:
+                    case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
                         isColor = true;
                         break;
                     default:

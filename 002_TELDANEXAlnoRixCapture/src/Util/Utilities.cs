@@ -96,7 +96,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
         /// <param name="type">Message Type</param>
         /// <param name="questionStyle">MessageBoxButton style</param>
         /// <returns>MessageBoxResult</returns>
-        public MessageBoxResult PSCMessageBox(string outputString, Const.MESSAGE_TYPE type, MessageBoxButton questionStyle = MessageBoxButton.YesNo, Window showWindow = null)
+        public MessageBoxResult PSCMessageBox(string outputString, Const.MESSAGE_TYPE type = Const.MESSAGE_TYPE.INFOMATION, MessageBoxButton questionStyle = MessageBoxButton.YesNo, Window showWindow = null)
         {
             try
             {
@@ -143,7 +143,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 }
 
                 bool isOutputMessage = false;
-                DocumentTypeBean.EVENT_LOG_TYPE eventLogType = DocumentTypeBean.EVENT_LOG_TYPE.Information;
+                DocumentTypeBean.EVENT_LOG_TYPE eventLogType = DocumentTypeBean.EVENT_LOG_TYPE.INFORMATION;
 
                 string winTitleInfo = GlobalVariablesModel.GetWinTitleInfo();
 
@@ -173,7 +173,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         ret = System.Windows.MessageBox.Show(outputString, winTitleInfo, questionStyle, MessageBoxImage.Question, MessageBoxResult.None, messageBoxOption);
                     }
                     isOutputMessage = true;
-                    eventLogType = DocumentTypeBean.EVENT_LOG_TYPE.Information;
+                    eventLogType = DocumentTypeBean.EVENT_LOG_TYPE.INFORMATION;
                 }
                 #endregion
                 #region MessageBoxImage.Infomation
@@ -192,7 +192,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         ret = System.Windows.MessageBox.Show(outputString, winTitleInfo, MessageBoxButton.OK, MessageBoxImage.Information, MessageBoxResult.None, messageBoxOption);
                     }
                     isOutputMessage = true;
-                    eventLogType = DocumentTypeBean.EVENT_LOG_TYPE.Information;
+                    eventLogType = DocumentTypeBean.EVENT_LOG_TYPE.INFORMATION;
                 }
                 #endregion
                 #region MessageBoxImage.Wearning
@@ -229,7 +229,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 ret = System.Windows.MessageBox.Show(outputString, winTitleInfo, messageBoxButton, MessageBoxImage.Warning, MessageBoxResult.None, messageBoxOption);
                             }
                             isOutputMessage = true;
-                            eventLogType = DocumentTypeBean.EVENT_LOG_TYPE.Warning;
+                            eventLogType = DocumentTypeBean.EVENT_LOG_TYPE.WARNING;
                         }
                         else
                         {
@@ -258,7 +258,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             ret = System.Windows.MessageBox.Show(outputString, winTitleInfo, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.None, messageBoxOption);
                         }
                         isOutputMessage = true;
-                        eventLogType = DocumentTypeBean.EVENT_LOG_TYPE.Error;
+                        eventLogType = DocumentTypeBean.EVENT_LOG_TYPE.ERROR;
                     }
                 }
                 #endregion
@@ -282,7 +282,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     {
                         // Writes the message text to the event log with a severity matching the
                         // dialog type; questions are logged as Information.
-                        CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.Main, true, false, "", "").GetDocumentTypeBeanChannel(true).ReportEvent(outputString, (int)eventLogType);
+                        CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, false, "", "").GetDocumentTypeBeanChannel(true).ReportEvent(outputString, (int)eventLogType);
                     }
                 }
 

@@ -5,7 +5,6 @@ namespace TELDANEX.AlnoRix.Capture.Util
     using System.Windows.Media;
     using System.Windows.Media.Imaging;
 
-    using TELDANEX.AlnoRix.Capture.Main;
     using TELDANEX.AlnoRix.Capture.ViewModel;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using TELDANEX.AlnoRix.Capture.ViewModel;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using Const = TELDANEX.AlnoRix.Capture.Conf.Const;
+using Const = TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.ProfileService;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Model;
@@ -14,19 +14,11 @@ using TELDANEX.AlnoRix.Capture.Control.Interface.Helper;
 using System.Windows.Interop;
 using System.Runtime.InteropServices;
 using System.IO;
-using TELDANEX.AlnoRix.Capture.Control.Client.BLL;
-using TELDANEX.AlnoRix.Capture.Control.Client;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.ProfileService.Properties;
-using TELDANEX.AlnoRix.Capture.Control.Client.DAL;
 using TELDANEX.AlnoRix.Capture.Control.Interface;
 using TELDANEX.AlnoRix.Capture.Proc;
 using SPLiberationLib;
 using System.Reflection;
 using TELDANEX.AlnoRix.Capture.Properties;
-using TELDANEX.AlnoRix.Capture.Execption;
-using TELDANEX.AlnoRix.Capture.Work;
-using TELDANEX.AlnoRix.Capture.Scan.Proc.Interface.Utilities;
 using log4net;
 using System.Threading;
 
@@ -86,7 +78,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     // folder.
                     if (callbackArg.DoCheckJobAbort && callbackArg.suspendJobBean != null && GlobalVariablesModel.IsJobAborted(callbackArg.suspendJobBean.m_JobID, CommonFunc.PROCESS_TYPE.SUSPENDREDO))
                     {
-                        App.CloseProc(CommonFunc.PROC_KEY.PSC_RELEASE);
+                        App.CloseProc(CommonFunc.PROC_KEY.RELEASE);
 
                         //release was aborted before ScanSuspend, To Clear background edit folder
                         string folder = Utilities.Instance.GetReleaseTempFolder();
@@ -116,7 +108,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     // scan process is closed and restarted here.
                     if (callbackArg.DoCheckJobAbort && !string.IsNullOrEmpty(callbackArg.TempSuspendJobID) && GlobalVariablesModel.IsJobAborted(callbackArg.TempSuspendJobID, CommonFunc.PROCESS_TYPE.SUSPEND))
                     {
-                        App.CloseProc(CommonFunc.PROC_KEY.PSC_SCAN);
+                        App.CloseProc(CommonFunc.PROC_KEY.SCAN);
 
                         // Fix bug #83717
                         App.DelayStartProc();
@@ -181,14 +173,14 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     }
                     else
                     {
-                        Utilities.Instance.ShowScanErrorMessage(callBackResultArg.PSCProcEx, CommonFunc.PROCESS_TYPE.JOBSUSPEND, false);
+                        Utilities.Instance.ShowScanErrorMessage(callBackResultArg.PSCProcEx, CommonFunc.PROCESS_TYPE.JOB_SUSPEND, false);
                     }
 
                     //合計ジョブ数減算       
                     GlobalVariablesModel.WorkingJobMinus(false, GlobalVariablesModel.m_strJobID, string.Empty, false, false);
 
                     // Fix bug 56851 
-                    if (GlobalVariablesModel.m_ScanFromViewMode != Const.SCANFROMVIEW_MODE.NEWVIEW && GlobalVariablesModel.documentTypeBean.m_bReleaseAfterScan)
+                    if (GlobalVariablesModel.m_ScanFromViewMode != Const.SCANFROMVIEW_MODE.FROMSCANDOCLIST && GlobalVariablesModel.documentTypeBean.m_bReleaseAfterScan)
                     {
                         NavigateOut();
                     }
@@ -235,7 +227,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         }
                         else
                         {
-                            SuspendJobBeanManager.Instance.RewriteJobStatus(GlobalVariablesModel.GetJobShareFolder(), jobId, SuspendJobBean.JOB_STATUS.Error);
+                            SuspendJobBeanManager.Instance.RewriteJobStatus(GlobalVariablesModel.GetJobShareFolder(), jobId, SuspendJobBean.JOB_STATUS.EXCEPTION);
                             GlobalVariablesModel.WorkingJobMinus(false, jobId, "", false, false);
                             StorageProfileFunc.Instance.CallAfterJobSuspend(jobId, true, documentTypeBean.m_strDocumentTypeXmlName);
                         }
@@ -250,7 +242,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 {
                     if (!doReleaseRequest)
                     {
-                        SuspendJobBeanManager.Instance.RewriteJobStatus(GlobalVariablesModel.GetJobShareFolder(), jobId, SuspendJobBean.JOB_STATUS.Error);
+                        SuspendJobBeanManager.Instance.RewriteJobStatus(GlobalVariablesModel.GetJobShareFolder(), jobId, SuspendJobBean.JOB_STATUS.EXCEPTION);
                     }
                     var strErrReason = Properties.Strings.MsgFailedConnectStorageServerError;
                     ConnectServerFailed(suspendJobBean, strErrReason, true, doReleaseRequest);
@@ -269,14 +261,14 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         // server it was already set through ChangeJobEditStatus.
                         if (!GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
                         {
-                            SuspendJobBeanManager.Instance.UpdateJobCommonNodeValue(GlobalVariablesModel.GetJobShareFolder(), jobId, "JobStatus", ((int)SuspendJobBean.JOB_STATUS.Process).ToString());
+                            SuspendJobBeanManager.Instance.UpdateJobCommonNodeValue(GlobalVariablesModel.GetJobShareFolder(), jobId, "JobStatus", ((int)SuspendJobBean.JOB_STATUS.RELEASING).ToString());
                         }
 
                         // The job is marked Prepare before the control process is asked to check
                         // it, so the check finds it waiting.
-                        Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), jobId, SuspendJobBean.JOB_CTRL_STATE.Prepare);
+                        Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), jobId, SuspendJobBean.JOB_CTRL_STATE.RELEASE_CTRL);
                         CommonTool.JOB_PRIORITY pro = CommonTool.JOB_PRIORITY.NORMAL;
-                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.RELEASE).CheckReleaseJobExecState(jobId, documentTypeBean.m_strDocumentTypeXmlName, pro, GlobalVariablesModel.ClientId);
+                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.RELEASECTRL).CheckReleaseJobExecState(jobId, documentTypeBean.m_strDocumentTypeXmlName, pro, GlobalVariablesModel.ClientId);
 
                         // Registers the job for the release callback only after the request has
                         // been sent.
@@ -289,7 +281,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 else
                 {
                     // Fix bug 83500
-                    SuspendJobBeanManager.Instance.RewriteJobStatus(GlobalVariablesModel.GetJobShareFolder(), jobId, SuspendJobBean.JOB_STATUS.Error);
+                    SuspendJobBeanManager.Instance.RewriteJobStatus(GlobalVariablesModel.GetJobShareFolder(), jobId, SuspendJobBean.JOB_STATUS.EXCEPTION);
 
                     // Done after the status is rewritten, so the job leaves the working count
                     // already marked as Error.
@@ -333,41 +325,41 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 // 7 and index 2 holds "_", so it matches. A shorter id throws, and the catch below
                 // only logs, so no navigation takes place.
                 if (GlobalVariablesModel.IsPSCProVersion() && scanSuspendType == CommonFunc.PROCESS_TYPE.JOBNEW && GlobalVariablesModel.settings.m_bAutoShowNextQCAndIndexJob
-                    && GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.WAIT_CHECK && !GlobalVariablesModel.m_bAfterScanExitApp
+                    && GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.QC && !GlobalVariablesModel.m_bAfterScanExitApp
                     && GlobalVariablesModel.m_strJobID != null && GlobalVariablesModel.m_strJobID.Substring(GlobalVariablesModel.m_strJobID.Length - 5, 1).Equals("_")
                     )
                 {
                     // The control process is restarted after the page is released and before
                     // memory is freed and the next batch opens.
                     ReleasePage(true, false);
-                    App.CloseProc(CommonFunc.PROC_KEY.PSC_CONTROL);
-                    App.StartProc(CommonFunc.PROC_KEY.PSC_CONTROL);
+                    App.CloseProc(CommonFunc.PROC_KEY.RELEASE);
+                    App.StartProc(CommonFunc.PROC_KEY.RELEASE);
                     ReleaseMemory();
                     AutoShowNextBatchSepJob(false);
                 }
-                else if (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.NEWVIEW
+                else if (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMSCANDOCLIST
                                 && GlobalVariablesModel.IsPSCProVersion() && scanSuspendType == CommonFunc.PROCESS_TYPE.JOBNEW
                                 && GlobalVariablesModel.settings.m_bAutoShowNextQCAndIndexJob)
                 {
                     // Only batches waiting for input or QC open the next batch. Every other state
                     // goes back to the view the scan came from.
-                    if (GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.WAIT_INPUT
-                                || GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.WAIT_QC)
+                    if (GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.INDEX
+                                || GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.QC)
                     {
                         ReleasePage(true, false);
-                        App.CloseProc(CommonFunc.PROC_KEY.PSC_CONTROL);
-                        App.StartProc(CommonFunc.PROC_KEY.PSC_CONTROL);
+                        App.CloseProc(CommonFunc.PROC_KEY.RELEASE);
+                        App.StartProc(CommonFunc.PROC_KEY.RELEASE);
                         ReleaseMemory();
                         AutoShowNextBatch(false);
                     }
                     else
                     {
-                        NavigateScanFromtView(false);
+                        NavigateScanFromtView(false, false, false);
                     }
                 }
                 else
                 {
-                    NavigateScanFromtView(false);
+                    NavigateScanFromtView(false, false, false);
                 }
             }
             catch (Exception ex)
@@ -410,7 +402,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             var strErr = suspendJobBean.m_Remarks + Utilities.BracketString(System.DateTime.Now.ToString()) + Properties.Strings.StrErrorReason + Properties.Strings.LabelColon + "\r\n" + Properties.Strings.MsgAbortedBatch;
 
             //For bug fix 48501
-            Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), suspendJobBean.m_JobID, SuspendJobBean.JOB_CTRL_STATE.None);
+            Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), suspendJobBean.m_JobID, SuspendJobBean.JOB_CTRL_STATE.NONE);
             SuspendJobBeanManager.Instance.UpdateJobException(GlobalVariablesModel.GetJobShareFolder(), suspendJobBean.m_JobID, strErr, false, false);
             SuspendJobBeanManager.Instance.UpdateJobCommonNodeValue(GlobalVariablesModel.GetJobShareFolder(), suspendJobBean.m_JobID, "RedoType", ((int)redoType).ToString());
             // The count is reduced only when the caller has not already done so, which keeps it
@@ -492,7 +484,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             {
                 // Only the view matching the current display mode is reset. If it has no view
                 // model yet, nothing is done.
-                if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.Detail)
+                if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.BROWSE)
                 {
                     ScanBrowseViewModel scanBrowseViewModel = getBrowseView();
                     if (scanBrowseViewModel != null)
@@ -503,7 +495,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         scanBrowseViewModel.CountCheckedDocuments(1, false);
                     }
                 }
-                else if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.Thumbnail)
+                else if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.THUMBNAIL)
                 {
                     ScanThumbnailViewModel scanThumbnailViewModel = getThumbnailView();
                     if (scanThumbnailViewModel != null)
@@ -514,7 +506,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         scanThumbnailViewModel.CountCheckedDocuments(1, false);
                     }
                 }
-                else if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.PagePerPage)
+                else if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.FULLPAGE)
                 {
                     ScanFullPageViewModel scanFullPageViewModel = getFullPageView();
                     if (scanFullPageViewModel != null)
@@ -524,7 +516,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         scanFullPageViewModel.CountCheckedDocuments();
                     }
                 }
-                else if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.TwoPersPage)
+                else if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.TWOPAGE)
                 {
                     ScanTwoPageViewModel scanTwoPageViewModel = getTwoPageView();
                     if (scanTwoPageViewModel != null)
@@ -562,14 +554,14 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     if (!GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
                     {
                         // #10453 save job
-                        SuspendJobBeanManager.Instance.UpdateJobCommonNodeValue(GlobalVariablesModel.GetJobShareFolder(), strJobID, "JobStatus", ((int)SuspendJobBean.JOB_STATUS.Process).ToString());
+                        SuspendJobBeanManager.Instance.UpdateJobCommonNodeValue(GlobalVariablesModel.GetJobShareFolder(), strJobID, "JobStatus", ((int)SuspendJobBean.JOB_STATUS.RELEASING).ToString());
                     }
-                    Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), strJobID, SuspendJobBean.JOB_CTRL_STATE.Prepare);
+                    Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), strJobID, SuspendJobBean.JOB_CTRL_STATE.RELEASE_CTRL);
 
                     CommonTool.JOB_PRIORITY pro = CommonTool.JOB_PRIORITY.NORMAL;
                     // The request is sent before the job is registered with
                     // CheckJobReleaseCallBack, so if the send throws, nothing is registered.
-                    CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.RELEASE).CheckReleaseJobExecState(strJobID, tempJobBean.m_DocType, pro, GlobalVariablesModel.ClientId);
+                    CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.RELEASECTRL).CheckReleaseJobExecState(strJobID, tempJobBean.m_DocType, pro, GlobalVariablesModel.ClientId);
 
                     CheckJobReleaseCallBack.Instance.AddCheckJob(strJobID, tempJobBean.m_DocType, tempJobBean);
                 }
@@ -611,8 +603,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 {
                     // Resend is written before the suspend check is requested, so the control
                     // process sees the new state.
-                    Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), strJobID, SuspendJobBean.JOB_CTRL_STATE.Resend);
-                    CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.SUSPEND).CheckSuspendJobExecState(strJobID, doOcr, oldState, isNewJob);
+                    Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), strJobID, SuspendJobBean.JOB_CTRL_STATE.RELEASE_CTRL);
+                    CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.SUSPENDCTRL).CheckSuspendJobExecState(strJobID, doOcr, oldState, isNewJob);
                 }
             }
             catch (Exception ex)

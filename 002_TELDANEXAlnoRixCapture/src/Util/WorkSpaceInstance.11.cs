@@ -1,7 +1,6 @@
 namespace TELDANEX.AlnoRix.Capture.Util
 {
     using TELDANEX.AlnoRix.Capture.Control.Interface.Helper;
-    using TELDANEX.AlnoRix.Capture.Control.Interface.Proc;
     using TELDANEX.AlnoRix.Capture.Model;
     using TELDANEX.AlnoRix.Capture.Proc.Interface;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
@@ -36,11 +35,11 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 // the job file.
                 RedoInfo redoInfo = new RedoInfo(oldState, isGetOcrBarCodeField, isNewJob);
                 SuspendJobBeanManager.Instance.UpdateJobRedoNodeValue(GlobalVariablesModel.GetJobShareFolder(), strJobID, redoInfo);
-                Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), strJobID, SuspendJobBean.JOB_CTRL_STATE.SUSPEND);
+                Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), strJobID, SuspendJobBean.JOB_CTRL_STATE.SUSPEND_CTRL);
                 // Any failure in the three steps above is only logged; the caller's working-job
                 // count is not reduced here, so SuspendAbortedJob cannot roll back when this call
                 // fails.
-                CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.CONTROL).CheckSuspendJobExecState(
+                CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.SUSPENDCTRL).CheckSuspendJobExecState(
                     strJobID, isGetOcrBarCodeField, oldState, isNewJob);
             }
             catch (Exception error)
@@ -104,7 +103,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             // 当Job为正常结束时，提交的进程类型为：提交批次处理进程，为异常结束时，提交的进程类型为：Job提交处理进程
             CommonFunc.PROCESS_TYPE processType = CommonFunc.PROCESS_TYPE.UPLOAD_EX_PROC;
             // Any redo type other than UPLOAD or RELEASE keeps the default UPLOAD_EX_PROC.
-            if (redoType == SuspendJobBean.JOB_REDOTYPE.UPLOAD)
+            if (redoType == SuspendJobBean.JOB_REDOTYPE.RELEASE_UPLOAD)
             {
                 processType = CommonFunc.PROCESS_TYPE.UPLOAD_EX_PROC;
             }
@@ -233,7 +232,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         }
 
                         // 正在运行
-                        Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), jobId, SuspendJobBean.JOB_CTRL_STATE.CTRL_RUNNING);
+                        Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), jobId, SuspendJobBean.JOB_CTRL_STATE.RELEASE_CTRL);
 
                         // 更改WorkingJob信息
                         GlobalVariablesModel.WorkingJobStatusUpdate(jobId, CommonFunc.PROCESS_TYPE.BATCH_UPLOAD_PROC, CommonFunc.WORKING_JOB_TYPE.RELOAD, true);
@@ -241,7 +240,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         // The release process is told to check the job, then the callback is
                         // registered; both run only after the control state was set to
                         // CTRL_RUNNING above.
-                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.RELEASE).CheckReleaseJobExecState(jobId, profileName, CommonTool.JOB_PRIORITY.NORMAL, GlobalVariablesModel.ClientId);
+                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.RELEASECTRL).CheckReleaseJobExecState(jobId, profileName, CommonTool.JOB_PRIORITY.NORMAL, GlobalVariablesModel.ClientId);
                         CheckJobReleaseCallBack.Instance.AddCheckJob(jobId, profileName, jobBean);
                     }
                     else
@@ -299,7 +298,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     {
                         // UPLOAD is the fallback redo type, so an aborted transfer of any other
                         // process type is recorded for re-upload.
-                        SuspendJobBean.JOB_REDOTYPE redoType = SuspendJobBean.JOB_REDOTYPE.UPLOAD;
+                        SuspendJobBean.JOB_REDOTYPE redoType = SuspendJobBean.JOB_REDOTYPE.RELEASE_UPLOAD;
 
                         // The redo type mirrors the mapping in UploadAbortedJob in reverse:
                         // BATCH_UPLOAD_PROC maps to RELEASE and UPLOAD_EX_PROC to UPLOAD, so the
@@ -310,7 +309,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         }
                         else if (transObj.UploadJobProcType == CommonFunc.PROCESS_TYPE.UPLOAD_EX_PROC)
                         {
-                            redoType = SuspendJobBean.JOB_REDOTYPE.UPLOAD;
+                            redoType = SuspendJobBean.JOB_REDOTYPE.RELEASE_UPLOAD;
                         }
                         AfterAbortJob(transObj.JobId, redoType, false);
                     }

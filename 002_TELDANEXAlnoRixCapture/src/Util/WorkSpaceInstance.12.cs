@@ -9,7 +9,6 @@ using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Helper;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.Log4NetAdapter;
 using TELDANEX.AlnoRix.Capture.ViewModel;
 using System;
 
@@ -49,7 +48,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 else
                 {
                     if (GlobalVariablesModel.documentTypeBean.m_bIsSkipQC
-                        || GlobalVariablesModel.documentTypeBean.DestinationSettings.m_bIsMultipart)
+                        || GlobalVariablesModel.documentTypeBean.SkipIndex)
                     {
                         // Batch or multipart jobs started from the document list or config test
                         // pass at once when the document type has no field settings. Otherwise the
@@ -83,7 +82,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         else if (GlobalVariablesModel.suspendJobBean.IsIndexJobBean())
                         {
                             //バッチセパレータなら各ページを確認
-                            List<Field> ListField = GlobalVariablesModel.documentTypeBean.FieldSettingsList.Where(p => p.m_bRequire || p.m_bUseLength || p.m_bUseNumericValue || p.m_bUseCharacterMask || p.SPSColumnInfo.ColumnType == SPSColType.Currency || p.SPSColumnInfo.ColumnType == SPSColType.Date || p.SPSColumnInfo.ColumnType == SPSColType.Numeric || p.SPSColumnInfo.ColumnType == SPSColType.Text).ToList();
+                            List<Field> ListField = GlobalVariablesModel.documentTypeBean.FieldSettingsList.Where(p => p.m_bRequire || p.m_bUseLength || p.m_bUseNumericValue || p.m_bUseCharacterMask || p.SPSColumnInfo.ColumnType == SPSColType.CURRENCY || p.SPSColumnInfo.ColumnType == SPSColType.DATETIME || p.SPSColumnInfo.ColumnType == SPSColType.NUMBER || p.SPSColumnInfo.ColumnType == SPSColType.TEXT).ToList();
                             // Only fields with a required, length, numeric, mask or typed column
                             // rule need page checks. If none have one, the batch passes without
                             // reading pages.
@@ -99,7 +98,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 if (pageCount > 0)
                                 {
                                     //Check whether there is error field.
-                                    SPSColType colType = SPSColType.UnKnow;
+                                    SPSColType colType = SPSColType.OTHER;
                                     bool bRequireFail = false;
                                     // bFormatFail starts true and is set to false when a format or
                                     // property check fails, so here true means no format error has
@@ -442,11 +441,11 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     GlobalVariablesModel.m_bIsDoingBatchScan = false;
                     workspace = new ScanDocListViewModel();
 
-                    ReleasePage(true); //Memory release
+                    ReleasePage(true, true); //Memory release
                     // The scan process is closed and started again so the next scan begins in a
                     // fresh process.
-                    App.CloseProc(CommonFunc.PROC_KEY.SCAN_PROC);
-                    App.StartProc(CommonFunc.PROC_KEY.SCAN_PROC);
+                    App.CloseProc(CommonFunc.PROC_KEY.SCAN);
+                    App.StartProc(CommonFunc.PROC_KEY.SCAN);
 
                 }
                 else if (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMCONFIGTEST)
@@ -470,7 +469,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         GlobalVariablesModel.m_configTestLinkUpWithPrinter;
 
                     GlobalVariablesModel.documentTypeBean = DocumentTypeBeanChannel.GetDefaultDocumentTypeBean(
-                        CommonFunc.CONFIG_MODE.CONFIG_TEST, GlobalVariablesModel.settings.m_DriverType, GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName, GlobalVariablesModel.settings);
+                        CommonFunc.CONFIG_MODE.EDIT, GlobalVariablesModel.settings.m_DriverType, GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName, GlobalVariablesModel.settings);
 
                     // The start values are copied by index, so the current list must hold at least
                     // as many entries as the read-only list.
@@ -505,7 +504,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         GlobalVariablesModel.m_bIsDocumentProfileSave,
                         GlobalVariablesModel.m_bIsDocnuemtTypeScanJobSaved, false);
 
-                    ReleasePage(true); //Memory release
+                    ReleasePage(true, true); //Memory release
                 }
                 else if (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                 {
@@ -554,9 +553,9 @@ namespace TELDANEX.AlnoRix.Capture.Util
 
                     workspace = new BatchManagerViewModel();
                     ResetFieldFlags();
-                    ReleasePage(true); //Memory release
-                    App.CloseProc(CommonFunc.PROC_KEY.SCAN_PROC);
-                    App.StartProc(CommonFunc.PROC_KEY.SCAN_PROC);
+                    ReleasePage(true, true); //Memory release
+                    App.CloseProc(CommonFunc.PROC_KEY.SCAN);
+                    App.StartProc(CommonFunc.PROC_KEY.SCAN);
                 }
 
                 // Deletion uses m_strJobID, not suspendJobBean.m_JobID, together with the job's

@@ -12,27 +12,15 @@ using TELDANEX.AlnoRix.Capture.Control.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using System.ServiceModel;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using Const = TELDANEX.AlnoRix.Capture.Model.Const;
-using TELDANEX.AlnoRix.Capture.Proc.ProcessScan;
+using Const = TELDANEX.AlnoRix.Capture.Util.Const;
 using System.Windows.Threading;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Exceptions;
 using TELDANEX.AlnoRix.Capture.View;
 using Common = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using System.Text.RegularExpressions;
 using System.ComponentModel.DataAnnotations;
 using System.IO;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.FileIO;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Exceptions.BatchSeparationException;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Exceptions.ExchangeException;
-using Const_Common = TELDANEX.AlnoRix.Capture.Proc.Interface.Const;
-using TELDANEX.AlnoRix.Capture.Model.Exceptions;
-using TELDANEX.AlnoRix.Capture.Model.Properties;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Exceptions.ScanException;
 using System.Diagnostics;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.Storage;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Exceptions.StorageProfilesJobsException;
-using Job = TELDANEX.AlnoRix.Capture.Proc.Interface.TouchFreeScanModel.Job;
 using TELDANEX.AlnoRix.Capture.Properties;
 
 namespace TELDANEX.AlnoRix.Capture.Util
@@ -557,10 +545,10 @@ namespace TELDANEX.AlnoRix.Capture.Util
             // A field counts as mandatory if it is marked required or has a length, numeric or
             // mask rule, or if its column is a date, check box, combo box or text box type.
             return p.m_bRequire || p.m_bUseLength || p.m_bUseNumericValue || p.m_bUseCharacterMask
-                    || p.SPSColumnInfo.ColumnType == SPSColType.DateTime
-                    || p.SPSColumnInfo.ColumnType == SPSColType.CheckBox
-                    || p.SPSColumnInfo.ColumnType == SPSColType.ComboBox
-                    || p.SPSColumnInfo.ColumnType == SPSColType.TextBox;
+                    || p.SPSColumnInfo.ColumnType == SPSColType.DATETIME
+                    || p.SPSColumnInfo.ColumnType == SPSColType.BOOL
+                    || p.SPSColumnInfo.ColumnType == SPSColType.OTHER
+                    || p.SPSColumnInfo.ColumnType == SPSColType.TEXT;
         }
         #endregion
 

@@ -504,8 +504,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
             {
                 pageInfoTemp = ScanChannel.GetPageInfo(iPreviousSharpIndexInScanJob);
                 int iPageCountInScanJob = ScanChannel.GetPageCount();
-                int iScanStreamCountFront = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.PAGE_SIDE_FRONT);
-                int iScanStreamCountBack = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.PAGE_SIDE_BACK);
+                int iScanStreamCountFront = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.FRONT_SIDE);
+                int iScanStreamCountBack = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.BACK_SIDE);
 
                 // For a single-stream page the group width depends on the next page; otherwise it
                 // comes from the scan stream count for the side of the page.
@@ -527,7 +527,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         {
                             iTempIndex = 1;
                         }
-                        else if (pageInfoTemp != null && pageInfoTemp.PageSide == PageInfo.PAGE_SIDE.PAGE_SIDE_FRONT)
+                        else if (pageInfoTemp != null && pageInfoTemp.PageSide == PageInfo.PAGE_SIDE.FRONT_SIDE)
                         {
                             iTempIndex = iScanStreamCountFront;
                         }
@@ -537,7 +537,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         }
                     }
                 }
-                else if (pageInfoTemp != null && pageInfoTemp.PageSide == PageInfo.PAGE_SIDE.PAGE_SIDE_FRONT)
+                else if (pageInfoTemp != null && pageInfoTemp.PageSide == PageInfo.PAGE_SIDE.FRONT_SIDE)
                 {
                     iTempIndex = iScanStreamCountFront;
                 }

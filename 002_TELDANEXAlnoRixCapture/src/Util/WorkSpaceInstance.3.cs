@@ -16,8 +16,6 @@ using System.Windows.Controls;
 
 using System.Drawing;
 using Model = TELDANEX.AlnoRix.Capture.Model;
-using ScanBarControl = TELDANEX.AlnoRix.Capture.Control.ScanBar;
-using SeparatorPage = TELDANEX.AlnoRix.Capture.Control.SeparatorPage;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
@@ -299,9 +297,9 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     // when it is SHARED, or COLOR with the DIFFERENT_ACROSS_HOLE code-sheet mode.
                     if (release.ReleaseSettingsInfoList.Count == (int)Model.GlobalVariablesModel.MULTI_STACK_KIND.STEP_1_MULTI_STACK)
                     {
-                        if (oldPixcelTypeKind1 == DocumentTypeBean.PIXEL_TYPE_KIND.SHARED ||
-                            (oldPixcelTypeKind1 == DocumentTypeBean.PIXEL_TYPE_KIND.COLOR &&
-                            switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.DIFFERENT_ACROSS_HOLE))
+                        if (oldPixcelTypeKind1 == DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE ||
+                            (oldPixcelTypeKind1 == DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24 &&
+                            switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.MULTI_IMAGE_STYLE))
                         {
                             Model.GlobalVariablesModel.m_iOldMaxMultiStreamCount = release.ReleaseSettingsInfoList[0].OutPutFileInfoList.Count;
                         }
@@ -313,11 +311,11 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         // the larger count wins, and a tie goes to the first entry.
                         DocumentTypeBean.PIXEL_TYPE_KIND oldPixcelTypeKind2 = release.ReleaseSettingsInfoList[1].PixcelTypeKind;
                         iOldmultiStreamNumber2 = release.ReleaseSettingsInfoList[1].OutPutFileInfoList.Count;
-                        if (oldPixcelTypeKind1 == DocumentTypeBean.PIXEL_TYPE_KIND.SHARED && oldPixcelTypeKind2 != DocumentTypeBean.PIXEL_TYPE_KIND.SHARED)
+                        if (oldPixcelTypeKind1 == DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE && oldPixcelTypeKind2 != DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE)
                         {
                             Model.GlobalVariablesModel.m_iOldMaxMultiStreamCount = iOldmultiStreamNumber1;
                         }
-                        else if (oldPixcelTypeKind1 != DocumentTypeBean.PIXEL_TYPE_KIND.SHARED && oldPixcelTypeKind2 == DocumentTypeBean.PIXEL_TYPE_KIND.SHARED)
+                        else if (oldPixcelTypeKind1 != DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE && oldPixcelTypeKind2 == DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE)
                         {
                             Model.GlobalVariablesModel.m_iOldMaxMultiStreamCount = iOldmultiStreamNumber2;
                         }
@@ -408,13 +406,13 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 pageinfo = ScanChannel.GetPageInfo(iSelectIndex);
                 if (pageinfo != null)
                 {
-                    if (pageinfo.PageSide == PageInfo.PAGE_SIDE.SIDE_FACE)
+                    if (pageinfo.PageSide == PageInfo.PAGE_SIDE.FRONT_SIDE)
                     {
-                        stream = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.SIDE_FACE);
+                        stream = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.FRONT_SIDE);
                     }
                     else
                     {
-                        stream = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.SIDE_BACK);
+                        stream = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.BACK_SIDE);
                     }
                 }
             }
@@ -561,8 +559,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
             int selectedMuliStreamNumber1 = (int)DocumentTypeBean.MULTI_STREAM_TYPE.MULTI_STREAM_1;
             try
             {
-                selectedMuliStreamNumber = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.SIDE_FACE);
-                selectedMuliStreamNumber1 = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.SIDE_BACK);
+                selectedMuliStreamNumber = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.FRONT_SIDE);
+                selectedMuliStreamNumber1 = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.BACK_SIDE);
             }
             catch (FaultException<PSCProcException> ex)
             {
@@ -661,8 +659,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 // Adds to pageIndexList the consecutive indices of one sheet's streams, starting
                 // at the selected page. The method returns that same number when the selection
                 // lies before the insert point, and 0 otherwise.
-                int pagenum1 = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.SIDE_FACE);
-                int pagenum2 = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.SIDE_BACK);
+                int pagenum1 = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.FRONT_SIDE);
+                int pagenum2 = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.BACK_SIDE);
                 PageInfo pageInfo = null;
                 pageInfo = ScanChannel.GetPageInfo(iSelectedIndexInScanJob);
 
@@ -682,7 +680,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         pageIndexList.Add(i);
                     }
                 }
-                else if (pageInfo != null && pageInfo.PageSide == PageInfo.PAGE_SIDE.SIDE_FACE)
+                else if (pageInfo != null && pageInfo.PageSide == PageInfo.PAGE_SIDE.FRONT_SIDE)
                 {
                     for (int i = iSelectedIndexInScanJob; i < iSelectedIndexInScanJob + pagenum1; i++)
                     {

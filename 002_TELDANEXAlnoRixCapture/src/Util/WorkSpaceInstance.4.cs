@@ -27,7 +27,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             {
               // Multi-stream output with a fixed name never asks the user to edit names. This
               // check runs before the loop, so no counter check is done in that case.
-              if ((documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.LINKING_MULTI_STREAM || documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.NOT_LINKED_MULTI_STREAM)
+              if ((documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION || documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION)
                     && documentTypeBean.DestinationSettings.m_bUseFixedNameChecked == true)
                 {
                     return false;
@@ -47,8 +47,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     CommonFunc.CheckPageCounterOrDocumentCounter(documentTypeBean, documentTypeBean.DestinationSettings.m_FolderAndSchemaSettingList[idx].m_strImageFileName, true, ref bFileNameCounterSetting, ref bBundleCounterSetting, ref bFolderCounterSetting);
                     //出力先のカウント種別チェック
                     //マルチストリーム以外の場合のみ、出力先フォルダもチェックする
-                    if (documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.NOT_LINKED_MULTI_STREAM &&
-                        documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.LINKING_MULTI_STREAM)
+                    if (documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION &&
+                        documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION)
                     {
                         // The same flags are passed by ref, so a counter found in the folder path
                         // sets the same flags as one found in the file name. The false argument
@@ -92,9 +92,9 @@ namespace TELDANEX.AlnoRix.Capture.Util
         {
             List<DocumentTypeBean.PIXEL_TYPE_KIND> reValue = new List<DocumentTypeBean.PIXEL_TYPE_KIND>();
 
-            DocumentTypeBean.PIXEL_TYPE_KIND displayKind1 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_BW;
-            DocumentTypeBean.PIXEL_TYPE_KIND displayKind2 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_BW;
-            DocumentTypeBean.PIXEL_TYPE_KIND displayKind3 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_BW;
+            DocumentTypeBean.PIXEL_TYPE_KIND displayKind1 = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
+            DocumentTypeBean.PIXEL_TYPE_KIND displayKind2 = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
+            DocumentTypeBean.PIXEL_TYPE_KIND displayKind3 = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
             try
             {
                 // When the scan starts from the suspended document list, the settings come from
@@ -104,7 +104,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetModeByDetail = CommonFunc.GetSwitchByCodeSheetMode(ReleaseInformation, switchByCodeSheetMode);
                 // When switching by code sheet is active, only GREY14 is returned and the
                 // per-output pixel types are not read.
-                if (switchByCodeSheetModeByDetail != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.NONE)
+                if (switchByCodeSheetModeByDetail != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF)
                 {
                     reValue.Add(DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY14);
                 }
@@ -129,16 +129,16 @@ namespace TELDANEX.AlnoRix.Capture.Util
 
                                 switch (releaseInfos[0].FrontPixel)
                                 {
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_BW:
-                                        displayKind1 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_BW;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
+                                        displayKind1 = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
                                         reValue.Add(displayKind1);
                                         break;
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY8:
-                                        displayKind1 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY8;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
+                                        displayKind1 = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8;
                                         reValue.Add(displayKind1);
                                         break;
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_COLOR:
-                                        displayKind1 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_COLOR;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
+                                        displayKind1 = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24;
                                         reValue.Add(displayKind1);
                                         break;
                                     // MC24 is shown the same way as GREY14, so the result never
@@ -158,16 +158,16 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             {
                                 switch (releaseInfos[0].BackPixel)
                                 {
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_BW:
-                                        displayKind1 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_BW;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
+                                        displayKind1 = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
                                         reValue.Add(displayKind1);
                                         break;
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY8:
-                                        displayKind1 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY8;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
+                                        displayKind1 = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8;
                                         reValue.Add(displayKind1);
                                         break;
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_COLOR:
-                                        displayKind1 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_COLOR;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
+                                        displayKind1 = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24;
                                         reValue.Add(displayKind1);
                                         break;
                                     case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY14:
@@ -189,16 +189,16 @@ namespace TELDANEX.AlnoRix.Capture.Util
 
                                 switch (releaseInfos[1].FrontPixel)
                                 {
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_BW:
-                                        displayKind2 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_BW;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
+                                        displayKind2 = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
                                         reValue.Add(displayKind2);
                                         break;
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY8:
-                                        displayKind2 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY8;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
+                                        displayKind2 = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8;
                                         reValue.Add(displayKind2);
                                         break;
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_COLOR:
-                                        displayKind2 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_COLOR;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
+                                        displayKind2 = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24;
                                         reValue.Add(displayKind2);
                                         break;
                                     case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY14:
@@ -214,16 +214,16 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             {
                                 switch (releaseInfos[1].BackPixel)
                                 {
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_BW:
-                                        displayKind2 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_BW;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
+                                        displayKind2 = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
                                         reValue.Add(displayKind2);
                                         break;
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY8:
-                                        displayKind2 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY8;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
+                                        displayKind2 = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8;
                                         reValue.Add(displayKind2);
                                         break;
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_COLOR:
-                                        displayKind2 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_COLOR;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
+                                        displayKind2 = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24;
                                         reValue.Add(displayKind2);
                                         break;
                                     case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY14:
@@ -242,16 +242,16 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             {
                                 switch (releaseInfos[2].FrontPixel)
                                 {
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_BW:
-                                        displayKind3 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_BW;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
+                                        displayKind3 = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
                                         reValue.Add(displayKind3);
                                         break;
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY8:
-                                        displayKind3 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY8;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
+                                        displayKind3 = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8;
                                         reValue.Add(displayKind3);
                                         break;
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_COLOR:
-                                        displayKind3 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_COLOR;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
+                                        displayKind3 = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24;
                                         reValue.Add(displayKind3);
                                         break;
                                     case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY14:
@@ -267,16 +267,16 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             {
                                 switch (releaseInfos[2].BackPixel)
                                 {
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_BW:
-                                        displayKind3 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_BW;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
+                                        displayKind3 = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
                                         reValue.Add(displayKind3);
                                         break;
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY8:
-                                        displayKind3 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY8;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
+                                        displayKind3 = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8;
                                         reValue.Add(displayKind3);
                                         break;
-                                    case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_COLOR:
-                                        displayKind3 = DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_COLOR;
+                                    case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
+                                        displayKind3 = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24;
                                         reValue.Add(displayKind3);
                                         break;
                                     case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_GREY14:

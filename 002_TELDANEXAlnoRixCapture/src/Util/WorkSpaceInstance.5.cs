@@ -11,13 +11,11 @@ using TELDANEX.AlnoRix.Capture.Control.Interface;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Constants;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Helper;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.View.UIParts;
 using TELDANEX.AlnoRix.Capture.ViewModel;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Exceptions;
 namespace TELDANEX.AlnoRix.Capture.Util
 {
     public partial class WorkSpaceInstance
@@ -50,7 +48,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         if((!GlobalVariablesModel.documentTypeBean.FieldSettingsList[iSelectedIndex].m_bSticky || 
                             (GlobalVariablesModel.documentTypeBean.FieldSettingsList[iSelectedIndex].m_bSticky 
                             && ScanFullPageViewModel.IsFirstPageInDocument))
-                            && TELDANEX.AlnoRix.Capture.Control.Interface.Utilities.Instance.CanDrawZoneFieldType(GlobalVariablesModel.documentTypeBean.FieldSettingsList[iSelectedIndex].m_FieldType))
+                            && Utilities.Instance.CanDrawZoneFieldType(GlobalVariablesModel.documentTypeBean.FieldSettingsList[iSelectedIndex].m_FieldType))
                         {
                             ret = true;
                         }
@@ -60,7 +58,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     // sticky and field-type rules.
                     if (iSelectedIndex < 0 && GlobalVariablesModel.MFIELD.m_currentImageField != null && GlobalVariablesModel.MFIELD.m_currentImageField.Count() > 0)
                     {
-                        List<Field> lstImageFild = GlobalVariablesModel.MFIELD.m_currentImageField.Where(p => (!p.m_bSticky || (p.m_bSticky && ScanFullPageViewModel.IsFirstPageInDocument)) && TELDANEX.AlnoRix.Capture.Control.Interface.Utilities.Instance.CanDrawZoneFieldType(p.m_FieldType)).ToList();
+                        List<Field> lstImageFild = GlobalVariablesModel.MFIELD.m_currentImageField.Where(p => (!p.m_bSticky || (p.m_bSticky && ScanFullPageViewModel.IsFirstPageInDocument)) && Utilities.Instance.CanDrawZoneFieldType(p.m_FieldType)).ToList();
                         if (lstImageFild != null && lstImageFild.Count() > 0)
                         {
                             ret = true;
@@ -181,7 +179,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         if (!stickyVar || (stickyVar && ScanFullPageViewModel.IsFirstPageInDocument))
                         {
                             if (GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_iAppliedPageNo <= GlobalVariablesModel.m_iDisplaySharpTotalCount
-                                && TELDANEX.AlnoRix.Capture.Control.Interface.Utilities.Instance.CanDrawZoneFieldType(GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_FieldType))
+                                && Utilities.Instance.CanDrawZoneFieldType(GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_FieldType))
                             {
                                 iFieldIndex = i;
                                 break;
@@ -325,7 +323,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     string[] searchColumns = GetSearchColumnList(field.m_strFieldID, GlobalVariablesModel.documentTypeBean.FieldSettingsList).ToArray();
                     dtResultCSV = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.OdbcFunc.Instance.GetKeyItemTable(field.DatabaseLookup.m_strDataSource,
                         field.DatabaseLookup.m_strUserName, field.DatabaseLookup.m_strPassword,
-                            field.DatabaseLookup.m_strTable, field.DatabaseLookup.m_strChoiceField, strFieldResult, ref isDsFilterSyntaxErr, ref isDsFilterSyntaxEmptyBrace, searchColumns);
+                            field.DatabaseLookup.m_strTable, field.DatabaseLookup.m_strChoiceField, strFieldResult, out isDsFilterSyntaxErr, out isDsFilterSyntaxEmptyBrace, searchColumns);
                     // The result border is updated before the row count is checked. This lets an
                     // empty result or a filter syntax error still show on the field.
                     listViewModel.UpdateFieldResultBorder(iFieldIndex, fieldNew, true, isDsFilterSyntaxEmptyBrace, isDsFilterSyntaxErr, dtResultCSV, field.DatabaseLookup.m_strDataSource);
@@ -400,7 +398,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     {
                         // Binding is matched by the source field's ID, not by its position in the
                         // list.
-                        if (GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_FieldType == DocumentTypeBean.FIELD_TYPE.IS_Database_Lookup
+                        if (GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_FieldType == DocumentTypeBean.FIELD_TYPE.DATABASE_LOOKUP
                             && GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_bIsUsingDatabaseLookupFromOtherFieldID == GlobalVariablesModel.documentTypeBean.FieldSettingsList[iFieldIndex].m_strFieldID)
                         {
                             string field = GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_bIsUsingDatabaseLookupFromOtherFieldFieldName;
@@ -410,12 +408,12 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             // An empty DetectRange is sent, so only the value is written, not a
                             // zone.
                             updateInfo.Region = result;
-                            if (GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_FieldType == DocumentTypeBean.FIELD_TYPE.IS_OCR_FIELD)
+                            if (GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_FieldType == DocumentTypeBean.FIELD_TYPE.OCR)
                             {
                                 updateInfo.FieldMarkingType = GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].OcrSetting.iIcrModeType;
                                 updateInfo.lCells = GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].OcrSetting.iIcrTextLength;
                             }
-                            else if (GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_FieldType == DocumentTypeBean.FIELD_TYPE.IS_MANUAL_ENTRY)
+                            else if (GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                             {
                                 updateInfo.FieldMarkingType = GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].ManualEntryIcrModeType;
                                 updateInfo.lCells = GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].ManualEntryIcrTextLength;
@@ -465,7 +463,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 // same column, the name appears twice.
                 foreach (Field f in fieldLst)
                 {
-                    if (f.m_FieldType == DocumentTypeBean.FIELD_TYPE.IS_Database_Lookup
+                    if (f.m_FieldType == DocumentTypeBean.FIELD_TYPE.DATABASE_LOOKUP
                                     && f.m_bIsUsingDatabaseLookupFromOtherFieldID.Equals(refFieldId))
                     {
                         lstColumns.Add(f.m_bIsUsingDatabaseLookupFromOtherFieldFieldName);
@@ -502,8 +500,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     && scanFullPageView.ImageViewer.rectField.CloseExRect.Visibility == System.Windows.Visibility.Visible
                     && GlobalVariablesModel.MFIELD.m_selectedField != null && GlobalVariablesModel.MFIELD.m_selectedField.Count() == 1)
                 {
-                    if (GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.IS_OCR_FIELD ||
-                        GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.IS_MANUAL_ENTRY)
+                    if (GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.OCR ||
+                        GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                     {
                         TransformedBitmap bitmap = ViewImageInstance.getImage();
                         if (bitmap != null)
@@ -537,12 +535,12 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             double lTop = 0;
                             double lRight = 0;
                             double lBottom = 0;
-                            DocumentTypeBean.ICR_MODETYPE iIcrModeType = DocumentTypeBean.ICR_MODETYPE.IM_OCR;
+                            DocumentTypeBean.ICR_MODETYPE iIcrModeType = DocumentTypeBean.ICR_MODETYPE.SIMPLETEXT;
                             // If the field type matches neither branch, OCR mode and a length of 1
                             // are used as defaults.
                             int iIcrTextLength = 1;
 
-                            if (GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.IS_OCR_FIELD)
+                            if (GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.OCR)
                             {
                                 // Pixel coordinates are turned into bitmap display units and then
                                 // scaled. For example, left 600 px on a 1000 px wide bitmap of
@@ -554,7 +552,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 iIcrModeType = GlobalVariablesModel.MFIELD.m_selectedField[0].OcrSetting.iIcrModeType;
                                 iIcrTextLength = GlobalVariablesModel.MFIELD.m_selectedField[0].OcrSetting.iIcrTextLength;
                             }
-                            else if (GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.IS_MANUAL_ENTRY)
+                            else if (GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                             {
                                 lLeft = bitmap.Width * ((double)GlobalVariablesModel.MFIELD.m_selectedField[0].ManualEntryDetectRange.m_iDetectRangeLeft / bitmap.PixelWidth) / dCalDpi;
                                 lTop = bitmap.Height * ((double)GlobalVariablesModel.MFIELD.m_selectedField[0].ManualEntryDetectRange.m_iDetectRangeTop / bitmap.PixelHeight) / dCalDpi;

@@ -4,12 +4,9 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Item;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.ViewModel;
-using TELDANEX.AlnoRix.Capture.ViewModel.Proxy;
-using TELDANEX.AlnoRix.Capture.ViewModel.UIParts;
 using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.View.UIParts;
 using TELDANEX.AlnoRix.Capture.Control.Interface;
@@ -17,17 +14,14 @@ using System.Diagnostics;
 
 using TELDANEX.AlnoRix.Capture;
 
-using TELDANEX.AlnoRix.Capture.MCAdapter;
-using TELDANEX.AlnoRix.Capture.MCInterface.TwainDataSource;
 using TELDANEX.AlnoRix.Capture.Proc;
 using System.Windows.Controls;
 using System.Windows;
 using System.Reflection;
 using System.Data;
 using System.IO.Compression;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.ServiceInfo;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Helper;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
 
 namespace TELDANEX.AlnoRix.Capture.Util
 {
@@ -70,7 +64,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         {
                             // Manual entry and OCR fields keep their detect range in different
                             // beans. The page DPI always comes from the field image.
-                            if (configMetaDataViewControl.VM.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUALENTRY)
+                            if (configMetaDataViewControl.VM.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                             {
                                 bIsMEField = true;
                                 dDetectRangeLeft = configMetaDataViewControl.VM.m_Field.ManualEntryDetectRange.m_iDetectRangeLeft;
@@ -98,8 +92,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             // On the separation screen, only OCR-zone separators have a stored
                             // range. Document and batch separators each read their own OcrSep
                             // settings.
-                            if (configScanRectView.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.DOCUMENT
-                                && configScanRectView.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.OCRZONE)
+                            if (configScanRectView.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR
+                                && configScanRectView.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                             {
                                 bIsMEField = true;
                                 dDetectRangeLeft = separationSettingViewControl.VM.m_UsingdocumentProfileInfo.DocSeparator.m_OcrSep.OcrSepRange.m_iDetectRangeLeft;
@@ -108,8 +102,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 dDetectRangeBottom = separationSettingViewControl.VM.m_UsingdocumentProfileInfo.DocSeparator.m_OcrSep.OcrSepRange.m_iDetectRangeBottom;
                                 dPageDpi = separationSettingViewControl.VM.m_UsingdocumentProfileInfo.DocSeparator.SeparationOcrImage.m_iPageDpi;
                             }
-                            else if (configScanRectView.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH
-                                && configScanRectView.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.OCRZONE)
+                            else if (configScanRectView.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR
+                                && configScanRectView.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                             {
                                 bIsMEField = true;
                                 dDetectRangeLeft = separationSettingViewControl.VM.m_UsingdocumentProfileInfo.BatchSeparator.m_OcrSep.OcrSepRange.m_iDetectRangeLeft;
@@ -213,7 +207,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 {
                     MEFieldDetectRange = GlobalVariablesModel.MFIELD.m_selectedField[0].OcrSetting.OcrSepRange;
                 }
-                else if (!bCloseExRect && GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUALENTRY)
+                else if (!bCloseExRect && GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                 {
                     MEFieldDetectRange = GlobalVariablesModel.MFIELD.m_selectedField[0].ManualEntryDetectRange;
                 }
@@ -310,7 +304,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 if (GlobalVariablesModel.IsPSCProVersion()
                     && GlobalVariablesModel.settings.m_bAutoShowNextQCAndIndexJob
                     && (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMSCANDOCLIST
-                    || GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.SUSPEND_SCAN)
+                    || GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.SCAN)
                     && !GlobalVariablesModel.m_bAfterScanExitApp //スキャンからExitPSCアプリ時には、Monitoringからの処理は不要
                     && GlobalVariablesModel.m_strJobID != null && GlobalVariablesModel.m_strJobID.Substring(GlobalVariablesModel.m_strJobID.Length - 5, 1).Equals("_")
                     && GlobalVariablesModel.m_batchSepJobIDList != null && GlobalVariablesModel.m_batchSepJobIDList.Count() > 0)
@@ -364,11 +358,11 @@ namespace TELDANEX.AlnoRix.Capture.Util
 
                     if (filteredItem != null && filteredItem.Count() > 0)
                     {
-                        if (filteredItem[0].JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.SUSPEND_SCAN).ToString())
+                        if (filteredItem[0].JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.SCAN).ToString())
                         {
-                            if (filteredItem[0].JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.Uploaded).ToString()
-                                || filteredItem[0].JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.Uploading).ToString()
-                                || filteredItem[0].JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.UploadFailed).ToString())
+                            if (filteredItem[0].JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.NONE).ToString()
+                                || filteredItem[0].JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.RELEASING).ToString()
+                                || filteredItem[0].JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.EXCEPTION).ToString())
                             {
                                 // An empty operator means the job is unclaimed. Otherwise it must
                                 // match the current Windows user name for the wait to count.
@@ -436,7 +430,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 BatchManagerModel batchManagerModel = new BatchManagerModel();
                 if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
                 {
-                    ItemsList = batchManagerModel.GetJobModelListFromStorageServer(isLogin: false, 
+                    ItemsList = batchManagerModel.GetJobModelListFromStorageServer(IsSelectFromConfig: false, 
                         uploadReleasedExJob: uploadReleasedExJob, bDeleteSuspendJob: bDeleteSuspendJob);
                 }
                 else
@@ -641,17 +635,17 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     if (GlobalVariablesModel.settings.m_bQCTerminal)
                     {
                         GlobalVariablesModel.m_bBeforeIsQC = true;
-                        strNextJobID = GetNextBatchJobID(Convert.ToInt32(SuspendJobBean.JOB_STATE.SUSPEND_QC).ToString());
+                        strNextJobID = GetNextBatchJobID(Convert.ToInt32(SuspendJobBean.JOB_STATE.QC).ToString());
                         if (string.IsNullOrEmpty(strNextJobID) && GlobalVariablesModel.settings.m_bIndexTerminal)
                         {
                             GlobalVariablesModel.m_bBeforeIsQC = false;
-                            strNextJobID = GetNextBatchJobID(Convert.ToInt32(SuspendJobBean.JOB_STATE.SUSPEND_INDEX).ToString());
+                            strNextJobID = GetNextBatchJobID(Convert.ToInt32(SuspendJobBean.JOB_STATE.INDEX).ToString());
                         }
                     }
                     else if (GlobalVariablesModel.settings.m_bIndexTerminal)
                     {
                         GlobalVariablesModel.m_bBeforeIsQC = false;
-                        strNextJobID = GetNextBatchJobID(Convert.ToInt32(SuspendJobBean.JOB_STATE.SUSPEND_INDEX).ToString());
+                        strNextJobID = GetNextBatchJobID(Convert.ToInt32(SuspendJobBean.JOB_STATE.INDEX).ToString());
                     }
                 }
                 else
@@ -660,11 +654,11 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     // searched, even if it is now empty.
                     if (GlobalVariablesModel.m_bBeforeIsQC)
                     {
-                        strNextJobID = GetNextBatchJobID(Convert.ToInt32(SuspendJobBean.JOB_STATE.SUSPEND_QC).ToString());
+                        strNextJobID = GetNextBatchJobID(Convert.ToInt32(SuspendJobBean.JOB_STATE.QC).ToString());
                     }
                     else
                     {
-                        strNextJobID = GetNextBatchJobID(Convert.ToInt32(SuspendJobBean.JOB_STATE.SUSPEND_INDEX).ToString());
+                        strNextJobID = GetNextBatchJobID(Convert.ToInt32(SuspendJobBean.JOB_STATE.INDEX).ToString());
                     }
                 }
             }

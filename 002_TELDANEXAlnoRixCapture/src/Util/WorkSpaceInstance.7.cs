@@ -18,7 +18,7 @@ using TELDANEX.AlnoRix.Capture.ProfileService;
 using TELDANEX.AlnoRix.Capture.Properties;
 using System.Windows.Controls;
 using TELDANEX.AlnoRix.Capture.ViewModel;
-using Const = TELDANEX.AlnoRix.Capture.Proc.Interface.Const;
+using Const = TELDANEX.AlnoRix.Capture.Util.Const;
 
 namespace TELDANEX.AlnoRix.Capture.Util
 {
@@ -47,7 +47,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     var query = from s in SuspendItemsList
                                 where (s.JobState == strJobState
                                     && ((lstAutoReviewJobID == null || lstAutoReviewJobID.Count == 0) || (lstAutoReviewJobID != null && lstAutoReviewJobID.Count > 0 && !lstAutoReviewJobID.Contains(s.JobID)))
-                                    && ((s.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.WAITING_REVIEW).ToString()) || (s.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.IN_REVIEW).ToString()))
+                                    && ((s.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.WAITING).ToString()) || (s.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.ASSIGNED).ToString()))
                                     && ((s.JobOperator == string.Empty) || (s.JobOperator == Environment.UserName.ToString())))
                                 orderby s.JobStatus,
                                         s.JobPriority,
@@ -94,12 +94,12 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     // SuspendItemsList. The current batch itself matches too when it is still in
                     // one of these states.
                     var query = from s in SuspendItemsList
-                                where (s.JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.READY_REVIEW).ToString()
+                                where (s.JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.SCAN).ToString()
                                     && ((lstAutoReviewJobID == null || lstAutoReviewJobID.Count == 0) || (lstAutoReviewJobID != null && lstAutoReviewJobID.Count > 0 && !lstAutoReviewJobID.Contains(s.JobID)))
                                     && (s.JobID.Substring(0, s.JobID.Length - 4).Equals(strCurrentJobID))
-                                    && ((s.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.WAITING_REVIEW).ToString()) ||
-                                            (s.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.IN_REVIEW).ToString()) ||
-                                            (s.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.READY_REEDIT).ToString()))
+                                    && ((s.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.WAITING).ToString()) ||
+                                            (s.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.ASSIGNED).ToString()) ||
+                                            (s.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.SUSPEND).ToString()))
                                     && ((s.JobOperator == string.Empty) || (s.JobOperator == Environment.UserName.ToString())))
                                 select s;
 
@@ -231,13 +231,13 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         // The main window button that is checked follows the batch state: review,
                         // QC or publish. Any other state leaves the buttons as they are, but its
                         // values are still copied below.
-                        if (SuspendItemsList[iIndex].JobStateRiviewing == SuspendJobBean.JOB_STATE.READY_REVIEW || SuspendItemsList[iIndex].JobStateRiviewing == SuspendJobBean.JOB_STATE.JOB_PROCESS_RETRY)
+                        if (SuspendItemsList[iIndex].JobStateRiviewing == SuspendJobBean.JOB_STATE.SCAN || SuspendItemsList[iIndex].JobStateRiviewing == SuspendJobBean.JOB_STATE.TEST_SCAN)
                         {
                             main.SetMainWindowButtonChecked(true, false, false, false);
                         }
                         else
                         {
-                            if (SuspendItemsList[iIndex].JobStateRiviewing == SuspendJobBean.JOB_STATE.READY_QC || SuspendItemsList[iIndex].JobStateRiviewing == SuspendJobBean.JOB_STATE.JOB_PROCESS_QC_RETRY)
+                            if (SuspendItemsList[iIndex].JobStateRiviewing == SuspendJobBean.JOB_STATE.QC || SuspendItemsList[iIndex].JobStateRiviewing == SuspendJobBean.JOB_STATE.TEST_QC)
                             {
                                 //Jul.12 Fix bug.Start.
                                 GlobalVariablesModel.m_bBeforeIsQC = true;
@@ -247,7 +247,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             }
                             else
                             {
-                                if (SuspendItemsList[iIndex].JobStateRiviewing == SuspendJobBean.JOB_STATE.READY_PUBLISH || SuspendItemsList[iIndex].JobStateRiviewing == SuspendJobBean.JOB_STATE.JOB_PROCESS_PUBLISH_RETRY)
+                                if (SuspendItemsList[iIndex].JobStateRiviewing == SuspendJobBean.JOB_STATE.INDEX || SuspendItemsList[iIndex].JobStateRiviewing == SuspendJobBean.JOB_STATE.TEST_INDEX)
                                 {
                                     main.SetMainWindowButtonChecked(false, false, true, false);
                                 }
@@ -314,7 +314,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 {
                                     // FILE is only the fallback value. The event is reported only
                                     // when the stored state text parses as a JOB_STATE.
-                                    TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean.JOB_STATE s_JOB_STATE = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean.JOB_STATE.FILE;
+                                    TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean.JOB_STATE s_JOB_STATE = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean.JOB_STATE.NONE;
                                     if (Enum.TryParse<TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean.JOB_STATE>(SuspendItemsList[iIndex].JobState, out s_JOB_STATE))
                                     {
                                         EventLogInfo eventLogInfo = new EventLogInfo(m_strJobID, true, false, false, s_JOB_STATE);
@@ -344,7 +344,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 }
                                 else
                                 {
-                                    StorageProfileFunc.Instance.CancelEditAction(m_strJobID);
+                                    StorageProfileFunc.Instance.CancelEditAction(m_strJobID, false);
                                 }
                             }
                             break;
@@ -383,7 +383,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         int iIndex = SuspendItemsList.FindIndex(p => p.JobID == m_strJobID);
                         if (iIndex >= 0)
                         {
-                            TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean.JOB_STATE s_JOB_STATE = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean.JOB_STATE.FILE;
+                            TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean.JOB_STATE s_JOB_STATE = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean.JOB_STATE.NONE;
                             if (Enum.TryParse<TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean.JOB_STATE>(SuspendItemsList[iIndex].JobState, out s_JOB_STATE))
                             {
                                 EventLogInfo eventLogInfo = new EventLogInfo(m_strJobID, true, false, false, s_JOB_STATE);
@@ -391,16 +391,16 @@ namespace TELDANEX.AlnoRix.Capture.Util
 
                                 switch (s_JOB_STATE)
                                 {
-                                    case SuspendJobBean.JOB_STATE.READY_REVIEW:
-                                    case SuspendJobBean.JOB_STATE.JOB_PROCESS_RETRY:
+                                    case SuspendJobBean.JOB_STATE.SCAN:
+                                    case SuspendJobBean.JOB_STATE.TEST_SCAN:
                                         s_AdcolorEvent = "0D001";
                                         break;
-                                    case SuspendJobBean.JOB_STATE.READY_QC:
-                                    case SuspendJobBean.JOB_STATE.JOB_PROCESS_QC_RETRY:
+                                    case SuspendJobBean.JOB_STATE.QC:
+                                    case SuspendJobBean.JOB_STATE.TEST_QC:
                                         s_AdcolorEvent = "0D002";
                                         break;
-                                    case SuspendJobBean.JOB_STATE.READY_PUBLISH:
-                                    case SuspendJobBean.JOB_STATE.JOB_PROCESS_PUBLISH_RETRY:
+                                    case SuspendJobBean.JOB_STATE.INDEX:
+                                    case SuspendJobBean.JOB_STATE.TEST_INDEX:
                                         s_AdcolorEvent = "0D003";
                                         break;
                                 }
@@ -408,7 +408,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         }
 
                         //Load ICC path.
-                        App.UpdateSettings(TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc.PROC_KEY.PROC_SCAN);
+                        App.UpdateSettings(TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc.PROC_KEY.SCAN);
 
                         if (GlobalVariablesModel.ReadOnlySettings.m_bReviewingDisplayPage)
                         {
@@ -451,22 +451,22 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             }
                             // The callback argument must be set before Review and WorkerStart, so
                             // that events raised by the scan process reach the right view.
-                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_SCAN, true, true, "", "").SetCallBackArg(arg);
+                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").SetCallBackArg(arg);
                             LoggerPSC.Default.Info(string.Format("WorkSpaceInstance.cs S0D007 {0}", m_strJobID));
                             ScanChannel.Review(m_strJobID);
                             LoggerPSC.Default.Info(string.Format("WorkSpaceInstance.cs E0D007 {0}", m_strJobID));
                             // With the display page shown, Worker_ReviewEndWork handles the end of
                             // the review. Otherwise Worker_ChannelCallBackWork does.
-                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_SCAN, true, true, "", "").WorkerStart(Worker_ReviewEndWork, ReviewWorker_Completed);
+                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").WorkerStart(Worker_ReviewEndWork, ReviewWorker_Completed);
                         }
                         else
                         {
                             LoggerPSC.Default.Info(string.Format("WorkSpaceInstance.cs S{0} {1}", s_AdcolorEvent, m_strJobID));
-                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_SCAN, true, true, "", "").SetCallBackArg(new CallBackArgument());
+                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").SetCallBackArg(new CallBackArgument());
                             LoggerPSC.Default.Info(string.Format("WorkSpaceInstance.cs S0D007 {0}", m_strJobID));
                             ScanChannel.Review(m_strJobID);
                             LoggerPSC.Default.Info(string.Format("WorkSpaceInstance.cs E0D007 {0}", m_strJobID));
-                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_SCAN, true, true, "", "").WorkerStart(Worker_ChannelCallBackWork, ReviewWorker_Completed);
+                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").WorkerStart(Worker_ChannelCallBackWork, ReviewWorker_Completed);
                             LoggerPSC.Default.Info(string.Format("WorkSpaceInstance.cs E{0} {1}", s_AdcolorEvent, m_strJobID));
                         }
                     }

@@ -1,5 +1,4 @@
 using TELDANEX.AlnoRix.Capture.Model;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.ResponseKey;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using System;
 using System.Collections.Generic;
@@ -60,7 +59,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     if (this.CheckJob2DBarCode(m_strJobID) == true)
                     {
                         //Get the setting and save in the Globalvariables
-                        App.UpdateSettings(CommonFunc.PROC_KEY.CLIENT);
+                        App.UpdateSettings(CommonFunc.PROC_KEY.SCAN);
 
                         // With display-while-reviewing on, the current viewer's view model is
                         // passed to the service callback so pages can be shown while review runs.
@@ -116,7 +115,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
 
                             // The callback argument must be set on the client proc before Review
                             // is called, so that callbacks raised by the review find it in place.
-                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.CLIENT, true, true, "", "").SetCallBackArg(callbackArg);
+                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").SetCallBackArg(callbackArg);
 
                             //BatchManagerViewからだとProcへ伝わらない。
                             LoggerPSC.Default.Info(string.Format("WorkSpaceInstance.cs S0D007 {0}", m_strJobID));
@@ -127,18 +126,18 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             // Worker_ReviewEndWork also waits for the displayed page count to
                             // reach the scan count. The other branch uses
                             // Worker_ChannelCallBackWork. Both finish in ReviewWorker_Completed.
-                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.CLIENT, true, true, "", "").WorkerStart(Worker_ReviewEndWork, ReviewWorker_Completed, false, null);
+                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").WorkerStart(Worker_ReviewEndWork, ReviewWorker_Completed, false, null);
                         }
                         else
                         {
                             //ジョブのスキャン中画面へ遷移し、Reviewを実行。
-                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.CLIENT, true, true, "", "").SetCallBackArg(new CallBackArgument());
+                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").SetCallBackArg(new CallBackArgument());
 
                             //BatchManagerViewからだとProcへ伝わらない。
                             LoggerPSC.Default.Info(string.Format("WorkSpaceInstance.cs S0D007 {0}", m_strJobID));
                             ScanChannel.Review(m_strJobID);
                             LoggerPSC.Default.Info(string.Format("WorkSpaceInstance.cs E0D007 {0}", m_strJobID));
-                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.CLIENT, true, true, "", "").WorkerStart(Worker_ChannelCallBackWork, ReviewWorker_Completed, false, null);
+                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").WorkerStart(Worker_ChannelCallBackWork, ReviewWorker_Completed, false, null);
                         }
 
                         // The progress flag is set after the worker has started. This happens on
@@ -250,8 +249,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 // Both dictionary keys must be present. A missing key throws KeyNotFoundException,
                 // and a value of the wrong type becomes null. The job bean is dereferenced on the
                 // next lines.
-                GlobalVariablesModel.documentTypeBean = callBackArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.DOCUMENT_TYPE_BEAN_KEY.ToString()].Object as Bean.DocumentTypeBean;
-                GlobalVariablesModel.suspendJobBean = callBackArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.JOB_INFO_KEY.ToString()].Object as Bean.SuspendJobBean;
+                GlobalVariablesModel.documentTypeBean = callBackArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.DOCUMENT_TYPE_BEAN.ToString()].Object as Bean.DocumentTypeBean;
+                GlobalVariablesModel.suspendJobBean = callBackArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.SUSPEND_JOB_INFO.ToString()].Object as Bean.SuspendJobBean;
                 string strLog = string.Format("Review: JobId:{0}, JobName:{1}", GlobalVariablesModel.suspendJobBean.m_JobID, GlobalVariablesModel.suspendJobBean.m_JobName);
                 LoggerPSC.Default.Debug(strLog);
 
@@ -298,7 +297,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     // mode opens full page. Other jobs fall back to browse for an unknown mode.
                     if (GlobalVariablesModel.suspendJobBean.IsIndexJobBean() == true)
                     {
-                        if (GlobalVariablesModel.suspendJobBean.m_DisplayMode == Bean.SuspendJobBean.DISPLAY_MODE.DISPLAY_MODE_BROWSE)
+                        if (GlobalVariablesModel.suspendJobBean.m_DisplayMode == Bean.SuspendJobBean.DISPLAY_MODE.BROWSE)
                         {
                             this.NavigateBrowseViewer();
                         }
@@ -309,15 +308,15 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     }
                     else
                     {
-                        if (GlobalVariablesModel.suspendJobBean.m_DisplayMode == Bean.SuspendJobBean.DISPLAY_MODE.DISPLAY_MODE_THUMBNAIL)
+                        if (GlobalVariablesModel.suspendJobBean.m_DisplayMode == Bean.SuspendJobBean.DISPLAY_MODE.THUMBNAIL)
                         {
                             this.NavigateThumbnailViewer();
                         }
-                        else if (GlobalVariablesModel.suspendJobBean.m_DisplayMode == Bean.SuspendJobBean.DISPLAY_MODE.DISPLAY_MODE_FULLPAGE)
+                        else if (GlobalVariablesModel.suspendJobBean.m_DisplayMode == Bean.SuspendJobBean.DISPLAY_MODE.FULLPAGE)
                         {
                             this.NavigateFullPageViewer();
                         }
-                        else if (GlobalVariablesModel.suspendJobBean.m_DisplayMode == Bean.SuspendJobBean.DISPLAY_MODE.DISPLAY_MODE_TWOPAGE)
+                        else if (GlobalVariablesModel.suspendJobBean.m_DisplayMode == Bean.SuspendJobBean.DISPLAY_MODE.TWOPAGE)
                         {
                             this.NavigateTwoPageViewer();
                         }

@@ -7,12 +7,9 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.ScanSettingBean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Data;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Helper;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.ParamUtilities;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.View;
 using CommonFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
@@ -81,7 +78,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     GlobalVariablesModel.suspendJobBean.m_ProfileName = GlobalVariablesModel.documentTypeBean.m_strDocumentTypeName;
                     if (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMCONFIGTEST)
                     {
-                        GlobalVariablesModel.suspendJobBean.m_JobState = SuspendJobBean.JOB_STATE.SAMPLE;
+                        GlobalVariablesModel.suspendJobBean.m_JobState = SuspendJobBean.JOB_STATE.TEST_SCAN;
                     }
                     else
                     {
@@ -110,7 +107,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
 
                 string SusReason = string.Empty;
                 string Remarks = string.Empty;
-                if (processType == CommonFunc.PROCESS_TYPE.SCANSUSPEND)
+                if (processType == CommonFunc.PROCESS_TYPE.SCAN_SUSPEND)
                 {
                     if (bCommandLineExit)
                     {
@@ -214,7 +211,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     case Const.SCANFROMVIEW_MODE.FROMCONFIGTEST:
                         LoggerPSC.Default.Info(String.Format("WorkSpaceInstance.cs S0B001 {0}", GlobalVariablesModel.suspendJobBean.m_JobID));
                         isNewJob = true;
-                        workingOldState = SuspendJobBean.JOB_STATE.SAMPLE;
+                        workingOldState = SuspendJobBean.JOB_STATE.TEST_SCAN;
                         break;
                     case Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER:
                         isNewJob = false;
@@ -241,7 +238,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     GlobalVariablesModel.suspendJobBean.m_bOverWriteException = false;
                 }
                 if (isNewJob) LoggerPSC.Default.Info(String.Format("WorkSpaceInstance.cs E0B001 {0}", GlobalVariablesModel.suspendJobBean.m_JobID));
-                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.MAIN_WINDOW, true, true).SetCallBackArg(obj);
+                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true).SetCallBackArg(obj);
                 #endregion
 
                 // The fourth Suspend argument is true only for a Pro release of a scan job with
@@ -255,7 +252,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 {
                     ScanChannel.Suspend(GlobalVariablesModel.suspendJobBean, false, status, false, status);
                 }
-                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.MAIN_WINDOW, true, true).WorkerStart(Worker_ChannelCallBackWork, ScanSuspendWorkerCompleted);
+                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true).WorkerStart(Worker_ChannelCallBackWork, ScanSuspendWorkerCompleted);
             }
             catch (System.ServiceModel.FaultException<TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCProcException> ex)
             {
@@ -298,9 +295,9 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             // are dropped, so "A;;B;" yields two IDs. A missing dictionary key
                             // throws and is caught by the outer handler, which leaves AddingJob
                             // set to true.
-                            fileNameList = result.DataDictionary[((CommonFunc.GENERIC_DATA_KEY)CommonFunc.GENERIC_DATA_KEY.SEPARATOR_BATCH_RELEASE_BACKUP_ID_LIST).ToString()].Object.ToString().Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                            fileNameList = result.DataDictionary[CommonFunc.GENERIC_DATA_KEY.JobIDs.ToString()].Object.ToString().Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                             Instance.AddingJob = true;
-                            SuspendJobBean.JOB_STATE workingOldState = GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMCONFIGTEST ? SuspendJobBean.JOB_STATE.SAMPLE : SuspendJobBean.JOB_STATE.SCAN;
+                            SuspendJobBean.JOB_STATE workingOldState = GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMCONFIGTEST ? SuspendJobBean.JOB_STATE.TEST_SCAN : SuspendJobBean.JOB_STATE.SCAN;
 
                             bool bRelease = ConfigCheckFunc.CheckReleaseAfterScan(GlobalVariablesModel.documentTypeBean, GlobalVariablesModel.IsPSCProVersion());
                             
@@ -446,7 +443,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             }
             catch (System.ServiceModel.FaultException<TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCProcException> ex)
             {
-                Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.SCANSUSPEND, false);
+                Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.SCAN_SUSPEND, false);
                 LoggerPSC.Default.Error(String.Format("Failed to BatchSuspendScanWorkerCompleted.ErrorCode:{0}", ex.Detail.ErrorCode));
             }
             catch (Exception Ex)
@@ -478,7 +475,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         string[] fileNameList = null;
                         if (result.PSCProcEx == null)
                         {
-                            fileNameList = result.DataDictionary[((CommonFunc.GENERIC_DATA_KEY)CommonFunc.GENERIC_DATA_KEY.SEPARATOR_BATCH_RELEASE_BACKUP_ID_LIST).ToString()].Object.ToString().Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                            fileNameList = result.DataDictionary[CommonFunc.GENERIC_DATA_KEY.JobIDs.ToString()].Object.ToString().Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
                             // The running status is shown only when the split produced more than
                             // one job.

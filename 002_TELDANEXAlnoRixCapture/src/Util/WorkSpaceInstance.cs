@@ -12,15 +12,11 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using System.Windows.Threading;
 using TELDANEX.AlnoRix.Capture.Proc;
 using System.ComponentModel;
-using TELDANEX.AlnoRix.Capture.Proc.Handler;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using System.Security.Cryptography;
 using System.Media;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Monitoring.Interface;
-using TELDANEX.AlnoRix.Capture.Proc.Proc;
 using TELDANEX.AlnoRix.Capture.View;
-using TELDANEX.AlnoRix.Capture.Proc.Dispatcher;
 
 namespace TELDANEX.AlnoRix.Capture.Util
 {

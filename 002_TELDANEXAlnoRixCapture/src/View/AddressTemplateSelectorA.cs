@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using TELDANEX.AlnoRix.Capture.Helpers;
 using TELDANEX.AlnoRix.Capture.ViewModel;
 
 namespace TELDANEX.AlnoRix.Capture.View {

@@ -7,7 +7,7 @@ namespace TELDANEX.AlnoRix.Capture.View
     using System.Windows;
     using System.Windows.Controls;
     using TELDANEX.AlnoRix.Capture.Model;
-    using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
+    using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
     using TELDANEX.AlnoRix.Capture.ViewModel;
     using Util;
@@ -214,9 +214,9 @@ namespace TELDANEX.AlnoRix.Capture.View
                 }
 
                 // The settings are pushed in a fixed order: scan, batch, then process.
-                App.UpdateSettings(CommonFunc.PROC_KEY.SCAN_SETTINGINFO);
-                App.UpdateSettings(CommonFunc.PROC_KEY.BATCH_SETTINGINFO);
-                App.UpdateSettings(CommonFunc.PROC_KEY.PROC_SETTINGINFO);
+                App.UpdateSettings(CommonFunc.PROC_KEY.SCAN);
+                App.UpdateSettings(CommonFunc.PROC_KEY.SCAN);
+                App.UpdateSettings(CommonFunc.PROC_KEY.SCAN);
 
                 //恢复主窗口按钮和菜单状态
                 this.Dispatcher.BeginInvoke(new Action(() =>

@@ -4,7 +4,7 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.ProfileService;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.ViewModel;
 using System;
 using System.Collections.Generic;
@@ -390,7 +390,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                     VM.IsResumeAllEnabled = false;
                     for (int i = 0; i < VM.SuspendItemsList.Count; i++)
                     {
-                        if (VM.SuspendItemsList[i].RedoType != SuspendJobBean.JOB_REDOTYPE.NOT_EXIST)
+                        if (VM.SuspendItemsList[i].RedoType != SuspendJobBean.JOB_REDOTYPE.NONE)
                         {
                             VM.IsResumeAllEnabled = true;
                             break;
@@ -519,31 +519,31 @@ namespace TELDANEX.AlnoRix.Capture.View
                 {
                     listPriority.Add(Properties.Strings.ConfigNameSetingDateRulesNormal);
                 }
-                if (GlobalVariablesModel.settings.m_JobOrderWay == PSCSettings.JOB_ORDER_WAY.BATCH_NAME)
+                if (GlobalVariablesModel.settings.m_JobOrderWay == PSCSettings.JOB_ORDER_WAY.JOBBATCHNAME)
                 {
                     sortName = Properties.Strings.LabelBatchName;
                 }
-                else if (GlobalVariablesModel.settings.m_JobOrderWay == PSCSettings.JOB_ORDER_WAY.BATCH_STATE)
+                else if (GlobalVariablesModel.settings.m_JobOrderWay == PSCSettings.JOB_ORDER_WAY.JOBSTATE)
                 {
                     sortName = Properties.Strings.BatchState;
                 }
-                else if (GlobalVariablesModel.settings.m_JobOrderWay == PSCSettings.JOB_ORDER_WAY.BATCH_STATUS)
+                else if (GlobalVariablesModel.settings.m_JobOrderWay == PSCSettings.JOB_ORDER_WAY.JOBSTATUS)
                 {
                     sortName = Properties.Strings.BatchStatus;
                 }
-                else if (GlobalVariablesModel.settings.m_JobOrderWay == PSCSettings.JOB_ORDER_WAY.CREATION_DATE)
+                else if (GlobalVariablesModel.settings.m_JobOrderWay == PSCSettings.JOB_ORDER_WAY.JOBCREATIONDATE)
                 {
                     sortName = Properties.Strings.LabelCreationDate;
                 }
-                else if (GlobalVariablesModel.settings.m_JobOrderWay == PSCSettings.JOB_ORDER_WAY.PRIORITY)
+                else if (GlobalVariablesModel.settings.m_JobOrderWay == PSCSettings.JOB_ORDER_WAY.JOBPRIORITY)
                 {
                     sortName = Properties.Strings.LabelPriority;
                 }
-                else if (GlobalVariablesModel.settings.m_JobOrderWay == PSCSettings.JOB_ORDER_WAY.OPERATOR)
+                else if (GlobalVariablesModel.settings.m_JobOrderWay == PSCSettings.JOB_ORDER_WAY.JOBOPERATOR)
                 {
                     sortName = Properties.Strings.BatchOperator;
                 }
-                else if (GlobalVariablesModel.settings.m_JobOrderWay == PSCSettings.JOB_ORDER_WAY.Remarks)
+                else if (GlobalVariablesModel.settings.m_JobOrderWay == PSCSettings.JOB_ORDER_WAY.JOBREMARKS)
                 {
                     sortName = Properties.Strings.BatchRemarks;
                 }
@@ -736,9 +736,9 @@ namespace TELDANEX.AlnoRix.Capture.View
                 }
                 // Completed rows, or rows without a current column, do not open remarks. The
                 // exception is a row that needs re-upload or has a resume type.
-                if (BatchDataGrid.CurrentCell.Column == null ||   batchManagerModel == null || batchManagerModel.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_COMPLETE).ToString())
+                if (BatchDataGrid.CurrentCell.Column == null ||   batchManagerModel == null || batchManagerModel.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.RELEASING).ToString())
                 {
-                    if (!batchManagerModel.NeedToUploadAgain && batchManagerModel.RedoType == SuspendJobBean.JOB_REDOTYPE.NOT_EXIST)
+                    if (!batchManagerModel.NeedToUploadAgain && batchManagerModel.RedoType == SuspendJobBean.JOB_REDOTYPE.NONE)
                     {
                         SetMainWindowButtonStatus(true);
                         //　閲覧許可でない行をダブルクリックする場合は非動作とする。
@@ -945,8 +945,8 @@ namespace TELDANEX.AlnoRix.Capture.View
                                             // Clearing the operator sets the status to PENDING,
                                             // and assigning one sets it to IN_PROGRESS.
                                             string jobStatus = (string.IsNullOrEmpty(newValue)
-                                                ? Convert.ToInt32(SuspendJobBean.JOB_STATUS.PENDING).ToString()
-                                                : Convert.ToInt32(SuspendJobBean.JOB_STATUS.IN_PROGRESS).ToString());
+                                                ? Convert.ToInt32(SuspendJobBean.JOB_STATUS.WAITING).ToString()
+                                                : Convert.ToInt32(SuspendJobBean.JOB_STATUS.ASSIGNED).ToString());
                                             if (StorageProfileFunc.Instance.EditServerJobInfo(strID, "JobStatus", jobStatus))
                                             {
                                                 if (FileExist.IsFileExist(strPath))
@@ -984,8 +984,8 @@ namespace TELDANEX.AlnoRix.Capture.View
                                 {
                                     LoggerPSC.Default.Info($"BatchManagerView.xaml.cs P0B008 {m_strOperator},{oldOperator},{strJobID}");
                                     var jobStatus = (newValue == ""
-                                        ? Convert.ToInt32(SuspendJobBean.JOB_STATUS.PENDING).ToString()
-                                        : Convert.ToInt32(SuspendJobBean.JOB_STATUS.IN_PROGRESS).ToString());
+                                        ? Convert.ToInt32(SuspendJobBean.JOB_STATUS.WAITING).ToString()
+                                        : Convert.ToInt32(SuspendJobBean.JOB_STATUS.ASSIGNED).ToString());
                                     XmlTool.Instance.UpdateXMLCommonVal("JobStatus", jobStatus, strPath);
                                 }
                             }
@@ -1056,10 +1056,10 @@ namespace TELDANEX.AlnoRix.Capture.View
                 }
 
                 //編集できない状態の行は編集不可。
-                if (bmnVal == null || bmnVal.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_COMPLETE).ToString()
-                     || bmnVal.JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.SCANNING).ToString()
-                    || bmnVal.JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.WAITING).ToString()
-                       || bmnValue == null || bmnValue.NeedToUploadAgain || bmnVal.RedoType != SuspendJobBean.JOB_REDOTYPE.NOT_EXIST)
+                if (bmnVal == null || bmnVal.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.RELEASING).ToString()
+                     || bmnVal.JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.NONE).ToString()
+                    || bmnVal.JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.RELEASED).ToString()
+                       || bmnValue == null || bmnValue.NeedToUploadAgain || bmnVal.RedoType != SuspendJobBean.JOB_REDOTYPE.NONE)
                 {
                     e.Cancel = true;
                     return;
@@ -1319,7 +1319,7 @@ namespace TELDANEX.AlnoRix.Capture.View
               
                 if (rowSelected != null)
                 {
-                    if (rowSelected.JobStatus != Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_COMPLETE).ToString())
+                    if (rowSelected.JobStatus != Convert.ToInt32(SuspendJobBean.JOB_STATUS.RELEASING).ToString())
                     {
                         BatchManagerModel removedValue;
 
@@ -1336,9 +1336,9 @@ namespace TELDANEX.AlnoRix.Capture.View
                             ((BatchManagerViewModel)this.DataContext).IsDeleteEnabled = false;
                         }
                         rowSelected.RemarksEditVisibility = Visibility.Visible;
-                        if (rowSelected.JobState != Convert.ToInt32(SuspendJobBean.JOB_STATE.SCANNING).ToString())
+                        if (rowSelected.JobState != Convert.ToInt32(SuspendJobBean.JOB_STATE.NONE).ToString())
                         {
-                            if (rowSelected.JobState != Convert.ToInt32(SuspendJobBean.JOB_STATE.WAITING).ToString())
+                            if (rowSelected.JobState != Convert.ToInt32(SuspendJobBean.JOB_STATE.RELEASED).ToString())
                             {
                                 if (Utilities.Instance.IsAdministrator())
                                 {
@@ -1449,31 +1449,31 @@ namespace TELDANEX.AlnoRix.Capture.View
                 //選択されたカラムに応じてリスト順を変更
                 if (sortName == Properties.Strings.LabelBatchName)
                 {
-                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.BATCH_NAME;
+                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOBBATCHNAME;
                 }
                 else if (sortName == Properties.Strings.BatchState)
                 {
-                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.BATCH_STATE;
+                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOBSTATE;
                 }
                 else if (sortName == Properties.Strings.BatchStatus)
                 {
-                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.BATCH_STATUS;
+                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOBSTATUS;
                 }
                 else if (sortName == Properties.Strings.LabelCreationDate)
                 {
-                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.CREATION_DATE;
+                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOBCREATIONDATE;
                 }
                 else if (sortName == Properties.Strings.LabelPriority)
                 {
-                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.PRIORITY;
+                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOBPRIORITY;
                 }
                 else if (sortName == Properties.Strings.BatchOperator)
                 {
-                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.OPERATOR;
+                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOBOPERATOR;
                 }
                 else if (sortName == Properties.Strings.BatchRemarks)
                 {
-                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.Remarks;
+                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOBREMARKS;
                 }
                 //ジョブの順次情報を書き込み
                 if (sortDirect == Convert.ToString(ListSortDirection.Descending))
@@ -1581,10 +1581,10 @@ namespace TELDANEX.AlnoRix.Capture.View
                 if (Util.Utilities.Instance.IsAdministrator() && bmnValue != null)
                 {
                     //図示しない状態では、オペレータ試用不可。
-                    if (bmnValue.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_COMPLETE).ToString()
-                            || bmnValue.JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.SCANNING).ToString()
-                            || bmnValue.JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.WAITING).ToString()
-                            || bmnValue.NeedToUploadAgain || bmnValue.RedoType != SuspendJobBean.JOB_REDOTYPE.NOT_EXIST)
+                    if (bmnValue.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.RELEASING).ToString()
+                            || bmnValue.JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.NONE).ToString()
+                            || bmnValue.JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.RELEASED).ToString()
+                            || bmnValue.NeedToUploadAgain || bmnValue.RedoType != SuspendJobBean.JOB_REDOTYPE.NONE)
                     {
                         SetMainWindowButtonStatus(true);
                         return;
@@ -1648,10 +1648,10 @@ namespace TELDANEX.AlnoRix.Capture.View
                 // to another Windows user are excluded, unless the batch awaits re-upload or can
                 // be resumed.
                 if (BatchDataGrid.CurrentCell.Column == null || BatchDataGrid.CurrentCell.Column.DisplayIndex != 0 || e.ChangedButton == MouseButton.Right
-                    ||  (BatchDataGrid.CurrentCell.Column.DisplayIndex == 0 && bBatchNameEditing) || (bItemValue == null || bItemValue.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_COMPLETE).ToString() || bItemValue.JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.SCANNING).ToString() || bItemValue.JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.WAITING).ToString()
+                    ||  (BatchDataGrid.CurrentCell.Column.DisplayIndex == 0 && bBatchNameEditing) || (bItemValue == null || bItemValue.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.RELEASING).ToString() || bItemValue.JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.NONE).ToString() || bItemValue.JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.RELEASED).ToString()
                         || (bItemValue.JobOperator != string.Empty && bItemValue.JobOperator != System.Environment.UserName.ToString())))
                 {
-                    if (!bItemValue.NeedToUploadAgain&& bItemValue.RedoType == SuspendJobBean.JOB_REDOTYPE.NOT_EXIST)
+                    if (!bItemValue.NeedToUploadAgain&& bItemValue.RedoType == SuspendJobBean.JOB_REDOTYPE.NONE)
                     {
                         //　閲覧許可でない行をダブルクリックする場合は非動作とする。
                         return;
@@ -1670,7 +1670,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                         BatchManagerLoad();
                     }
                 }
-                else if (bItemValue.RedoType != SuspendJobBean.JOB_REDOTYPE.NOT_EXIST)
+                else if (bItemValue.RedoType != SuspendJobBean.JOB_REDOTYPE.NONE)
                 {
                     //レジューム対象である場合
                     MessageBoxResult re = Utilities.Instance.PSCMessageBox(Properties.Strings.MsgResumeAbortedBatch, MESSAGE_TYPE.INFOMATION);
@@ -1891,10 +1891,10 @@ namespace TELDANEX.AlnoRix.Capture.View
                     if (BatchDataGrid.CurrentCell.Column.Header.ToString() == Properties.Strings.LabelBatchName && batchChange != null)
                     {
                         //図示しない状態では試用不可。
-                        if (batchChange.JobStatus != Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_COMPLETE).ToString()
-                             && batchChange.JobState != Convert.ToInt32(SuspendJobBean.JOB_STATE.SCANNING).ToString()
-                               && batchChange.JobState != Convert.ToInt32(SuspendJobBean.JOB_STATE.WAITING).ToString()
-                                   && !batchChange.NeedToUploadAgain && batchChange.RedoType == SuspendJobBean.JOB_REDOTYPE.NOT_EXIST)
+                        if (batchChange.JobStatus != Convert.ToInt32(SuspendJobBean.JOB_STATUS.RELEASING).ToString()
+                             && batchChange.JobState != Convert.ToInt32(SuspendJobBean.JOB_STATE.NONE).ToString()
+                               && batchChange.JobState != Convert.ToInt32(SuspendJobBean.JOB_STATE.RELEASED).ToString()
+                                   && !batchChange.NeedToUploadAgain && batchChange.RedoType == SuspendJobBean.JOB_REDOTYPE.NONE)
                         {
                             //編集開始なのでリストを表示できないが動作させるために永続的データを使う
                             string strJobID = batchChange.JobID;
@@ -1948,10 +1948,10 @@ namespace TELDANEX.AlnoRix.Capture.View
                             {
                                 //バッチ名の場合、バッチ名編集になる
                                 if (BatchDataGrid.CurrentCell.Column.Header.ToString() == Properties.Strings.LabelBatchName
-                                    && batchChange.JobStatus != Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_COMPLETE).ToString()
-                                    && batchChange.JobState != Convert.ToInt32(SuspendJobBean.JOB_STATE.SCANNING).ToString()
-                                    && batchChange.JobState != Convert.ToInt32(SuspendJobBean.JOB_STATE.WAITING).ToString()
-                                    && Utilities.Instance.IsAdministrator() && !batchChange.NeedToUploadAgain && batchChange.RedoType == SuspendJobBean.JOB_REDOTYPE.NOT_EXIST)
+                                    && batchChange.JobStatus != Convert.ToInt32(SuspendJobBean.JOB_STATUS.RELEASING).ToString()
+                                    && batchChange.JobState != Convert.ToInt32(SuspendJobBean.JOB_STATE.NONE).ToString()
+                                    && batchChange.JobState != Convert.ToInt32(SuspendJobBean.JOB_STATE.RELEASED).ToString()
+                                    && Utilities.Instance.IsAdministrator() && !batchChange.NeedToUploadAgain && batchChange.RedoType == SuspendJobBean.JOB_REDOTYPE.NONE)
                                 {
                                     m_BatchOldName = batchChange.JobBatchName;
                                     bEditBegin = true;
@@ -1963,9 +1963,9 @@ namespace TELDANEX.AlnoRix.Capture.View
                                 //    Remarks Edit
                                 if (BatchDataGrid.CurrentCell.Column.Header.ToString() == Properties.Strings.BatchRemarks)
                                 {
-                                    if (BatchDataGrid.CurrentCell.Column == null || batchChange == null || batchChange.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_COMPLETE).ToString())
+                                    if (BatchDataGrid.CurrentCell.Column == null || batchChange == null || batchChange.JobStatus == Convert.ToInt32(SuspendJobBean.JOB_STATUS.RELEASING).ToString())
                                     {
-                                        if (!batchChange.NeedToUploadAgain && batchChange.RedoType == SuspendJobBean.JOB_REDOTYPE.NOT_EXIST)
+                                        if (!batchChange.NeedToUploadAgain && batchChange.RedoType == SuspendJobBean.JOB_REDOTYPE.NONE)
                                         {
                                             //　閲覧許可でない行をダブルクリックする場合は非動作とする。
                                             SetMainWindowButtonStatus(true);
@@ -2108,8 +2108,8 @@ namespace TELDANEX.AlnoRix.Capture.View
                                             if (commonNode == "Operator")
                                             {
                                                 string jobStatus = (string.IsNullOrEmpty(newValue)
-                                                    ? Convert.ToInt32(SuspendJobBean.JOB_STATUS.PENDING).ToString()
-                                                    : Convert.ToInt32(SuspendJobBean.JOB_STATUS.IN_PROGRESS).ToString());
+                                                    ? Convert.ToInt32(SuspendJobBean.JOB_STATUS.WAITING).ToString()
+                                                    : Convert.ToInt32(SuspendJobBean.JOB_STATUS.ASSIGNED).ToString());
                                                 StorageProfileFunc.Instance.EditServerJobInfo(strID, "JobStatus", jobStatus);
                                                 XmlTool.Instance.UpdateXMLCommonVal("JobStatus", jobStatus, strPath);
                                             }
@@ -2131,8 +2131,8 @@ namespace TELDANEX.AlnoRix.Capture.View
                                     if (commonNode == "Operator")
                                     {
                                         var jobStatus = (newValue == ""
-                                            ? Convert.ToInt32(SuspendJobBean.JOB_STATUS.PENDING).ToString()
-                                            : Convert.ToInt32(SuspendJobBean.JOB_STATUS.IN_PROGRESS).ToString());
+                                            ? Convert.ToInt32(SuspendJobBean.JOB_STATUS.WAITING).ToString()
+                                            : Convert.ToInt32(SuspendJobBean.JOB_STATUS.ASSIGNED).ToString());
                                         XmlTool.Instance.UpdateXMLCommonVal("JobStatus", jobStatus, strPath);
                                     }
                                 }

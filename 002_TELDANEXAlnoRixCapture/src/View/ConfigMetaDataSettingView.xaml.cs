@@ -206,7 +206,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             m_bIsJobSave = VM.m_bIsJobSaved;
             // Once a saved job is being reset and edited, the field list, Add and Delete are
             // locked, while rules and properties stay editable.
-            if (m_bIsJobSave && VM.m_ConfigMode == CommonFunc.CONFIG_MODE.RESET_AND_EDIT)
+            if (m_bIsJobSave && VM.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT)
             {
                 VM.FieldListEdit = false;
                 VM.FieldToAddEnable = false;
@@ -420,9 +420,9 @@ namespace TELDANEX.AlnoRix.Capture.View
             // Only these types read from a page area, so only they show Define area.
             if (VM.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.OCR ||
                 VM.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE ||
-                VM.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUALENTRY ||
+                VM.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY ||
                 VM.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING ||
-                VM.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.HANDWRITING_STAMP)
+                VM.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
             {
                 DefineAreaButton.Visibility = Visibility.Visible;
             }
@@ -431,7 +431,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                 DefineAreaButton.Visibility = Visibility.Collapsed;
             }
 
-            if (VM.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.CHOICELIST)
+            if (VM.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.CHOICE_LIST)
             {
                 ChoiceSetupButton.Visibility = Visibility.Visible;
             }
@@ -447,7 +447,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                 // or not using split shows neither.
                 if (field != null && ConfigCheckFunc.IsFieldUseSplit(field))
                 {
-                    if (field.SplitSetting.Type == SPLITTYPE.NUMBER || field.SplitSetting.Type == SPLITTYPE.LENGTH)
+                    if (field.SplitSetting.Type == SPLITTYPE.CHAR || field.SplitSetting.Type == SPLITTYPE.WORD)
                     {
                         this.SplitNumStackPanel.Visibility = Visibility.Visible;
                         this.SplitLengthRangeStackPanel.Visibility = Visibility.Collapsed;
@@ -519,7 +519,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                 for (int k = 0; k < VM.m_UsingdocumentProfileInfo.FieldSettingsList.Count; k++)
                 {
                     if (VM.m_UsingdocumentProfileInfo.FieldSettingsList[k].m_bIsUsingDatabaseLookupFromOtherFieldID == VM.m_Field.m_strFieldID &&
-                        VM.m_UsingdocumentProfileInfo.FieldSettingsList[k].m_FieldType == DocumentTypeBean.FIELD_TYPE.DATABASELOOKUP)
+                        VM.m_UsingdocumentProfileInfo.FieldSettingsList[k].m_FieldType == DocumentTypeBean.FIELD_TYPE.DATABASE_LOOKUP)
                     {
                         VM.FieldToDeleteEnable = false;
                         IsUsedOtherField = true;
@@ -535,7 +535,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             {
                 // The lookup Edit button works only for manual, OCR or barcode fields that have
                 // lookup checked and are not used as a source.
-                if (this.DatabaseLookupCheckBox.IsChecked == true && (VM.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUALENTRY
+                if (this.DatabaseLookupCheckBox.IsChecked == true && (VM.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY
                      || VM.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.OCR || VM.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE))
                 {
                     DatabaseSetup.IsEnabled = true;
@@ -725,7 +725,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                     {
                         menuItemChildDone.IsEnabled = false;
                     }
-                    MItemCombinationMetaData.Items.Add(new Separator());
+                    MItemCombinationMetaData.Items.Add(new System.Windows.Controls.Separator());
                     MItemCombinationMetaData.Items.Add(menuItemChildDone);
 
                     for (int i = 0; i < MItemCombinationMetaData.Items.Count; i++)
@@ -1768,7 +1768,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             // With no source left, the field falls back to manual entry.
             if (string.IsNullOrEmpty(VM.m_Field.m_strRefSplitFieldID))
             {
-                VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.MANUALENTRY;
+                VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY;
             }
             VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             VM.SetFieldSettingList();
@@ -1836,7 +1836,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             // Clearing the JSON parsing reference makes the field fall back to manual entry.
             if (string.IsNullOrEmpty(VM.m_Field.m_strRefJSONPARSINGFieldID))
             {
-                VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.MANUALENTRY;
+                VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY;
             }
             VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             VM.SetFieldSettingList();
@@ -1892,7 +1892,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             {
                 return;
             }
-            VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.MANUALENTRY;
+            VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY;
             VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             VM.SetFieldSettingList();
             CheckDefineAreaVisible();
@@ -1962,7 +1962,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             SetDefaultVal4SystemField(VM.m_Field.m_FieldType);
             VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.SYSTEM;
             VM.m_Field.m_strSystemEnvironmentValue = "User variables - " + menuItemHeader;
-            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.ENVIRONMENT;
+            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.ENVIRONMENT_VALUE;
             this.VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             this.CheckDefineAreaVisible();
             VM.SetFieldSettingList();
@@ -1984,7 +1984,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             SetDefaultVal4SystemField(VM.m_Field.m_FieldType);
             VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.SYSTEM;
             VM.m_Field.m_strSystemEnvironmentValue = "System variables - " + menuItemHeader;
-            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.ENVIRONMENT;
+            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.ENVIRONMENT_VALUE;
             this.VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
 
             this.CheckDefineAreaVisible();
@@ -2004,7 +2004,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             }
             SetDefaultVal4SystemField(VM.m_Field.m_FieldType);
             VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.SYSTEM;
-            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.DOCUMENTTYPENAME;
+            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.PROFILE_NAME;
             this.VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             VM.SetFieldSettingList();
         }
@@ -2023,7 +2023,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             }
             SetDefaultVal4SystemField(VM.m_Field.m_FieldType);
             VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.SYSTEM;
-            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.BACHNAME;
+            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.BATCH_NAME;
             this.VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             VM.SetFieldSettingList();
         }
@@ -2040,7 +2040,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             }
             SetDefaultVal4SystemField(VM.m_Field.m_FieldType);
             VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.SYSTEM;
-            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.USERNAME;
+            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.USER_NAME;
             this.VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             VM.SetFieldSettingList();
         }
@@ -2057,7 +2057,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             }
             SetDefaultVal4SystemField(VM.m_Field.m_FieldType);
             VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.SYSTEM;
-            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.STATIONNAME;
+            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.STATION_NAME;
             this.VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             VM.SetFieldSettingList();
         }
@@ -2074,7 +2074,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             }
             SetDefaultVal4SystemField(VM.m_Field.m_FieldType);
             VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.SYSTEM;
-            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.DOCUMENTNUMBER;
+            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.DOCUMENT_NUMBER;
             this.VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             VM.SetFieldSettingList();
 
@@ -2092,7 +2092,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             }
             SetDefaultVal4SystemField(VM.m_Field.m_FieldType);
             VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.SYSTEM;
-            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.PAGENUMBER;
+            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.PAGE_NUMBER;
             this.VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             VM.SetFieldSettingList();
         }
@@ -2128,7 +2128,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             SetDefaultVal4SystemField(VM.m_Field.m_FieldType);
             VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.SYSTEM;
             VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.DATE;
-            VM.m_Field.m_SystemDateFormat = DocumentTypeBean.FIELD_DATE_FORMAT.yyyyMMdd;
+            VM.m_Field.m_SystemDateFormat = DocumentTypeBean.FIELD_DATE_FORMAT.YYYYMMDD;
             this.VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             VM.SetFieldSettingList();
         }
@@ -2146,7 +2146,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             SetDefaultVal4SystemField(VM.m_Field.m_FieldType);
             VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.SYSTEM;
             VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.DATE;
-            VM.m_Field.m_SystemDateFormat = DocumentTypeBean.FIELD_DATE_FORMAT.mmddyyyy;
+            VM.m_Field.m_SystemDateFormat = DocumentTypeBean.FIELD_DATE_FORMAT.MMDDYYYY;
             this.VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             VM.SetFieldSettingList();
         }
@@ -2164,7 +2164,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             SetDefaultVal4SystemField(VM.m_Field.m_FieldType);
             VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.SYSTEM;
             VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.DATE;
-            VM.m_Field.m_SystemDateFormat = DocumentTypeBean.FIELD_DATE_FORMAT.ddmmyyyy;
+            VM.m_Field.m_SystemDateFormat = DocumentTypeBean.FIELD_DATE_FORMAT.DDMMYYYY;
             this.VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             VM.SetFieldSettingList();
         }
@@ -2290,7 +2290,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             }
             SetDefaultVal4SystemField(VM.m_Field.m_FieldType);
             VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.SYSTEM;
-            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.OUTPUTSIDE;
+            VM.m_Field.m_SystemValueType = DocumentTypeBean.SYSTEM_VALUE_TYPE.OUTPUT_SIDE;
             this.VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             VM.SetFieldSettingList();
         }
@@ -2317,7 +2317,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             {
                 return;
             }
-            VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.CHOICELIST;
+            VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.CHOICE_LIST;
             VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             VM.SetFieldSettingList();
             CheckDefineAreaVisible();
@@ -2334,7 +2334,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             {
                 return;
             }
-            VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.DATABASELOOKUP;
+            VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.DATABASE_LOOKUP;
             VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             VM.SetFieldSettingList();
             CheckDefineAreaVisible();
@@ -2368,7 +2368,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             {
                 return;
             }
-            VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.DATABASELOOKUP;
+            VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.DATABASE_LOOKUP;
             MenuItem menu = e.OriginalSource as MenuItem;
             String MenuItemHeader = menu.Header.ToString();
             String MenuItemName = menu.Name.ToString();
@@ -2437,7 +2437,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             // A combination with no sources left falls back to manual entry.
             if (VM.m_Field.m_strCombinationMetaDataIDList.Count == 0)
             {
-                VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.MANUALENTRY;
+                VM.m_Field.m_FieldType = DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY;
                 VM.FieldType = CommonFunc.GetFieldTypeName(VM.m_Field, VM.m_UsingdocumentProfileInfo.FieldSettingsList, GlobalVariablesModel.ProcStrings);
             }
             VM.SetFieldSettingList();
@@ -2568,11 +2568,11 @@ namespace TELDANEX.AlnoRix.Capture.View
             ComboBox comboxTemp = sender as ComboBox;
             if (comboxTemp.SelectedIndex == 0)//区切数字
             {
-                VM.SetFieldSplitType(SPLITTYPE.NUMBER, false);
+                VM.SetFieldSplitType(SPLITTYPE.CHAR, false);
             }
             else if (comboxTemp.SelectedIndex == 1) // 区切桁数
             {
-                VM.SetFieldSplitType(SPLITTYPE.LENGTH, true);
+                VM.SetFieldSplitType(SPLITTYPE.WORD, true);
             }
         }
 
@@ -2586,11 +2586,11 @@ namespace TELDANEX.AlnoRix.Capture.View
             ComboBox comboxTemp = sender as ComboBox;
             if (comboxTemp.SelectedIndex == 0)//区切数字
             {
-                VM.SetFieldSplitType(SPLITTYPE.LENGTH, false);
+                VM.SetFieldSplitType(SPLITTYPE.WORD, false);
             }
             else if (comboxTemp.SelectedIndex == 1) // 区切桁数
             {
-                VM.SetFieldSplitType(SPLITTYPE.LENGTH_RANGE, false);
+                VM.SetFieldSplitType(SPLITTYPE.CUSTOMIZE, false);
             }
         }
 

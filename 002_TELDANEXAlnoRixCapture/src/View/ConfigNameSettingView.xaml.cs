@@ -148,7 +148,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             this.SetDescriptionTextBlock();
 
             //if current Configmode is Edit mode.
-            if (VM.m_bIsJobSaved && VM.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT_MODE)
+            if (VM.m_bIsJobSaved && VM.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT)
             {
                 ////Disable DocumentName and Profile Priority controls.
                 txtProfileName.IsEnabled = false;
@@ -620,7 +620,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                     {
                         // Simple App doc the hotkey display PLUS
                         if (Utilities.IsScanTerminal()
-                            && GlobalVariablesModel.settings.DocumentProfileList[i].m_ProfileType == DocumentTypeBean.PROFILE_TYPE.SCANTERMINAL_PROFILE)
+                            && GlobalVariablesModel.settings.DocumentProfileList[i].m_ProfileType == DocumentTypeBean.PROFILE_TYPE.PUBLIC)
                         {
                             continue;
                         }

@@ -6,12 +6,10 @@ using System.Windows.Input;
 using TELDANEX.AlnoRix.Capture.ViewModel;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using Microsoft.Win32;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Control;
 using System.Collections.Generic;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.Properties;
 using System.Windows.Controls.Primitives;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Service;
 
 namespace TELDANEX.AlnoRix.Capture.View
 {
@@ -502,9 +500,9 @@ namespace TELDANEX.AlnoRix.Capture.View
             {
                 // Barcode buttons list only barcode fields, and OCR buttons list only OCR fields.
                 // The same filter applies to both the document and the batch buttons.
-                if ((field.m_FieldType == DocumentTypeBean.FIELD_TYPE.FIELD_BARCODE
+                if ((field.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE
                            && (button.Name.Equals(this.ButtonDocBarcodeUseField.Name) || button.Name.Equals(this.ButtonBatchBarcodeUseField.Name))
-                        || (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.FIELD_OCR)
+                        || (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.OCR)
                            && (button.Name.Equals(this.ButtonDocOcrUseField.Name) || button.Name.Equals(this.ButtonBatchOcrUseField.Name))))
                 {
                     FieldNameList.Add(field.m_strFieldName);

@@ -101,7 +101,7 @@ namespace TELDANEX.AlnoRix.Capture.View {
 
             // A saved job in the normal wizard keeps its scanner and profile fixed. Only the scan
             // parameters are shown, and the driver controls are locked.
-            if (VM.m_bIsJobSaved && (VM.m_ConfigMode == CommonFunc.CONFIG_MODE.NormalWizard))
+            if (VM.m_bIsJobSaved && (VM.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT))
             {
                 this.ScanParametersBorder.Visibility = Visibility.Visible;
                 this.DriverModeBorder.IsEnabled = false;
@@ -211,11 +211,11 @@ namespace TELDANEX.AlnoRix.Capture.View {
             else
             {
                 VM.IsEnabledEditProfile = true;
-                this.ScanParametersBorder.Visibility = (VM.m_bIsJobSaved && VM.m_ConfigMode == CommonFunc.CONFIG_MODE.NormalWizard) ? Visibility.Visible : Visibility.Hidden;
+                this.ScanParametersBorder.Visibility = (VM.m_bIsJobSaved && VM.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT) ? Visibility.Visible : Visibility.Hidden;
                 if (Util.Utilities.Instance.GetDriverType() == Proc.Interface.Bean.DocumentTypeBean.DRIVER_TYPE.TWAIN)
                 {
                     VM.IsEnabledRenameProfile = true;
-                    var profileName = CommonFunc.ConvertDriverProfileName(this.ComboDriverProfileList.SelectedItem.ToString());
+                    var profileName = CommonFunc.ConvertDriverProfileName(this.ComboDriverProfileList.SelectedItem.ToString(), true);
                     // Profiles with index "000" can be renamed but never saved.
                     VM.IsEnabledSaveProfile = !(CommonFunc.GetDriverProfileIndexFromName(profileName).Equals("000"));
                 }
@@ -246,7 +246,7 @@ namespace TELDANEX.AlnoRix.Capture.View {
                 {
                     // For eDoc drivers, the entry with index "000" is shown under the "current
                     // setting" caption.
-                    if ((Util.Utilities.Instance.GetDriverType() == Proc.Interface.Bean.DocumentTypeBean.DRIVER_TYPE.eDoc) && (strDriverProfileList[0].StartsWith("000")) )
+                    if ((Util.Utilities.Instance.GetDriverType() == Proc.Interface.Bean.DocumentTypeBean.DRIVER_TYPE.ISIS) && (strDriverProfileList[0].StartsWith("000")) )
                     {
                         strDriverProfileList[0] = Properties.Strings.CurrentSetting;
                     }
@@ -258,12 +258,12 @@ namespace TELDANEX.AlnoRix.Capture.View {
                     // matches, that entry wins; otherwise the first entry is used.
                     for (int i = 0; i < strDriverProfileList.Length; i++)
                     {
-                        if (strDriverProfileList[i].Equals(CommonFunc.ConvertDriverProfileName(VM.m_UsingdocumentProfileInfo.m_strProfileSelected)))
+                        if (strDriverProfileList[i].Equals(CommonFunc.ConvertDriverProfileName(VM.m_UsingdocumentProfileInfo.m_strProfileSelected, false)))
                         {
                             isFind = true;
                             break;
                         }
-                        if (CommonFunc.ConvertDriverProfileNameIndex(strDriverProfileList[i]).StartsWith(strProfileSelectIndex))
+                        if (CommonFunc.ConvertDriverProfileNameIndex(strDriverProfileList[i], true).StartsWith(strProfileSelectIndex))
                         {
                             nIndexSelectADF = i;
                             break;
@@ -273,13 +273,13 @@ namespace TELDANEX.AlnoRix.Capture.View {
                     {
                         if (nIndexSelectADF != -1)
                         {
-                            VM.m_UsingdocumentProfileInfo.m_strProfileSelected = CommonFunc.ConvertDriverProfileName(strDriverProfileList[nIndexSelectADF]);
+                            VM.m_UsingdocumentProfileInfo.m_strProfileSelected = CommonFunc.ConvertDriverProfileName(strDriverProfileList[nIndexSelectADF], true);
                         }
                         else
                         {
                             VM.m_UsingdocumentProfileInfo.m_strProfileSelected = strDriverProfileList[0];
                         }
-                        VM.SetSelectedDriverProfile(VM.m_UsingdocumentProfileInfo.m_strProfileSelected, true);
+                        VM.SetSelectedDriverProfile(VM.m_UsingdocumentProfileInfo.m_strProfileSelected, true, true);
                         SetDefaultDriverProfile(true, false);
                     }
                 }
@@ -322,17 +322,17 @@ namespace TELDANEX.AlnoRix.Capture.View {
                         // key gets it too.
                         if (VM.m_bIsEditDriverProfile)
                         {
-                            strSearch = CommonFunc.ConvertDriverProfileName(strSearch.Insert(0, "*"));
+                            strSearch = CommonFunc.ConvertDriverProfileName(strSearch.Insert(0, "*"), true);
                         }
                         for (int searchCount = 0; searchCount < VM.DriverProfileList.Count; searchCount++)
                         {
-                            string strTemp = CommonFunc.ConvertDriverProfileName(VM.DriverProfileList[searchCount]);
+                            string strTemp = CommonFunc.ConvertDriverProfileName(VM.DriverProfileList[searchCount], true);
                             if (strSearch.CompareTo(strTemp) == 0)
                             {
                                 index = searchCount;
                                 break;
                             }
-                            else if (CommonFunc.ConvertDriverProfileNameIndex(VM.DriverProfileList[searchCount]).StartsWith(strProfileSelectIndex))
+                            else if (CommonFunc.ConvertDriverProfileNameIndex(VM.DriverProfileList[searchCount], true).StartsWith(strProfileSelectIndex))
                             {
                                 indexADF = searchCount;
                                 break;
@@ -345,8 +345,8 @@ namespace TELDANEX.AlnoRix.Capture.View {
                     }
                     else if (indexADF >= 0)
                     {
-                        VM.m_UsingdocumentProfileInfo.m_strProfileSelected = CommonFunc.ConvertDriverProfileName(VM.DriverProfileList[indexADF]);
-                        VM.SetSelectedDriverProfile(VM.m_UsingdocumentProfileInfo.m_strProfileSelected, true);
+                        VM.m_UsingdocumentProfileInfo.m_strProfileSelected = CommonFunc.ConvertDriverProfileName(VM.DriverProfileList[indexADF], true);
+                        VM.SetSelectedDriverProfile(VM.m_UsingdocumentProfileInfo.m_strProfileSelected, true, true);
                         SetDefaultDriverProfile(true, false);
                         VM.DriverProfileList = orgL;
                         ComboDriverProfileList.SelectedIndex = indexADF;
@@ -419,17 +419,17 @@ namespace TELDANEX.AlnoRix.Capture.View {
                         // profile list is rebuilt from the scanner.
                         VM.iDocumentTypeBean.CheckOpenScanner(false);
 
-                        var strTemp = CommonFunc.ConvertDriverProfileName(this.ComboDriverProfileList.SelectedItem.ToString());
+                        var strTemp = CommonFunc.ConvertDriverProfileName(this.ComboDriverProfileList.SelectedItem.ToString(), true);
                         // Reselecting the current profile does nothing.
                         if (!string.IsNullOrEmpty(strTemp) && !strTemp.Equals(VM.m_UsingdocumentProfileInfo.m_strProfileSelected))
                         {
                             VM.m_UsingdocumentProfileInfo.m_strProfileSelected = strTemp;
-                            VM.SetSelectedDriverProfile(strTemp, false);
+                            VM.SetSelectedDriverProfile(strTemp, false, true);
                             SetDefaultDriverProfile(true, false);
                             if (strTemp != string.Empty)
                             {
                                 VM.IsEnabledEditProfile = true;
-                                this.ScanParametersBorder.Visibility = (VM.m_bIsJobSaved && VM.m_ConfigMode == CommonFunc.CONFIG_MODE.NormalWizard) ? Visibility.Visible : Visibility.Hidden;
+                                this.ScanParametersBorder.Visibility = (VM.m_bIsJobSaved && VM.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT) ? Visibility.Visible : Visibility.Hidden;
                                 if (Util.Utilities.Instance.GetDriverType() == Proc.Interface.Bean.DocumentTypeBean.DRIVER_TYPE.TWAIN)
                                 {
                                     VM.IsEnabledRenameProfile = true;
@@ -451,7 +451,7 @@ namespace TELDANEX.AlnoRix.Capture.View {
                     }
                     catch (Exception ex)
                     {
-                        string strMessage = Util.Utilities.Instance.GetScannerNotFoundMsg(scannerName, Proc.Interface.Bean.PSCLicense.LicenseTypes.LicenseTypeDesktop, false);
+                        string strMessage = Util.Utilities.Instance.GetScannerNotFoundMsg(scannerName, Proc.Interface.Bean.PSCLicense.LicenseTypes.STATION, false);
                         Util.Utilities.Instance.PSCMessageBox(strMessage, Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo, null);
                         SetDefaultDriverProfile(true);
                         LoggerPSC.Default.Error(String.Format("Failed to OnDriverProfileSelected.ErrorCode:{0}", ex.Message));
@@ -491,7 +491,7 @@ namespace TELDANEX.AlnoRix.Capture.View {
                     }
                     catch (Exception ex)
                     {
-                        msg = Util.Utilities.Instance.GetScannerNotFoundMsg(strNewScannerName, Proc.Interface.Bean.PSCLicense.LicenseTypes.LicenseTypeDesktop, false);
+                        msg = Util.Utilities.Instance.GetScannerNotFoundMsg(strNewScannerName, Proc.Interface.Bean.PSCLicense.LicenseTypes.STATION, false);
                         Util.Utilities.Instance.PSCMessageBox(msg, Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo, null);
                         LoggerPSC.Default.Error(String.Format("Failed to OnScannerSelected.ErrorCode:{0}", ex.Message));
                         return;
@@ -522,7 +522,7 @@ namespace TELDANEX.AlnoRix.Capture.View {
                             {
                                 VM.m_UsingdocumentProfileInfo.m_strProfileSelected = newPrfileName;
                             }
-                            VM.SetSelectedDriverProfile(VM.m_UsingdocumentProfileInfo.m_strProfileSelected, false);
+                            VM.SetSelectedDriverProfile(VM.m_UsingdocumentProfileInfo.m_strProfileSelected, false, true);
                             SetDefaultDriverProfile(true);
                         }
                         catch (Exception ex)
@@ -537,7 +537,7 @@ namespace TELDANEX.AlnoRix.Capture.View {
                             {
                                 LoggerPSC.Default.Error(String.Format("Failed to OnScannerSelected.ErrorCode:{0}", ex1.Message));
                             }
-                            msg = Util.Utilities.Instance.GetScannerNotFoundMsg(strNewScannerName, Proc.Interface.Bean.PSCLicense.LicenseTypes.LicenseTypeDesktop, false);
+                            msg = Util.Utilities.Instance.GetScannerNotFoundMsg(strNewScannerName, Proc.Interface.Bean.PSCLicense.LicenseTypes.STATION, false);
                             Util.Utilities.Instance.PSCMessageBox(msg, Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo, null);
                             this.SetDefaultScanner();
                             LoggerPSC.Default.Error(String.Format("Failed to OnScannerSelected.ErrorCode:{0}", ex.Message));
@@ -589,7 +589,7 @@ namespace TELDANEX.AlnoRix.Capture.View {
             bool result = false;
             if (!string.IsNullOrEmpty(profileName))
             {
-                var strIndex = CommonFunc.ConvertDriverProfileNameIndex(profileName);
+                var strIndex = CommonFunc.ConvertDriverProfileNameIndex(profileName, true);
                 int idx = strIndex.IndexOf(":");
                 if (idx > -1)
                 {

@@ -1,4 +1,3 @@
-using TELDANEX.AlnoRix.Capture.Data;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;

@@ -35,7 +35,7 @@ namespace TELDANEX.AlnoRix.Capture.View
         {
             get
             {
-                CommonFunc.PROC_KEY key = CommonFunc.PROC_KEY.Scan;
+                CommonFunc.PROC_KEY key = CommonFunc.PROC_KEY.SCAN;
 
                 // Fetches the scan process and its document-type channel again on each get;
                 // nothing is cached.
@@ -137,7 +137,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                 for (int i = 0; i < GlobalVariablesModel.settings.DocumentProfileList.Count; i++)
                 {
                     // On the scan terminal, auto profiles get no hotkey.
-                    if (Utilities.IsScanTerminal() && GlobalVariablesModel.settings.DocumentProfileList[i].m_ProfileType == DocumentTypeBean.PROFILE_TYPE.AutoProfile)
+                    if (Utilities.IsScanTerminal() && GlobalVariablesModel.settings.DocumentProfileList[i].m_ProfileType == DocumentTypeBean.PROFILE_TYPE.PUBLIC)
                     {
                         continue;
                     }

@@ -13,10 +13,9 @@ using TELDANEX.AlnoRix.Capture.ProfileService;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.View.UIParts;
 using TELDANEX.AlnoRix.Capture.Model;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using System.Windows.Threading;
-using TELDANEX.AlnoRix.Capture.ProfileService.RequestMessage;
-using TELDANEX.AlnoRix.Capture.Create;
+using static TELDANEX.AlnoRix.Capture.ProfileService.RequestMessage;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 
 namespace TELDANEX.AlnoRix.Capture.View
@@ -338,7 +337,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                         string strProfilelimitMessage;
 
                         bool overLimit = false;
-                        if (configNameSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.add || configNameSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.copy)
+                        if (configNameSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.ADD || configNameSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.CLONE)
                         {
                             if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
                             {
@@ -380,7 +379,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                         // In add or copy mode the profile has no file on the server yet, so an
                         // empty name is sent. Only edit mode checks liveness against the existing
                         // file name.
-                        string filename = configNameSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.edit ? configNameSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName : string.Empty;
+                        string filename = configNameSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT ? configNameSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName : string.Empty;
                         // If the liveness check fails, an error message is shown and the editor
                         // leaves to the profile list. The local save has already been written at
                         // this point.
@@ -392,8 +391,8 @@ namespace TELDANEX.AlnoRix.Capture.View
                         }
 
                         ////    編集モードに変更する
-                        configNameSettingViewModel.m_ConfigMode = CommonFunc.CONFIG_MODE.edit;
-                        GlobalVariablesModel.configTestConfigMode = CommonFunc.CONFIG_MODE.edit;
+                        configNameSettingViewModel.m_ConfigMode = CommonFunc.CONFIG_MODE.EDIT;
+                        GlobalVariablesModel.configTestConfigMode = CommonFunc.CONFIG_MODE.EDIT;
                         var proc = CommunicationTool.Instance.GetProc().GetDocumentTypeBeanChannel();
                         // The read-only copy is reloaded from the saved profile. It becomes the
                         // new baseline that later change checks, such as
@@ -491,7 +490,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                         string strProfilelimitMessage;
 
                         bool overLimit = false;
-                        if (configSourceSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.add || configSourceSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.copy)
+                        if (configSourceSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.ADD || configSourceSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.CLONE)
                         {
                             if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
                             {
@@ -525,7 +524,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                             return false;
                         }
 
-                        string filename = configSourceSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.edit ? configSourceSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName : string.Empty;
+                        string filename = configSourceSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT ? configSourceSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName : string.Empty;
                         if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && !StorageProfileFunc.Instance.IsClientAlive(filename))
                         {
                             Utilities.Instance.PSCMessageBox(Properties.Strings.MsgFailedConnectStorageServerError, MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo, null);
@@ -534,8 +533,8 @@ namespace TELDANEX.AlnoRix.Capture.View
                         }
 
                         ////    編集モードに変更する
-                        configSourceSettingViewModel.m_ConfigMode = CommonFunc.CONFIG_MODE.edit;
-                        GlobalVariablesModel.configTestConfigMode = CommonFunc.CONFIG_MODE.edit;
+                        configSourceSettingViewModel.m_ConfigMode = CommonFunc.CONFIG_MODE.EDIT;
+                        GlobalVariablesModel.configTestConfigMode = CommonFunc.CONFIG_MODE.EDIT;
                         var proc = CommunicationTool.Instance.GetProc().GetDocumentTypeBeanChannel();
                         configSourceSettingViewModel.m_ReadOnlydocumentProfile = proc.GetDefaultDocumentTypeBean(configSourceSettingViewModel.m_ConfigMode, GlobalVariablesModel.settings.m_DriverType, configSourceSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName, GlobalVariablesModel.settings);
                         configSourceSettingViewModel.m_ReadOnlydocumentProfile.m_bReleaseSettingInfoChange = configSourceSettingViewModel.m_UsingdocumentProfileInfo.m_bReleaseSettingInfoChange;
@@ -611,7 +610,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                         string strProfilelimitMessage;
 
                         bool overLimit = false;
-                        if (configDestinationSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.add || configDestinationSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.copy)
+                        if (configDestinationSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.ADD || configDestinationSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.CLONE)
                         {
                             if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
                             {
@@ -643,7 +642,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                             return false;
                         }
 
-                        string filename = configDestinationSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.edit ? configDestinationSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName : string.Empty;
+                        string filename = configDestinationSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT ? configDestinationSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName : string.Empty;
                         if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && !StorageProfileFunc.Instance.IsClientAlive(filename))
                         {
                             Utilities.Instance.PSCMessageBox(Properties.Strings.MsgFailedConnectStorageServerError, MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo, null);
@@ -652,8 +651,8 @@ namespace TELDANEX.AlnoRix.Capture.View
                         }
 
                         ////    編集モードに変更する
-                        configDestinationSettingViewModel.m_ConfigMode = CommonFunc.CONFIG_MODE.edit;
-                        GlobalVariablesModel.configTestConfigMode = CommonFunc.CONFIG_MODE.edit;
+                        configDestinationSettingViewModel.m_ConfigMode = CommonFunc.CONFIG_MODE.EDIT;
+                        GlobalVariablesModel.configTestConfigMode = CommonFunc.CONFIG_MODE.EDIT;
                         var proc = CommunicationTool.Instance.GetProc().GetDocumentTypeBeanChannel();
                         configDestinationSettingViewModel.m_ReadOnlydocumentProfile = proc.GetDefaultDocumentTypeBean(configDestinationSettingViewModel.m_ConfigMode, GlobalVariablesModel.settings.m_DriverType, configDestinationSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName, GlobalVariablesModel.settings);
                         configDestinationSettingViewModel.m_ReadOnlydocumentProfile.m_bReleaseSettingInfoChange = configDestinationSettingViewModel.m_UsingdocumentProfileInfo.m_bReleaseSettingInfoChange;
@@ -729,7 +728,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                         string strProfilelimitMessage;
 
                         bool overLimit = false;
-                        if (configMetaDataSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.add || configMetaDataSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.copy)
+                        if (configMetaDataSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.ADD || configMetaDataSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.CLONE)
                         {
                             if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
                             {
@@ -762,7 +761,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                             return false;
                         }
 
-                        string filename = configMetaDataSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.edit ? configMetaDataSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName : string.Empty;
+                        string filename = configMetaDataSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT ? configMetaDataSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName : string.Empty;
                         if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && !StorageProfileFunc.Instance.IsClientAlive(filename))
                         {
                             Utilities.Instance.PSCMessageBox(Properties.Strings.MsgFailedConnectStorageServerError, MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo, null);
@@ -771,8 +770,8 @@ namespace TELDANEX.AlnoRix.Capture.View
                         }
 
                         ////    編集モードに変更する
-                        configMetaDataSettingViewModel.m_ConfigMode = CommonFunc.CONFIG_MODE.edit;
-                        GlobalVariablesModel.configTestConfigMode = CommonFunc.CONFIG_MODE.edit;
+                        configMetaDataSettingViewModel.m_ConfigMode = CommonFunc.CONFIG_MODE.EDIT;
+                        GlobalVariablesModel.configTestConfigMode = CommonFunc.CONFIG_MODE.EDIT;
                         var proc = CommunicationTool.Instance.GetProc().GetDocumentTypeBeanChannel();
                         configMetaDataSettingViewModel.m_ReadOnlydocumentProfile = proc.GetDefaultDocumentTypeBean(configMetaDataSettingViewModel.m_ConfigMode, GlobalVariablesModel.settings.m_DriverType, configMetaDataSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName, GlobalVariablesModel.settings);
                         configMetaDataSettingViewModel.m_ReadOnlydocumentProfile.m_bReleaseSettingInfoChange = configMetaDataSettingViewModel.m_UsingdocumentProfileInfo.m_bReleaseSettingInfoChange;
@@ -848,7 +847,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                         string strProfilelimitMessage;
 
                         bool overLimit = false;
-                        if (configSeparationSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.add || configSeparationSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.copy)
+                        if (configSeparationSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.ADD || configSeparationSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.CLONE)
                         {
                             if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
                             {
@@ -879,7 +878,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                             return false;
                         }
 
-                        string filename = configSeparationSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.edit ? configSeparationSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName : string.Empty;
+                        string filename = configSeparationSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT ? configSeparationSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName : string.Empty;
                         if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && !StorageProfileFunc.Instance.IsClientAlive(filename))
                         {
                             Utilities.Instance.PSCMessageBox(Properties.Strings.MsgFailedConnectStorageServerError, MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo, null);
@@ -888,8 +887,8 @@ namespace TELDANEX.AlnoRix.Capture.View
                         }
 
                         ////    編集モードに変更する
-                        configSeparationSettingViewModel.m_ConfigMode = CommonFunc.CONFIG_MODE.edit;
-                        GlobalVariablesModel.configTestConfigMode = CommonFunc.CONFIG_MODE.edit;
+                        configSeparationSettingViewModel.m_ConfigMode = CommonFunc.CONFIG_MODE.EDIT;
+                        GlobalVariablesModel.configTestConfigMode = CommonFunc.CONFIG_MODE.EDIT;
                         var proc = CommunicationTool.Instance.GetProc().GetDocumentTypeBeanChannel();
                         configSeparationSettingViewModel.m_ReadOnlydocumentProfile = proc.GetDefaultDocumentTypeBean(configSeparationSettingViewModel.m_ConfigMode, GlobalVariablesModel.settings.m_DriverType, configSeparationSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName, GlobalVariablesModel.settings);
                         configSeparationSettingViewModel.m_ReadOnlydocumentProfile.m_bReleaseSettingInfoChange = configSeparationSettingViewModel.m_UsingdocumentProfileInfo.m_bReleaseSettingInfoChange;
@@ -965,7 +964,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                         string strProfilelimitMessage;
 
                         bool overLimit = false;
-                        if (configTestSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.add || configTestSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.copy)
+                        if (configTestSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.ADD || configTestSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.CLONE)
                         {
                             if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
                             {
@@ -994,7 +993,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                             }
                             return false;
                         }
-                        string filename = configTestSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.edit ? configTestSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName : string.Empty;
+                        string filename = configTestSettingViewModel.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT ? configTestSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName : string.Empty;
                         if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && !StorageProfileFunc.Instance.IsClientAlive(filename))
                         {
                             Utilities.Instance.PSCMessageBox(Properties.Strings.MsgFailedConnectStorageServerError, MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo, null);
@@ -1003,8 +1002,8 @@ namespace TELDANEX.AlnoRix.Capture.View
                         }
 
                         ////    編集モードに変更する
-                        configTestSettingViewModel.m_ConfigMode = CommonFunc.CONFIG_MODE.edit;
-                        GlobalVariablesModel.configTestConfigMode = CommonFunc.CONFIG_MODE.edit;
+                        configTestSettingViewModel.m_ConfigMode = CommonFunc.CONFIG_MODE.EDIT;
+                        GlobalVariablesModel.configTestConfigMode = CommonFunc.CONFIG_MODE.EDIT;
                         var proc = CommunicationTool.Instance.GetProc().GetDocumentTypeBeanChannel();
                         configTestSettingViewModel.m_ReadOnlydocumentProfile = proc.GetDefaultDocumentTypeBean(configTestSettingViewModel.m_ConfigMode, GlobalVariablesModel.settings.m_DriverType, configTestSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName, GlobalVariablesModel.settings);
                         configTestSettingViewModel.m_ReadOnlydocumentProfile.m_bReleaseSettingInfoChange = configTestSettingViewModel.m_UsingdocumentProfileInfo.m_bReleaseSettingInfoChange;
@@ -1371,7 +1370,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                 {
                     // In add or copy mode the profile was never stored on the server, so any
                     // cached pages and the profile's own cache folder are discarded.
-                    if (ConfigMode != CommonFunc.CONFIG_MODE.edit)
+                    if (ConfigMode != CommonFunc.CONFIG_MODE.EDIT)
                     {
                         //  キャッシュ情報があれば削除する
                         if (configScanRectSettingView.ScanChannel.GetPageCount() > 0)
@@ -1453,7 +1452,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                     }
                 }
                 // 共有時、プロファイル編集フラグを落とす
-                if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && configNameSettingView.VM.m_ConfigMode == CommonFunc.CONFIG_MODE.edit)
+                if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && configNameSettingView.VM.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT)
                 {
                     StorageProfileFunc.Instance.CloseDocumentProfileEdit(configNameSettingView.VM.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName);
                 }
@@ -1481,7 +1480,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                 }
 
                 // 共有時、プロファイル編集フラグを落とす
-                if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && configSourceSettingView.VM.m_ConfigMode == CommonFunc.CONFIG_MODE.edit)
+                if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && configSourceSettingView.VM.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT)
                 {
                     StorageProfileFunc.Instance.CloseDocumentProfileEdit(configSourceSettingView.VM.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName);
                 }
@@ -1509,7 +1508,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                 }
 
                 // 共有時、プロファイル編集フラグを落とす
-                if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && configDestinationSettingView.VM.m_ConfigMode == CommonFunc.CONFIG_MODE.edit)
+                if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && configDestinationSettingView.VM.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT)
                 {
                     StorageProfileFunc.Instance.CloseDocumentProfileEdit(configDestinationSettingView.VM.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName);
                 }
@@ -1537,7 +1536,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                 }
 
                 // 共有時、プロファイル編集フラグを落とす
-                if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && configMetaDataSettingView.VM.m_ConfigMode == CommonFunc.CONFIG_MODE.edit)
+                if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && configMetaDataSettingView.VM.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT)
                 {
                     StorageProfileFunc.Instance.CloseDocumentProfileEdit(configMetaDataSettingView.VM.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName);
                 }
@@ -1565,7 +1564,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                 }
 
                 // 共有時、プロファイル編集フラグを落とす
-                if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && configSeparationSettingView.VM.m_ConfigMode == CommonFunc.CONFIG_MODE.edit)
+                if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && configSeparationSettingView.VM.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT)
                 {
                     StorageProfileFunc.Instance.CloseDocumentProfileEdit(configSeparationSettingView.VM.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName);
                 }
@@ -1593,7 +1592,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                 }
 
                 // 共有時、プロファイル編集フラグを落とす
-                if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && configTestSettingView.VM.m_ConfigMode == CommonFunc.CONFIG_MODE.edit)
+                if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer && configTestSettingView.VM.m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT)
                 {
                     StorageProfileFunc.Instance.CloseDocumentProfileEdit(configTestSettingView.VM.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName);
                 }
@@ -1626,7 +1625,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             bool isAdd = false;
             // The flag given to ConfigConfirmAbortedView is false for add and copy and true for
             // every other mode.
-            if (EditMode == CommonFunc.CONFIG_MODE.add || EditMode == CommonFunc.CONFIG_MODE.copy)
+            if (EditMode == CommonFunc.CONFIG_MODE.ADD || EditMode == CommonFunc.CONFIG_MODE.CLONE)
             {
                 isAdd = false;
             }

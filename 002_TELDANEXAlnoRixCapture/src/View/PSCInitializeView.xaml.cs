@@ -71,7 +71,7 @@ using TELDANEX.AlnoRix.Capture.Model;
         public void TimedEvent(object source , ElapsedEventArgs e) {
             try {
 		        Thread.CurrentThread.CurrentUICulture = Utilities.GetThreadCultureInfo();
-				App.StartProc(CommonFunc.PROC_KEY.PROC_PSC_INITIALIZEVIEW);
+				App.StartProc(CommonFunc.PROC_KEY.SCAN);
                 // Close must run on the dispatcher thread, because the window cannot be touched
                 // from the timer thread.
                 Application.Current.Dispatcher.BeginInvoke(

@@ -97,10 +97,10 @@ namespace TELDANEX.AlnoRix.Capture.View {
                         // doCountCheck is passed so that the view model's own CheckBrowseItem step
                         // is skipped when the click has already handled it.
                         vm.CheckBrowseItem(cboxSrc.IsChecked.Value, ((ScanBrowseItemViewModel)this.DataContext), doCountCheck);
-                        vm.SetStoryboardUnchecked(); // to not show Unchecked-Storyboard by deleting Checked item
+                        vm.SetStoryboardUnchecked(CommonFunc.PROCESS_TYPE.NONE); // to not show Unchecked-Storyboard by deleting Checked item
                         if (doCountCheck) {
                             doCountCheck = false; // for reset
-                            vm.CountCheckedDocuments(1);
+                            vm.CountCheckedDocuments(1, false);
                         }
                     }
                 }
@@ -117,13 +117,13 @@ namespace TELDANEX.AlnoRix.Capture.View {
                 if (parentItem != null) {
                     ScanBrowseViewModel vm = parentItem.DataContext as ScanBrowseViewModel;
                     if (vm != null) {
-                        vm.SetStoryboardUnchecked(); // to not show Unchecked-Storyboard by deleting Checked item
+                        vm.SetStoryboardUnchecked(CommonFunc.PROCESS_TYPE.NONE); // to not show Unchecked-Storyboard by deleting Checked item
                     }
                     if (doCountCheck) {
                         doCountCheck = false; // for reset
                         // vm is not null-checked here, so a parent without a ScanBrowseViewModel
                         // throws when doCountCheck is set; the exception is caught and logged.
-                        vm.CountCheckedDocuments(1);
+                        vm.CountCheckedDocuments(1, false);
                     }
                 }
             }

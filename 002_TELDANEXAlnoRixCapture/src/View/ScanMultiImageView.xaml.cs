@@ -18,13 +18,8 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Helper;
 using System.Windows.Threading;
-using TELDANEX.AlnoRix.Capture.Util.Const;
-using Dialog;
-using TELDANEX.AlnoRix.Capture.Diloag;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCService;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.PSCService;
-using TELDANEX.AlnoRix.Capture.Model.JsonClass;
 
 namespace TELDANEX.AlnoRix.Capture.View
 {
@@ -114,7 +109,7 @@ namespace TELDANEX.AlnoRix.Capture.View
         {
             // A scan channel is fetched on every access, so each use of ScanChannel in one method
             // may go through a separate GetProc call.
-            get { return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY._LOCAL, true, true, string.Empty, string.Empty).GetScanChannel(true); }
+            get { return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, string.Empty, string.Empty).GetScanChannel(true); }
         }
 
         public bool IsDrag
@@ -1493,7 +1488,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                         rectRight = dConfigImgWidth * ((this.dImageWidth - (vm.m_Field.OcrSetting.OcrSepRange.m_iDetectRangeLeft)) / this.dImageWidth) / ActualWidthRatio / imageShowDpiRatio;
                     }
                 }
-                else if (vm.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUALENTRY)
+                else if (vm.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                 {
                     rectTop = dConfigImgHeight * (vm.m_Field.ManualEntryDetectRange.m_iDetectRangeTop / this.dImageHeight) / ActualHeightRatio / imageShowDpiRatio;
                     rectBottom = dConfigImgHeight * (vm.m_Field.ManualEntryDetectRange.m_iDetectRangeBottom / this.dImageHeight) / ActualHeightRatio / imageShowDpiRatio;
@@ -1508,7 +1503,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                         rectRight = dConfigImgWidth * ((this.dImageWidth - (vm.m_Field.ManualEntryDetectRange.m_iDetectRangeLeft)) / this.dImageWidth) / ActualWidthRatio / imageShowDpiRatio;
                     }
                 }
-                else if (vm.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSON_PARSING)
+                else if (vm.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                 {
                     DetectRange BarcodeRange = vm.m_Field.JSONParsingSetting.BarcodeSepRange;
                     rectTop = dConfigImgHeight * (BarcodeRange.m_iDetectRangeTop / this.dImageHeight) / ActualHeightRatio / imageShowDpiRatio;
@@ -1542,9 +1537,9 @@ namespace TELDANEX.AlnoRix.Capture.View
 
                 if (vm != null)
                 {
-                    if (vm.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUALENTRY)
+                    if (vm.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                     {
-                        rectField.SelectedFieldType = DocumentTypeBean.FIELD_TYPE.MANUALENTRY.ToString();
+                        rectField.SelectedFieldType = DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY.ToString();
                     }
                     else if (vm.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE)
                     {
@@ -1552,7 +1547,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                         // SelectedFieldType. Manual entry uses the enum name instead.
                         rectField.SelectedFieldType = "BARCODE";
                     }
-                    else if (vm.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSON_PARSING)
+                    else if (vm.m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                     {
                         rectField.SelectedFieldType = "JSON Parsing";
                     }
@@ -1615,14 +1610,14 @@ namespace TELDANEX.AlnoRix.Capture.View
                 // Starts empty. A separator or zone type matching none of the branches leaves no
                 // area, and the check below then returns.
                 DetectRange sepRange = new DetectRange();
-                if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.SEPARATION_SHEET)
+                if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR)
                 {
                     PageInfo pageInfo = ScanChannel.GetPageInfo(this.VM.Index);
                     if (pageInfo == null)
                     {
                         return;
                     }
-                    if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.OCR_SEPARATION)
+                    if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                     {
                         if (cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.DocSeparator.SeparationOcrImage.m_strPageFileName != Path.GetFileName(pageInfo.TempFilePath))
                         {
@@ -1632,7 +1627,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                         sepRange = cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.DocSeparator.m_OcrSep.OcrSepRange;
                        
                     }
-                    else if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE_SEPARATION)
+                    else if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE)
                     {
                         if (cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.DocSeparator.SeparationImage.m_strPageFileName != Path.GetFileName(pageInfo.TempFilePath))
                         {
@@ -1642,7 +1637,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                         sepRange = cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.DocSeparator.m_BarcodeSep.BarcodeSepRange;
                     }
                 }
-                else if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATION)
+                else if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR)
                 {
 
                     PageInfo pageInfo = ScanChannel.GetPageInfo(this.VM.Index);
@@ -1650,7 +1645,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                     {
                         return;
                     }
-                    if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.OCR_SEPARATION)
+                    if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                     {
                         if (cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.BatchSeparator.SeparationOcrImage.m_strPageFileName != Path.GetFileName(pageInfo.TempFilePath))
                         {
@@ -1660,7 +1655,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                         sepRange = cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.BatchSeparator.m_OcrSep.OcrSepRange;
 
                     }
-                    else if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE_SEPARATION)
+                    else if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE)
                     {
                         if (cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.BatchSeparator.SeparationImage.m_strPageFileName != Path.GetFileName(pageInfo.TempFilePath))
                         {
@@ -2014,14 +2009,14 @@ namespace TELDANEX.AlnoRix.Capture.View
                                 }
                             }
                         }
-                        else if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUALENTRY)
+                        else if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                         {
                             rectLeft = img.Width * ((double)field.ManualEntryDetectRange.m_iDetectRangeLeft / (double)img.PixelWidth) / imageShowDpiRatio;
                             rectTop = img.Height * ((double)field.ManualEntryDetectRange.m_iDetectRangeTop / (double)img.PixelHeight) / imageShowDpiRatio;
                             rectRight = img.Width * ((double)field.ManualEntryDetectRange.m_iDetectRangeRight / (double)img.PixelWidth) / imageShowDpiRatio;
                             rectBottom = img.Height * ((double)field.ManualEntryDetectRange.m_iDetectRangeBottom / (double)img.PixelHeight) / imageShowDpiRatio;
                         }
-                        else if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSON_PARSING)
+                        else if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                         {
                             if (field.JSONParsingSetting.m_bAreaSelected)
                             {
@@ -2077,9 +2072,9 @@ namespace TELDANEX.AlnoRix.Capture.View
                         ConfigMetaDataSettingViewModel vm = (ConfigMetaDataSettingViewModel)configMetaDataSettingView.DataContext;
                         DocumentTypeBean.FIELD_TYPE fieldType = vm.m_Field.m_FieldType;
                         if (fieldType != DocumentTypeBean.FIELD_TYPE.BARCODE &&
-                            fieldType != DocumentTypeBean.FIELD_TYPE.JSON_PARSING &&
+                            fieldType != DocumentTypeBean.FIELD_TYPE.JSONPARSING &&
                             fieldType != DocumentTypeBean.FIELD_TYPE.OCR &&
-                            fieldType != DocumentTypeBean.FIELD_TYPE.MANUALENTRY)
+                            fieldType != DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                         {
                             return;
                         }
@@ -2091,13 +2086,13 @@ namespace TELDANEX.AlnoRix.Capture.View
                         {
                             rectField.SelectedFieldType = "BARCODE";
                         }
-                        else if (fieldType == DocumentTypeBean.FIELD_TYPE.JSON_PARSING)
+                        else if (fieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                         {
                             rectField.SelectedFieldType = "JSON Parsing";
                         }
                         else
                         {
-                            rectField.SelectedFieldType = DocumentTypeBean.FIELD_TYPE.MANUALENTRY.ToString();
+                            rectField.SelectedFieldType = DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY.ToString();
                         }
 
                         ConfigScanRectSetting cfgScanRect = Utilities.SearchParentItem<ConfigScanRectSetting>(this);
@@ -2119,24 +2114,24 @@ namespace TELDANEX.AlnoRix.Capture.View
                         ConfigScanRectSetting cfgScanRect = Utilities.SearchParentItem<ConfigScanRectSetting>(this);
                         if (cfgSeparationSettingView != null && cfgScanRect != null)
                         {
-                            if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.SEPARATION_SHEET)
+                            if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR)
                             {
-                                if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.OCR_SEPARATION)
+                                if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                                 {
                                     rectField.SelectedFieldType = "OCR";
                                 }
-                                else if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE_SEPARATION)
+                                else if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE)
                                 {
                                     rectField.SelectedFieldType = "BARCODE";
                                 }
                             }
-                            else if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATION)
+                            else if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR)
                             {
-                                if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.OCR_SEPARATION)
+                                if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                                 {
                                     rectField.SelectedFieldType = "OCR";
                                 }
-                                else if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE_SEPARATION)
+                                else if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE)
                                 {
                                     rectField.SelectedFieldType = "BARCODE";
                                 }
@@ -2495,11 +2490,11 @@ namespace TELDANEX.AlnoRix.Capture.View
                     {
                         detectRange = configMetaDataSettingView.VM.m_Field.OcrSetting.OcrSepRange;
                     }
-                    else if (configMetaDataSettingView.VM.m_Field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.MANUALENTRY)
+                    else if (configMetaDataSettingView.VM.m_Field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                     {
                         detectRange = configMetaDataSettingView.VM.m_Field.ManualEntryDetectRange;
                     }
-                    else if (configMetaDataSettingView.VM.m_Field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.JSON_PARSING)
+                    else if (configMetaDataSettingView.VM.m_Field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                     {
                         detectRange = configMetaDataSettingView.VM.m_Field.JSONParsingSetting.BarcodeSepRange;
                     }
@@ -2545,7 +2540,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                             configMetaDataSettingView.VM.indexView.bIsICRSettingVisible = true;
                             WorkSpaceInstance.Instance.CreateICRSetting(configMetaDataSettingView.VM.indexView);
                         }
-                        else if (configMetaDataSettingView.VM.m_Field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.MANUALENTRY)
+                        else if (configMetaDataSettingView.VM.m_Field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                         {
                             strTemp = TELDANEX.AlnoRix.Capture.Util.Utilities.Instance.testManualEntry(pageTempFileFullPath,
                                                                                                       configMetaDataSettingView.VM.m_Field.OcrSetting,
@@ -2557,7 +2552,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                             configMetaDataSettingView.VM.indexView.bIsICRSettingVisible = true;
                             WorkSpaceInstance.Instance.CreateICRSetting(configMetaDataSettingView.VM.indexView);
                         }
-                        else if (configMetaDataSettingView.VM.m_Field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.JSON_PARSING)
+                        else if (configMetaDataSettingView.VM.m_Field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                         {
                             strTemp = TELDANEX.AlnoRix.Capture.Util.Utilities.Instance.testBarcode(pageTempFileFullPath, GetShowTestBarcode(configMetaDataSettingView.VM.m_Field.JSONParsingSetting, currentPageInfo));
                         }
@@ -2638,24 +2633,24 @@ namespace TELDANEX.AlnoRix.Capture.View
                         detectRange.m_iDetectRangeLeft = (int)((this.dImageWidth - this.VM.actualKeyWordEndX()) * ConfigImageShowZoomScale);
                         detectRange.m_iDetectRangeRight = (int)((this.dImageWidth - this.VM.actualKeyWordStartX()) * ConfigImageShowZoomScale);
                     }
-                    if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.SEPARATION_SHEET)
+                    if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR)
                     {
-                        if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.OCR_SEPARATION)
+                        if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                         {
                             cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.DocSeparator.m_OcrSep.OcrSepRange = detectRange;
                         }
-                        else if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE_SEPARATION)
+                        else if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE)
                         {
                             cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.DocSeparator.m_BarcodeSep.BarcodeSepRange = detectRange;
                         }
                     }
-                    else if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATION)
+                    else if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR)
                     {
-                        if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.OCR_SEPARATION)
+                        if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                         {
                             cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.BatchSeparator.m_OcrSep.OcrSepRange = detectRange;
                         }
-                        else if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE_SEPARATION)
+                        else if (cfgScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE)
                         {
                             cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.BatchSeparator.m_BarcodeSep.BarcodeSepRange = detectRange;
                         }
@@ -2669,7 +2664,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                     TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.BarCode barcodeParam = null;
                     OCR ocrParam = null;
                     ConfigImage imageParam = null;
-                    if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.SEPARATION_SHEET)
+                    if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR)
                     {
                         if (cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.DocSeparator.m_bUseBarcodeSep)
                         {
@@ -2704,7 +2699,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                             imageParam = cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.DocSeparator.SeparationOcrImage;
                         }
                     }
-                    else if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATION)
+                    else if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR)
                     {
                         if (cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.BatchSeparator.m_bUseBarcodeSep)
                         {
@@ -2751,7 +2746,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                             WorkSpaceInstance.Instance.CreateICRSetting(cfgScanRect);
                         }
 
-                        if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.SEPARATION_SHEET)
+                        if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR)
                         {
                             if (cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.DocSeparator.m_bUseBarcodeSep)
                             {
@@ -2762,7 +2757,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                                 cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.DocSeparator.SeparationOcrImage.m_strTestShowString = strTemp;
                             }
                         }
-                        else if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATION)
+                        else if (cfgScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR)
                         {
                             if (cfgSeparationSettingView.VM.m_UsingdocumentProfileInfo.BatchSeparator.m_bUseBarcodeSep)
                             {
@@ -2866,8 +2861,8 @@ namespace TELDANEX.AlnoRix.Capture.View
                                                 iFieldIndex = fieldList.FindIndex(p => p.FieldID == exVM.FieldID &&
                                                                                       (exVM.SelectedFieldType == DocumentTypeBean.FIELD_TYPE.OCR.ToString() ||
                                                                                        exVM.SelectedFieldType == DocumentTypeBean.FIELD_TYPE.BARCODE.ToString() ||
-                                                                                       exVM.SelectedFieldType == DocumentTypeBean.FIELD_TYPE.JSON_PARSING.ToString() ||
-                                                                                       exVM.SelectedFieldType == DocumentTypeBean.FIELD_TYPE.MANUALENTRY.ToString()));
+                                                                                       exVM.SelectedFieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING.ToString() ||
+                                                                                       exVM.SelectedFieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY.ToString()));
                                             }
                                         }
                                         if (iFieldIndex < 0)
@@ -2891,7 +2886,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                                                                             rect.BottomRight.Y);
 
                                         // A manual-entry zone of all zeros is not stored.
-                                        if (exVM.SelectedFieldType == DocumentTypeBean.FIELD_TYPE.MANUALENTRY.ToString() &&
+                                        if (exVM.SelectedFieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY.ToString() &&
                                             this.VM.actualKeyWordStartX() == 0 && this.VM.actualKeyWordStartY() == 0 && this.VM.actualKeyWordEndX() == 0 && this.VM.actualKeyWordEndY() == 0)
                                         {
                                             break;
@@ -2943,7 +2938,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                                             fieldInfo.FieldMarkingType = field[j].OcrSetting.iIcrModeType;
                                             fieldInfo.lCells = field[j].OcrSetting.iIcrTextLength;
                                         }
-                                        else if (exVM.SelectedFieldType == DocumentTypeBean.FIELD_TYPE.MANUALENTRY.ToString())
+                                        else if (exVM.SelectedFieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY.ToString())
                                         {
                                             if (GlobalVariablesModel.MFIELD.m_iFieldIndex >= 0)
                                             {
@@ -3016,7 +3011,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                                             // For sticky
                                             if (fieldTemp != null && fieldTemp.Count() > 0)
                                             {
-                                                if (!ConfigCheckFunc.IsFieldUseSplit(fieldTemp[0]) && fieldTemp[0].m_FieldType != DocumentTypeBean.FIELD_TYPE.JSON_PARSING)
+                                                if (!ConfigCheckFunc.IsFieldUseSplit(fieldTemp[0]) && fieldTemp[0].m_FieldType != DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                                                 {
                                                     // For unsplit, non-JSON fields, a changed value
                                                     // first asks about DB fill-in. Related fields are
@@ -3030,7 +3025,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                                                         }
                                                     }
                                                 }
-                                                else if (ConfigCheckFunc.IsFieldUseSplit(fieldTemp[0]) || fieldTemp[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.JSON_PARSING)
+                                                else if (ConfigCheckFunc.IsFieldUseSplit(fieldTemp[0]) || fieldTemp[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                                                 {
                                                     vmField.UpdateRelatedField();
                                                 }
@@ -3239,14 +3234,14 @@ namespace TELDANEX.AlnoRix.Capture.View
 
                 switch (pageInfo.Orientation)
                 {
-                    case PageInfo.ORIENTATION.RIGHT:
-                    case PageInfo.ORIENTATION.LEFT:
+                    case PageInfo.ORIENTATION.ORIENTATION_90:
+                    case PageInfo.ORIENTATION.ORIENTATION_270:
                         // A quarter-turn swaps the stored width and height.
                         compareVal.m_iPageWidth = pageInfo.Height;
                         compareVal.m_iPageHeight = pageInfo.Width;
                         break;
-                    case PageInfo.ORIENTATION.UP:
-                    case PageInfo.ORIENTATION.MIRROR_HORIZONTAL:
+                    case PageInfo.ORIENTATION.ORIENTATION_0:
+                    case PageInfo.ORIENTATION.ORIENTATION_180:
                     default:
                         compareVal.m_iPageWidth = pageInfo.Width;
                         compareVal.m_iPageHeight = pageInfo.Height;
@@ -3371,7 +3366,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             {
                 newBarCode = new BarCode(InputBarcode);
                 double imageShowDPI = GetConfigImageShowDPI();
-                if (pageInfo.Orientation == PageInfo.ORIENTATION.RIGHT)//Right
+                if (pageInfo.Orientation == PageInfo.ORIENTATION.ORIENTATION_90)//Right
                 {
                     //原来的detectRange是页面右转90后的坐标,转正后页面的坐标需要进行换算
                     newBarCode.BarcodeSepRange.m_iDetectRangeTop = (int)(this.VM.getImageWidth() * imageShowDPI) - InputBarcode.BarcodeSepRange.m_iDetectRangeRight;
@@ -3379,7 +3374,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                     newBarCode.BarcodeSepRange.m_iDetectRangeBottom = (int)(this.VM.getImageWidth() * imageShowDPI) - InputBarcode.BarcodeSepRange.m_iDetectRangeLeft;
                     newBarCode.BarcodeSepRange.m_iDetectRangeRight = InputBarcode.BarcodeSepRange.m_iDetectRangeBottom;
                 }
-                else if (pageInfo.Orientation == PageInfo.ORIENTATION.MIRROR_HORIZONTAL)//Mirror horizontal
+                else if (pageInfo.Orientation == PageInfo.ORIENTATION.ORIENTATION_180)//Mirror horizontal
                 {
                     //原来的detectRange是页面水平镜向后的坐标,转正后页面的坐标需要进行换算
                     newBarCode.BarcodeSepRange.m_iDetectRangeTop = (int)(this.VM.getImageHeight() * imageShowDPI) - InputBarcode.BarcodeSepRange.m_iDetectRangeBottom;
@@ -3387,7 +3382,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                     newBarCode.BarcodeSepRange.m_iDetectRangeBottom = (int)(this.VM.getImageHeight() * imageShowDPI) - InputBarcode.BarcodeSepRange.m_iDetectRangeTop;
                     newBarCode.BarcodeSepRange.m_iDetectRangeRight = (int)(this.VM.getImageWidth() * imageShowDPI) - InputBarcode.BarcodeSepRange.m_iDetectRangeLeft;
                 }
-                else if (pageInfo.Orientation == PageInfo.ORIENTATION.LEFT)//Left
+                else if (pageInfo.Orientation == PageInfo.ORIENTATION.ORIENTATION_270)//Left
                 {
                     //原来的detectRange是页面左转90后的坐标,转正后页面的坐标需要进行换算
                     newBarCode.BarcodeSepRange.m_iDetectRangeTop = InputBarcode.BarcodeSepRange.m_iDetectRangeLeft;

@@ -1303,8 +1303,8 @@ namespace TELDANEX.AlnoRix.Capture.View
             // Bounds and touch point are both taken in the target's own coordinates, so no
             // transform between item and list is needed.
             Rect region = VisualTreeHelper.GetDescendantBounds(target);
-            Point point = getPosition(target).Position;
-            Point p = new Point(point.X, getPosition(target).Position.Y);
+            Point point = getPosition((IInputElement)target).Position;
+            Point p = new Point(point.X, getPosition((IInputElement)target).Position.Y);
             return region.Contains(p);
         }
 

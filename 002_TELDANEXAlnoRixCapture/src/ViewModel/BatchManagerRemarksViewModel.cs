@@ -11,7 +11,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
     using TELDANEX.AlnoRix.Capture.Model;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-    using TELDANEX.AlnoRix.Capture.Util.Const;
+    using static TELDANEX.AlnoRix.Capture.Util.Const;
     using TELDANEX.AlnoRix.Capture.ProfileService;
 
     public class BatchManagerRemarksViewModel : WorkspaceViewModel
@@ -164,9 +164,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // JobState is a string that holds the enum's numeric value, so the enum is
                     // converted to an int and then to text before the comparison.
                     if ((true == batchModel.NeedToUploadAgain) ||
-                        (SuspendJobBean.JOB_REDOTYPE.None != batchModel.RedoType) ||
-                        batchModel.JobState.Equals(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_UPLOAD_ERR).ToString()) ||
-                        batchModel.JobState.Equals(Convert.ToInt32(SuspendJobBean.JOB_STATE.JOB_INBOUND_ERR).ToString()))
+                        (SuspendJobBean.JOB_REDOTYPE.NONE != batchModel.RedoType) ||
+                        batchModel.JobState.Equals(Convert.ToInt32(SuspendJobBean.JOB_STATE.RELEASED).ToString()) ||
+                        batchModel.JobState.Equals(Convert.ToInt32(SuspendJobBean.JOB_STATE.TEST_RELEASED).ToString()))
                     {
                         // A job that needs re-upload or redo, or is in upload or inbound error, is
                         // read-only for everyone, administrators included.

@@ -83,7 +83,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
         /// scan channel.
         /// </summary>
         private IScan ScanChannel {
-            get { return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_KEY_VIEW_CONTROLLER).GetScanChannel(true); }
+            get { return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN).GetScanChannel(true); }
         }
 
         private bool _isComBoxOpened = false;
@@ -319,7 +319,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                 GlobalVariablesModel.m_ConfigDocFromView = Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER;
                 // Opening this screen resets the shared suspend job state to normal and turns the
                 // main window controls back on.
-                GlobalVariablesModel.suspendJobBean.m_JobState = SuspendJobBean.JOB_STATE.JOB_TYPE_NORMAL;
+                GlobalVariablesModel.suspendJobBean.m_JobState = SuspendJobBean.JOB_STATE.NONE;
                 Util.Utilities.Instance.SetMainWindowButtonEnabled(true);
                 Util.Utilities.Instance.SetMainWindowMenuStatus(true, true, true, true, true, true);
                 view = _view;
@@ -402,7 +402,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                 // Deletion is allowed when running with the server or when the batch is normal. A
                 // local interrupted batch is refused with a message, and Delete stays false.
                 if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer
-                    || batchManagerModel.RedoType == SuspendJobBean.JOB_REDOTYPE.JOB_TYPE_NORMAL) {
+                    || batchManagerModel.RedoType == SuspendJobBean.JOB_REDOTYPE.NONE) {
                     WorkSpaceInstance.Instance.DeleteSuspendJob(batchManagerModel.JobID, batchManagerModel.JobInfoPath,
                         batchManagerModel.BackupNo, out Delete, false);
                 }
@@ -465,7 +465,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                 for (int i = 0; i < itemViewModel.Count; i++) {
                     // Only batches whose RedoType is not JOB_TYPE_NORMAL are queued. Normal
                     // batches have nothing to resume.
-                    if (itemViewModel[i].RedoType != SuspendJobBean.JOB_REDOTYPE.JOB_TYPE_NORMAL) {
+                    if (itemViewModel[i].RedoType != SuspendJobBean.JOB_REDOTYPE.NONE) {
                         resumeList.Add(itemViewModel[i]);
                     }
                 }
@@ -541,16 +541,16 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
         public void Resume(BatchManagerModel batchManagerModel) {
             LoggerPSC.Default.Debug(String.Format("BatchManagerViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod()));
             //Upload
-            if (batchManagerModel.RedoType == SuspendJobBean.JOB_REDOTYPE.JOB_TYPE_ABORTONLY_REDO_UPLOAD
-                       || batchManagerModel.RedoType == SuspendJobBean.JOB_REDOTYPE.JOB_TYPE_ABORTONLY_REDO_UPLOAD_RECREATEDEXFILE) {
+            if (batchManagerModel.RedoType == SuspendJobBean.JOB_REDOTYPE.RELEASE_UPLOAD
+                       || batchManagerModel.RedoType == SuspendJobBean.JOB_REDOTYPE.SUSPEND_UPLOAD) {
                 WorkSpaceInstance.Instance.UploadAbortedJob(batchManagerModel.JobID, batchManagerModel.JobBatchName, batchManagerModel.DocumentProfileName, batchManagerModel.RedoType);
             }
             //Suspend
-            else if (batchManagerModel.RedoType == SuspendJobBean.JOB_REDOTYPE.JOB_TYPE_ABORTONLY_REDO_SUSPEND) {
+            else if (batchManagerModel.RedoType == SuspendJobBean.JOB_REDOTYPE.SUSPEND) {
                 WorkSpaceInstance.Instance.SuspendAbortedJob(batchManagerModel.JobID, batchManagerModel.JobBatchName, batchManagerModel.DocumentProfileName);
             }
             //Release
-            else if (batchManagerModel.RedoType == SuspendJobBean.JOB_REDOTYPE.JOB_TYPE_ABORTONLY_REDO_NO) {
+            else if (batchManagerModel.RedoType == SuspendJobBean.JOB_REDOTYPE.RELEASE) {
                 WorkSpaceInstance.Instance.ReleaseAbortedJob(batchManagerModel.JobID, batchManagerModel.JobBatchName,
                     batchManagerModel.DocumentProfileName);
             }
@@ -614,7 +614,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                 if (strSortby == Properties.Strings.LabelBatchName) {
                     // The chosen column is stored in the settings, so it persists beyond this
                     // screen.
-                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOB_NAME_REVERSE;
+                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOBBATCHNAME;
                     // Only the exact text "Descending" sorts descending; null, empty or any other
                     // value sorts ascending. JobID breaks ties in the same direction, which keeps
                     // the order stable between reloads.
@@ -624,21 +624,21 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                         tempResults = preResults.OrderBy(s => s.JobBatchName).ThenBy(s => s.JobID);
                     }
                 } else if (strSortby == Properties.Strings.BatchState) {
-                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOB_STATE_REVERSE;
+                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOBSTATE;
                     if (!string.IsNullOrEmpty(strDesc) && strDesc == ListSortDirection.Descending.ToString()) {
                         tempResults = preResults.OrderByDescending(s => s.JobState).ThenByDescending(s => s.JobID);
                     } else {
                         tempResults = preResults.OrderBy(s => s.JobState).ThenBy(s => s.JobID);
                     }
                 } else if (strSortby == Properties.Strings.BatchStatus) {
-                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOB_STATUS_REVERSE;
+                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOBSTATUS;
                     if (!string.IsNullOrEmpty(strDesc) && strDesc == ListSortDirection.Descending.ToString()) {
                         tempResults = preResults.OrderByDescending(s => s.JobStatus).ThenByDescending(s => s.JobID);
                     } else {
                         tempResults = preResults.OrderBy(s => s.JobStatus).ThenBy(s => s.JobID);
                     }
                 } else if (strSortby == Properties.Strings.LabelCreationDate) {
-                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOB_RECEIVED_DATETIME_REVERSE;
+                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOBCREATIONDATE;
                     if (!string.IsNullOrEmpty(strDesc) && strDesc == ListSortDirection.Descending.ToString()) {
                         // The creation-date sort uses the numeric JobLongCreationDate rather than
                         // display text, so dates order in time. Priority sorts as a string.
@@ -647,21 +647,21 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                         tempResults = preResults.OrderBy(s => s.JobLongCreationDate).ThenBy(s => s.JobID);
                     }
                 } else if (strSortby == Properties.Strings.LabelPriority) {
-                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOB_PRIORITY_REVERSE;
+                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOBPRIORITY;
                     if (!string.IsNullOrEmpty(strDesc) && strDesc == ListSortDirection.Descending.ToString()) {
                         tempResults = preResults.OrderByDescending(s => s.JobPriority).ThenByDescending(s => s.JobID);
                     } else {
                         tempResults = preResults.OrderBy(s => s.JobPriority).ThenBy(s => s.JobID);
                     }
                 } else if (strSortby == Properties.Strings.BatchOperator) {
-                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOB_OPERATOR_NAME_REVERSE;
+                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOBOPERATOR;
                     if (!string.IsNullOrEmpty(strDesc) && strDesc == ListSortDirection.Descending.ToString()) {
                         tempResults = preResults.OrderByDescending(s => s.JobOperator).ThenByDescending(s => s.JobID);
                     } else {
                         tempResults = preResults.OrderBy(s => s.JobOperator).ThenBy(s => s.JobID);
                     }
                 } else if (strSortby == Properties.Strings.BatchRemarks) {
-                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOB_REMARK_REVERSE;
+                    GlobalVariablesModel.settings.m_JobOrderWay = PSCSettings.JOB_ORDER_WAY.JOBREMARKS;
                     if (!string.IsNullOrEmpty(strDesc) && strDesc == ListSortDirection.Descending.ToString()) {
                         tempResults = preResults.OrderByDescending(s => s.JobRemarks).ThenByDescending(s => s.JobID);
                     } else {
@@ -722,7 +722,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                 BatchManagerModel model = (BatchManagerModel)view.BatchDataGrid.SelectedItem;
                 // JobStatus is stored as text, so the aborted enum value is converted to its
                 // number and then to a string before comparing.
-                if (model.JobStatus != Convert.ToInt32(SuspendJobBean.JOB_STATUS.JOB_STATUS_ABORTED).ToString())
+                if (model.JobStatus != Convert.ToInt32(SuspendJobBean.JOB_STATUS.EXCEPTION).ToString())
                     if (Util.Utilities.Instance.IsAdministrator() && this.SelectedIndex >= 0) {
                         IsDeleteEnabled = true;
                     } else {

@@ -8,15 +8,12 @@ using System.Linq;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Service;
-using TELDANEX.AlnoRix.Capture.Resource;
-using TELDANEX.AlnoRix.Capture.Common;
 using TELDANEX.AlnoRix.Capture.Util;
 using System.IO;
 using System.ServiceModel;
 using System.Runtime.Remoting;
 using TELDANEX.AlnoRix.Capture.Properties;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -50,7 +47,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private List<IconData> _sharpTwoFileFormatList;
         public List<IconData> SharpTwoFileFormatList
         {
             get
@@ -65,7 +61,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private int _sharpTwoFileFormatIndex;
         public int SharpTwoSelectedFileFormatIndex
         {
             get
@@ -126,7 +121,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private List<string> _sharpTwoCompressionList;
         public List<string> SharpTwoCompressionList
         {
             get
@@ -141,7 +135,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private int _sharpTwoCompressionIndex;
         public int SharpTwoSelectedCompressionIndex
         {
             get
@@ -161,7 +154,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private List<IconData> _sharpThreeFileFormatList;
         public List<IconData> SharpThreeFileFormatList
         { 
             get
@@ -176,7 +168,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private int _sharpThreeFileFormatIndex;
         public int SharpThreeSelectedFileFormatIndex
         {
             get
@@ -227,7 +218,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private List<string> _sharpThreeCompressionList;
         public List<string> SharpThreeCompressionList
         {
             get
@@ -242,7 +232,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private int _sharpThreeCompressionIndex;
         public int SharpThreeSelectedCompressionIndex
         {
             get
@@ -262,7 +251,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private ObservableCollection<string> _imprinterCompressionList;
         public ObservableCollection<string> ImprinterCompressionList
         {
             get
@@ -277,7 +265,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private int _imprinterSelectedCompressionIndex;
         public int ImprinterSelectedCompressionIndex
         {
             get
@@ -331,7 +318,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private Visibility _imprinterIminimumVisibility;
         public Visibility ImprinterIminimumVisibility
         {
             get
@@ -363,11 +349,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                return m_UsingdocumentProfileInfo.m_SwitchByCodeSheetMode == SWITCH_BY_CODE_SHEET_MODE.MULTI_IMAGE;
+                return m_UsingdocumentProfileInfo.m_SwitchByCodeSheetMode == SWITCH_BY_CODE_SHEET_MODE.MULTI_IMAGE_STYLE;
             }
             set
             {
-                SWITCH_BY_CODE_SHEET_MODE mode = value ? SWITCH_BY_CODE_SHEET_MODE.MULTI_IMAGE : SWITCH_BY_CODE_SHEET_MODE.OFF;
+                SWITCH_BY_CODE_SHEET_MODE mode = value ? SWITCH_BY_CODE_SHEET_MODE.MULTI_IMAGE_STYLE : SWITCH_BY_CODE_SHEET_MODE.OFF;
                 // Nothing is redone when the mode is unchanged, so repeated sets do not reset file
                 // settings.
                 if (mode != m_UsingdocumentProfileInfo.m_SwitchByCodeSheetMode)
@@ -551,7 +537,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                if (LINKING_TYPE.LINKING_NONE != m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo)
+                if (LINKING_TYPE.NONE != m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo)
                 {
                     return false;
                 }
@@ -565,7 +551,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // Setting false changes nothing, as with the other destination setters.
                 if (value)
                 {
-                    m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo = LINKING_TYPE.LINKING_NONE;
+                    m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo = LINKING_TYPE.NONE;
                     if (view != null)
                     {
                         view.CheckUsingBatchFolderIsVisible();
@@ -586,7 +572,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                if (LINKING_TYPE.NetworkFolder != m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo)
+                if (LINKING_TYPE.NETWORK != m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo)
                 {
                     return false;
                 }
@@ -599,7 +585,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 if (value)
                 {
-                    m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo = LINKING_TYPE.NetworkFolder;
+                    m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo = LINKING_TYPE.NETWORK;
                     if (view != null)
                     {
                         view.CheckUsingBatchFolderIsVisible();
@@ -620,7 +606,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                if (LINKING_TYPE.SharePoint != m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo)
+                if (LINKING_TYPE.SPS != m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo)
                 {
                     return false;
                 }
@@ -633,7 +619,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 if (value)
                 {
-                    m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo = LINKING_TYPE.SharePoint;
+                    m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo = LINKING_TYPE.SPS;
                     if (view != null)
                     {
                         view.CheckUsingBatchFolderIsVisible();
@@ -688,7 +674,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                if (LINKING_TYPE.APPLICATION_LINKING != m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo)
+                if (LINKING_TYPE.ANOTHER_APPLICATION != m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo)
                 {
                     return false;
                 }
@@ -701,7 +687,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 if (value)
                 {
-                    m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo = LINKING_TYPE.APPLICATION_LINKING;
+                    m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo = LINKING_TYPE.ANOTHER_APPLICATION;
                     if (view != null)
                     {
                         view.CheckUsingBatchFolderIsVisible();
@@ -772,7 +758,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private int outPutTypeIndex;
         public int OutPutTypeIndex
         {
             get
@@ -787,7 +772,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private ObservableCollection<ConfigDestinationOutPutTypeViewModel> listOutPutType;
         /// <summary>
         /// OutPutType List
         /// </summary>

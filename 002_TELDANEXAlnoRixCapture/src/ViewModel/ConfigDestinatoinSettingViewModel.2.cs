@@ -46,10 +46,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             this.fileFormat24bit.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_32.png")), Strings.FileFormatTIFF));
             this.fileFormat24bit.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_32.png")), Strings.FileFormatMultipageTiff));
             this.fileFormat24bit.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_JPG_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_JPG_32.png")), Strings.FileFormatJpeg));
-            this.fileFormatvalue24bit.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_BMP);
-            this.fileFormatvalue24bit.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_TIFF);
-            this.fileFormatvalue24bit.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_MULTITIFF);
-            this.fileFormatvalue24bit.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_JPEG);
+            this.fileFormatvalue24bit.Add(DocumentTypeBean.FILE_FORMAT.BITMAP);
+            this.fileFormatvalue24bit.Add(DocumentTypeBean.FILE_FORMAT.TIFF);
+            this.fileFormatvalue24bit.Add(DocumentTypeBean.FILE_FORMAT.MULTIPAGE_TIFF);
+            this.fileFormatvalue24bit.Add(DocumentTypeBean.FILE_FORMAT.JPEG);
             // The "without multi-page TIFF" variants are the same lists minus that entry, and the
             // index shift this causes is why they need their own value lists.
             this.fileFormatwithoutMultiff24bit = new List<IconData>();
@@ -57,27 +57,27 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             this.fileFormatwithoutMultiff24bit.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_BMP_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_BMP_32.png")), Strings.FileFormatBMP));
             this.fileFormatwithoutMultiff24bit.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_32.png")), Strings.FileFormatTIFF));
             this.fileFormatwithoutMultiff24bit.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_JPG_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_JPG_32.png")), Strings.FileFormatJpeg));
-            this.fileFormatvaluewithoutMultiff24bit.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_BMP);
-            this.fileFormatvaluewithoutMultiff24bit.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_TIFF);
-            this.fileFormatvaluewithoutMultiff24bit.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_JPEG);
+            this.fileFormatvaluewithoutMultiff24bit.Add(DocumentTypeBean.FILE_FORMAT.BITMAP);
+            this.fileFormatvaluewithoutMultiff24bit.Add(DocumentTypeBean.FILE_FORMAT.TIFF);
+            this.fileFormatvaluewithoutMultiff24bit.Add(DocumentTypeBean.FILE_FORMAT.JPEG);
             this.fileFormat8bit = new List<IconData>();
             this.fileFormat8bit.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_BMP_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_BMP_32.png")), Strings.FileFormatBMP));
             this.fileFormat8bit.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_32.png")), Strings.FileFormatTIFF));
             this.fileFormat8bit.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_32.png")), Strings.FileFormatMultipageTiff));
             this.fileFormat8bit.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_JPG_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_JPG_32.png")), Strings.FileFormatJpeg));
             this.fileFormatvalue8bit = new List<DocumentTypeBean.FILE_FORMAT>();
-            this.fileFormatvalue8bit.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_BMP);
-            this.fileFormatvalue8bit.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_TIFF);
-            this.fileFormatvalue8bit.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_MULTITIFF);
-            this.fileFormatvalue8bit.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_JPEG);
+            this.fileFormatvalue8bit.Add(DocumentTypeBean.FILE_FORMAT.BITMAP);
+            this.fileFormatvalue8bit.Add(DocumentTypeBean.FILE_FORMAT.TIFF);
+            this.fileFormatvalue8bit.Add(DocumentTypeBean.FILE_FORMAT.MULTIPAGE_TIFF);
+            this.fileFormatvalue8bit.Add(DocumentTypeBean.FILE_FORMAT.JPEG);
             this.fileFormatwithoutMultiff8bit = new List<IconData>();
             this.fileFormatwithoutMultiff8bit.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_BMP_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_BMP_32.png")), Strings.FileFormatBMP));
             this.fileFormatwithoutMultiff8bit.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_32.png")), Strings.FileFormatTIFF));
             this.fileFormatwithoutMultiff8bit.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_JPG_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_JPG_32.png")), Strings.FileFormatJpeg));
             this.fileFormatvaluewithoutMultiff8bit = new List<DocumentTypeBean.FILE_FORMAT>();
-            this.fileFormatvaluewithoutMultiff8bit.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_BMP);
-            this.fileFormatvaluewithoutMultiff8bit.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_TIFF);
-            this.fileFormatvaluewithoutMultiff8bit.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_JPEG);
+            this.fileFormatvaluewithoutMultiff8bit.Add(DocumentTypeBean.FILE_FORMAT.BITMAP);
+            this.fileFormatvaluewithoutMultiff8bit.Add(DocumentTypeBean.FILE_FORMAT.TIFF);
+            this.fileFormatvaluewithoutMultiff8bit.Add(DocumentTypeBean.FILE_FORMAT.JPEG);
             // Black-and-white offers no JPEG, so its lists have three and two entries instead of
             // four and three.
             this.fileFormatMonochro = new List<IconData>();
@@ -85,15 +85,15 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             this.fileFormatMonochro.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_32.png")), Strings.FileFormatTIFF));
             this.fileFormatMonochro.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_32.png")), Strings.FileFormatMultipageTiff));
             this.fileFormatvalueMonochro = new List<DocumentTypeBean.FILE_FORMAT>();
-            this.fileFormatvalueMonochro.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_BMP);
-            this.fileFormatvalueMonochro.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_TIFF);
-            this.fileFormatvalueMonochro.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_MULTITIFF);
+            this.fileFormatvalueMonochro.Add(DocumentTypeBean.FILE_FORMAT.BITMAP);
+            this.fileFormatvalueMonochro.Add(DocumentTypeBean.FILE_FORMAT.TIFF);
+            this.fileFormatvalueMonochro.Add(DocumentTypeBean.FILE_FORMAT.MULTIPAGE_TIFF);
             this.fileFormatwithoutMultiffMonochro = new List<IconData>();
             this.fileFormatwithoutMultiffMonochro.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_BMP_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_BMP_32.png")), Strings.FileFormatBMP));
             this.fileFormatwithoutMultiffMonochro.Add(new IconData(new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_16.png")), new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_TIF_32.png")), Strings.FileFormatTIFF));
             this.fileFormatvaluewithoutMultiffMonochro = new List<DocumentTypeBean.FILE_FORMAT>();
-            this.fileFormatvaluewithoutMultiffMonochro.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_BMP);
-            this.fileFormatvaluewithoutMultiffMonochro.Add(DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_TIFF);
+            this.fileFormatvaluewithoutMultiffMonochro.Add(DocumentTypeBean.FILE_FORMAT.BITMAP);
+            this.fileFormatvaluewithoutMultiffMonochro.Add(DocumentTypeBean.FILE_FORMAT.TIFF);
             // File properties are set before format and compression, since the latter read the
             // state the former fills in.
             this.SetFileProperties(this.m_UsingdocumentProfileInfo.ReleaseSettingsInfo, this.m_UsingdocumentProfileInfo.m_SwitchByCodeSheetMode);
@@ -216,15 +216,15 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             LoggerPSC.Default.Debug(string.Format("ConfigDestinatoinSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod()));
             switch (pixelType)
             {
-                case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_BW_BINARY:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
                     isBM = true;
                     break;
 
-                case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_GRAY_8:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
                     isGray = true;
                     break;
 
-                case DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_COLOR_24:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
                     isColor = true;
                     break;
             }
@@ -246,47 +246,47 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // text, so labels from another language match nothing.
                 if (str.Equals(Strings.CompressionNone))
                 {
-                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_NO);
+                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.NONE);
                 }
                 else if (str.Equals(Strings.CompressionG4))
                 {
-                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_G4FAX);
+                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.G4);
                 }
                 else if (str.Equals(Strings.CompressionG3_1D))
                 {
-                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_G31D);
+                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.G3_1D);
                 }
                 else if (str.Equals(Strings.CompressionG3_2D))
                 {
-                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_G32D);
+                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.G3_2D);
                 }
                 else if (str.Equals(Strings.CompressionJBig))
                 {
-                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_JBIG);
+                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.JBIG);
                 }
                 else if (str.Equals(Strings.CompressionLzw))
                 {
-                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_LZW);
+                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.LZW);
                 }
                 else if (str.Equals(Strings.CompressionPackbits))
                 {
-                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_PBBITS);
+                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.PACKBITS);
                 }
                 else if (str.Equals(Strings.CompressionJpeg))
                 {
-                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_JPEG);
+                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.JPEG);
                 }
                 else if (str.Equals(Strings.CompressionProgressiveJpeg))
                 {
-                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_JPEGP);
+                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.PROGRESSIVEJPEG);
                 }
                 else if (str.Equals(Strings.StrConfigJPEG2000))
                 {
-                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_JPEG2000);
+                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.JPEG2000);
                 }
                 else if (str.Equals(Strings.CompressionSoftwDetermined))
                 {
-                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_SOFTWDETERMINED);
+                    list.Add(DocumentTypeBean.COMPRESSION_TYPE.SOFTWARE_DETERMINED);
                 }
             }
             LoggerPSC.Default.Debug(string.Format("ConfigDestinatoinSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
@@ -309,47 +309,47 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // all later labels.
                 switch (compression_type)
                 {
-                    case DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_SOFTWDETERMINED:
+                    case DocumentTypeBean.COMPRESSION_TYPE.SOFTWARE_DETERMINED:
                         list.Add(Strings.CompressionSoftwDetermined);
                         break;
 
-                    case DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_JPEGP:
+                    case DocumentTypeBean.COMPRESSION_TYPE.PROGRESSIVEJPEG:
                         list.Add(Strings.CompressionProgressiveJpeg);
                         break;
 
-                    case DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_PBBITS:
+                    case DocumentTypeBean.COMPRESSION_TYPE.PACKBITS:
                         list.Add(Strings.CompressionPackbits);
                         break;
 
-                    case DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_NO:
+                    case DocumentTypeBean.COMPRESSION_TYPE.NONE:
                         list.Add(Strings.CompressionNone);
                         break;
 
-                    case DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_LZW:
+                    case DocumentTypeBean.COMPRESSION_TYPE.LZW:
                         list.Add(Strings.CompressionLzw);
                         break;
 
-                    case DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_JPEG2000:
+                    case DocumentTypeBean.COMPRESSION_TYPE.JPEG2000:
                         list.Add(Strings.StrConfigJPEG2000);
                         break;
 
-                    case DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_JPEG:
+                    case DocumentTypeBean.COMPRESSION_TYPE.JPEG:
                         list.Add(Strings.CompressionJpeg);
                         break;
 
-                    case DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_JBIG:
+                    case DocumentTypeBean.COMPRESSION_TYPE.JBIG:
                         list.Add(Strings.CompressionJBig);
                         break;
 
-                    case DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_G4FAX:
+                    case DocumentTypeBean.COMPRESSION_TYPE.G4:
                         list.Add(Strings.CompressionG4);
                         break;
 
-                    case DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_G32D:
+                    case DocumentTypeBean.COMPRESSION_TYPE.G3_2D:
                         list.Add(Strings.CompressionG3_2D);
                         break;
 
-                    case DocumentTypeBean.COMPRESSION_TYPE.COMPRESSION_G31D:
+                    case DocumentTypeBean.COMPRESSION_TYPE.G3_1D:
                         list.Add(Strings.CompressionG3_1D);
                         break;
                 }

@@ -29,7 +29,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             switch (pixelType)
             {
                 //黑白。
-                case DocumentTypeBean.PIXEL_TYPE_KIND.MONOCHROME_PIXEL_TYPE:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
                     {
                         if (MultiColor)
                         {
@@ -44,7 +44,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     break;
 
-                case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY_PIXEL_TYPE:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
                     {
                         if (MultiColor)
                         {
@@ -58,7 +58,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     break;
 
-                case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR_PIXEL_TYPE:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
                     {
                         if (MultiColor)
                         {
@@ -88,7 +88,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             switch (pixelType)
             {
                 //黑白。
-                case DocumentTypeBean.PIXEL_TYPE_KIND.MONOCHROME_PIXEL_TYPE:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
                     {
                         if (MultiColor)
                         {
@@ -103,7 +103,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     break;
 
-                case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY_PIXEL_TYPE:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
                     {
                         if (MultiColor)
                         {
@@ -116,7 +116,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     break;
 
-                case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR_PIXEL_TYPE:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
                     {
                         if (MultiColor)
                         {
@@ -180,9 +180,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 sharpOneTypeList = true;
                 //如果上框是自动黑白切换
-                if (releaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.AUTO_SELECT_PIXEL_TYPE
-                    || (releaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.BLACKWHITE2_PIXEL_TYPE
-                        && switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.ACTIVE))
+                if (releaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT
+                    || (releaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.SWITCH_BY_CODE_SHEET
+                        && switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE))
                 {
        
                     // At least one entry in OutPutFileInfoList is required here; an empty list
@@ -217,7 +217,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     sharpOneEqualTwoType = true;
                     // 当背面取色为自动黑白切换时
-                    if (releaseSettingsInfo.ReleaseSettingsInfoList[1].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.AUTO_SELECT_PIXEL_TYPE)
+                    if (releaseSettingsInfo.ReleaseSettingsInfoList[1].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT)
                     {
                         BackPixelSharpOne = releaseSettingsInfo.ReleaseSettingsInfoList[1].OutPutFileInfoList[0];
                         // The back side's results are ORed into the same flags as the front, so
@@ -269,7 +269,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // without multi-page TIFF. Colour alone gives false.
                 if (sharpColor)
                 {
-                    FileFormatPixelSharpOne = DocumentTypeBean.PIXEL_TYPE_KIND.MONOCHROME_PIXEL_TYPE;
+                    FileFormatPixelSharpOne = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
                     if (sharpGray || sharpMono)
                     {
                         m_bMultiColorSharpOne = true;
@@ -281,7 +281,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 else if (sharpGray)
                 {
-                    FileFormatPixelSharpOne = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY_PIXEL_TYPE;
+                    FileFormatPixelSharpOne = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8;
                     if (sharpMono)
                     {
                         m_bMultiColorSharpOne = true;
@@ -293,7 +293,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 else
                 {
-                    FileFormatPixelSharpOne = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR_PIXEL_TYPE;
+                    FileFormatPixelSharpOne = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24;
                     m_bMultiColorSharpOne = false;
                 }
                 //如果启用文件名片
@@ -301,7 +301,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     if (sharpColor2)
                     {
-                        FileFormatPixelSharpTwo = DocumentTypeBean.PIXEL_TYPE_KIND.MONOCHROME_PIXEL_TYPE;
+                        FileFormatPixelSharpTwo = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
                         if (sharpGray2 || sharpMono2)
                         {
                             m_bMultiColorSharpTwo = true;
@@ -313,7 +313,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     else if (sharpGray2)
                     {
-                        FileFormatPixelSharpTwo = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY_PIXEL_TYPE;
+                        FileFormatPixelSharpTwo = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8;
                         if (sharpMono2)
                         {
                             m_bMultiColorSharpTwo = true;
@@ -325,7 +325,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     else
                     {
-                        FileFormatPixelSharpTwo = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR_PIXEL_TYPE;
+                        FileFormatPixelSharpTwo = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24;
                         m_bMultiColorSharpTwo = false;
                     }
                 }
@@ -335,7 +335,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     if (sharpColor3)
                     {
-                        FileFormatPixelSharpThree = DocumentTypeBean.PIXEL_TYPE_KIND.MONOCHROME_PIXEL_TYPE;
+                        FileFormatPixelSharpThree = DocumentTypeBean.PIXEL_TYPE_KIND.BIN;
                         if (sharpGray3 || sharpMono3)
                         {
                             m_bMultiColorSharpThree = true;
@@ -347,7 +347,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     else if (sharpGray3)
                     {
-                        FileFormatPixelSharpThree = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY_PIXEL_TYPE;
+                        FileFormatPixelSharpThree = DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8;
                         if (sharpMono3)
                         {
                             m_bMultiColorSharpThree = true;
@@ -359,7 +359,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     else
                     {
-                        FileFormatPixelSharpThree = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR_PIXEL_TYPE;
+                        FileFormatPixelSharpThree = DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24;
                         m_bMultiColorSharpThree = false;
                     }
                 }
@@ -710,7 +710,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             switch (pixelKind)
             {
                 //黑白。
-                case DocumentTypeBean.PIXEL_TYPE_KIND.MONOCHROME_PIXEL_TYPE:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
                     {
                         //No(0001)
                         bitmapImage = new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_BW.png"));
@@ -718,14 +718,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     break;
 
-                case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY_PIXEL_TYPE:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
                     {
                         //No(0002)
                         bitmapImage = new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_gray.png"));
                     }
                     break;
 
-                case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR_PIXEL_TYPE:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
                     {
                         //No(0003)
                         bitmapImage = new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_color.png"));
@@ -733,25 +733,25 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     break;
 
                 // BINARY, AUTO_SELECT2 and BLACKWHITE2 (when INACTIVE) all share the auto icon.
-                case DocumentTypeBean.PIXEL_TYPE_KIND.BINARY_PIXEL_TYPE:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT:
                     {
                         //No(0004)
                         bitmapImage = new BitmapImage(new Uri("pack://application:,,/assets/icn_Config_auto_32.png"));
                     }
                     break;
 
-                case DocumentTypeBean.PIXEL_TYPE_KIND.AUTO_SELECT2_PIXEL_TYPE:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE:
                     {
                         //No(0005)
                         bitmapImage = new BitmapImage(new Uri("pack://application:,,/assets/icn_Config_auto_32.png"));
                     }
                     break;
-                case DocumentTypeBean.PIXEL_TYPE_KIND.BLACKWHITE2_PIXEL_TYPE:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.SWITCH_BY_CODE_SHEET:
                     {
                         // While switching by code sheet is active, BLACKWHITE2 shows no icon,
                         // because the per-stream types from SetFileProperties are displayed
                         // instead.
-                        if (switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.INACTIVE)
+                        if (switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF)
                         {
                             //No(0006)
                             bitmapImage = new BitmapImage(new Uri("pack://application:,,/assets/icn_Config_auto_32.png"));

@@ -3,8 +3,7 @@ using System.Linq;
 using System.Windows;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Service;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Util;
 using System.Collections.ObjectModel;
@@ -20,7 +19,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
     {
         #region Property
 
-        private Visibility showReleaseAPIWindowsAuth;
         public Visibility ShowReleaseAPIWindowsAuth
         {
             get
@@ -34,7 +32,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private Visibility showReleaseConnect;
         public Visibility ShowReleaseConnect
         {
             get
@@ -55,7 +52,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                if (LINKING_TYPE.ReleaseAPI != m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo)
+                if (LINKING_TYPE.RELEASEAPI != m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo)
                 {
                     return false;
                 }
@@ -70,7 +67,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // profile off the release interface.
                 if (value)
                 {
-                    m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo = LINKING_TYPE.ReleaseAPI;
+                    m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo = LINKING_TYPE.RELEASEAPI;
                     if (view != null)
                     {
                         view.CheckUsingBatchFolderIsVisible();
@@ -86,7 +83,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private Visibility showReleaseAPISetting;
         public Visibility ShowReleaseAPISetting
         {
             get
@@ -178,7 +174,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private bool releaseAPIIDIsEnabled;
         public bool ReleaseAPIIDIsEnabled
         {
             get
@@ -192,7 +187,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private ObservableCollection<string> _RELEASEAPILibraryList = new ObservableCollection<string>();
         public ObservableCollection<string> strReleaseAPILibraryList
         {
             get
@@ -211,7 +205,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private int _iRELEASEAPILibraryIndex;
         public int iReleaseAPILibraryindex
         {
             get
@@ -242,7 +235,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private ObservableCollection<string> _ReleaseAPIContentsTypeList = new ObservableCollection<string>();
         public ObservableCollection<string> strReleaseAPIContentsTypeList
         {
             get
@@ -259,7 +251,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
         }
 
-        private int _iRELEASEAPIContentsTypeIndex;
         public int iReleaseAPIContentsTypeIndex
         {
             get

@@ -13,7 +13,6 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.View;
-using TELDANEX.AlnoRix.CLIControl.Interface;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -89,9 +88,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             // Each old field's usages are removed before the list is cleared, so
                             // no file name or folder path keeps pointing at a field ID that no
                             // longer exists.
-                            foreach (Field field in this.m_UsingdocumentProfileInfo.FieldSettingsList)
+                            foreach (Field @field in this.m_UsingdocumentProfileInfo.FieldSettingsList)
                             {
-                                Utilities.Instance.DeleteUsingForField(ref m_UsingdocumentProfileInfo, field.m_strFieldID);
+                                Utilities.Instance.DeleteUsingForField(ref m_UsingdocumentProfileInfo, @field.m_strFieldID);
                             }
                         }
 
@@ -379,7 +378,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 string codeSheetConfig = Properties.Strings.TextCodeSheetImage + " " + Properties.Strings.ConfigReleaseBW;
 
-                return codeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_BY_CODE_SHEET_IMAGE_MODE ?
+                return codeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE ?
                     Properties.Strings.TextSharp1 : codeSheetConfig;
             }
         }
@@ -392,7 +391,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     m_UsingdocumentProfileInfo.ReleaseSettingsInfo,
                     m_UsingdocumentProfileInfo.m_SwitchByCodeSheetMode);
                 string codeSheetConfig = Properties.Strings.TextCodeSheetImage + " " + Properties.Strings.ConfigReleaseGrayScale;
-                return codeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_BY_CODE_SHEET_IMAGE_MODE ?
+                return codeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE ?
                     Properties.Strings.TextSharp2 : codeSheetConfig;
             }
         }
@@ -405,7 +404,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     m_UsingdocumentProfileInfo.ReleaseSettingsInfo,
                     m_UsingdocumentProfileInfo.m_SwitchByCodeSheetMode);
                 string codeSheetConfig = Properties.Strings.TextCodeSheetImage + " " + Properties.Strings.ConfigReleaseColor;
-                return codeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_BY_CODE_SHEET_IMAGE_MODE ?
+                return codeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE ?
                     Properties.Strings.TextSharp3 : codeSheetConfig;
             }
         }
@@ -421,7 +420,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE codeSheetMode = CommonFunc.GetSwitchByCodeSheetMode(
                     m_UsingdocumentProfileInfo.ReleaseSettingsInfo,
                     m_UsingdocumentProfileInfo.m_SwitchByCodeSheetMode);
-                return codeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_BY_CODE_SHEET_IMAGE_MODE ?
+                return codeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE ?
                     120 : 210;
             }
         }
@@ -433,7 +432,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE codeSheetMode = CommonFunc.GetSwitchByCodeSheetMode(
                     m_UsingdocumentProfileInfo.ReleaseSettingsInfo,
                     m_UsingdocumentProfileInfo.m_SwitchByCodeSheetMode);
-                return codeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_BY_CODE_SHEET_IMAGE_MODE ?
+                return codeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE ?
                     55 : 145;
             }
         }
@@ -448,7 +447,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE codeSheetMode = CommonFunc.GetSwitchByCodeSheetMode(
                     m_UsingdocumentProfileInfo.ReleaseSettingsInfo,
                     m_UsingdocumentProfileInfo.m_SwitchByCodeSheetMode);
-                return codeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_BY_CODE_SHEET_IMAGE_MODE ? true : false;
+                return codeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE ? true : false;
             }
         }
 
@@ -545,7 +544,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                     // Slot indexes 0, 1 and 2 map to SHARP_1, SHARP_2 and SHARP_3, so
                     // m_FolderAndSchemaSettingList must hold at least three entries.
-                    ConfigDocumentPageCounterView CounterView = new ConfigDocumentPageCounterView(DocumentTypeBean.SHARP_TYPE.SHARP_1, m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[0]);
+                    ConfigDocumentPageCounterView CounterView = new ConfigDocumentPageCounterView(DocumentTypeBean.SHARP_TYPE.SHARP1, m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[0]);
                     view.CounterSettings.Children.Add(CounterView);
                     // Only the first slot applies the 216 height cap; the second and third keep
                     // whatever MaxHeight was last set.
@@ -576,7 +575,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 _Command = new RelayCommand(delegate(object param)
                 {
 
-                    ConfigDocumentPageCounterView CounterView = new ConfigDocumentPageCounterView(DocumentTypeBean.SHARP_TYPE.SHARP_2, m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[1]);
+                    ConfigDocumentPageCounterView CounterView = new ConfigDocumentPageCounterView(DocumentTypeBean.SHARP_TYPE.SHARP2, m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[1]);
                     view.CounterSettings.Children.Add(CounterView);
 
                     BackgroudShow = Visibility.Visible;
@@ -601,7 +600,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 _Command = new RelayCommand(delegate(object param)
                 {
 
-                    ConfigDocumentPageCounterView CounterView = new ConfigDocumentPageCounterView(DocumentTypeBean.SHARP_TYPE.SHARP_3, m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[2]);
+                    ConfigDocumentPageCounterView CounterView = new ConfigDocumentPageCounterView(DocumentTypeBean.SHARP_TYPE.SHARP3, m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[2]);
                     view.CounterSettings.Children.Add(CounterView);
 
                     BackgroudShow = Visibility.Visible;

@@ -6,12 +6,10 @@ using System.Windows.Controls;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Helper;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.XMLUtil;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.Model;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.OReport;
 using SPLiberationLib;
 using System.Linq;
 using System.Reflection;
@@ -41,7 +39,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (SchemaBean.m_bUseOutputFolder == true)
                 {
                     if (SchemaBean.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PDF
-                        || SchemaBean.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PDFA)
+                        || SchemaBean.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PDF_A)
                     {
                         // This flag marks a PDF or PDF/A output.
                         bHadPdfit = true;
@@ -689,11 +687,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // The getter and setter both go through the shared helpers with the output index,
                 // and the setter refreshes that output's warning flag at the same time.
-                return this.GetSharpFoderPath(DocumentTypeBean.SHARP_TYPE.ONE);
+                return this.GetSharpFoderPath(DocumentTypeBean.SHARP_TYPE.SHARP1);
             }
             set
             {
-                this.IsSharpOneWarningMessageShow = this.SetSharpFoderPath(value, DocumentTypeBean.SHARP_TYPE.ONE);
+                this.IsSharpOneWarningMessageShow = this.SetSharpFoderPath(value, DocumentTypeBean.SHARP_TYPE.SHARP1);
                 this.OnPropertyChanged("SharpOneFolderPath");
             }
         }
@@ -705,11 +703,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                return this.GetSharpFoderPath(DocumentTypeBean.SHARP_TYPE.TWO);
+                return this.GetSharpFoderPath(DocumentTypeBean.SHARP_TYPE.SHARP2);
             }
             set
             {
-                this.IsSharpTwoWarningMessageShow = this.SetSharpFoderPath(value, DocumentTypeBean.SHARP_TYPE.TWO);
+                this.IsSharpTwoWarningMessageShow = this.SetSharpFoderPath(value, DocumentTypeBean.SHARP_TYPE.SHARP2);
                 this.OnPropertyChanged("SharpTwoFolderPath");
             }
         }
@@ -721,11 +719,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                return this.GetSharpFoderPath(DocumentTypeBean.SHARP_TYPE.THREE);
+                return this.GetSharpFoderPath(DocumentTypeBean.SHARP_TYPE.SHARP3);
             }
             set
             {
-                this.IsSharpThreeWarningMessageShow = this.SetSharpFoderPath(value, DocumentTypeBean.SHARP_TYPE.THREE);
+                this.IsSharpThreeWarningMessageShow = this.SetSharpFoderPath(value, DocumentTypeBean.SHARP_TYPE.SHARP3);
                 this.OnPropertyChanged("SharpThreeFolderPath");
             }
         }
@@ -737,11 +735,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                return this.GetSharpFileName(DocumentTypeBean.SHARP_TYPE.ONE);
+                return this.GetSharpFileName(DocumentTypeBean.SHARP_TYPE.SHARP1);
             }
             set
             {
-                this.IsSharpOneWarningMessageShow = this.SetSharpFileName(value, DocumentTypeBean.SHARP_TYPE.ONE);
+                this.IsSharpOneWarningMessageShow = this.SetSharpFileName(value, DocumentTypeBean.SHARP_TYPE.SHARP1);
                 this.OnPropertyChanged("SharpOneFileName");
             }
         }
@@ -753,11 +751,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                return this.GetSharpFileName(DocumentTypeBean.SHARP_TYPE.TWO);
+                return this.GetSharpFileName(DocumentTypeBean.SHARP_TYPE.SHARP2);
             }
             set
             {
-                this.IsSharpTwoWarningMessageShow = this.SetSharpFileName(value, DocumentTypeBean.SHARP_TYPE.TWO);
+                this.IsSharpTwoWarningMessageShow = this.SetSharpFileName(value, DocumentTypeBean.SHARP_TYPE.SHARP2);
                 this.OnPropertyChanged("SharpTwoFileName");
             }
         }
@@ -769,11 +767,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                return this.GetSharpFileName(DocumentTypeBean.SHARP_TYPE.THREE);
+                return this.GetSharpFileName(DocumentTypeBean.SHARP_TYPE.SHARP3);
             }
             set
             {
-                this.IsSharpThreeWarningMessageShow = this.SetSharpFileName(value, DocumentTypeBean.SHARP_TYPE.THREE);
+                this.IsSharpThreeWarningMessageShow = this.SetSharpFileName(value, DocumentTypeBean.SHARP_TYPE.SHARP3);
                 this.OnPropertyChanged("SharpThreeFileName");
             }
         }

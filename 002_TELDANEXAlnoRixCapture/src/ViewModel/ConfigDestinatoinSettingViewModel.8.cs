@@ -70,7 +70,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 {
                                     bSameWithUsingInfo = false;
                                     //Create Field
-                                    fieldTmp = ConfigDocTypeFunc.CreateField(key.Key, DocumentTypeBean.FIELD_TYPE.TEXT, false);
+                                    fieldTmp = ConfigDocTypeFunc.CreateField(key.Key, DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY, false);
                                     //Set Colunm Id
                                     fieldTmp.FieldFromSharpointID = key.Value;
                                     // With no existing fields, every server property becomes a
@@ -283,7 +283,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                     if (colInfoPack.Name != "FileLeafRef")
                                     {
                                         //Create Field
-                                        fieldTmp = ConfigDocTypeFunc.CreateField(colInfoPack.DisplayName, DocumentTypeBean.FIELD_TYPE.TEXT, false);
+                                        fieldTmp = ConfigDocTypeFunc.CreateField(colInfoPack.DisplayName, DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY, false);
                                         //Set Colunm Id
                                         // sharepoint 2013 対応
                                         fieldTmp.FieldFromSharpointID = colInfoPack.ID;
@@ -414,7 +414,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             FieldInfoPacketBase fieldInfo = colInfoPack.FieldInfoPacket;
             //Set is required information
-            if (field.m_FieldType != DocumentTypeBean.FIELD_TYPE.IMAGE)
+            if (field.m_FieldType != DocumentTypeBean.FIELD_TYPE.NONE)
             {
                 // A null Required leaves the field's required setting unchanged.
                 if (fieldInfo.Required != null)
@@ -430,7 +430,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 //Set text type information
                 case SPLiberationLib.ColumnType.TEXT:
                     TextColumnInfo textInfo = fieldInfo as TextColumnInfo;
-                    field.SPSColumnInfo.ColumnType = SPSColType.SINGLE_LINE;
+                    field.SPSColumnInfo.ColumnType = SPSColType.TEXT;
                     if (fieldInfo.EnforceUniqueValues == null)
                     {
                         field.SPSColumnInfo.EnforceUniqueValue = false;
@@ -487,7 +487,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     break;
                 //Set boolean type information
                 case SPLiberationLib.ColumnType.BOOLEAN:
-                    field.SPSColumnInfo.ColumnType = SPSColType.BOOLEAN;
+                    field.SPSColumnInfo.ColumnType = SPSColType.BOOL;
                     field.SPSColumnInfo.EnforceUniqueValue = null;
                     break;
                 //Set other type as system default information
@@ -503,7 +503,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     break;
                 //Set unknow type as system default information
                 default:
-                    field.SPSColumnInfo.ColumnType = SPSColType.UNKNOW;
+                    field.SPSColumnInfo.ColumnType = SPSColType.NONE;
                     break;
             }
             LoggerPSC.Default.Debug(string.Format(@"ConfigDestinatoinSettingViewModel.cs {0}:End", MethodBase.GetCurrentMethod()));

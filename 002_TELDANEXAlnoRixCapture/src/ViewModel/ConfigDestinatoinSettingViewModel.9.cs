@@ -9,8 +9,6 @@ using System.Windows.Media.Imaging;
 using System;
 using System.Windows;
 using System.Reflection;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.df_types_;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.df_types_.msg_;
 using TELDANEX.AlnoRix.Capture.Model;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
@@ -350,13 +348,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             LoggerPSC.Default.Debug(string.Format("ConfigDestinatoinSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod()));
 
             // 1. Update output folder and name for scheme A, B and C
-            if (DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SwitchByCodeSheetNone != switchByCodeSheetMode)
+            if (DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF != switchByCodeSheetMode)
             {
                 // Any switch mode other than none always uses scheme A's folder. Schemes B and C
                 // are used only in multi-image style; in every other mode they are turned off.
                 documentTypeBean.DestinationSettings.m_FolderAndSchemaSettingList[0].m_bUseOutputFolder = true;
-                documentTypeBean.DestinationSettings.m_FolderAndSchemaSettingList[1].m_bUseOutputFolder = (DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SwitchByCodeSheetMultiImageStyle == switchByCodeSheetMode) ? true : false;
-                documentTypeBean.DestinationSettings.m_FolderAndSchemaSettingList[2].m_bUseOutputFolder = (DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SwitchByCodeSheetMultiImageStyle == switchByCodeSheetMode) ? true : false;
+                documentTypeBean.DestinationSettings.m_FolderAndSchemaSettingList[1].m_bUseOutputFolder = (DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.MULTI_IMAGE_STYLE == switchByCodeSheetMode) ? true : false;
+                documentTypeBean.DestinationSettings.m_FolderAndSchemaSettingList[2].m_bUseOutputFolder = (DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.MULTI_IMAGE_STYLE == switchByCodeSheetMode) ? true : false;
 
                 // 2. Update file format and compression
                 CommonFunc.UpdateDefaultFileFormatAndCompressionType(ref documentTypeBean);

@@ -218,7 +218,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                return TELDANEX.AlnoRix.Capture.Model.CommunicationTool.Instance.GetProc(TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc.PROC_KEY.PC, true, true, "", "").GetDocumentTypeBeanChannel(true);
+                return TELDANEX.AlnoRix.Capture.Model.CommunicationTool.Instance.GetProc(TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc.PROC_KEY.SCAN, true, true, "", "").GetDocumentTypeBeanChannel(true);
             }
         }
 

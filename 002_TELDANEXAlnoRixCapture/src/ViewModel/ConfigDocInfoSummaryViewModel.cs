@@ -270,7 +270,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 AddSummaryItem(Strings.SettingDialogHotkeyLabelHotkey, Strings.StrConfigOnlyNone, 1);
             }
 
-            if(m_UsingdocumentProfileInfo.m_ProfilePriority == DocumentTypeBean.PROFILE_PRIORITY.HIGH_PRIORITY)
+            if(m_UsingdocumentProfileInfo.m_ProfilePriority == DocumentTypeBean.PROFILE_PRIORITY.HIGH)
             {
                 AddSummaryItem(Strings.LabelPriority, Strings.ConfigNameSetingDateRulesHigh, 1);
             }
@@ -279,7 +279,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 AddSummaryItem(Strings.LabelPriority, Strings.ConfigNameSetingDateRulesNormal, 1);
             }
 
-            if (m_UsingdocumentProfileInfo.m_ProfileType == DocumentTypeBean.PROFILE_TYPE.OPERATOR_TYPE)
+            if (m_UsingdocumentProfileInfo.m_ProfileType == DocumentTypeBean.PROFILE_TYPE.PUBLIC)
             {
                 AddSummaryItem(Strings.ConfigNameCkbOperator, Strings.StrConfigYes, 1);
             }
@@ -307,44 +307,44 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 AddSummaryItem(Strings.LabelSPColorMode, Strings.SPColorModeAutoDetect, 2);
             }
-            else if (m_UsingdocumentProfileInfo.m_ColorMode == DocumentTypeBean.COLOR_MODE.BW)
+            else if (m_UsingdocumentProfileInfo.m_ColorMode == DocumentTypeBean.COLOR_MODE.BIN)
             {
                 AddSummaryItem(Strings.LabelSPColorMode, Strings.ConfigReleaseBW, 2);
             }
-            else if (m_UsingdocumentProfileInfo.m_ColorMode == DocumentTypeBean.COLOR_MODE.COLOR_24BIT)
+            else if (m_UsingdocumentProfileInfo.m_ColorMode == DocumentTypeBean.COLOR_MODE.COLOR24)
             {
                 AddSummaryItem(Strings.LabelSPColorMode, Strings.ConfigReleaseColor, 2);
             }
-            else if (m_UsingdocumentProfileInfo.m_ColorMode == DocumentTypeBean.COLOR_MODE.DEFAULT)
+            else if (m_UsingdocumentProfileInfo.m_ColorMode == DocumentTypeBean.COLOR_MODE.DRIVER)
             {
                 AddSummaryItem(Strings.LabelSPColorMode, Strings.SPDefault, 2);
             }
-            else if (m_UsingdocumentProfileInfo.m_ColorMode == DocumentTypeBean.COLOR_MODE.SCALE_256)
+            else if (m_UsingdocumentProfileInfo.m_ColorMode == DocumentTypeBean.COLOR_MODE.GRAY8)
             {
                 AddSummaryItem(Strings.LabelSPColorMode, Strings.ConfigReleaseGrayScale, 2);
             }
 
-            if (m_UsingdocumentProfileInfo.m_Resolution == DocumentTypeBean.RESOLUTION.DPI_150)
+            if (m_UsingdocumentProfileInfo.m_Resolution == DocumentTypeBean.RESOLUTION_TYPE.DPI150)
             {
                 AddSummaryItem(Strings.ToolTipResolution, Strings.SPResolutionDraft, 2);
             }
-            else if (m_UsingdocumentProfileInfo.m_Resolution == DocumentTypeBean.RESOLUTION.DPI_200)
+            else if (m_UsingdocumentProfileInfo.m_Resolution == DocumentTypeBean.RESOLUTION_TYPE.DPI200)
             {
                 AddSummaryItem(Strings.ToolTipResolution, Strings.SPResolutionNormal, 2);
             }
-            else if (m_UsingdocumentProfileInfo.m_Resolution == DocumentTypeBean.RESOLUTION.DPI_240)
+            else if (m_UsingdocumentProfileInfo.m_Resolution == DocumentTypeBean.RESOLUTION_TYPE.DPI240)
             {
                 AddSummaryItem(Strings.ToolTipResolution, Strings.SPResolutionHNormal, 2);
             }
-            else if (m_UsingdocumentProfileInfo.m_Resolution == DocumentTypeBean.RESOLUTION.DPI_300)
+            else if (m_UsingdocumentProfileInfo.m_Resolution == DocumentTypeBean.RESOLUTION_TYPE.DPI300)
             {
                 AddSummaryItem(Strings.ToolTipResolution, Strings.SPResolutionFine, 2);
             }
-            else if (m_UsingdocumentProfileInfo.m_Resolution == DocumentTypeBean.RESOLUTION.DPI_400)
+            else if (m_UsingdocumentProfileInfo.m_Resolution == DocumentTypeBean.RESOLUTION_TYPE.DPI400)
             {
                 AddSummaryItem(Strings.ToolTipResolution, Strings.SPResolutionSFine, 2);
             }
-            else if (m_UsingdocumentProfileInfo.m_Resolution == DocumentTypeBean.RESOLUTION.DPI_600)
+            else if (m_UsingdocumentProfileInfo.m_Resolution == DocumentTypeBean.RESOLUTION_TYPE.DPI600)
             {
                 AddSummaryItem(Strings.ToolTipResolution, Strings.SPResolutionExcellent, 2);
             }
@@ -365,11 +365,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 AddSummaryItem(Strings.LabelSPPaperSize, Strings.SPPaperSizeA5, 2);
             }
-            else if (m_UsingdocumentProfileInfo.m_PaperSize == DocumentTypeBean.PAPER_SIZE.AUTOMATIC)
+            else if (m_UsingdocumentProfileInfo.m_PaperSize == DocumentTypeBean.PAPER_SIZE.MAX)
             {
                 AddSummaryItem(Strings.LabelSPPaperSize, Strings.SPDefault, 2);
             }
-            else if (m_UsingdocumentProfileInfo.m_PaperSize == DocumentTypeBean.PAPER_SIZE.EXECUTIVE)
+            else if (m_UsingdocumentProfileInfo.m_PaperSize == DocumentTypeBean.PAPER_SIZE.EXECTIVE)
             {
                 AddSummaryItem(Strings.LabelSPPaperSize, Strings.SPPaperSizeExcutive, 2);
             }
@@ -386,7 +386,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 AddSummaryItem(Strings.LabelSPPaperSize, Strings.SPPaperSizeMax, 2);
             }
 
-            if (m_UsingdocumentProfileInfo.m_PaperSupply == DocumentTypeBean.PAPER_SUPPLY.AUTOMATIC)
+            if (m_UsingdocumentProfileInfo.m_PaperSupply == DocumentTypeBean.PAPER_SUPPLY.DRIVER)
             {
                 AddSummaryItem(Strings.LabelSPSides, Strings.SPDefault, 2);
             }
@@ -399,11 +399,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 AddSummaryItem(Strings.LabelSPSides, Strings.SPPaperSupplySimplex, 2);
             } 
 
-            if (m_UsingdocumentProfileInfo.m_DriverContinueScan == DocumentTypeBean.CONTINUE_SCAN_MODE.ENABLE)
+            if (m_UsingdocumentProfileInfo.m_DriverContinueScan == DocumentTypeBean.CONTINUE_SCAN_MODE.MAN)
             {
                 AddSummaryItem(Strings.ScanContinue, Strings.SPCommonEnable, 2);
             }
-            else if (m_UsingdocumentProfileInfo.m_DriverContinueScan == DocumentTypeBean.CONTINUE_SCAN_MODE.DISABLE)
+            else if (m_UsingdocumentProfileInfo.m_DriverContinueScan == DocumentTypeBean.CONTINUE_SCAN_MODE.OFF)
             {
                 AddSummaryItem(Strings.ScanContinue, Strings.SPCommonDisable, 2);
             }
@@ -470,7 +470,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 AddSummaryItem(Strings.ExpanderDestination, Strings.RadioNone, 1);
             }
-            else if (release == DocumentTypeBean.LINKING_TYPE.NETWORK_FOLDER)
+            else if (release == DocumentTypeBean.LINKING_TYPE.NETWORK)
             {
                 AddSummaryItem(Strings.ExpanderDestination, Strings.CheckboxNetworkFolder, 1);
                 AddSummaryItem(Strings.LabelNetworkFolderOptions, "", 1, false);
@@ -497,7 +497,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 AddSummaryItem(Strings.FtpTabTimeOut + Strings.StatusMsg_LeftParentheses + Strings.FtpTimeOutDataTransfer + Strings.StatusMsg_RightParentheses, m_UsingdocumentProfileInfo.DestinationSettings.m_FtpSettings.m_sFtpDataTransferTimeOut.ToString(), 2);
 
             }
-            else if (release == DocumentTypeBean.LINKING_TYPE.SHAREPOINT)
+            else if (release == DocumentTypeBean.LINKING_TYPE.SPS)
             {
                 AddSummaryItem(Strings.ExpanderDestination, Strings.RadioSharePoint, 1);
 
@@ -508,7 +508,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 AddSummaryItem(Strings.LabContentsType, m_UsingdocumentProfileInfo.DestinationSettings.m_SharePoint.m_strContentType, 2);
 
             }
-            else if (release == DocumentTypeBean.LINKING_TYPE.APP)
+            else if (release == DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION)
             {
                 AddSummaryItem(Strings.ExpanderDestination, Strings.RadioAPP, 1);
 
@@ -518,7 +518,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 AddSummaryItem(Strings.TextApplicationWorkFolder, m_UsingdocumentProfileInfo.DestinationSettings.m_strApplicationWorkFolder, 2);
                 AddSummaryItem(Strings.ChkOtherAppUseFixedName, Utilities.GetBoolShowString(m_UsingdocumentProfileInfo.DestinationSettings.m_bUseFixedNameChecked), 2);
             }
-            else if (release == DocumentTypeBean.LINKING_TYPE.SHAREPOINT_ONLINE && GlobalVariablesModel.IsPSCProVersion())
+            else if (release == DocumentTypeBean.LINKING_TYPE.SPS && GlobalVariablesModel.IsPSCProVersion())
             {
                 AddSummaryItem(Strings.ExpanderDestination, Strings.RadioNone, 1);
                 AddSummaryItem(Strings.LabURL, m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseAPIInfo.m_strURL, 2);
@@ -533,7 +533,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             // SharePoint destinations always overwrite, so the profile's overwrite flag is ignored
             // for them.
-            if (DocumentTypeBean.LINKING_TYPE.SHAREPOINT == release || DocumentTypeBean.LINKING_TYPE.SHAREPOINT_ONLINE == release)
+            if (DocumentTypeBean.LINKING_TYPE.SPS == release || DocumentTypeBean.LINKING_TYPE.SPS == release)
             {
                 AddSummaryItem(Strings.TextSameNameOverWrite, Strings.StrConfigUseYes, 2);
             }
@@ -548,7 +548,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             // Batch folders apply only to folder-style destinations; for FTP, SharePoint,
             // SharePoint Online and applications the value shows as "none".
-            if (DocumentTypeBean.LINKING_TYPE.SHAREPOINT != release && DocumentTypeBean.LINKING_TYPE.FTP != release && DocumentTypeBean.LINKING_TYPE.SHAREPOINT_ONLINE != release && DocumentTypeBean.LINKING_TYPE.APP != release )
+            if (DocumentTypeBean.LINKING_TYPE.SPS != release && DocumentTypeBean.LINKING_TYPE.FTP != release && DocumentTypeBean.LINKING_TYPE.SPS != release && DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION != release )
             {
                 AddSummaryItem(Strings.CheckBoxUseBatchFolder, Utilities.GetBoolShowString(m_UsingdocumentProfileInfo.DestinationSettings.m_BatchFolderAndImprinter.m_bUseBatchFolder), 2);
             }
@@ -561,7 +561,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             bool bUniqueFolderNmae = false;
             // An application destination with a fixed file name is exempt from the uniqueness
             // checks, because the name is deliberately constant.
-            if (!(DocumentTypeBean.LINKING_TYPE.APP == release && m_UsingdocumentProfileInfo.DestinationSettings.m_bUseFixedNameChecked))
+            if (!(DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION == release && m_UsingdocumentProfileInfo.DestinationSettings.m_bUseFixedNameChecked))
             {
                 for (int iSharp = 0; iSharp < m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList.Count; iSharp++)
                 {
@@ -573,21 +573,21 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // Folder paths are only checked for counters on destinations that use an
                         // output folder path; the SharePoint, SharePoint Online and application
                         // destinations skip it.
-                        if( !(DocumentTypeBean.LINKING_TYPE.SHAREPOINT == release || DocumentTypeBean.LINKING_TYPE.SHAREPOINT_ONLINE == release || DocumentTypeBean.LINKING_TYPE.APP == release))
+                        if( !(DocumentTypeBean.LINKING_TYPE.SPS == release || DocumentTypeBean.LINKING_TYPE.SPS == release || DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION == release))
                         {
-                            CommonFunc.CheckPageCounterOrDocumentCounter(m_UsingdocumentProfileInfo, m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[iSharp].m_strOutputFolder, false, out existCounter, out bExistPageCount, out bExistDocumentCount);
+                            CommonFunc.CheckPageCounterOrDocumentCounter(m_UsingdocumentProfileInfo, m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[iSharp].m_strOutputFolder, false, ref existCounter, ref bExistPageCount, ref bExistDocumentCount);
                         }
 
                         // The out flags from the folder-path check are overwritten here, so only
                         // the image file name decides existCounter, bExistPageCount and
                         // bExistDocumentCount from this point on.
-                        CommonFunc.CheckPageCounterOrDocumentCounter(m_UsingdocumentProfileInfo, m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[iSharp].m_strImageFileName, true, out existCounter, out bExistPageCount, out bExistDocumentCount);
+                        CommonFunc.CheckPageCounterOrDocumentCounter(m_UsingdocumentProfileInfo, m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[iSharp].m_strImageFileName, true, ref existCounter, ref bExistPageCount, ref bExistDocumentCount);
 
                         if (!existCounter)
                         {
-                            if (m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[iSharp].m_OutputFileType == DocumentTypeBean.FILE_FORMAT.MULTIPAGE_TIF ||
-                                m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[iSharp].m_OutputFileType == DocumentTypeBean.FILE_FORMAT.MULTIPAGE_PDF ||
-                                m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[iSharp].m_OutputFileType == DocumentTypeBean.FILE_FORMAT.MULTIPAGE_PDFA)
+                            if (m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[iSharp].m_OutputFileType == DocumentTypeBean.FILE_FORMAT.MULTIPAGE_TIFF ||
+                                m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[iSharp].m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PDF ||
+                                m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[iSharp].m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PDF_A)
                             {
                                 // For multipage formats, a name with no general counter is still
                                 // accepted if it has a page counter or the literal "Document
@@ -606,7 +606,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             }
                         }
 
-                        if (DocumentTypeBean.LINKING_TYPE.FTP == release || DocumentTypeBean.LINKING_TYPE.SHAREPOINT == release || DocumentTypeBean.LINKING_TYPE.SHAREPOINT_ONLINE == release)
+                        if (DocumentTypeBean.LINKING_TYPE.FTP == release || DocumentTypeBean.LINKING_TYPE.SPS == release || DocumentTypeBean.LINKING_TYPE.SPS == release)
                         {
                             // The unique-folder check always reads entry 1 of the folder list,
                             // whichever iSharp the loop is on, so it needs at least two entries;
@@ -662,7 +662,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     string strCodeSheetStatus = string.Empty;
                     // In code-sheet mode the caption names the code-sheet image colour per slot: 0
                     // is B&W, 1 is grayscale, 2 is colour. Slots beyond 2 get no caption.
-                    if(DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.BY_CS == switchByCodeSheetMode)
+                    if(DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE == switchByCodeSheetMode)
                     {
                         switch (iSharp)
                         {
@@ -711,12 +711,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     if(bCheckDestinationFolderPath)
                     {
                         bWarnningFlag = true;
-                        AddSummaryItem(DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.BY_CS == switchByCodeSheetMode ? strCodeSheetStatus : "", GetFileExt(destination.m_FolderAndSchemaSettingList[iSharp].m_OutputFileType) + ", " + GetCompressionValue(destination.m_FolderAndSchemaSettingList[iSharp].m_CompressionType)
+                        AddSummaryItem(DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE == switchByCodeSheetMode ? strCodeSheetStatus : "", GetFileExt(destination.m_FolderAndSchemaSettingList[iSharp].m_OutputFileType) + ", " + GetCompressionValue(destination.m_FolderAndSchemaSettingList[iSharp].m_CompressionType)
                                         + showdestinationfolderpath, 2, false, true, Strings.MsgTooLongNameWarning);
                     }
                     else
                     {
-                        AddSummaryItem(DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.BY_CS == switchByCodeSheetMode ? strCodeSheetStatus : "", GetFileExt(destination.m_FolderAndSchemaSettingList[iSharp].m_OutputFileType) + ", " + GetCompressionValue(destination.m_FolderAndSchemaSettingList[iSharp].m_CompressionType)
+                        AddSummaryItem(DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE == switchByCodeSheetMode ? strCodeSheetStatus : "", GetFileExt(destination.m_FolderAndSchemaSettingList[iSharp].m_OutputFileType) + ", " + GetCompressionValue(destination.m_FolderAndSchemaSettingList[iSharp].m_CompressionType)
                                         + showdestinationfolderpath, 2);
                     }
                 }
@@ -777,7 +777,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         AddSummaryItem(Strings.strDelimiter, strOtherSeparator, 2);
                     }
                 }
-                else if (m_UsingdocumentProfileInfo.OutPutIndexInfo.m_IndexInfoFileType == DocumentTypeBean.INDEXINGINFO_FILETYPE.TXT)
+                else if (m_UsingdocumentProfileInfo.OutPutIndexInfo.m_IndexInfoFileType == DocumentTypeBean.INDEXINGINFO_FILETYPE.UNICODE_TEXT)
                 {
                     AddSummaryItem(Strings.TextIndexFileType, Strings.IndexInfoFileExtentionTXT, 2);
                 }
@@ -799,7 +799,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // overwrite.
                 if (DocumentTypeBean.LINKING_TYPE.FTP != m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo)
                 {
-                    if (DocumentTypeBean.LINKING_TYPE.SHAREPOINT == m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo || DocumentTypeBean.LINKING_TYPE.SHAREPOINT_ONLINE == m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo || m_UsingdocumentProfileInfo.OutPutIndexInfo.m_bIndexInfoOverwrite)
+                    if (DocumentTypeBean.LINKING_TYPE.SPS == m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo || DocumentTypeBean.LINKING_TYPE.SPS == m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo || m_UsingdocumentProfileInfo.OutPutIndexInfo.m_bIndexInfoOverwrite)
                     {
                         AddSummaryItem(Strings.ConfigMetaDataCkbOverwrite, Strings.StrOverWrite, 2);
                     }
@@ -1148,7 +1148,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         ShowOCRSetting(m_UsingdocumentProfileInfo.FieldSettingsList[iIndex].OcrSetting, 2);
 
                     }
-                    else if (m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCORD)
+                    else if (m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE)
                     {
                         BarCode barCode = m_UsingdocumentProfileInfo.FieldSettingsList[iIndex].BarcodeSetting;
                         AddSummaryItem(Strings.TextArea, GetDectRangeShowString(barCode.BarcodeSepRange), 2);
@@ -1156,7 +1156,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         AddSummaryItem(Strings.ConfigBarcodeTest, GetBarcodeTypeString(barCode), 2);
                     }
 
-                    else if (m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUALENTRY)
+                    else if (m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                     {
                         AddSummaryItem(Strings.TextArea, GetDectRangeShowString(m_UsingdocumentProfileInfo.FieldSettingsList[iIndex].ManualEntryDetectRange), 2);
 
@@ -1168,9 +1168,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             AddSummaryItem(Strings.ShowToolTipTextOptions, GetIcrModeTypeString(icrModeType), 2);
                             // Text length only applies to box- or comb-style ICR modes; the three
                             // free-text modes have no fixed length.
-                            if (icrModeType != DocumentTypeBean.ICR_MODETYPE.SIMPLE_TEXT &&
-                                icrModeType != DocumentTypeBean.ICR_MODETYPE.UNDERLINED_TEXT &&
-                                icrModeType != DocumentTypeBean.ICR_MODETYPE.TEXT_IN_FRAME)
+                            if (icrModeType != DocumentTypeBean.ICR_MODETYPE.SIMPLETEXT &&
+                                icrModeType != DocumentTypeBean.ICR_MODETYPE.UNDERLINEDTEXT &&
+                                icrModeType != DocumentTypeBean.ICR_MODETYPE.TEXTINFRAME)
                             {
                                 AddSummaryItem(Strings.ShowToolTipTextLength, m_UsingdocumentProfileInfo.FieldSettingsList[iIndex].ManualEntryIcrTextLength.ToString(), 2);
                             }
@@ -1204,7 +1204,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             AddSummaryItem(Strings.LabelLookupField, m_UsingdocumentProfileInfo.FieldSettingsList[iIndex].DatabaseLookup.m_strChoiceField, 3);
                         }
 
-                        if (m_FieldType == DocumentTypeBean.FIELD_TYPE.CHOICELIST && m_UsingdocumentProfileInfo.FieldSettingsList[iIndex].ChoiceList.m_bImportFromDatabase)
+                        if (m_FieldType == DocumentTypeBean.FIELD_TYPE.CHOICE_LIST && m_UsingdocumentProfileInfo.FieldSettingsList[iIndex].ChoiceList.m_bImportFromDatabase)
                         {
 
                             AddSummaryItem(Strings.LabelChoiceListInfo, "", 2, false);
@@ -1214,7 +1214,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             AddSummaryItem(Strings.LabelLookupField, m_UsingdocumentProfileInfo.FieldSettingsList[iIndex].ChoiceList.m_ChoiceListDataBase.m_strChoiceField, 3);
                         }
 
-                        if (m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCORD)
+                        if (m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE)
                         {
                             SetFieldSplitInfo(m_UsingdocumentProfileInfo.FieldSettingsList[iIndex]);
                         }
@@ -1271,9 +1271,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 AddSummaryItem(Strings.ShowToolTipTextOptions, GetIcrModeTypeString(ocr.iIcrModeType), iMenuLevel);
 
-                if(ocr.iIcrModeType != DocumentTypeBean.ICR_MODETYPE.SIMPLE_TEXT &&
-                    ocr.iIcrModeType != DocumentTypeBean.ICR_MODETYPE.UNDERLINED_TEXT &&
-                    ocr.iIcrModeType != DocumentTypeBean.ICR_MODETYPE.TEXT_IN_FRAME)
+                if(ocr.iIcrModeType != DocumentTypeBean.ICR_MODETYPE.SIMPLETEXT &&
+                    ocr.iIcrModeType != DocumentTypeBean.ICR_MODETYPE.UNDERLINEDTEXT &&
+                    ocr.iIcrModeType != DocumentTypeBean.ICR_MODETYPE.TEXTINFRAME)
                 {
                     AddSummaryItem(Strings.ShowToolTipTextLength, ocr.iIcrTextLength.ToString(), iMenuLevel);
                 }
@@ -1361,12 +1361,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             // Only on-premises SharePoint shows enforce-unique and format details; SharePoint
             // Online gets just type and decimals.
-            bool IsSPS = (DocumentTypeBean.LINKING_TYPE.SHAREPOINT == linkType);
+            bool IsSPS = (DocumentTypeBean.LINKING_TYPE.SPS == linkType);
 
             AddSummaryItem(Strings.SPSTypePanelInfoText, "", 2);
             switch (field.SPSColumnInfo.ColumnType)
             {
-                case SPSColType.Currency:
+                case SPSColType.CURRENCY:
                     AddSummaryItem(Strings.ConfigMetaDataAttributeType, Strings.LabelSPSFieldTypeCurrency, 3);
 
                     if (IsSPS)
@@ -1378,7 +1378,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                     AddSummaryItem(Strings.SPSCurrencyFormatText, Utilities.GetCurrencyFormatShowString(field.SPSColumnInfo.CurrencyFormat), 3);
                     break;
-                case SPSColType.DateTime:
+                case SPSColType.DATETIME:
                     AddSummaryItem(Strings.ConfigMetaDataAttributeType, Strings.LabelTime, 3);
 
                     if (IsSPS)
@@ -1391,7 +1391,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
 
                     break;
-                case SPSColType.Number:
+                case SPSColType.NUMBER:
                     AddSummaryItem(Strings.ConfigMetaDataAttributeType, Strings.LabelSPSFieldTypeNumber, 3);
 
                     if (IsSPS)
@@ -1407,8 +1407,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
 
                     break;
-                case SPSColType.AutomaticText:
-                case SPSColType.Text:
+                case SPSColType.OTHER:
+                case SPSColType.TEXT:
                     AddSummaryItem(Strings.ConfigMetaDataAttributeType, Strings.LabelSPSFieldTypeText, 3);
 
                     if (IsSPS)
@@ -1421,11 +1421,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
 
                     break;
-                case SPSColType.Boolean:
+                case SPSColType.BOOL:
                     AddSummaryItem(Strings.ConfigMetaDataAttributeType, Strings.LabelSPSFieldTypeBoolean, 3);
 
                     break;
-                case SPSColType.None:
+                case SPSColType.NONE:
                     AddSummaryItem(Strings.ConfigMetaDataAttributeType, Strings.LabelSPSFieldTypeText, 3);
 
                     break;
@@ -1560,7 +1560,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                         // Default pixel kind, or no code-sheet switching, lists every basic pixel
                         // mode, e.g. "Color Mode, B&W, Gray" for two entries.
-                        if (detailReleaseSettings[iIndex - 1].FrontPixel == DocumentTypeBean.PIXEL_TYPE_KIND.DEULT || switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.BY_NONE)
+                        if (detailReleaseSettings[iIndex - 1].FrontPixel == DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT || switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF)
                         {
                             if (strttileProperties.Equals(""))
                             {
@@ -1576,7 +1576,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 strttileProperties += ", " + GetOutPutColorMode(detailReleaseSettings[iIndex - 1].BasicFrontPixelList[indey]);
                             }
                         }
-                        else if (detailReleaseSettings[iIndex - 1].FrontPixel == DocumentTypeBean.PIXEL_TYPE_KIND.REPRODUCE)
+                        else if (detailReleaseSettings[iIndex - 1].FrontPixel == DocumentTypeBean.PIXEL_TYPE_KIND.PAPER_LENGTH_JUDGE)
                         {
                             // Only the first two entries are shown here, labelled long and short;
                             // any further entries are ignored.
@@ -1632,7 +1632,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             strttileProperties = Strings.TabBack; ;
                         }
 
-                        if (detailReleaseSettings[iIndex - 1].BackPixel == DocumentTypeBean.PIXEL_TYPE_KIND.DEULT || switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.BY_NONE)
+                        if (detailReleaseSettings[iIndex - 1].BackPixel == DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT || switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF)
                         {
                             if (strttileProperties.Equals(""))
                             {
@@ -1648,7 +1648,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 strttileProperties += ", " + GetOutPutColorMode(detailReleaseSettings[iIndex - 1].BasicBackPixelList[indey]);
                             }
                         }
-                        else if (detailReleaseSettings[iIndex - 1].BackPixel == DocumentTypeBean.PIXEL_TYPE_KIND.REPRODUCE)
+                        else if (detailReleaseSettings[iIndex - 1].BackPixel == DocumentTypeBean.PIXEL_TYPE_KIND.PAPER_LENGTH_JUDGE)
                         {
                             for (int indey = 0; indey < detailReleaseSettings[iIndex - 1].BasicBackPixelList.Count; indey++)
                             {
@@ -1723,13 +1723,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             string folder = destinationSettings.m_FolderAndSchemaSettingList[iSharp].m_strOutputFolder;
             string imageName = destinationSettings.m_FolderAndSchemaSettingList[iSharp].m_strImageFileName;
 
-            if (DocumentTypeBean.LINKING_TYPE.SHAREPOINT == destinationSettings.m_ReleaseTo || DocumentTypeBean.LINKING_TYPE.SHAREPOINT_ONLINE == destinationSettings.m_ReleaseTo)
+            if (DocumentTypeBean.LINKING_TYPE.SPS == destinationSettings.m_ReleaseTo || DocumentTypeBean.LINKING_TYPE.SPS == destinationSettings.m_ReleaseTo)
             {
                 // SharePoint targets have no folder path, so only the file name is shown; an
                 // application with a fixed name shows nothing.
                 strDestinationFolderPath = ", " + FileNameIDTurnToName(imageName);
             }
-            else if (DocumentTypeBean.LINKING_TYPE.APP == destinationSettings.m_ReleaseTo)
+            else if (DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION == destinationSettings.m_ReleaseTo)
             {
                 if (!destinationSettings.m_bUseFixedNameChecked)
                 {
@@ -1772,10 +1772,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             switch (compressionType)
             {
-                case DocumentTypeBean.COMPRESSION_TYPE.SOFTWARE:
+                case DocumentTypeBean.COMPRESSION_TYPE.SOFTWARE_DETERMINED:
                     strCompressionValue = Strings.CompressionSoftwDetermined;
                     break;
-                case DocumentTypeBean.COMPRESSION_TYPE.PROGRESSIVE:
+                case DocumentTypeBean.COMPRESSION_TYPE.PROGRESSIVEJPEG:
                     strCompressionValue = Strings.CompressionProgressiveJpeg;
                     break;
                 case DocumentTypeBean.COMPRESSION_TYPE.PACKBITS:
@@ -1821,13 +1821,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             switch (iFileType)
             {
-                case DocumentTypeBean.FILE_FORMAT.BMP:
+                case DocumentTypeBean.FILE_FORMAT.BITMAP:
                     strFileExt = Strings.StrConfigWindowsBitmap;
                     break;
-                case DocumentTypeBean.FILE_FORMAT.TIF:
+                case DocumentTypeBean.FILE_FORMAT.TIFF:
                     strFileExt = Strings.StrConfigTaggedImageFileFormat;
                     break;
-                case DocumentTypeBean.FILE_FORMAT.MULTIPAGE_TIF:
+                case DocumentTypeBean.FILE_FORMAT.MULTIPAGE_TIFF:
                     strFileExt = Strings.StrConfigMultiPageTaggedImageFileFormat;
                     break;
                 case DocumentTypeBean.FILE_FORMAT.JPEG2000:
@@ -1836,16 +1836,16 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 case DocumentTypeBean.FILE_FORMAT.JPEG:
                     strFileExt = Strings.StrConfigJPEGFile;
                     break;
-                case DocumentTypeBean.FILE_FORMAT.MULTIPAGE_PDF:
+                case DocumentTypeBean.FILE_FORMAT.PDF:
                     strFileExt = Strings.StrConfigPDFFile;
                     break;
-                case DocumentTypeBean.FILE_FORMAT.PDF:
+                case DocumentTypeBean.FILE_FORMAT.SINGLEPAGE_PDF:
                     strFileExt = Strings.StrConfigSinglePagePDFFile;
                     break;
-                case DocumentTypeBean.FILE_FORMAT.MULTIPAGE_PDFA:
+                case DocumentTypeBean.FILE_FORMAT.PDF_A:
                     strFileExt = Strings.StrConfigPDFAFile;
                     break;
-                case DocumentTypeBean.FILE_FORMAT.PDFA:
+                case DocumentTypeBean.FILE_FORMAT.SINGLEPAGE_PDF_A:
                     strFileExt = Strings.StrConfigSinglePagePDFAFile;
                     break;
             }
@@ -1864,13 +1864,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             switch(colorMode)
             {
-                case DocumentTypeBean.PIXEL_TYPE_KIND.BITMAP:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
                     strColorMode = Strings.ConfigReleaseBW;
                     break;
-                case DocumentTypeBean.PIXEL_TYPE_KIND.GRAYSCALE:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
                     strColorMode = Strings.ConfigReleaseGrayScale;
                     break;
-                case DocumentTypeBean.PIXEL_TYPE_KIND.FULLCOLOR:
+                case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
                     strColorMode = Strings.ConfigReleaseColor;
                     break;
                 // Unknown pixel kinds fall back to B&W.
@@ -1893,22 +1893,19 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             switch (fieldSource.m_FieldType)
             {
-                case DocumentTypeBean.FIELD_TYPE.BARCORD:
+                case DocumentTypeBean.FIELD_TYPE.BARCODE:
                     strFieldType = Strings.CheckConfigBarcode;
                     break;
-                case DocumentTypeBean.FIELD_TYPE.CHOICELIST:
+                case DocumentTypeBean.FIELD_TYPE.CHOICE_LIST:
                     strFieldType = Strings.MetaDataChoiceList;
                     break;
-                case DocumentTypeBean.FIELD_TYPE.COMBINE:
+                case DocumentTypeBean.FIELD_TYPE.COMBINATION:
                     strFieldType = Strings.MetaDataCombinationMetaData;
                     break;
-                case DocumentTypeBean.FIELD_TYPE.DATABASELOOKUPVALUE:
+                case DocumentTypeBean.FIELD_TYPE.DATABASE_LOOKUP:
                     strFieldType = Strings.MetaDataDatabaseFillin;
                     break;
-                case DocumentTypeBean.FIELD_TYPE.MANUALENTRY:
-                    strFieldType = Strings.StrManualEntry;
-                    break;
-                case DocumentTypeBean.FIELD_TYPE.MANUALVALUE:
+                case DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY:
                     strFieldType = Strings.StrManualEntry;
                     break;
                 case DocumentTypeBean.FIELD_TYPE.OCR:
@@ -1923,9 +1920,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 case DocumentTypeBean.FIELD_TYPE.JSONVALUE:
                     strFieldType = Strings.MetaDataJSONValue;
                     break;
-                case DocumentTypeBean.FIELD_TYPE.SYSTEMVALUE:
+                case DocumentTypeBean.FIELD_TYPE.SYSTEM:
 
-                    if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.BATCHNAME)
+                    if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.BATCH_NAME)
                     {
                         strFieldType = Strings.LabelBatchName;
                     }
@@ -1933,31 +1930,31 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         strFieldType = Strings.MetaDataDate;
                     }
-                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.DOCUMENTCOUNT)
+                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.DOCUMENT_NUMBER)
                     {
                         strFieldType = Strings.LabelDocumentCounter;
                     }
-                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.ENVIRONMENT)
+                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.ENVIRONMENT_VALUE)
                     {
                         strFieldType = Strings.StrEnviroment;
                     }
-                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.FILENAME)
+                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.ORIGINAL_FILE_NAME)
                     {
                         strFieldType = Strings.MetaDataOriginalFileName;
                     }
-                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.IMPRINTERVALUE)
+                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.OUTPUT_SIDE)
                     {
                         strFieldType = Strings.strNameRule13;
                     }
-                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.PAGECOUNT)
+                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.PAGE_NUMBER)
                     {
                         strFieldType = Strings.LabelPageCounter;
                     }
-                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.PROFILENAME)
+                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.PROFILE_NAME)
                     {
                         strFieldType = Strings.MetaDataProfileName;
                     }
-                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.STATIONNAME)
+                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.STATION_NAME)
                     {
                         strFieldType = Strings.MetaDataStationName;
                     }
@@ -1965,7 +1962,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         strFieldType = Strings.MetaDataTime;
                     }
-                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.USERNAME)
+                    else if (fieldSource.m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.USER_NAME)
                     {
                         strFieldType = Strings.MetaDataUserName;
                     }
@@ -2117,28 +2114,28 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             switch(icrModeType)
             {
-                case DocumentTypeBean.ICR_MODETYPE.CHAR_BOX_SERIES:
+                case DocumentTypeBean.ICR_MODETYPE.CHARBOXSERIES:
                     strIcrModeType = Strings.ShowToolTipCharBoxSeries;
                     break;
-                case DocumentTypeBean.ICR_MODETYPE.COMB_IN_FRAME:
+                case DocumentTypeBean.ICR_MODETYPE.COMBINFRAME:
                     strIcrModeType = Strings.ShowToolTipCombInFrame;
                     break;
-                case DocumentTypeBean.ICR_MODETYPE.GRID_BOXES:
+                case DocumentTypeBean.ICR_MODETYPE.GREYBOXES:
                     strIcrModeType = Strings.ShowToolTipGreyBoxes;
                     break;
-                case DocumentTypeBean.ICR_MODETYPE.GRID_PARTITIONED:
+                case DocumentTypeBean.ICR_MODETYPE.PARTIONEDFRAME:
                     strIcrModeType = Strings.ShowToolTipPartionedFrame;
                     break;
-                case DocumentTypeBean.ICR_MODETYPE.SIMPLE_COMB:
+                case DocumentTypeBean.ICR_MODETYPE.SIMPLECOMB:
                     strIcrModeType = Strings.ShowToolTipSimpleComb;
                     break;
-                case DocumentTypeBean.ICR_MODETYPE.SIMPLE_TEXT:
+                case DocumentTypeBean.ICR_MODETYPE.SIMPLETEXT:
                     strIcrModeType = Strings.ShowToolTipSimpleText;
                     break;
-                case DocumentTypeBean.ICR_MODETYPE.TEXT_IN_FRAME:
+                case DocumentTypeBean.ICR_MODETYPE.TEXTINFRAME:
                     strIcrModeType = Strings.ShowToolTipTextInFrame;
                     break;
-                case DocumentTypeBean.ICR_MODETYPE.UNDERLINED_TEXT:
+                case DocumentTypeBean.ICR_MODETYPE.UNDERLINEDTEXT:
                     strIcrModeType = Strings.ShowToolTipUnderlinedText;
                     break;
             }

@@ -17,7 +17,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
     using TELDANEX.AlnoRix.Capture.ProfileService;
     using TELDANEX.AlnoRix.Capture.Properties;
     using TELDANEX.AlnoRix.Capture.Util;
-    using TELDANEX.AlnoRix.Capture.Util.Const;
+    using static TELDANEX.AlnoRix.Capture.Util.Const;
     using TELDANEX.AlnoRix.Capture.View;
     #endregion
     /// <summary>
@@ -54,7 +54,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                return TELDANEX.AlnoRix.Capture.Model.CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.MAINPROC, true, true, string.Empty, string.Empty).GetScanChannel(true);
+                return TELDANEX.AlnoRix.Capture.Model.CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, string.Empty, string.Empty).GetScanChannel(true);
             }
         }
         #endregion
@@ -66,7 +66,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                return TELDANEX.AlnoRix.Capture.Model.CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.MAINPROC, true, true, string.Empty, string.Empty).GetDocumentTypeBeanChannel(true);
+                return TELDANEX.AlnoRix.Capture.Model.CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, string.Empty, string.Empty).GetDocumentTypeBeanChannel(true);
             }
         }
         #endregion
@@ -662,7 +662,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // A failed download shows the error and does not update the summary.
                 if (result != null && result.TransEx != null)
                 {
-                    Util.Utilities.Instance.PSCMessageBox(string.Format(Strings.MsgFailedGetStorageData, result.TransEx.Message));
+                    Util.Utilities.Instance.PSCMessageBox(string.Format(Strings.MsgFailedGetStorageData, result.TransEx.Message), MESSAGE_TYPE.ERROR);
                 }
                 else if (result != null && result.Authorization != null)
                 {
@@ -704,7 +704,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     this.view.informationListGrid.Visibility = Visibility.Collapsed;
                 }
 
-                DocumentTypeBean.DRIVER_TYPE enumDRIVER_TYPE = DocumentTypeBean.DRIVER_TYPE.NO_DISPLAY;
+                DocumentTypeBean.DRIVER_TYPE enumDRIVER_TYPE = DocumentTypeBean.DRIVER_TYPE.TWAIN;
                 LoggerPSC.Default.Info(string.Format("ConfigDocListViewModel.cs S0A004 {0}", xmlFileName));
                 DocumentTypeBean documentTypeBean = DocumentBeanChannel.GetDocumentTypeBean(
                 xmlFileName, GlobalVariablesModel.settings, true, ref enumDRIVER_TYPE);
@@ -788,7 +788,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         if (!bIsDownloadFailed)
                         {
                             string strMesg = string.Format(Strings.MsgOverDocumentProfileLimit, Util.Utilities.Instance.GetMaxDocumentProfileNumber());
-                            Util.Utilities.Instance.PSCMessageBox(strMesg);
+                            Util.Utilities.Instance.PSCMessageBox(strMesg, MESSAGE_TYPE.ERROR);
                         }
 
                         EventBlockListVisibility = false;
@@ -817,7 +817,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // is downloaded.
                     if (res.State == FileState.BEING_USED)
                     {
-                        Util.Utilities.Instance.PSCMessageBox(Strings.MsgDealingDocumentProfile);
+                        Util.Utilities.Instance.PSCMessageBox(Strings.MsgDealingDocumentProfile, MESSAGE_TYPE.ERROR);
                     }
                     else
                     {
@@ -859,7 +859,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 LoggerPSC.Default.Info("ConfigDocListViewModel.cs S0A005");
                 ObservableCollection<WorkspaceViewModel> workspaces = Util.WorkSpaceInstance.Instance.getInstance();
-                DocumentTypeBean pDocTypeBean = new DocumentTypeBean(DocumentTypeBean.DRIVER_TYPE.NO_DISPLAY);
+                DocumentTypeBean pDocTypeBean = new DocumentTypeBean(DocumentTypeBean.DRIVER_TYPE.TWAIN);
                 DocumentTypeBean documentTypeBean = DocumentBeanChannel.GetDefaultDocumentTypeBean(
                     CommonFunc.CONFIG_MODE.ADD,
                     GlobalVariablesModel.settings.m_DriverType, 
@@ -870,11 +870,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 documentTypeBean.m_strDocumentVersion = GlobalVariablesModel.ReadOnlySettings.m_strPSCVersion;
 
                 /// Trunk  REQ_MANAGEMENT_PRODUCTS_006
-                if (GlobalVariablesModel.GetPSCProductType() == PSCLicense.PSCProductType.PROFESSIONAL)
+                if (GlobalVariablesModel.GetPSCProductType() == PSCLicense.PSCProductType.Pro)
                 {
                     documentTypeBean.m_iCreateProfileLicenseNum = 0;
                 }
-                else if (GlobalVariablesModel.GetPSCProductType() == PSCLicense.PSCProductType.BASIC)
+                else if (GlobalVariablesModel.GetPSCProductType() == PSCLicense.PSCProductType.Basic)
                 {
                     documentTypeBean.m_iCreateProfileLicenseNum = 1;
                 }
@@ -958,7 +958,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                     if (res.State == FileState.BEING_USED)
                     {
-                        Util.Utilities.Instance.PSCMessageBox(Strings.MsgDealingDocumentProfile);
+                        Util.Utilities.Instance.PSCMessageBox(Strings.MsgDealingDocumentProfile, MESSAGE_TYPE.ERROR);
                         LoggerPSC.Default.Debug(string.Format("Failed to edit profile.Profile is be used by {0}", res.LockedBy));
                         bIsStartEdit = false;
                     }
@@ -977,12 +977,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 {
                                     bIsStartEdit = false;
                                     LoggerPSC.Default.Debug(string.Format("Failed to edit profile.Profile is be used by {0}", res.LockedBy));
-                                    Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigEditUsingProfile);
+                                    Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigEditUsingProfile, MESSAGE_TYPE.ERROR);
                                 }
                                 else if (res.State == FileState.NOT_EXIST)
                                 {
                                     bIsStartEdit = false;
-                                    Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigNoDocumentProfile);
+                                    Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigNoDocumentProfile, MESSAGE_TYPE.ERROR);
                                 }
                                 else
                                 {
@@ -1005,14 +1005,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                     if (!bIsDownloadFailedInClone)
                                     {
                                         string strMesg = string.Format(Strings.MsgOverDocumentProfileLimit, Util.Utilities.Instance.GetMaxDocumentProfileNumber());
-                                        Util.Utilities.Instance.PSCMessageBox(strMesg);
+                                        Util.Utilities.Instance.PSCMessageBox(strMesg, MESSAGE_TYPE.ERROR);
                                     }
                                 }
                                 else
                                 {
                                     if (!StorageProfileFunc.Instance.IsProfileExist(this.itemViewModel[SelectedDocIndex].strDocumentXmlFileName, false, out bIsDownloadFailedInClone))
                                     {
-                                        Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigNoDocumentProfile);
+                                        Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigNoDocumentProfile, MESSAGE_TYPE.ERROR);
                                     }
                                     else
                                     {
@@ -1112,7 +1112,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // example, a 125-character name plus a 4-character suffix would be rejected.
                     if (documentTypeBean.m_strDocumentTypeName.Length > 128)
                     {
-                        Util.Utilities.Instance.PSCMessageBox(Strings.MsgErrCloneDocTypeNameTooLong);
+                        Util.Utilities.Instance.PSCMessageBox(Strings.MsgErrCloneDocTypeNameTooLong, MESSAGE_TYPE.ERROR);
                         LoggerPSC.Default.Debug(string.Format("ConfigDocListViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
                         RevertAnimation(false, flag, flag);
                         LoggerPSC.Default.Debug(string.Format("ConfigDocListViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
@@ -1125,7 +1125,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // A clone gets an empty original bean, whereas an edit loads the stored
                     // profile a second time so the settings screen has an unmodified copy to
                     // compare against.
-                    documentTypeBean1 = new DocumentTypeBean(DocumentTypeBean.DRIVER_TYPE.NO_DISPLAY);
+                    documentTypeBean1 = new DocumentTypeBean(DocumentTypeBean.DRIVER_TYPE.TWAIN);
                 }
                 else
                 {
@@ -1147,17 +1147,17 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // iProfessionalLicense 0 marks a profile created under the Professional
                     // product. Editing it under a different product, or editing a non-Professional
                     // profile under Professional, asks the user to confirm first.
-                    if (GlobalVariablesModel.GetPSCProductType() == PSCLicense.PSCProductType.PROFESSIONAL
+                    if (GlobalVariablesModel.GetPSCProductType() == PSCLicense.PSCProductType.Pro
                         && documentTypeBean.m_iCreateProfileLicenseNum != iProfessionalLicense)
                     {
                         bLicenseSame = true;
                     }
-                    else if (GlobalVariablesModel.GetPSCProductType() == PSCLicense.PSCProductType.BASIC
+                    else if (GlobalVariablesModel.GetPSCProductType() == PSCLicense.PSCProductType.Basic
                         && documentTypeBean.m_iCreateProfileLicenseNum == iProfessionalLicense)
                     {
                         bLicenseSame = true;
                     }
-                    else if (GlobalVariablesModel.GetPSCProductType() == PSCLicense.PSCProductType.UNREGISTED
+                    else if (GlobalVariablesModel.GetPSCProductType() == PSCLicense.PSCProductType.Invalid
                         && documentTypeBean.m_iCreateProfileLicenseNum == iProfessionalLicense)
                     {
                         bLicenseSame = true;
@@ -1266,7 +1266,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // are only logged, so the busy state and any locks stay as they are.
                 if (ep.Detail.ErrorCode == 10012)
                 {
-                    Util.Utilities.Instance.PSCMessageBox(Strings.MsgFailedToLoadProfile);
+                    Util.Utilities.Instance.PSCMessageBox(Strings.MsgFailedToLoadProfile, MESSAGE_TYPE.ERROR);
                     RevertAnimation(false, flag, flag);
                     LoggerPSC.Default.Debug(string.Format("ConfigDocListViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
                     return;
@@ -1299,7 +1299,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     Util.Utilities.Instance.PSCMessageBox(
                         string.Format(Strings.MsgFailedGetStorageData,
-                            result.TransEx.Message));
+                            result.TransEx.Message), MESSAGE_TYPE.ERROR);
                     RevertAnimation(false, true, true);
                     LoggerPSC.Default.Debug(string.Format("ConfigDocListViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
                     return;
@@ -1369,7 +1369,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     Util.Utilities.Instance.PSCMessageBox(
                         string.Format(Strings.MsgFailedGetStorageData,
-                            result.TransEx.Message));
+                            result.TransEx.Message), MESSAGE_TYPE.ERROR);
                     RevertAnimation(false, true, true);
                 }
                 else
@@ -1471,7 +1471,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         {
                             if (!bIsDownloadFailed)
                             {
-                                Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigNoDocumentProfile);
+                                Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigNoDocumentProfile, MESSAGE_TYPE.ERROR);
                             }
 
                             RevertAnimation(false, false, false);
@@ -1487,7 +1487,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         {
                             if (res.State == FileState.BEING_USED)
                             {
-                                Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigDeleteUsingProfile);
+                                Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigDeleteUsingProfile, MESSAGE_TYPE.ERROR);
                             }
 
                             RevertAnimation(false, false, false);
@@ -1509,7 +1509,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // each exit path calls SetDoScanHotKey.
                     if (isExistAbortedJob)
                     {
-                        Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigDeleteUsingProfile);
+                        Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigDeleteUsingProfile, MESSAGE_TYPE.ERROR);
                         RevertAnimation(false, false, false);
                         Util.Utilities.Instance.SetDoScanHotKey();
                         LoggerPSC.Default.Debug(string.Format("ConfigDocListViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
@@ -1687,7 +1687,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                     continue;
                                 }
 
-                                if (sBean.m_RedoType !=  TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean.JOB_REDOTYPE.NORMAL)
+                                if (sBean.m_RedoType !=  TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean.JOB_REDOTYPE.NONE)
                                 {
                                     exsitAbortedJob = true;
                                     continue; 
@@ -2043,7 +2043,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     _itemViewModel.DocumentDescription = GlobalVariablesModel.settings.DocumentProfileList[i].m_strDocumentDescription;
 
                     if (GlobalVariablesModel.settings.DocumentProfileList[i].m_ProfilePriority ==
-                        TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.PROFILE_PRIORITY.PRIORITY)
+                        TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.PROFILE_PRIORITY.NORMAL)
                     {
                         _itemViewModel.ProfilePriorityVisbility = true;
                     }

@@ -16,19 +16,14 @@ using System.Windows.Threading;
 using CommonFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 
 using DOCTYPEPROC = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean;
-using PRODUCTSTYLE = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.PRODUCTSTYLE;
 
 using UTIL = TELDANEX.AlnoRix.Capture.Util;
 using Const = TELDANEX.AlnoRix.Capture.Util.Const;
 using CONTROL = TELDANEX.AlnoRix.Capture.Control.Interface;
-using BATCHPROC = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.BatchProcessBean;
-using CAPTUREPROC = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.CaptureProcessBean;
-using CaptureProcessBean = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.CaptureProcessBean;
 
 using GlobalVariablesModel = TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel;
 using ConfigDocTypeFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Helper.ConfigDocTypeFunc;
 using ConfigCheckFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Helper.ConfigCheckFunc;
-using CommonPrintFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Helper.CommonPrintFunc;
 
 using MenuItem = System.Windows.Controls.MenuItem;
 using log4net;
@@ -565,7 +560,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             _BarcodeSettings = field.BarcodeSetting;
             // JSON fields keep their symbology flags in JSONParsingSetting, so the same checkboxes
             // edit whichever object applies.
-            if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSON)
+            if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING)
             {
                 _BarcodeSettings = field.JSONParsingSetting;
             }
@@ -747,7 +742,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // this type.
                     view.SPSTypePanel.Margin = new Thickness(26, 294, 0, 0);
                 }
-                else if (m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSON)
+                else if (m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                 {
                     CheckBoxOCRLanguageShow = Visibility.Hidden;
                     CheckBoxBarcodeTypeShow = Visibility.Visible;
@@ -757,7 +752,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     view.SPSTypePanel.Margin = new Thickness(26, 270, 0, 0);
                 }
                 // LAYOUTの場合、表示UIのみ（以外は非表示）
-                else if (m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.LAYOUT || m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.OCR)
+                else if (m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.OCR || m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.OCR)
                 {
                     CheckBoxOCRLanguageShow = Visibility.Visible;
                     CheckBoxBarcodeTypeShow = Visibility.Hidden;
@@ -768,7 +763,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 else
                 {
-                    if (m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.PATCH)
+                    if (m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE)
                     {
                         //[no.221]
                         CheckBoxHideFieldShow = Visibility.Hidden;
@@ -815,7 +810,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     if (m_UsingdocumentProfileInfo.FieldSettingsList[i].m_bIsUsingDatabaseLookupFromOtherFieldID == m_Field.m_strFieldID)
                     {
-                        if (m_UsingdocumentProfileInfo.FieldSettingsList[i].m_FieldType == DocumentTypeBean.FIELD_TYPE.CHOICELIST)
+                        if (m_UsingdocumentProfileInfo.FieldSettingsList[i].m_FieldType == DocumentTypeBean.FIELD_TYPE.CHOICE_LIST)
                         {
                             this.view.DatabaseLookupCheckBox.IsEnabled = false;
 
@@ -869,7 +864,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             // FileNet and SharePoint releases always show overwrite on and the extra index output
             // off. The overwrite setter does not persist for these targets.
             if ((m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo == DOCTYPEPROC.LINKING_TYPE.FILENET_CPS) ||
-                (m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo == DOCTYPEPROC.LINKING_TYPE.SHAREPOINT))
+                (m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo == DOCTYPEPROC.LINKING_TYPE.SPS))
             {
                 OverwriteSameFileCheck = true;
                 OutputIndexOverWriteCheck = false;
@@ -890,7 +885,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 OneForBatchCheck = true;
             }
 
-            if (m_UsingdocumentProfileInfo.OutPutIndexInfo.m_IndexInfoFileType == DOCTYPEPROC.INDEXINGINFO_FILETYPE.TXT)
+            if (m_UsingdocumentProfileInfo.OutPutIndexInfo.m_IndexInfoFileType == DOCTYPEPROC.INDEXINGINFO_FILETYPE.UNICODE_TEXT)
             {
                 FileFormatSourceIndex = 0;
                 if (this.view != null)
@@ -1111,7 +1106,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
 
             //分割メニューのチェック状態
-            if (m_Field.m_FieldType != DocumentTypeBean.FIELD_TYPE.USING_SEPARATION_DG)
+            if (m_Field.m_FieldType != DocumentTypeBean.FIELD_TYPE.SPLIT)
             {
                 m_Field.m_strRefSplitFieldID = String.Empty;
             }
@@ -1126,7 +1121,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
 
             //JSON値メニューのチェック状態
-            if (m_Field.m_FieldType != DocumentTypeBean.FIELD_TYPE.USING_JSONPARSING_DG)
+            if (m_Field.m_FieldType != DocumentTypeBean.FIELD_TYPE.JSONVALUE)
             {
                 m_Field.m_strRefJSONPARSINGFieldID = String.Empty;
             }
@@ -2051,7 +2046,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // FileNet and SharePoint never take the extra index output, whatever this value
                 // is.
                 if ((m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo == DOCTYPEPROC.LINKING_TYPE.FILENET_CPS) || 
-                    (m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo == DOCTYPEPROC.LINKING_TYPE.SHAREPOINT))
+                    (m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo == DOCTYPEPROC.LINKING_TYPE.SPS))
                 {
                     OutputIndexOverWriteCheck = false;
                 }
@@ -2096,7 +2091,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 overwriteSameFileCheck = value;
                 if ((m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo != DOCTYPEPROC.LINKING_TYPE.FILENET_CPS) && 
-                    (m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo != DOCTYPEPROC.LINKING_TYPE.SHAREPOINT))
+                    (m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo != DOCTYPEPROC.LINKING_TYPE.SPS))
                 {
                     m_UsingdocumentProfileInfo.OutPutIndexInfo.m_bIndexInfoOverwrite = overwriteSameFileCheck;
                 }
@@ -2421,7 +2416,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 fileFormatSourceIndex = value;
                 if (fileFormatSourceIndex == 0)
                 {
-                    m_UsingdocumentProfileInfo.OutPutIndexInfo.m_IndexInfoFileType = DOCTYPEPROC.INDEXINGINFO_FILETYPE.TXT;
+                    m_UsingdocumentProfileInfo.OutPutIndexInfo.m_IndexInfoFileType = DOCTYPEPROC.INDEXINGINFO_FILETYPE.UNICODE_TEXT;
                     IndexFileCSVVisibility = Visibility.Hidden;
                     IndexFileCSVOtherTBXVisibility = Visibility.Hidden;
                 }
@@ -2515,7 +2510,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 _Command = new RelayCommand((param) =>
                 {
-                    indexView = new ConfigScanRectSetting(m_UsingdocumentProfileInfo, DOCTYPEPROC.SEPARATOR_TYPE.NONE, DOCTYPEPROC.SEPARATION_TYPE.None);
+                    indexView = new ConfigScanRectSetting(m_UsingdocumentProfileInfo, DOCTYPEPROC.SEPARATOR_TYPE.NONE, DOCTYPEPROC.SEPARATION_TYPE.NONE);
                     this.view.MetaDataScan.Children.Add(indexView);
 
                 },
@@ -3370,16 +3365,16 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             LoggerPSC.Default.Debug(String.Format("ConfigMetaDataSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod()));
             switch (splitType)
             {
-                case SPLITTYPE.Char:
-                    m_Field.SplitSetting.Type = SPLITTYPE.Char;
+                case SPLITTYPE.CHAR:
+                    m_Field.SplitSetting.Type = SPLITTYPE.CHAR;
                     SplitUseTypeSelectedIndex = 0;
                     IsSplitCharTxtBoxShow = true;
                     IsSplitLengthComboBoxShow = false;
                     IsSplitLengthTxtBoxShow = false;
                     break;
 
-                case SPLITTYPE.OffsetPosition:
-                    m_Field.SplitSetting.Type = SPLITTYPE.OffsetPosition;
+                case SPLITTYPE.CUSTOMIZE:
+                    m_Field.SplitSetting.Type = SPLITTYPE.CUSTOMIZE;
                     SplitUseTypeSelectedIndex = 1;
                     SplitLengthTypeSelectedIndex = 1;
                     IsSplitCharTxtBoxShow = false;
@@ -3387,26 +3382,26 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     IsSplitLengthTxtBoxShow = false;
                     break;
 
-                case SPLITTYPE.Length:
+                case SPLITTYPE.WORD:
                     // When the length type is being set from the UI, an existing offset-position
                     // setting is kept. Otherwise the type becomes fixed length.
                     if (bSetSplitType)
                     {
-                        if (m_Field.SplitSetting.Type == SPLITTYPE.OffsetPosition)
+                        if (m_Field.SplitSetting.Type == SPLITTYPE.CUSTOMIZE)
                         {
                             SplitLengthTypeSelectedIndex = 1;
                             IsSplitLengthTxtBoxShow = false;
                         }
                         else
                         {
-                            m_Field.SplitSetting.Type = SPLITTYPE.Length;
+                            m_Field.SplitSetting.Type = SPLITTYPE.WORD;
                             SplitLengthTypeSelectedIndex = 0;
                             IsSplitLengthTxtBoxShow = true;
                         }
                     }
                     else
                     {
-                        m_Field.SplitSetting.Type = SPLITTYPE.Length;
+                        m_Field.SplitSetting.Type = SPLITTYPE.WORD;
                         SplitLengthTypeSelectedIndex = 0;
                         IsSplitLengthTxtBoxShow = true;
                     }
@@ -3521,7 +3516,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             // Split settings cannot be edited on separation fields or after the job is saved,
             // whether or not the field is referenced.
-            if ((m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.USING_SEPARATION_DG)
+            if ((m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.SPLIT)
                 || (m_bIsJobSaved))
             {
                 this.view.SplitGrid.IsEnabled = false;
@@ -3548,7 +3543,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             // This returns true only for a barcode field that a separation field references
             // through m_strRefSplitFieldID.
             return m_UsingdocumentProfileInfo.FieldSettingsList.Exists(
-                p => (p.m_FieldType == DocumentTypeBean.FIELD_TYPE.USING_SEPARATION_DG
+                p => (p.m_FieldType == DocumentTypeBean.FIELD_TYPE.SPLIT
                     && !String.IsNullOrEmpty(p.m_strRefSplitFieldID)
                     && (m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE)
                     && (p.m_strRefSplitFieldID == m_Field.m_strFieldID)));
@@ -3585,7 +3580,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// <returns></returns>
         public bool IsFieldUsingForJSONValue()
         {
-            if (m_Field.m_FieldType != DocumentTypeBean.FIELD_TYPE.JSON)
+            if (m_Field.m_FieldType != DocumentTypeBean.FIELD_TYPE.JSONPARSING)
             {
                 return false;
             }
@@ -3593,7 +3588,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             // A JSON field is in use when a JSON-parsing field references its ID, and that use
             // blocks deletion.
             return m_UsingdocumentProfileInfo.FieldSettingsList.Exists(
-                p => (p.m_FieldType == DocumentTypeBean.FIELD_TYPE.USING_JSONPARSING_DG
+                p => (p.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSONVALUE
                     && !String.IsNullOrEmpty(p.m_strRefJSONPARSINGFieldID)
                     && (p.m_strRefJSONPARSINGFieldID == m_Field.m_strFieldID)));
         }
@@ -3933,7 +3928,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             //SPS属性の場合
             bool IsFromSPS = false;
-            if (linkType == DOCTYPEPROC.LINKING_TYPE.SHAREPOINT)
+            if (linkType == DOCTYPEPROC.LINKING_TYPE.SPS)
             {
                 IsFromSPS = true;
             }
@@ -3974,7 +3969,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     break;
 
                 case SPSColType.TEXT:
-                case SPSColType.Hyperlink:
+                case SPSColType.OTHER:
                     {
                         if (IsFromSPS)
                         {
@@ -4017,7 +4012,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             // Outside SharePoint, or when no column type is set, all rule panels stay enabled from
             // the call above. Hidden fields disable all of them and return early.
-            if (linkType != DOCTYPEPROC.LINKING_TYPE.SHAREPOINT
+            if (linkType != DOCTYPEPROC.LINKING_TYPE.SPS
                 || field.SPSColumnInfo == null
                 || field.SPSColumnInfo.ColumnType == SPSColType.NONE)
             {
@@ -4050,7 +4045,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// <returns></returns>
         private bool IsFieldSyncSPSRequired(DocumentTypeBean.LINKING_TYPE linkType, Field field)
         {
-            if (linkType != DOCTYPEPROC.LINKING_TYPE.SHAREPOINT)
+            if (linkType != DOCTYPEPROC.LINKING_TYPE.SPS)
             {
                 return false;
             }
@@ -4059,7 +4054,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             // columns leave Required free to edit.
             if (m_Field.SPSColumnInfo == null
                 || m_Field.SPSColumnInfo.ColumnType == SPSColType.NONE
-                || m_Field.SPSColumnInfo.ColumnType == SPSColType.BoolString)
+                || m_Field.SPSColumnInfo.ColumnType == SPSColType.BOOL)
             {
                 return false;
             }

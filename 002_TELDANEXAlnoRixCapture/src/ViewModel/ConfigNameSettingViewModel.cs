@@ -56,7 +56,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 		/// <summary>
 		/// Config dialog mode
 		/// </summary>
-        public CommonFunc.CONFIG_MODE m_ConfigMode = CommonFunc.CONFIG_MODE.CONFIG_ADD;
+        public CommonFunc.CONFIG_MODE m_ConfigMode = CommonFunc.CONFIG_MODE.ADD;
 
         /// <summary>
         /// Selected profile priority index
@@ -161,7 +161,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 		private static TELDANEX.AlnoRix.Capture.Proc.Interface.IScan ScanChannel
 		{
 			// Each access fetches the scan channel again through the communication tool.
-			get { return Model.CommunicationTool.Instance.GetProc(ProcUtil.CommonFunc.PROC_KEY.PSC, true, true, "", "").GetScanChannel(true); }
+			get { return Model.CommunicationTool.Instance.GetProc(ProcUtil.CommonFunc.PROC_KEY.SCAN, true, true, "", "").GetScanChannel(true); }
 		}
         #endregion
 
@@ -283,12 +283,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // any other index means low.
                     if (iDtSelectedIndex == 0)
                     {
-                        m_UsingdocumentProfileInfo.m_ProfilePriority = ProcBean.DocumentTypeBean.PROFILE_PRIORITY.PRIORITY_HIGH;
+                        m_UsingdocumentProfileInfo.m_ProfilePriority = ProcBean.DocumentTypeBean.PROFILE_PRIORITY.HIGH;
                         DocumentTypePanelVM.ProfilePriorityVisbility = false;
                     }
                     else
                     {
-                        m_UsingdocumentProfileInfo.m_ProfilePriority = ProcBean.DocumentTypeBean.PROFILE_PRIORITY.PRIORITY_LOW;
+                        m_UsingdocumentProfileInfo.m_ProfilePriority = ProcBean.DocumentTypeBean.PROFILE_PRIORITY.NORMAL;
                         DocumentTypePanelVM.ProfilePriorityVisbility = true;
                     }
                 }
@@ -454,11 +454,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 this.ckbOperatorSelected = value;
                 if (ckbOperatorSelected)
                 {
-                    m_UsingdocumentProfileInfo.m_ProfileType = ProcBean.DocumentTypeBean.PROFILE_TYPE.PROFILE_OPERATOR;
+                    m_UsingdocumentProfileInfo.m_ProfileType = ProcBean.DocumentTypeBean.PROFILE_TYPE.PUBLIC;
                 }
                 else
                 {
-                    m_UsingdocumentProfileInfo.m_ProfileType = ProcBean.DocumentTypeBean.PROFILE_TYPE.PROFILE_SUPERVISOR;
+                    m_UsingdocumentProfileInfo.m_ProfileType = ProcBean.DocumentTypeBean.PROFILE_TYPE.PRIVATE;
                 }
                 UpdateToolSaveButtonEnable();
 				this.OnPropertyChanged("CkbOperatorSelected");
@@ -601,7 +601,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// </summary>
 		public void SetNewBatchName(string ItemName)
 		{
-			LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
+			LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
 			string NewBatchName = string.Empty;
 			string dateString = "Creation Date";
 			if (ItemName.Equals(Strings.MetaDataProfileName))
@@ -667,7 +667,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 			// An unrecognized item leaves the string empty, so nothing is inserted, but the length
 			// check still runs.
 			SetNewBatchNameConfig(NewBatchName);
-			LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+			LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
 		}
         /// <summary>
         /// Encloses the string in angle brackets
@@ -686,7 +686,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         private void SetNewBatchNameConfig(string AddString)
         {
             //ロガー
-            LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
 
             try
             {
@@ -725,7 +725,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
             }
             //ロガー
-            LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
         }
 
         #endregion
@@ -740,7 +740,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             bool isJobSaved, bool isEditDriverProfile)
         {
             //ロガー
-            ProcUtil.LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
+            ProcUtil.LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
 
             // If either profile is null, construction stops early and every field keeps its
             // default. Later members that read the profile will throw.
@@ -754,7 +754,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             
             //文書プロファイルのxmlファイル名
-            if (configMode != CommonFunc.CONFIG_MODE.CONFIG_MODIFY)
+            if (configMode != CommonFunc.CONFIG_MODE.EDIT)
             {
                 try
                 {
@@ -765,7 +765,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                 }
                 catch(Exception e)
-                { LoggerPSC.Default.Debug("ConfigNameSettingViewModel-CreateXMLName Error:{0}", e.Message); }
+                { LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel-CreateXMLName Error:{0}", e.Message); }
             }
 
             m_UsingdocumentProfileInfo = UsingdocumentProfileInfo;
@@ -783,7 +783,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             // profile's XML name.
             if (!m_bIsJobSaved)
             {
-                if (configMode == CommonFunc.CONFIG_MODE.CONFIG_MODIFY)
+                if (configMode == CommonFunc.CONFIG_MODE.EDIT)
                 {
                     m_bIsJobSaved = Util.Utilities.Instance.CheckIsJobSave(m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName);
                 }
@@ -795,7 +795,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             // The panel must exist before DtSelectedIndex is set, because the setter writes to it.
             this.DocumentTypePanelVM = new ScanDocItemViewModel();
             //Predefine the profile priority to High/Low
-            if (m_UsingdocumentProfileInfo.m_ProfilePriority == ProcBean.DocumentTypeBean.PROFILE_PRIORITY.PRIORITY_HIGH)
+            if (m_UsingdocumentProfileInfo.m_ProfilePriority == ProcBean.DocumentTypeBean.PROFILE_PRIORITY.HIGH)
             {
                 DtSelectedIndex = 0;
             }
@@ -805,7 +805,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
 
             //ロガー
-            ProcUtil.LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+            ProcUtil.LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
         }
 
         #endregion
@@ -816,7 +816,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         public void InitializeView()
         {
             //ロガー
-            ProcUtil.LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
+            ProcUtil.LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
             DocumentTypePanelVM.AnimationVisibility = false;
             DocumentTypePanelVM.NoImageVisibilty = Visibility.Hidden;
 
@@ -825,7 +825,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 DocumentTypePanelVM.DocumentHotkey = Util.Utilities.BracketString(Util.Utilities.Instance.HotKeyToString(m_UsingdocumentProfileInfo.m_strHotKey));
             }
 
-            if (m_UsingdocumentProfileInfo.m_ProfilePriority == ProcBean.DocumentTypeBean.PROFILE_PRIORITY.PRIORITY_HIGH)
+            if (m_UsingdocumentProfileInfo.m_ProfilePriority == ProcBean.DocumentTypeBean.PROFILE_PRIORITY.HIGH)
             {
                 DocumentTypePanelVM.ProfilePriorityVisbility = false;
             }
@@ -838,7 +838,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             DocumentTypePanelVM.NoImageVisibilty = Visibility.Hidden;
 
-            if (m_UsingdocumentProfileInfo.m_ProfileType == ProcBean.DocumentTypeBean.PROFILE_TYPE.PROFILE_SUPERVISOR)
+            if (m_UsingdocumentProfileInfo.m_ProfileType == ProcBean.DocumentTypeBean.PROFILE_TYPE.PRIVATE)
             {
                 CkbOperatorSelected = false;
             }
@@ -847,18 +847,18 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 CkbOperatorSelected = true;
             }
             //ロガー
-            ProcUtil.LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+            ProcUtil.LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
         }
 
         private void SetIconData()
         {
             //ロガー
-            ProcUtil.LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
+            ProcUtil.LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
             try
             {
                 // In add mode, icons come from the shared icon folder, and the first list entry is
                 // used when none is chosen. With an empty list, no icon is shown.
-                if (m_ConfigMode == CommonFunc.CONFIG_MODE.CONFIG_ADD)
+                if (m_ConfigMode == CommonFunc.CONFIG_MODE.ADD)
                 {
                     if (m_UsingdocumentProfileInfo.m_strIconList.Count > 0)
                     {
@@ -881,7 +881,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         DocTypeIcon = null;
                     }
                 }
-                else if (m_ConfigMode == CommonFunc.CONFIG_MODE.CONFIG_DETAILS)
+                else if (m_ConfigMode == CommonFunc.CONFIG_MODE.CLONE)
                 {
                     // In details mode, the copy in the profile folder is used first, then the
                     // shared icon folder.
@@ -895,7 +895,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         DocTypeIcon = Util.Utilities.GetBitmapIconImageData(ProcUtil.CommonFunc.SettingFilesIconPath + m_UsingdocumentProfileInfo.m_strDisplayIconName);
                     }
                 }
-                else if (m_ConfigMode == CommonFunc.CONFIG_MODE.CONFIG_MODIFY)
+                else if (m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT)
                 {
                     // In modify mode, an unchanged icon is read from the profile folder, and a
                     // newly chosen one from the shared icon folder.
@@ -917,7 +917,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
 
             //ロガー
-            ProcUtil.LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+            ProcUtil.LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
         }
 
         /// <summary>
@@ -926,7 +926,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 		/// <param name="strPath">file path name</param>
 		private bool CheckIconForDocumentType(string strPath)
         {
-			LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
+			LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
             bool bFlag = false;
             try
             {
@@ -968,7 +968,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 				bFlag = false;
 				LoggerPSC.Default.Debug("CheckIconForDocumentType Error" + e.Message);
             }
-            LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
             return bFlag;
         }
 
@@ -978,7 +978,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         public ObservableCollection<IconData> SearchForIconList()
         {
 			//ロガー
-			LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
+			LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
 
             ObservableCollection<IconData> listIconData = new ObservableCollection<IconData>();
 			try
@@ -1019,7 +1019,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
 			
 			//ロガー
-			LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+			LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
 			return listIconData;
         }
 
@@ -1029,7 +1029,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 		private void CoverImagesBrowseFileDialog()
 		{
 			//ロガー
-			LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
+			LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
             
 			OpenFileDialog dlg = new OpenFileDialog();
             // Only PNG can be picked here, even though CheckIconForDocumentType accepts more
@@ -1055,7 +1055,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 						if (sourcePath.Equals(destFile))
 						{
 							Util.Utilities.Instance.PSCMessageBox(Strings.MsgIconFileInList, UtilConst.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
-							LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+							LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
 							return;
 						}
 						if (System.IO.File.Exists(destFile))
@@ -1064,7 +1064,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 							MessageBoxResult iResult = Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigNameSameNameQus, UtilConst.MESSAGE_TYPE.QUESTION, MessageBoxButton.YesNo);
 							if (iResult == MessageBoxResult.No)
 							{
-								LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+								LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
 								return;
 							}
 							// When the user agrees to overwrite, the old file and its list entry
@@ -1083,7 +1083,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 						//ロガー
 						LoggerPSC.Default.Debug("CoverImagesBroseFileDialog Error" + e.Message);
 						Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigNameFailedAddIcon, UtilConst.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
-						LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+						LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
 						return;
 					}
                     // The name is added only if it is missing, so replacing a file never creates a
@@ -1110,7 +1110,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 			    }
 			}
 			//ロガー
-			LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+			LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
 		}
 
 		/// <summary>
@@ -1119,7 +1119,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 		public void CoverImagesDeleteFileDialog()
 		{
 			//ロガー
-			LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
+			LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
 			string iconsPath = ProcUtil.CommonFunc.SettingFilesIconPath;
 
 			if (!m_strSelectIconFileName.Equals(string.Empty) && m_UsingdocumentProfileInfo.m_strIconList.Contains(m_strSelectIconFileName))
@@ -1127,7 +1127,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 				MessageBoxResult iResult = Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigNameAskDelIcon, UtilConst.MESSAGE_TYPE.QUESTION, MessageBoxButton.YesNo);
 				if (iResult == MessageBoxResult.No)
 				{
-					LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+					LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
 					return;
 				}
 				string selectePath = m_strSelectIconFileName;
@@ -1171,14 +1171,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 }
                                 catch (Exception ex)
                                 {
-                                    LoggerPSC.Default.Error("Failed to Close Icon Image.Error:{0}", ex.Message);
+                                    LoggerPSC.Default.ErrorFormat("Failed to Close Icon Image.Error:{0}", ex.Message);
                                 }
                             }
                         }
                     }
                     catch (Exception eX2)
                     {
-                        LoggerPSC.Default.Error("Failed to GetBitmapIconImageData.Error:{0}", eX2.Message);
+                        LoggerPSC.Default.ErrorFormat("Failed to GetBitmapIconImageData.Error:{0}", eX2.Message);
                     }
 					if (view != null)
 					{
@@ -1192,7 +1192,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 					//アイコン削除に失敗しました
 					Util.Utilities.Instance.PSCMessageBox(Strings.MsgConfigNameFailedDeleteIcon, UtilConst.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
 					//ロガー
-					LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+					LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
 					return;
                 }
                 // The selection is cleared only after a successful delete, so a second Delete
@@ -1200,7 +1200,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 m_strSelectIconFileName = string.Empty;
             }
 			//ロガー
-			LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+			LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
 		}
 
 		/// <summary>
@@ -1209,7 +1209,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 		public void ReleaseIconMemory()
 		{
 			//ロガー
-			LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
+			LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
             try
             {
                 // Each icon's stream is closed separately, so one failure does not stop the rest
@@ -1224,7 +1224,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     catch (Exception er2)
                     {
-                        LoggerPSC.Default.Error("ReleaseIconMemory.Error:{0}", er2.Message);
+                        LoggerPSC.Default.ErrorFormat("ReleaseIconMemory.Error:{0}", er2.Message);
                     }
 
                 }
@@ -1243,7 +1243,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 catch (Exception ex)
                 {
-                    LoggerPSC.Default.Error("Failed to Close Icon Image.Error:{0}", ex.Message);
+                    LoggerPSC.Default.ErrorFormat("Failed to Close Icon Image.Error:{0}", ex.Message);
                 }
                 // A collection is forced so the bitmaps that were just released are reclaimed
                 // right away.
@@ -1252,10 +1252,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (Exception ex)
             {
-                LoggerPSC.Default.Error("Failed to Release Icon Image.Error:{0}", ex.Message);
+                LoggerPSC.Default.ErrorFormat("Failed to Release Icon Image.Error:{0}", ex.Message);
             }
 			//ロガー
-			LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+			LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
         }
 
 		/// <summary>
@@ -1264,7 +1264,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         public void SetIconListIndexItem()
         {
             //ロガー
-            LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
             string iconsPath = ProcUtil.CommonFunc.SettingFilesIconPath;
             // A name is applied only if it is still in the icon list, so a name that was just
             // deleted cannot become the displayed icon.
@@ -1282,13 +1282,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
             }
             //ロガー
-            LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
         }
 
         private static int ReturnStringToAscll(string SetString)
         {
 			//ロガー
-			LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
+			LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
 
 			int outnumber = 0;
 			string tempString = SetString;
@@ -1303,7 +1303,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 				outnumber = outnumber + intAsciiCode;
 			}
 			//ロガー
-			LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+			LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
 			return outnumber;
         }
 
@@ -1322,7 +1322,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         public void CheckNewBatchNameLength(string strBatchNameConfig)
         {
             //ロガー
-            LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod());
             //端折りながらの文字数を数える
             int iCurrentNameConfigLength = 0;
             //バーコード出力設定の場合
@@ -1344,81 +1344,81 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         // The profile name adds its current length. That is why DocTypeName
                         // re-runs this check whenever the name changes.
-                        case ProcBean.BATCHNAME_TYPE.PROFILENAME:
+                        case ProcBean.BATCHNAME_TYPE.PROFILE_NAME:
                             iCurrentNameConfigLength =
                                 iCurrentNameConfigLength + m_UsingdocumentProfileInfo.m_strDocumentTypeName.Length;
                             break;
                         // User names are counted as a fixed 20 characters, because the real user
                         // at scan time is not known here.
-                        case ProcBean.BATCHNAME_TYPE.USERNAME:
+                        case ProcBean.BATCHNAME_TYPE.USER_NAME:
                             //Active Directoryユーザー名の文字数は20文字
                             iCurrentNameConfigLength = iCurrentNameConfigLength + 20;
                             break;
                         // Station names are counted as 63 characters, not the 64 the older comment
                         // mentions.
-                        case ProcBean.BATCHNAME_TYPE.STATIONNAME:
+                        case ProcBean.BATCHNAME_TYPE.STATION_NAME:
                             //PCの名前の文字数は64文字（Windows仕様）
                             iCurrentNameConfigLength = iCurrentNameConfigLength + 63;
                             break;
                         // The counter length comes from the counter settings, not from the
                         // placeholder text.
-                        case ProcBean.BATCHNAME_TYPE.BATCHCOUNT:
+                        case ProcBean.BATCHNAME_TYPE.BATCH_COUNTER:
                             iCurrentNameConfigLength =
                                 iCurrentNameConfigLength + 
                                 ProcUtil.CommonFunc.GetBatchNameLength(m_UsingdocumentProfileInfo.BatchNameSettings);
                             break;
-                        case ProcBean.BATCHNAME_TYPE.SYSTEMFORMATDATE:
+                        case ProcBean.BATCHNAME_TYPE.SYSTEM_FORMAT:
                             iCurrentNameConfigLength = iCurrentNameConfigLength +
                                 ProcUtil.CommonFunc.GetBatchNameDateLength(false, (string)oneObject.rulesValueList[0], dtBatchCreateDate);
                             break;
-                        case ProcBean.BATCHNAME_TYPE.DATEYYYYMMDD:
+                        case ProcBean.BATCHNAME_TYPE.DATE_YYYYMMDD:
                             //初期パターンは端折りながらの長さ
                             iCurrentNameConfigLength = iCurrentNameConfigLength +
                                 ProcUtil.CommonFunc.GetBatchNameDateLength(false, (string)oneObject.rulesValueList[0], dtBatchCreateDate);
                             break;
-                        case ProcBean.BATCHNAME_TYPE.DATEMMDDYYYY:
+                        case ProcBean.BATCHNAME_TYPE.DATE_MMDDYYYY:
                             //初期パターンは端折りながらの長さ
                             iCurrentNameConfigLength = iCurrentNameConfigLength +
                                 ProcUtil.CommonFunc.GetBatchNameDateLength(false, (string)oneObject.rulesValueList[0], dtBatchCreateDate);
                             break;
-                        case ProcBean.BATCHNAME_TYPE.DATEDDMMYYYY:
+                        case ProcBean.BATCHNAME_TYPE.DATE_DDMMYYYY:
                             //初期パターンは端折りながらの長さ
                             iCurrentNameConfigLength = iCurrentNameConfigLength +
                                 ProcUtil.CommonFunc.GetBatchNameDateLength(false, (string)oneObject.rulesValueList[0], dtBatchCreateDate);
                             break;
-                        case ProcBean.BATCHNAME_TYPE.DATEDD:
+                        case ProcBean.BATCHNAME_TYPE.DATE_DD:
                             //初期パターンは端折りながらの長さ
                             iCurrentNameConfigLength = iCurrentNameConfigLength +
                                 ProcUtil.CommonFunc.GetBatchNameDateLength(false, (string)oneObject.rulesValueList[0], dtBatchCreateDate);
                             break;
-                        case ProcBean.BATCHNAME_TYPE.DATEMM:
+                        case ProcBean.BATCHNAME_TYPE.DATE_MM:
                             //初期パターンは端折りながらの長さ
                             iCurrentNameConfigLength = iCurrentNameConfigLength +
                                 ProcUtil.CommonFunc.GetBatchNameDateLength(false, (string)oneObject.rulesValueList[0], dtBatchCreateDate);
                             break;
-                        case ProcBean.BATCHNAME_TYPE.DATEYY:
+                        case ProcBean.BATCHNAME_TYPE.DATE_YY:
                             //初期パターンは端折りながらの長さ
                             iCurrentNameConfigLength = iCurrentNameConfigLength +
                                 ProcUtil.CommonFunc.GetBatchNameDateLength(false, (string)oneObject.rulesValueList[0], dtBatchCreateDate);
                             break;
-                        case ProcBean.BATCHNAME_TYPE.DATEYYYY:
+                        case ProcBean.BATCHNAME_TYPE.DATE_YYYY:
                             //初期パターンは端折りながらの長さ
                             iCurrentNameConfigLength = iCurrentNameConfigLength +
                                 ProcUtil.CommonFunc.GetBatchNameDateLength(false, (string)oneObject.rulesValueList[0], dtBatchCreateDate);
                             break;
-                        case ProcBean.BATCHNAME_TYPE.DATEYYDDD:
+                        case ProcBean.BATCHNAME_TYPE.DATE_YYDDD:
                             //初期パターンは端折りながらの長さ
                             iCurrentNameConfigLength = iCurrentNameConfigLength +
                                 ProcUtil.CommonFunc.GetBatchNameDateLength(false, (string)oneObject.rulesValueList[0], dtBatchCreateDate);
                             break;
-                        case ProcBean.BATCHNAME_TYPE.TIMEHHMMSS:
+                        case ProcBean.BATCHNAME_TYPE.BATCH_CREATE_TIME:
                             //初期パターンは端折りながらの長さ
                             iCurrentNameConfigLength = iCurrentNameConfigLength +
                                 ProcUtil.CommonFunc.GetBatchNameDateLength(true, (string)oneObject.rulesValueList[0], dtBatchCreateDate);
                             break;
                         // The separator value is estimated with the date length helper, using the
                         // placeholder's first rule value.
-                        case ProcBean.BATCHNAME_TYPE.DCVALUE:
+                        case ProcBean.BATCHNAME_TYPE.BATCH_SEPARATOR_VALUE:
                             iCurrentNameConfigLength = iCurrentNameConfigLength +
                                 ProcUtil.CommonFunc.GetBatchNameDateLength(false, (string)oneObject.rulesValueList[0], dtBatchCreateDate);
                             break;
@@ -1428,7 +1428,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             IsBarcodeRulesValue = true;
                             break;
                         // A separator placeholder with no values adds nothing to the length.
-                        case ProcBean.BATCHNAME_TYPE.SEPARATORVALUES:
+                        case ProcBean.BATCHNAME_TYPE.STRING:
                             if (oneObject.rulesValueList.Count > 0)
                                 iCurrentNameConfigLength = iCurrentNameConfigLength + ((string)oneObject.rulesValueList[0]).Length;
                             break;
@@ -1454,7 +1454,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 IsBatchNameWarningMessageShow = false;
             }
             //ロガー
-            LoggerPSC.Default.Debug("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ConfigNameSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod());
         }
        
         /// <summary>

@@ -111,7 +111,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// <summary>
         /// Use for run-time      
         /// </summary>
-        public ConfigScanRectSettingViewModel(TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean docType, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SEPARATOR_TYPE separator = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SEPARATOR_TYPE.SEPARATOR_DOC, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SEPARATION_TYPE separation = default(TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SEPARATION_TYPE))
+        public ConfigScanRectSettingViewModel(TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean docType, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SEPARATOR_TYPE separator = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SEPARATION_TYPE separation = default(TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SEPARATION_TYPE))
         {
             // The constructor resets the fit mode to whole-page, so every new screen opens with
             // the page fitted inside the viewer, whatever mode the last screen used.
@@ -151,7 +151,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // Each read asks CommunicationTool for the scan process and its channel again, so
                 // callers that read this property several times in one method make several
                 // lookups.
-                return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_SCAN, true, true, "", "").GetScanChannel(true);
+                return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").GetScanChannel(true);
             }
         }
 
@@ -904,7 +904,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // Rotate90Command, RotateNegative90Command and Rotate180Command differ only in the
                 // ROTATE_DEGREES value they pass to Rotate.
-                _Command = new RelayCommand((param) => this.Rotate(TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES.ROTATE90));
+                _Command = new RelayCommand((param) => this.Rotate(TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES.CW90));
                 return _Command;
             }
         }
@@ -916,7 +916,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                _Command = new RelayCommand((param) => this.Rotate(TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES.ROTATENEGATIVE90));
+                _Command = new RelayCommand((param) => this.Rotate(TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES.CCW90));
                 return _Command;
             }
         }
@@ -928,7 +928,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                _Command = new RelayCommand((param) => this.Rotate(TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES.ROTATE180));
+                _Command = new RelayCommand((param) => this.Rotate(TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES.CW180));
                 return _Command;
             }
         }
@@ -1235,7 +1235,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         {
                             // On the separation screen, the message context depends on whether
                             // this control edits the document separator or the batch separator.
-                            if (m_SepraratorType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SEPARATOR_TYPE.SEPARATOR_DOC)
+                            if (m_SepraratorType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR)
                             {
                                 Utilities.Instance.ShowScanErrorMessage(procEx, CommonFunc.PROCESS_TYPE.CONFIG_SEPARATIONDOC, true);
                             }
@@ -1795,7 +1795,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 cbArgument.iOldNextIndexInScanJob = oldNextIndexInScanJob;
                 // The scan runs in the background, and ConfigScanWorkerCompleted finishes the job:
                 // it updates the viewer and unlocks the buttons.
-                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_SCAN, true, true, "", "").WorkerStart(Util.WorkSpaceInstance.Instance.Worker_ChannelCallBackWork, ConfigScanWorkerCompleted, true, cbArgument);
+                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").WorkerStart(Util.WorkSpaceInstance.Instance.Worker_ChannelCallBackWork, ConfigScanWorkerCompleted, true, cbArgument);
             }
             catch (System.ServiceModel.FaultException<PSCProcException> fex)
             {
@@ -1810,7 +1810,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 else
                 {
-                    if (m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.SEPARATOR_DOC)
+                    if (m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR)
                     {
                         Utilities.Instance.ShowScanErrorMessage(fex.Detail, CommonFunc.PROCESS_TYPE.CONFIG_SEPARATIONDOC, true);
                     }
@@ -1954,7 +1954,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 LoggerPSC.Default.Info(string.Format("ConfigScanRectSettingViewModel.cs E0C003 FieldReplaceScan {0}", this.m_DocumentTypeInfo.m_strDocumentTypeXmlName));
                 // No callback argument is passed here. ReplaceScanWorkerCompleted reads whatever
                 // e.Result the worker returns.
-                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_SCAN, true, true, "", "").WorkerStart(Util.WorkSpaceInstance.Instance.Worker_ChannelCallBackWork, ReplaceScanWorkerCompleted, true, null);
+                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").WorkerStart(Util.WorkSpaceInstance.Instance.Worker_ChannelCallBackWork, ReplaceScanWorkerCompleted, true, null);
             }
             catch (System.ServiceModel.FaultException<PSCProcException> fex)
             {
@@ -2164,7 +2164,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             try
             {
-                if (rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATE90)
+                if (rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CW90)
                 {
                     // SetRotateVisibility chooses from the global rotate mode, and the lines after
                     // it override that with the requested direction.
@@ -2173,14 +2173,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     this.RotateNegative90ModeVisibility = false;
                     this.Rotate180ModeVisibility = false;
                 }
-                if (rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATENEGATIVE90)
+                if (rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CCW90)
                 {
                     this.SetRotateVisibility();
                     this.Rotate90ModeVisibility = false;
                     this.RotateNegative90ModeVisibility = true;
                     this.Rotate180ModeVisibility = false;
                 }
-                if (rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATE180)
+                if (rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CW180)
                 {
                     this.SetRotateVisibility();
                     this.Rotate90ModeVisibility = false;
@@ -2446,67 +2446,67 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             LoggerPSC.Default.Debug(string.Format("ConfigScanRectSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod()));
 
             // An unknown ROTATE_DEGREES, or a failure, returns UPRIGHT.
-            TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.UPRIGHT;
+            TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_0;
             try
             {
                 // The new orientation is the old one turned by the step, wrapping around. For
                 // example, CLOCKWISE turned +90 is UPSIDEDOWN, and COUNTERCLOCKWISE turned +90 is
                 // UPRIGHT.
-                if (rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATE90)
+                if (rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CW90)
                 {
-                    if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.UPRIGHT)
+                    if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_0)
                     {
-                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.CLOCKWISE;
+                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_90;
                     }
-                    else if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.CLOCKWISE)
+                    else if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_90)
                     {
-                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.UPSIDEDOWN;
+                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_180;
                     }
-                    else if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.UPSIDEDOWN)
+                    else if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_180)
                     {
-                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.COUNTERCLOCKWISE;
+                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_270;
                     }
                     else
                     {
-                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.UPRIGHT;
+                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_0;
                     }
                 }
-                else if (rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATENEGATIVE90)
+                else if (rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CCW90)
                 {
-                    if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.UPRIGHT)
+                    if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_0)
                     {
-                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.COUNTERCLOCKWISE;
+                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_270;
                     }
-                    else if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.CLOCKWISE)
+                    else if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_90)
                     {
-                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.UPRIGHT;
+                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_0;
                     }
-                    else if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.UPSIDEDOWN)
+                    else if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_180)
                     {
-                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.CLOCKWISE;
+                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_90;
                     }
                     else
                     {
-                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.UPSIDEDOWN;
+                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_180;
                     }
                 }
-                else if (rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATE180)
+                else if (rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CW180)
                 {
-                    if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.UPRIGHT)
+                    if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_0)
                     {
-                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.UPSIDEDOWN;
+                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_180;
                     }
-                    else if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.CLOCKWISE)
+                    else if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_90)
                     {
-                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.COUNTERCLOCKWISE;
+                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_270;
                     }
-                    else if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.UPSIDEDOWN)
+                    else if (rotate == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_180)
                     {
-                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.UPRIGHT;
+                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_0;
                     }
                     else
                     {
-                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.CLOCKWISE;
+                        rotateValue = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo.ORIENTATION.ORIENTATION_90;
                     }
                 }
             }
@@ -2925,7 +2925,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     ConfigSeparationSettingViewModel configSeparationSettingViewModel = (ConfigSeparationSettingViewModel)configSeparationView.DataContext;
                     // The document separator and the batch separator are handled the same way. Any
                     // other separator type leaves the buttons as they are.
-                    if (m_SepraratorType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SEPARATOR_TYPE.SEPARATOR_DOC)
+                    if (m_SepraratorType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR)
                     {
                         if (ScanChannel.GetPageCount() <= 0)
                         {
@@ -2940,7 +2940,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             this.IsZoomOnRectangleEnabled = true;
                         }
                     }
-                    else if (m_SepraratorType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SEPARATOR_TYPE.SEPARATOR_BATCH)
+                    else if (m_SepraratorType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR)
                     {
                         if (ScanChannel.GetPageCount() <= 0)
                         {
@@ -3171,7 +3171,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     ConfigSeparationSettingViewModel configSeparationSettingViewModel = (ConfigSeparationSettingViewModel)configSeparationView.DataContext;
                     currentPageIndex = configSeparationSettingViewModel.m_iCurrentPageIndex;
                     ProfileName = configSeparationSettingViewModel.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName;
-                    if (m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.SEPARATOR_DOC)
+                    if (m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR)
                     {
                         if (configSeparationSettingViewModel.m_UsingdocumentProfileInfo.DocSeparator.m_bUseBarcodeSep)
                         {
@@ -3182,7 +3182,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             ConfigImage SelImageConfig = configSeparationSettingViewModel.m_UsingdocumentProfileInfo.DocSeparator.SeparationOcrImage;
                         }
                     }
-                    else if (m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.SEPARATOR_BATCH)
+                    else if (m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR)
                     {
                         if (configSeparationSettingViewModel.m_UsingdocumentProfileInfo.BatchSeparator.m_bUseBarcodeSep)
                         {
@@ -3591,16 +3591,16 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // On the separation screen, the test text shown comes from the separator and
                     // zone type this control edits. Zone types other than OCR and manual leave the
                     // text unchanged.
-                    if (m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.SEPARATOR_DOC)
+                    if (m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR)
                     {
-                        if (m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.OCRSEPARATION)
+                        if (m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                         {
                             if (view != null)
                             {
                                 view.SetcanFieldViewModelTestShowString(configSeparationSettingViewModel.m_UsingdocumentProfileInfo.DocSeparator.SeparationOcrImage.m_strTestShowString);
                             }
                         }
-                        else if (m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.MANUAL)
+                        else if (m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE)
                         {
                             if (view != null)
                             {
@@ -3610,14 +3610,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     else
                     {
-                        if (m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.OCRSEPARATION)
+                        if (m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                         {
                             if (view != null)
                             {
                                 view.SetcanFieldViewModelTestShowString(configSeparationSettingViewModel.m_UsingdocumentProfileInfo.BatchSeparator.SeparationOcrImage.m_strTestShowString);
                             }
                         }
-                        else if (m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.MANUAL)
+                        else if (m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE)
                         {
                             if (view != null)
                             {

@@ -53,12 +53,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             this.m_bIsEditDriverProfile = isEditDriverProfile;
 
             // Fetched here and stored, but not used by any member of this class.
-            this.iDocumentTypeBean = Capture.Model.CommunicationTool.Instance.GetProc(Proc.Interface.Utilities.CommonFunc.PROC_KEY.MAIN_PROC, true, true, "", "").GetDocumentTypeBeanChannel(true);
+            this.iDocumentTypeBean = Capture.Model.CommunicationTool.Instance.GetProc(Proc.Interface.Utilities.CommonFunc.PROC_KEY.SCAN, true, true, "", "").GetDocumentTypeBeanChannel(true);
 
             // The SOFTWARE driver type turns on the TWAIN patch code option. Every other driver
             // type turns it off. EnabledDriverSoftWarePatchCode applies the same test every time
             // it is read.
-            if (Util.Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.SOFTWARE)
+            if (Util.Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.ISIS)
             {
                 this.IsPatchCodeTWAIN = true;
             }
@@ -795,7 +795,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // Re-evaluated on every read, unlike IsPatchCodeTWAIN, which is fixed in the
                 // constructor.
-                if (Util.Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.SOFTWARE)
+                if (Util.Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.ISIS)
                 {
                     return true;
                 }
@@ -1625,7 +1625,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         // Document separator with zonal OCR. The editor gets the live profile, so
                         // zone edits land in the same object the save check compares.
-                        View.UIParts.ConfigScanRectSetting model = new View.UIParts.ConfigScanRectSetting(m_UsingdocumentProfileInfo, DocumentTypeBean.SEPARATOR_TYPE.DOCUMENT_SEPARATOR, DocumentTypeBean.SEPARATION_TYPE.SEP_ZONALOCR);
+                        View.UIParts.ConfigScanRectSetting model = new View.UIParts.ConfigScanRectSetting(m_UsingdocumentProfileInfo, DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR, DocumentTypeBean.SEPARATION_TYPE.ZONEOCR);
                         // Kept so other code can reach the editor that is currently open.
                         this.ScanRectView = model;
                         // view must still be alive here. The getter returns null after collection,
@@ -1656,7 +1656,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     (param) =>
                     {
                         // Document separator with barcode. Otherwise identical to the OCR command.
-                        View.UIParts.ConfigScanRectSetting model = new View.UIParts.ConfigScanRectSetting(m_UsingdocumentProfileInfo, DocumentTypeBean.SEPARATOR_TYPE.DOCUMENT_SEPARATOR, DocumentTypeBean.SEPARATION_TYPE.SEP_BARCODE);
+                        View.UIParts.ConfigScanRectSetting model = new View.UIParts.ConfigScanRectSetting(m_UsingdocumentProfileInfo, DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR, DocumentTypeBean.SEPARATION_TYPE.BARCODE);
                         this.ScanRectView = model;
                         this.view.SeparationScan.Children.Add(model);
                         this.ShowSeparationSettings = System.Windows.Visibility.Collapsed;
@@ -1680,7 +1680,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     (param) =>
                     {
                         // Batch separator with zonal OCR.
-                        View.UIParts.ConfigScanRectSetting model = new View.UIParts.ConfigScanRectSetting(m_UsingdocumentProfileInfo, DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR, DocumentTypeBean.SEPARATION_TYPE.SEP_ZONALOCR);
+                        View.UIParts.ConfigScanRectSetting model = new View.UIParts.ConfigScanRectSetting(m_UsingdocumentProfileInfo, DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR, DocumentTypeBean.SEPARATION_TYPE.ZONEOCR);
                         this.ScanRectView = model;
                         this.view.SeparationScan.Children.Add(model);
                         this.ShowSeparationSettings = System.Windows.Visibility.Collapsed;
@@ -1704,7 +1704,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     (param) =>
                     {
                         // Batch separator with barcode.
-                        View.UIParts.ConfigScanRectSetting model = new View.UIParts.ConfigScanRectSetting(m_UsingdocumentProfileInfo, DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR, DocumentTypeBean.SEPARATION_TYPE.SEP_BARCODE);
+                        View.UIParts.ConfigScanRectSetting model = new View.UIParts.ConfigScanRectSetting(m_UsingdocumentProfileInfo, DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR, DocumentTypeBean.SEPARATION_TYPE.BARCODE);
                         this.ScanRectView = model;
                         this.view.SeparationScan.Children.Add(model);
                         this.ShowSeparationSettings = System.Windows.Visibility.Collapsed;

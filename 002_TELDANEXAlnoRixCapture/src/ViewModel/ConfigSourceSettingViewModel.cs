@@ -15,7 +15,7 @@ using System.Windows.Threading;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Helper;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Properties;
@@ -117,7 +117,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             // This channel is created once per view model. Every profile operation below goes
             // through it, including CheckOpenScanner, GetScannerProfileList and StopTwainMonitor.
-            iDocumentTypeBean = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_MODULE, true, true, "", "").GetDocumentTypeBeanChannel(true);
+            iDocumentTypeBean = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").GetDocumentTypeBeanChannel(true);
 
             m_bIsJobSaved = isJobSaved;
             m_bIsEditDriverProfile = isEditDriverProfile;
@@ -442,7 +442,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // Even when enabled, the Edit button is drawn at 0.25 opacity while a
                         // saved job is opened in KICKACAPTURE mode. The bound flag still records
                         // the value that was passed in.
-                        if (m_bIsJobSaved && m_ConfigMode == CommonFunc.CONFIG_MODE.KICKACAPTURE)
+                        if (m_bIsJobSaved && m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT)
                         {
                             view.EditButton.Opacity = 0.25;
                         }
@@ -476,7 +476,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         // This follows the same dimming rule as the Edit button: saved job plus
                         // KICKACAPTURE gives 0.25 opacity even when enabled.
-                        if (m_bIsJobSaved && m_ConfigMode == CommonFunc.CONFIG_MODE.KICKACAPTURE)
+                        if (m_bIsJobSaved && m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT)
                         {
                             view.RenameButton.Opacity = 0.25;
                         }
@@ -509,7 +509,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     if (value)
                     {
                         // This follows the same dimming rule as the Edit and Rename buttons.
-                        if (m_bIsJobSaved && m_ConfigMode == CommonFunc.CONFIG_MODE.KICKACAPTURE)
+                        if (m_bIsJobSaved && m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT)
                         {
                             view.SaveButton.Opacity = 0.25;
                         }
@@ -652,7 +652,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 int selectedIndex = _colorModeValueList.IndexOf(m_UsingdocumentProfileInfo.m_ColorMode);
                 if (selectedIndex == -1)
                 {
-                    selectedIndex = _colorModeValueList.IndexOf(DocumentTypeBean.COLOR_MODE.DRIVER_CONFIG);
+                    selectedIndex = _colorModeValueList.IndexOf(DocumentTypeBean.COLOR_MODE.DRIVER);
                 }
                 return selectedIndex;
             }
@@ -687,7 +687,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 int selectedIndex = _resolutionValueList.IndexOf(m_UsingdocumentProfileInfo.m_Resolution);
                 if (selectedIndex == -1)
                 {
-                    selectedIndex = _resolutionValueList.IndexOf(DocumentTypeBean.RESOLUTION_TYPE.DRIVER_CONFIG);
+                    selectedIndex = _resolutionValueList.IndexOf(DocumentTypeBean.RESOLUTION_TYPE.DRIVER);
                 }
                 return selectedIndex;
             }
@@ -719,7 +719,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 int selectedIndex = _paperSizeValueList.IndexOf(m_UsingdocumentProfileInfo.m_PaperSize);
                 if (selectedIndex == -1)
                 {
-                    selectedIndex = _paperSizeValueList.IndexOf(DocumentTypeBean.PAPER_SIZE.DRIVER_CONFIG);
+                    selectedIndex = _paperSizeValueList.IndexOf(DocumentTypeBean.PAPER_SIZE.DRIVER);
                 }
                 return selectedIndex;
             }
@@ -749,7 +749,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 int selectedIndex = _paperSupplyValueList.IndexOf(m_UsingdocumentProfileInfo.m_PaperSupply);
                 if (selectedIndex == -1)
                 {
-                    selectedIndex = _paperSupplyValueList.IndexOf(DocumentTypeBean.PAPER_SUPPLY.DRIVER_CONFIG);
+                    selectedIndex = _paperSupplyValueList.IndexOf(DocumentTypeBean.PAPER_SUPPLY.DRIVER);
                 }
                 return selectedIndex;
             }
@@ -778,7 +778,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 int selectedIndex = _continuousScanValueList.IndexOf(m_UsingdocumentProfileInfo.m_DriverContinueScan);
                 if (selectedIndex == -1)
                 {
-                    selectedIndex = _continuousScanValueList.IndexOf(DocumentTypeBean.CONTINUE_SCAN_MODE.DRIVER_CONFIG);
+                    selectedIndex = _continuousScanValueList.IndexOf(DocumentTypeBean.CONTINUE_SCAN_MODE.DRIVER);
                 }
                 return selectedIndex;
             }
@@ -1023,12 +1023,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // The current profile is pushed to the driver before the dialog opens, without
                 // reloading release info, so the dialog starts from this document type's settings.
                 SetSelectedDriverProfile(m_UsingdocumentProfileInfo.m_strProfileSelected, false, false);
-                IScan scanChannel = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_MODULE, true, true, "", "").GetScanChannel(true);
+                IScan scanChannel = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").GetScanChannel(true);
                 scanChannel.ShowScannerSettingsDialog(false);
                 // The dialog result arrives asynchronously. ShowScanDiaologWorkerCompleted does
                 // the cleanup, including StopTwainMonitor, hiding the animation and clearing the
                 // guard.
-                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_MODULE, true, true, "", "").WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(ShowScanDiaologWorkerCompleted), true, null);
+                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(ShowScanDiaologWorkerCompleted), true, null);
             }
             catch (FaultException<PSCProcException> fe)
             {
@@ -1135,7 +1135,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     // A release settings entry of kind COLOR_INVISIBLE_WITHOUT_IR marks the
                     // scanner as multi-stream. One match is enough.
-                    if (pixelTypeInfo.PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.COLOR_INVISIBLE_WITHOUT_IR) //Color(IR invisible)
+                    if (pixelTypeInfo.PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE) //Color(IR invisible)
                     {
                         bRtnValue = true;
                         break;
@@ -1180,7 +1180,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 foreach (PixelTypeInfo pixelTypeInfo in m_UsingdocumentProfileInfo.ReleaseSettingsInfo.ReleaseSettingsInfoList)
                 {
                     // A COLOR_INVISIBLE_WITH_IR entry marks auto-detect.
-                    if (pixelTypeInfo.PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.COLOR_INVISIBLE_WITH_IR) //Color(IR Autodetect)
+                    if (pixelTypeInfo.PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT) //Color(IR Autodetect)
                     {
                         bRtnValue = true;
                         break;
@@ -1230,7 +1230,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             // false.
             if (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.ReleaseSettingsInfoList != null &&
                 m_UsingdocumentProfileInfo.ReleaseSettingsInfo.ReleaseSettingsInfoList.Count > 0 &&
-                m_UsingdocumentProfileInfo.ReleaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.PAPERLENGTH)
+                m_UsingdocumentProfileInfo.ReleaseSettingsInfo.ReleaseSettingsInfoList[0].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.PAPER_LENGTH_JUDGE)
             {
                 bRtnValue = true;
             }
@@ -1262,18 +1262,18 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 !CheckScannerSwitchByCodeSheet())
             {
                 _colorModeList.Add(GetIconData("pack://application:,,/assets/icn_Config_BW_16.png", "pack://application:,,/assets/icn_Config_BW_32.png", Strings.ConfigReleaseBW));
-                _colorModeValueList.Add(DocumentTypeBean.COLOR_MODE.BINARY);
+                _colorModeValueList.Add(DocumentTypeBean.COLOR_MODE.BIN);
                 _colorModeList.Add(GetIconData("pack://application:,,/assets/icn_Config_gray_16.png", "pack://application:,,/assets/icn_Config_gray_32.png", Strings.ConfigReleaseGrayScale));
-                _colorModeValueList.Add(DocumentTypeBean.COLOR_MODE.GRAYSCALE);
+                _colorModeValueList.Add(DocumentTypeBean.COLOR_MODE.GRAY8);
                 _colorModeList.Add(GetIconData("pack://application:,,/assets/icn_Config_color_16.png", "pack://application:,,/assets/icn_Config_color_32.png", Strings.ConfigReleaseColor));
-                _colorModeValueList.Add(DocumentTypeBean.COLOR_MODE.TRUE_COLOR);
+                _colorModeValueList.Add(DocumentTypeBean.COLOR_MODE.COLOR24);
                 _colorModeList.Add(GetIconData("pack://application:,,/assets/icn_Config_auto_16.png", "pack://application:,,/assets/icn_Config_auto_32.png", Strings.SPColorModeAutoDetect));
-                _colorModeValueList.Add(DocumentTypeBean.COLOR_MODE.AUTO_DETECT_COLOR);
+                _colorModeValueList.Add(DocumentTypeBean.COLOR_MODE.AUTO_COLOR_DETECT);
             }
             // The driver default is always added last, so the list is never empty and the
             // selected-index fallback always finds it.
             _colorModeList.Add(GetIconData("pack://application:,,/assets/icn_config_scannerDriver_16.png", "pack://application:,,/assets/icn_config_scannerDriver_32.png", Strings.SPDefault));
-            _colorModeValueList.Add(DocumentTypeBean.COLOR_MODE.DRIVER_CONFIG);
+            _colorModeValueList.Add(DocumentTypeBean.COLOR_MODE.DRIVER);
             ColorModeList = _colorModeList;
             // The selected index is re-raised after the list is replaced, so the ComboBox
             // reselects against the new items.
@@ -1295,11 +1295,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             // Enable, Disable and driver default must be added in the same order as their
             // CONTINUE_SCAN_MODE values.
             _continuousScanList.Add(GetIconData("pack://application:,,/assets/icn_Config_CS_enable_16.png", "pack://application:,,/assets/icn_Config_CS_enable_32.png", Strings.SPCommonEnable));
-            _continuousScanValueList.Add(DocumentTypeBean.CONTINUE_SCAN_MODE.ON);
+            _continuousScanValueList.Add(DocumentTypeBean.CONTINUE_SCAN_MODE.MAN);
             _continuousScanList.Add(GetIconData("pack://application:,,/assets/icn_Config_CS_disable_16.png", "pack://application:,,/assets/icn_Config_CS_disable_32.png", Strings.SPCommonDisable));
-            _continuousScanValueList.Add(DocumentTypeBean.CONTINUE_SCAN_MODE.NONE);
+            _continuousScanValueList.Add(DocumentTypeBean.CONTINUE_SCAN_MODE.OFF);
             _continuousScanList.Add(GetIconData("pack://application:,,/assets/icn_config_scannerDriver_16.png", "pack://application:,,/assets/icn_config_scannerDriver_32.png", Strings.SPDefault));
-            _continuousScanValueList.Add(DocumentTypeBean.CONTINUE_SCAN_MODE.DRIVER_CONFIG);
+            _continuousScanValueList.Add(DocumentTypeBean.CONTINUE_SCAN_MODE.DRIVER);
 
             ContinuousScanList = _continuousScanList;
             this.OnPropertyChanged("ContinuousScanSelectedIndex");
@@ -1343,9 +1343,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             // Simplex and duplex are offered only when a scanner is set and its feed type is not
             // one of the three sheet-feeder kinds. Otherwise only the driver default is listed.
             if (!m_UsingdocumentProfileInfo.m_strScannerName.Equals(string.Empty) &&
-                (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.PaperSupplyType != DocumentTypeBean.PAPER_SUPPLY_KIND.SHEET_FEEDER_ONLY) &&
-                (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.PaperSupplyType != DocumentTypeBean.PAPER_SUPPLY_KIND.SHEET_FEEDER_CARRIER_SHEET_MANUAL_ASFA_FULL_FORMAT) &&
-                (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.PaperSupplyType != DocumentTypeBean.PAPER_SUPPLY_KIND.SHEET_FEEDER_CARRIER_SHEET_MANUAL_ASFA))
+                (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.PaperSupplyType != DocumentTypeBean.PAPER_SUPPLY_KIND.CARRIERSHEET_SPREAD) &&
+                (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.PaperSupplyType != DocumentTypeBean.PAPER_SUPPLY_KIND.CARRIERSHEET_DUPLEXCLIPPING) &&
+                (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.PaperSupplyType != DocumentTypeBean.PAPER_SUPPLY_KIND.CARRIERSHEET_SINGLECLIPPING))
             {
                 bool isEnableBizCard = false;
                 bool isEnableStandard = false;
@@ -1353,7 +1353,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 // A manual-feeder scanner gets no simplex or duplex entries, only the driver
                 // default.
-                if (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.PaperSupplyType != DocumentTypeBean.PAPER_SUPPLY_KIND.MANUAL_FEEDER) //自動
+                if (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.PaperSupplyType != DocumentTypeBean.PAPER_SUPPLY_KIND.FLATBED) //自動
                 {
                     _paperSupplyList.Add(GetIconData("pack://application:,,/assets/icn_Config_simplex_16.png", "pack://application:,,/assets/icn_Config_simplex_32.png", Strings.SPPaperSupplySimplex));
                     _paperSupplyValueList.Add(DocumentTypeBean.PAPER_SUPPLY.SIMPLEX);
@@ -1366,7 +1366,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
             }
             _paperSupplyList.Add(GetIconData("pack://application:,,/assets/icn_config_scannerDriver_16.png", "pack://application:,,/assets/icn_config_scannerDriver_32.png", Strings.SPDefault));
-            _paperSupplyValueList.Add(DocumentTypeBean.PAPER_SUPPLY.DRIVER_CONFIG);
+            _paperSupplyValueList.Add(DocumentTypeBean.PAPER_SUPPLY.DRIVER);
 
             PaperSupplyList = _paperSupplyList;
 
@@ -1393,9 +1393,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // Fixed paper sizes need release info and a non-sheet-feeder feed type. This is
                 // the same exclusion as for paper supply.
                 if (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.ReleaseSettingsInfoList != null &&
-                    (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.PaperSupplyType != DocumentTypeBean.PAPER_SUPPLY_KIND.SHEET_FEEDER_ONLY) &&
-                    (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.PaperSupplyType != DocumentTypeBean.PAPER_SUPPLY_KIND.SHEET_FEEDER_CARRIER_SHEET_MANUAL_ASFA_FULL_FORMAT) &&
-                    (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.PaperSupplyType != DocumentTypeBean.PAPER_SUPPLY_KIND.SHEET_FEEDER_CARRIER_SHEET_MANUAL_ASFA))
+                    (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.PaperSupplyType != DocumentTypeBean.PAPER_SUPPLY_KIND.CARRIERSHEET_SPREAD) &&
+                    (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.PaperSupplyType != DocumentTypeBean.PAPER_SUPPLY_KIND.CARRIERSHEET_DUPLEXCLIPPING) &&
+                    (m_UsingdocumentProfileInfo.ReleaseSettingsInfo.PaperSupplyType != DocumentTypeBean.PAPER_SUPPLY_KIND.CARRIERSHEET_SINGLECLIPPING))
                 {
                     _paperSizeList.Add(GetIconData("pack://application:,,/assets/icn_Config_letter_16.png", "pack://application:,,/assets/icn_Config_letter_32.png", Strings.SPPaperSizeLetter));
                     _paperSizeValueList.Add(DocumentTypeBean.PAPER_SIZE.LETTER);
@@ -1404,10 +1404,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                     // Executive is offered only under the WIA driver. That shifts the indexes of
                     // A4, A5 and MAX by one, so the value list must follow the same branch.
-                    if (Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.WIA)
+                    if (Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.ISIS)
                     {
                         _paperSizeList.Add(GetIconData("pack://application:,,/assets/icn_Config_exective_16.png", "pack://application:,,/assets/icn_Config_exective_32.png", Strings.SPPaperSizeExcutive));
-                        _paperSizeValueList.Add(DocumentTypeBean.PAPER_SIZE.EXECUTIVE);
+                        _paperSizeValueList.Add(DocumentTypeBean.PAPER_SIZE.EXECTIVE);
                     }
 
                     _paperSizeList.Add(GetIconData("pack://application:,,/assets/icn_Config_A4_16.png", "pack://application:,,/assets/icn_Config_A4_32.png", Strings.SPPaperSizeA4));
@@ -1420,7 +1420,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
 
             _paperSizeList.Add(GetIconData("pack://application:,,/assets/icn_config_scannerDriver_16.png", "pack://application:,,/assets/icn_config_scannerDriver_32.png", Strings.SPDefault));
-            _paperSizeValueList.Add(DocumentTypeBean.PAPER_SIZE.DRIVER_CONFIG);
+            _paperSizeValueList.Add(DocumentTypeBean.PAPER_SIZE.DRIVER);
 
             PaperSizeList = _paperSizeList;
 
@@ -1452,21 +1452,21 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
 
                 _resolutionList.Add(GetIconData("pack://application:,,/assets/icn_Config_150_16.png", "pack://application:,,/assets/icn_Config_150_32.png", Strings.SPResolutionDraft));
-                _resolutionValueList.Add(DocumentTypeBean.RESOLUTION_TYPE.RESOLUTION_150);
+                _resolutionValueList.Add(DocumentTypeBean.RESOLUTION_TYPE.DPI150);
                 _resolutionList.Add(GetIconData("pack://application:,,/assets/icn_Config_200_16.png", "pack://application:,,/assets/icn_Config_200_32.png", Strings.SPResolutionNormal));
-                _resolutionValueList.Add(DocumentTypeBean.RESOLUTION_TYPE.RESOLUTION_200);
+                _resolutionValueList.Add(DocumentTypeBean.RESOLUTION_TYPE.DPI200);
                 _resolutionList.Add(GetIconData("pack://application:,,/assets/icn_Config_240_16.png", "pack://application:,,/assets/icn_Config_240_32.png", Strings.SPResolutionHNormal));
-                _resolutionValueList.Add(DocumentTypeBean.RESOLUTION_TYPE.RESOLUTION_240);
+                _resolutionValueList.Add(DocumentTypeBean.RESOLUTION_TYPE.DPI240);
                 _resolutionList.Add(GetIconData("pack://application:,,/assets/icn_Config_300_16.png", "pack://application:,,/assets/icn_Config_300_32.png", Strings.SPResolutionFine));
-                _resolutionValueList.Add(DocumentTypeBean.RESOLUTION_TYPE.RESOLUTION_300);
+                _resolutionValueList.Add(DocumentTypeBean.RESOLUTION_TYPE.DPI300);
                 _resolutionList.Add(GetIconData("pack://application:,,/assets/icn_Config_400_16.png", "pack://application:,,/assets/icn_Config_400_32.png", Strings.SPResolutionSFine));
-                _resolutionValueList.Add(DocumentTypeBean.RESOLUTION_TYPE.RESOLUTION_400);
+                _resolutionValueList.Add(DocumentTypeBean.RESOLUTION_TYPE.DPI400);
                 _resolutionList.Add(GetIconData("pack://application:,,/assets/icn_Config_600_16.png", "pack://application:,,/assets/icn_Config_600_32.png", Strings.SPResolutionExcellent));
-                _resolutionValueList.Add(DocumentTypeBean.RESOLUTION_TYPE.RESOLUTION_600);
+                _resolutionValueList.Add(DocumentTypeBean.RESOLUTION_TYPE.DPI600);
             }
 
             _resolutionList.Add(GetIconData("pack://application:,,/assets/icn_config_scannerDriver_16.png", "pack://application:,,/assets/icn_config_scannerDriver_32.png", Strings.SPDefault));
-            _resolutionValueList.Add(DocumentTypeBean.RESOLUTION_TYPE.DRIVER_CONFIG);
+            _resolutionValueList.Add(DocumentTypeBean.RESOLUTION_TYPE.DRIVER);
 
             ResolutionList = _resolutionList;
             this.OnPropertyChanged("ResolutionSelectedIndex");
@@ -1894,7 +1894,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // A fault shows an edition-specific message and then continues, with
                 // installedTwainList still null, so the lists stay null.
-                if (GlobalVariablesModel.GetPSCProductType() != PSCProductType.RELEASE)
+                if (GlobalVariablesModel.GetPSCProductType() != PSCProductType.AlnoRixIP)
                 {
                     Utilities.Instance.PSCMessageBox(Strings.MsgFailedToRealGetScannerList, Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
                 }
@@ -2018,7 +2018,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             if (driverProfileList != null && driverProfileList.Length > 0)
             {
                 _driverProfileList = new ObservableCollection<string>();
-                if (Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.WIA)
+                if (Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.ISIS)
                 {
                     _driverProfileList.Add(driverProfileList[0]);
                     
@@ -2194,7 +2194,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (!m_UsingdocumentProfileInfo.m_strScannerName.Equals(string.Empty))
                 {
                     DriverProfileList = new ObservableCollection<string>();
-                    if (Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.WIA)
+                    if (Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.ISIS)
                     {
                         // Under WIA, editing a parameter marks the profile as edited and shows it
                         // with a leading "*". Under TWAIN, the plain name is shown and the edited
@@ -2319,7 +2319,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // After-scan correction is offered only in the Pro edition under the WIA driver.
                 return GlobalVariablesModel.IsPSCProVersion() &&
-                    Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.WIA;
+                    Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.ISIS;
             }
          }
         #endregion
@@ -2338,14 +2338,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// <summary>
         /// ドライバ名「Rename」ボタンが表示するどうか
         /// </summary>
-        public bool IsDriverRenameShow { get { return Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.WIA; } }
+        public bool IsDriverRenameShow { get { return Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.ISIS; } }
         #endregion
 
         #region IsDriverSaveShow プロパティ
         /// <summary>
         /// ドライバ名「Save」ボタンが表示するどうか
         /// </summary>
-        public bool IsDriverSaveShow { get { return Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.WIA; } }
+        public bool IsDriverSaveShow { get { return Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.ISIS; } }
         #endregion
 
         #region UpdateWizardSource
@@ -2369,7 +2369,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             // The per-parameter ComboBoxes can be edited only under WIA. Under TWAIN, all five are
             // disabled and the driver's own settings apply.
-            if (Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.WIA)
+            if (Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.ISIS)
             {
                 //ドキュメント設定は利用できる状態に設定する
                 ScanModeSelectEnable = true;

@@ -128,7 +128,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             // A caller-supplied true is trusted as is. Only a false in MODIFY mode is rechecked
             // against the stored job state, because the profile may already be used by a saved
             // job.
-            if (isJobSaved == false && configMode == CommonFunc.CONFIG_MODE.MODIFY)
+            if (isJobSaved == false && configMode == CommonFunc.CONFIG_MODE.EDIT)
             {
                 m_bIsJobSaved = Utilities.Instance.CheckIsJobSave(m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName);
             }
@@ -191,7 +191,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         bitmapImage = null;
                     }
                 }
-                else if (m_ConfigMode == CommonFunc.CONFIG_MODE.VIEW)
+                else if (m_ConfigMode == CommonFunc.CONFIG_MODE.CLONE)
                 {
                     // Path.Combine returns only the second part when the icon name is an absolute
                     // path.
@@ -205,7 +205,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         bitmapImage = Utilities.GetBitmapIconImageData(CommonFunc.SettingFilesIconPath + m_UsingdocumentProfileInfo.m_strDisplayIconName);
                     }
                 }
-                else if (m_ConfigMode == CommonFunc.CONFIG_MODE.MODIFY)
+                else if (m_ConfigMode == CommonFunc.CONFIG_MODE.EDIT)
                 {
                     // An unchanged name means the icon was already copied into the profile folder.
                     // A newly picked icon still sits in the settings folder.
@@ -255,7 +255,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 DocumentTypePanelVM.configTestSettingViewModel = this;
                 DocumentTypePanelVM.ToolTipIsEnabled = false;
                 // Only LOWEST priority hides the priority marker. Every other priority shows it.
-                if (m_UsingdocumentProfileInfo.m_ProfilePriority == DocumentTypeBean.PROFILE_PRIORITY.LOWEST)
+                if (m_UsingdocumentProfileInfo.m_ProfilePriority == DocumentTypeBean.PROFILE_PRIORITY.NORMAL)
                 {
                     DocumentTypePanelVM.ProfilePriorityVisbility = false;
                 }

@@ -4,22 +4,11 @@ using System.Windows;
 using TELDANEX.AlnoRix.Capture;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.View;
-using TELDANEX.AlnoRix.Capture.MockScannerD;
 using TELDANEX.AlnoRix.Capture.Model;
-using TELDANEX.AlnoRix.Capture.ControlBar;
-using TELDANEX.AlnoRix.Capture.Proc.Proxy;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Base;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Proxy;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Imprinter;
-using TELDANEX.AlnoRix.Capture.Control.Interface.NotifyEvent;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Param.Proc;
-using TELDANEX.AlnoRix.Capture.ViewModel.UIParts;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using System.IO.Pipes;
-using TELDANEX.AlnoRix.Capture.MockScannerD.StampUI;
 using TELDANEX.AlnoRix.Capture.Properties;
-using TELDANEX.AlnoRix.Capture.ControlBar.StampUI;
 
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel

@@ -169,16 +169,16 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             switch (m_ReleaseTo)
             {
-                case DocumentTypeBean.LINKING_TYPE.FTP_SERVER:
+                case DocumentTypeBean.LINKING_TYPE.FTP:
                     strRelease = Strings.RadioFTP;
                     break;
-                case DocumentTypeBean.LINKING_TYPE.SHAREPOINT_SERVER:
+                case DocumentTypeBean.LINKING_TYPE.SPS:
                     strRelease = Strings.RadioSharePoint;
                     break;
-                case DocumentTypeBean.LINKING_TYPE.API_RELEASE:
+                case DocumentTypeBean.LINKING_TYPE.RELEASEAPI:
                     strRelease = Strings.RadioAPP;
                     break;
-                case DocumentTypeBean.LINKING_TYPE.NETWORK_FOLDER:
+                case DocumentTypeBean.LINKING_TYPE.NETWORK:
                     strRelease = Strings.CheckboxNetworkFolder;
                     break;               
                 // Any destination without its own case, including values added to the enum later,

@@ -35,7 +35,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.WINFORM, true, true, Settings.Default.ScanProc_Endpoint, Settings.Default.CommonProc_Endpoint).GetScanChannel(true);
+                return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, string.Empty, string.Empty).GetScanChannel(true);
             }
         }
 
@@ -211,19 +211,19 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // range. Any other type passes null to ClearDetectRange.
                         DocumentTypeBean.FIELD_TYPE ledFieldType = l_objMetaDataView.VM.m_Field.m_FieldType;
                         DetectRange detectRange = null;
-                        if (ledFieldType == DocumentTypeBean.FIELD_TYPE.FIELD_BARCODE)
+                        if (ledFieldType == DocumentTypeBean.FIELD_TYPE.BARCODE)
                         {
                             detectRange = l_objMetaDataView.VM.m_Field.BarcodeSetting.BarcodeSepRange;
                         }
-                        else if (ledFieldType == DocumentTypeBean.FIELD_TYPE.FIELD_OCR)
+                        else if (ledFieldType == DocumentTypeBean.FIELD_TYPE.OCR)
                         {
                             detectRange = l_objMetaDataView.VM.m_Field.OcrSetting.OcrSepRange;
                         }
-                        else if (ledFieldType == DocumentTypeBean.FIELD_TYPE.FIELD_MANUALENTRY)
+                        else if (ledFieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                         {
                             detectRange = l_objMetaDataView.VM.m_Field.ManualEntryDetectRange;
                         }
-                        else if (ledFieldType == DocumentTypeBean.FIELD_TYPE.FIELD_JSON_PARSING)
+                        else if (ledFieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                         {
                             // JSON-parsing fields keep their range in a property named
                             // BarcodeSepRange.
@@ -264,9 +264,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         DetectRange detectRange = new DetectRange();
                         // Only document and batch separators, with an OCR or barcode zone, are
                         // reset. Any other combination leaves the profile untouched.
-                        if (l_objScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.SEPARATOR_DOCUMENT)
+                        if (l_objScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR)
                         {
-                            if (l_objScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.OCR)
+                            if (l_objScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                             {
                                 l_objSeparationView.VM.m_UsingdocumentProfileInfo.DocSeparator.SeparationOcrImage = new ConfigImage();
                                 l_objSeparationView.VM.m_UsingdocumentProfileInfo.DocSeparator.m_OcrSep.OcrSepRange = detectRange;
@@ -277,9 +277,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 l_objSeparationView.VM.m_UsingdocumentProfileInfo.DocSeparator.m_BarcodeSep.BarcodeSepRange = detectRange;
                             }
                         }
-                        else if (l_objScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.SEPARATOR_BATCH)
+                        else if (l_objScanRect.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR)
                         {
-                            if (l_objScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.OCR)
+                            if (l_objScanRect.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                             {
                                 l_objSeparationView.VM.m_UsingdocumentProfileInfo.BatchSeparator.SeparationOcrImage = new ConfigImage();
                                 l_objSeparationView.VM.m_UsingdocumentProfileInfo.BatchSeparator.m_OcrSep.OcrSepRange = detectRange;
@@ -317,7 +317,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // characters with length 1.
                     if (GlobalVariablesModel.MFIELD.m_selectedField != null
                               && (GlobalVariablesModel.MFIELD.m_selectedField.Count() == 1)
-                              && GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.FIELD_OCR)
+                              && GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.OCR)
                     { // OCR field edit             
                         WorkSpaceInstance.Instance.UpdateField(l_objFullPageView,
                             GlobalVariablesModel.MFIELD.m_selectedField[0].OcrSetting.iIcrModeType,
@@ -326,7 +326,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     else if (GlobalVariablesModel.MFIELD.m_selectedField != null
                               && (GlobalVariablesModel.MFIELD.m_selectedField.Count() == 1)
-                              && GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.FIELD_MANUALENTRY)
+                              && GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                     { // Manual entry field type edit
                         WorkSpaceInstance.Instance.UpdateField(l_objFullPageView,
                             GlobalVariablesModel.MFIELD.m_selectedField[0].ManualEntryIcrModeType,
@@ -336,7 +336,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     else
                     {
                         WorkSpaceInstance.Instance.UpdateField(l_objFullPageView,
-                            DocumentTypeBean.ICR_MODETYPE.ICR_ALLCHARACTER,
+                            DocumentTypeBean.ICR_MODETYPE.SIMPLETEXT,
                             1,
                             true);
                     }
@@ -385,7 +385,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     ExRectColor = "#FF2077FF";
                 }
-                else if (view.SelectedFieldType.Equals("JSON Parsing") || view.SelectedFieldType.Equals(DocumentTypeBean.FIELD_TYPE.FIELD_JSON_PARSING.ToString()))
+                else if (view.SelectedFieldType.Equals("JSON Parsing") || view.SelectedFieldType.Equals(DocumentTypeBean.FIELD_TYPE.JSONPARSING.ToString()))
                 {
                     ExRectColor = "#FF2077FF";
                 }
@@ -393,7 +393,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     ExRectColor = "#FFEFD807";
                 }
-                else if (view.SelectedFieldType.Equals(DocumentTypeBean.FIELD_TYPE.FIELD_MANUALENTRY.ToString()))
+                else if (view.SelectedFieldType.Equals(DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY.ToString()))
                 {
                     // This is a six-digit value with no alpha part, unlike the other colours.
                     ExRectColor = "#00FF00";

@@ -95,7 +95,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.RELEASE_KEY).GetScanChannel();
+                return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.RELEASE).GetScanChannel();
             }
         }
 
@@ -276,7 +276,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // For any product other than Lite, the item is always collapsed, whatever value
                 // was set.
-                if (GlobalVariablesModel.GetPSCProductType() != PSCLicense.PSCProductType.LITE)
+                if (GlobalVariablesModel.GetPSCProductType() != PSCLicense.PSCProductType.PSCLITE)
                 {
                     return Visibility.Collapsed;
                 }
@@ -715,7 +715,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 mainWinProc.TestIndexMode.Visibility = Visibility.Hidden;
                 mainWinProc.SplitLine8.Visibility = Visibility.Hidden;
 
-                if (GlobalVariablesModel.GetPSCProductType() != PSCLicense.PSCProductType.LITE)   // not Psc lite
+                if (GlobalVariablesModel.GetPSCProductType() != PSCLicense.PSCProductType.PSCLITE)   // not Psc lite
                 {
                     if (GlobalVariablesModel.settings.m_strDescription.Equals(string.Empty))
                         m_strMainWindowTitle = Strings.MainWindowTitleLite;
@@ -724,7 +724,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     OnPropertyChanged("MainWindowTitle");
                 }
 
-                if (GlobalVariablesModel.GetPSCProductType() != PSCLicense.PSCProductType.LITE)   // not Psc lite
+                if (GlobalVariablesModel.GetPSCProductType() != PSCLicense.PSCProductType.PSCLITE)   // not Psc lite
                 {
                     mainWinProc.QCMode.Visibility = Visibility.Hidden;
                     mainWinProc.SplitLine3.Visibility = Visibility.Hidden;
@@ -1310,7 +1310,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 else if (this.CompleteBatchErrorType == "SetPDFPassword")
                 {
                     strPDFPassword = CallBackDialog.InputPDFPassword();
-                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.PDF_PASSWORD.ToString(), new GenericData(strPDFPassword));
+                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.PDFPassword.ToString(), new GenericData(strPDFPassword));
                     SetReleaseCallBackResult(genericDatas);
                 }
                 else if (this.CompleteBatchErrorType == "FTPUploadFileOverWrite")

@@ -4,7 +4,6 @@ using System.Windows.Input;
 using System.Collections.ObjectModel;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.DBUtil;
 using System.Windows.Media.Animation;
 using Microsoft.Win32;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;

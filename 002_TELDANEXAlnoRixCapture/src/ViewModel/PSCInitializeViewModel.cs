@@ -7,7 +7,6 @@ using System.Windows;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.Model;
 using System.Security.Policy;
-using SPLIBLib;
 using System.Windows.Threading;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 

@@ -11,9 +11,7 @@ using TELDANEX.AlnoRix.Capture.Model;
 using System.Windows;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.DeviceControl;
 using System.Linq;
-using TELDANEX.AlnoRix.Capture.Ctrl.Scanner;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {

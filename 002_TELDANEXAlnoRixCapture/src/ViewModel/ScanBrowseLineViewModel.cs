@@ -858,7 +858,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 this.CoverVisibility = Visibility.Collapsed;
 
                 //If it is batch separator, don't use the DocumentName infomation, if the no batch separator, use.
-                if (GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.BATCH_SEPARATOR_SCAN)
+                if (GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.BatchSeparatorScan)
                 {
                     this.DocumentNameVisibility = false;
 

@@ -11,7 +11,7 @@ using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.View;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
@@ -31,7 +31,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             // checked, it releases all pages and returns to the scan screen without a background
             // worker. Otherwise it deletes the selection on a background worker and refreshes the
             // list when that finishes.
-            LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             // スキャンページ数の取得
             int iOldPageCount = 0;
@@ -42,7 +42,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // progress.
                 if (IsSeparatorWinVisible || ButtonEnabled == false || IsDeleteEnabled == false || EventBlockListVisibility)
                 {
-                    LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+                    LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
                     return;
                 }
                 //モードを削除モードに変更する
@@ -90,7 +90,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     // Both answers end here. On Yes the view has already navigated away, so no
                     // refresh or button reset follows.
-                    LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+                    LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
                     return;
                 }
 
@@ -145,7 +145,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         }
                         catch (Exception ex)
                         {
-                            LoggerPSC.Default.Error("Failed to RunWorkerAsync.Error:{0}", ex.Message);
+                            LoggerPSC.Default.ErrorFormat("Failed to RunWorkerAsync.Error:{0}", ex.Message);
                         }
                     }
                 }
@@ -154,11 +154,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // Answering No only restores the buttons disabled by SetButtonStatus above.
                     ResetButtonStatus(false, true);
                 }
-                LoggerPSC.Default.Info("ScanBrowseViewModel.cs P0E001 {0}/{1}", GlobalVariablesModel.m_strJobID, GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName);
+                LoggerPSC.Default.InfoFormat("ScanBrowseViewModel.cs P0E001 {0}/{1}", GlobalVariablesModel.m_strJobID, GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName);
             }
             catch (FaultException<PSCProcException> exp)
             {
-                LoggerPSC.Default.Error("Failed to execDelete.ErrorCode:{0}", exp.Detail.ErrorCode);
+                LoggerPSC.Default.ErrorFormat("Failed to execDelete.ErrorCode:{0}", exp.Detail.ErrorCode);
                 Utilities.Instance.ShowScanErrorMessage(exp.Detail, CommonFunc.PROCESS_TYPE.DELETE);
                 // A fault can arrive after some pages were already removed. If the count moved,
                 // the edit is committed and the list rebuilt so the display matches the service.
@@ -173,9 +173,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             catch (Exception exp)
             {
                 ResetButtonStatus(false, true);
-                LoggerPSC.Default.Error("Failed to Delete.ErrorCode:{0}", exp.Message);
+                LoggerPSC.Default.ErrorFormat("Failed to Delete.ErrorCode:{0}", exp.Message);
             }
-            LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// <param name="e">バックグラウンド実行進捗状態変更イベント引数</param>
         private void Worker_DeleteWork(object sender, DoWorkEventArgs e)
         {
-            LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             try
             {
@@ -209,7 +209,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (FaultException<PSCProcException> exp)
             {
-                LoggerPSC.Default.Error("Failed to execDelete.ErrorCode:{0}", exp.Detail.ErrorCode);
+                LoggerPSC.Default.ErrorFormat("Failed to execDelete.ErrorCode:{0}", exp.Detail.ErrorCode);
                 // The error dialog must be shown on the UI thread. Invoke blocks this worker until
                 // it is shown, so RunWorkerCompleted fires only afterwards.
                 App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, new Action<string>((string s) =>
@@ -219,9 +219,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (Exception ex)
             {
-                LoggerPSC.Default.Error("Failed to Worker_DeleteWork.ErrorCode:{0}", ex.Message);
+                LoggerPSC.Default.ErrorFormat("Failed to Worker_DeleteWork.ErrorCode:{0}", ex.Message);
             }
-            LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
         }
 
         /// <summary>
@@ -229,14 +229,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// </summary>
         public void Cut()
         {
-            LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod());
             int iOldPageCount = 0;
 
             try
             {
                 if (IsSeparatorWinVisible || ButtonEnabled == false || IsCutEnabled == false || EventBlockListVisibility)
                 {
-                    LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+                    LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
                     return;
                 }
                 // スキャンページ数の取得
@@ -291,14 +291,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     catch (Exception ex)
                     {
-                        LoggerPSC.Default.Error("Failed to RunWorkerAsync.Error:{0}", ex.Message);
+                        LoggerPSC.Default.ErrorFormat("Failed to RunWorkerAsync.Error:{0}", ex.Message);
                     }
                 }
-                LoggerPSC.Default.Info("ScanBrowseViewModel.cs P0E002 {0}/{1}", GlobalVariablesModel.m_strJobID, GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName);
+                LoggerPSC.Default.InfoFormat("ScanBrowseViewModel.cs P0E002 {0}/{1}", GlobalVariablesModel.m_strJobID, GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName);
             }
             catch (FaultException<PSCProcException> exp)
             {
-                LoggerPSC.Default.Error("Failed to Cut.ErrorCode:{0}", exp.Detail.ErrorCode);
+                LoggerPSC.Default.ErrorFormat("Failed to Cut.ErrorCode:{0}", exp.Detail.ErrorCode);
                 Utilities.Instance.ShowScanErrorMessage(exp.Detail, CommonFunc.PROCESS_TYPE.CUT);
                 int iNewPageCount = ScanChannel.GetPageCount();
                 if (iNewPageCount != iOldPageCount)
@@ -313,9 +313,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (Exception exp)
             {
-                LoggerPSC.Default.Error("Failed to Cut.ErrorCode:{0}", exp.Message);
+                LoggerPSC.Default.ErrorFormat("Failed to Cut.ErrorCode:{0}", exp.Message);
             }
-            LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
         }
 
         /// <summary>
@@ -325,7 +325,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// <param name="e">バックグラウンド実行進捗状態変更イベント引数</param>
         private void Worker_CutWork(object sender, DoWorkEventArgs e)
         {
-            LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             try
             {
@@ -350,7 +350,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (FaultException<PSCProcException> exp)
             {
-                LoggerPSC.Default.Error("Failed to Cut.ErrorCode:{0}", exp.Detail.ErrorCode);
+                LoggerPSC.Default.ErrorFormat("Failed to Cut.ErrorCode:{0}", exp.Detail.ErrorCode);
                 App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, new Action<string>((string s) =>
                 {
                     Utilities.Instance.ShowScanErrorMessage(exp.Detail, CommonFunc.PROCESS_TYPE.CUT);
@@ -358,9 +358,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (Exception ex)
             {
-                LoggerPSC.Default.Error("Failed to Worker_CutWork.ErrorCode:{0}", ex.Message);
+                LoggerPSC.Default.ErrorFormat("Failed to Worker_CutWork.ErrorCode:{0}", ex.Message);
             }
-            LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
         }
 
         /// <summary>
@@ -368,12 +368,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// </summary>
         public void Copy()
         {
-            LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod());
             try
             {
                 if (IsSeparatorWinVisible || ButtonEnabled == false || IsCopyEnabled == false || EventBlockListVisibility)
                 {
-                    LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+                    LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
                     return;
                 }
                 //モードをコピーモードに変更する
@@ -415,23 +415,23 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     catch (Exception ex)
                     {
-                        LoggerPSC.Default.Error("Failed to RunWorkerAsync.Error:{0}", ex.Message);
+                        LoggerPSC.Default.ErrorFormat("Failed to RunWorkerAsync.Error:{0}", ex.Message);
                     }
                 }
             }
             catch (FaultException<PSCProcException> exp)
             {
                 ResetButtonStatus(false, true);
-                LoggerPSC.Default.Error("Failed to Copy.ErrorCode:{0}", exp.Detail.ErrorCode);
+                LoggerPSC.Default.ErrorFormat("Failed to Copy.ErrorCode:{0}", exp.Detail.ErrorCode);
                 Utilities.Instance.ShowScanErrorMessage(exp.Detail, CommonFunc.PROCESS_TYPE.COPY);
-                LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+                LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
                 return;
             }
             catch (Exception exp)
             {
-                LoggerPSC.Default.Error("Failed to Copy.ErrorCode:{0}", exp.Message);
+                LoggerPSC.Default.ErrorFormat("Failed to Copy.ErrorCode:{0}", exp.Message);
             }
-            LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
         }
 
         /// <summary>
@@ -441,7 +441,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// <param name="e">バックグラウンド実行進捗状態変更イベント引数</param>
         private void Worker_CopyWork(object sender, DoWorkEventArgs e)
         {
-            LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             try
             {
@@ -461,7 +461,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (FaultException<PSCProcException> exp)
             {
-                LoggerPSC.Default.Error("Failed to Copy.ErrorCode:{0}", exp.Detail.ErrorCode);
+                LoggerPSC.Default.ErrorFormat("Failed to Copy.ErrorCode:{0}", exp.Detail.ErrorCode);
                 App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, new Action<string>((string s) =>
                 {
                     Utilities.Instance.ShowScanErrorMessage(exp.Detail, CommonFunc.PROCESS_TYPE.COPY);
@@ -469,9 +469,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (Exception ex)
             {
-                LoggerPSC.Default.Error("Failed to Worker_CopyWork.ErrorCode:{0}", ex.Message);
+                LoggerPSC.Default.ErrorFormat("Failed to Worker_CopyWork.ErrorCode:{0}", ex.Message);
             }
-            LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
         }
 
         /// <summary>
@@ -479,7 +479,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// </summary>
         public void Paste()
         {
-            LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod());
 
             // Reset before the guard so SelectNewImage never sees a position left from an earlier
             // paste.
@@ -491,7 +491,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // itemViewModel.Count.
                 if (IsSeparatorWinVisible || ButtonEnabled == false || IsPasteEnabled == false || EventBlockListVisibility || itemViewModel == null)
                 {
-                    LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+                    LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
                     return;
                 }
                 //モードを貼り付けモードに変更する
@@ -506,14 +506,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     if (index > (itemViewModel.Count - 1))
                     {
                         this.PasteToSeparator(this.ScanChannel.GetGroupCount());
-                        LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+                        LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
                         return;
                     }
                     else if (index == (itemViewModel.Count - 1))
                     {
                         // A checked last item pastes into that item's own separator group.
                         this.PasteToSeparator(this.ScanChannel.GetPageInfo(itemViewModel[index].IndexItem).SeparatorIndex);
-                        LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+                        LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
                         return;
                     }
                     else if (index >= 0 && index < (itemViewModel.Count - 1)
@@ -521,7 +521,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         (this.ScanChannel.GetPageInfo(itemViewModel[index + 1].IndexItem).SeparatorIndex)))
                     {
                         this.PasteToSeparator(this.ScanChannel.GetPageInfo(itemViewModel[index].IndexItem).SeparatorIndex);
-                        LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+                        LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
                         return;
                     }
                 }
@@ -533,7 +533,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     if (index >= 0)
                     {
                         this.PasteToSeparator(index);
-                        LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+                        LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
                         return;
                     }
                 }
@@ -600,13 +600,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     catch (Exception ex)
                     {
-                        LoggerPSC.Default.Error("Failed to RunWorkerAsync.Error:{0}", ex.Message);
+                        LoggerPSC.Default.ErrorFormat("Failed to RunWorkerAsync.Error:{0}", ex.Message);
                     }
                 }
             }
             catch (FaultException<PSCProcException> exp)
             {
-                LoggerPSC.Default.Error("Failed to Paste.ErrorCode:{0}", exp.Detail.ErrorCode);
+                LoggerPSC.Default.ErrorFormat("Failed to Paste.ErrorCode:{0}", exp.Detail.ErrorCode);
                 Utilities.Instance.ShowScanErrorMessage(exp.Detail, CommonFunc.PROCESS_TYPE.PASTE);
                 // As in Delete, a fault after a partial paste still commits and selects the pages
                 // that were added.
@@ -636,9 +636,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             catch (Exception ex)
             {
                 ResetButtonStatus(false, true);
-                LoggerPSC.Default.Error("Failed to SplitDoc.Error:{0}", ex.Message);
+                LoggerPSC.Default.ErrorFormat("Failed to SplitDoc.Error:{0}", ex.Message);
             }
-            LoggerPSC.Default.Debug("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
+            LoggerPSC.Default.DebugFormat("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod());
         }
         #endregion
     }

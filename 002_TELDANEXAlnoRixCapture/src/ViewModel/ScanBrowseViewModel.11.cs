@@ -21,7 +21,6 @@ using TELDANEX.AlnoRix.Capture.Control;
 using System.Windows.Controls.Primitives;
 using System.Drawing.Imaging;
 using System.Windows.Threading;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Bean;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -615,17 +614,17 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     if (e.Argument is Boolean && (Boolean)e.Argument)
                     {
                         //マークしないの状態か調べて、していならマークする
-                        if (iMarkState == (Int32)PageInfo.MARK_STATE.UNMARK)
+                        if (iMarkState == (Int32)PageInfo.MARK_STATE.NONE)
                         {
                             // Pages that are already marked in any way are left as they are. Only
                             // unmarked pages get MARK_FLG_ALL.
-                            ScanChannel.Mark(iTemp, PageInfo.MARK_STATE.MARK_FLG_ALL);
+                            ScanChannel.Mark(iTemp, PageInfo.MARK_STATE.USER);
                         }
                     }
                     else
                     {
                         //マークしないの状態か調べて、していなければマークしないにする
-                        if (iMarkState != (Int32)PageInfo.MARK_STATE.UNMARK)
+                        if (iMarkState != (Int32)PageInfo.MARK_STATE.NONE)
                         {
                             // Pages that are already unmarked are skipped, so no call is made for
                             // them.

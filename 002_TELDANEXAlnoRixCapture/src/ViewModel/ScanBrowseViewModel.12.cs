@@ -17,7 +17,6 @@ using System.Windows.Threading;
 using TELDANEX.AlnoRix.Capture.View;
 using Const = TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.Control.Interface;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Contract;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -103,7 +102,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     if (GlobalVariablesModel.m_iCurrentMultiStreamNumber > m_iMaxMultiStreamNum)
                     {
                         //サムネイル一覧ボタンを押下
-                        DisplaySharp((int)Const.MULTISTREAM_MODE.FROM, false);
+                        DisplaySharp(1, false);
                     }
                     else
                     {
@@ -143,11 +142,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 }
                                 // This counts only the single restored item. Without a single
                                 // selection, the counts are requested for the whole list.
-                                CountCheckedDocuments((int)Const.CHECKED_PAGEINFO_SEARCH_MODE.SELECTED_ITEM_REQUEST, false, false, items);
+                                CountCheckedDocuments(1, false, false, items);
                             }
                             else
                             {
-                                CountCheckedDocuments((int)Const.CHECKED_PAGEINFO_SEARCH_MODE.LIST_INFO_REQUEST, false);
+                                CountCheckedDocuments(2, false);
                             }
                             //Bug 5476対応 End
                         }
@@ -155,7 +154,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         {
                             // An empty or missing list still gets a full list count, so the
                             // counters and status can fall to zero.
-                            CountCheckedDocuments((int)Const.CHECKED_PAGEINFO_SEARCH_MODE.LIST_INFO_REQUEST, false);
+                            CountCheckedDocuments(2, false);
                         }
                         // A status index of -1 with an empty message resets the main view's status
                         // line after the edit.
@@ -200,7 +199,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (GlobalVariablesModel.m_iCurrentMultiStreamNumber > m_iMaxMultiStreamNum)
                 {
                     //サムネイル一覧ボタンを押下
-                    DisplaySharp((int)Const.MULTISTREAM_MODE.FROM, false);
+                    DisplaySharp(1, false);
                 }
                 else
                 {
@@ -229,17 +228,17 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                     view.ScrollView();
                                 }));
                             }
-                            CountCheckedDocuments((int)Const.CHECKED_PAGEINFO_SEARCH_MODE.SELECTED_ITEM_REQUEST, false, false, items);
+                            CountCheckedDocuments(1, false, false, items);
                         }
                         else
                         {
-                            CountCheckedDocuments((int)Const.CHECKED_PAGEINFO_SEARCH_MODE.LIST_INFO_REQUEST, false);
+                            CountCheckedDocuments(2, false);
                         }
                         //Bug 5476対応 End
                     }
                     else
                     {
-                        CountCheckedDocuments((int)Const.CHECKED_PAGEINFO_SEARCH_MODE.LIST_INFO_REQUEST, false);
+                        CountCheckedDocuments(2, false);
                     }
 
                     SetStatusMessage(-1, Const.STATUSMSGFLG.MAINVIEW, "", 0);
@@ -371,7 +370,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     if (GlobalVariablesModel.m_iCurrentMultiStreamNumber > m_iMaxMultiStreamNum)
                     {
                         //サムネイル一覧ボタンを押下
-                        DisplaySharp((int)Const.MULTISTREAM_MODE.FROM, false);
+                        DisplaySharp(1, false);
                     }
                     else
                     {
@@ -402,17 +401,17 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                         view.ScrollView();
                                     }));
                                 }
-                                CountCheckedDocuments((int)Const.CHECKED_PAGEINFO_SEARCH_MODE.SELECTED_ITEM_REQUEST, false, false, items);
+                                CountCheckedDocuments(1, false, false, items);
                             }
                             else
                             {
-                                CountCheckedDocuments((int)Const.CHECKED_PAGEINFO_SEARCH_MODE.LIST_INFO_REQUEST, false);
+                                CountCheckedDocuments(2, false);
                             }
                             //Bug 5476対応 End
                         }
                         else
                         {
-                            CountCheckedDocuments((int)Const.CHECKED_PAGEINFO_SEARCH_MODE.LIST_INFO_REQUEST, false);
+                            CountCheckedDocuments(2, false);
                         }
                         SetStatusMessage(-1, Const.STATUSMSGFLG.MAINVIEW, "", 0);
                     }
@@ -448,7 +447,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (GlobalVariablesModel.m_iCurrentMultiStreamNumber > m_iMaxMultiStreamNum)
                 {
                     //サムネイル一覧ボタンを押下
-                    DisplaySharp((int)Const.MULTISTREAM_MODE.FROM, false);
+                    DisplaySharp(1, false);
                 }
                 else
                 {
@@ -477,17 +476,17 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                     view.ScrollView();
                                 }));
                             }
-                            CountCheckedDocuments((int)Const.CHECKED_PAGEINFO_SEARCH_MODE.SELECTED_ITEM_REQUEST, false, false, items);
+                            CountCheckedDocuments(1, false, false, items);
                         }
                         else
                         {
-                            CountCheckedDocuments((int)Const.CHECKED_PAGEINFO_SEARCH_MODE.LIST_INFO_REQUEST, false);
+                            CountCheckedDocuments(2, false);
                         }
                         //Bug 5476対応 End
                     }
                     else
                     {
-                        CountCheckedDocuments((int)Const.CHECKED_PAGEINFO_SEARCH_MODE.LIST_INFO_REQUEST, false);
+                        CountCheckedDocuments(2, false);
                     }
                     SetStatusMessage(-1, Const.STATUSMSGFLG.MAINVIEW, "", 0);
                 }
@@ -686,7 +685,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 // The fit mode is kept aside before the display mode changes.
                 GlobalVariablesModel.m_TempFitToMode = GlobalVariablesModel.m_FitToMode;
-                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.NPAGE;
+                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.FULLPAGE;
                 SetDisplayModeVisibility();
 
                 SetButtonStatus(CommonFunc.PROCESS_TYPE.N_PAGE_VIEW);

@@ -7,23 +7,16 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
-using TELDANEX.AlnoRix.Capture.Core.Extension;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PageInfo;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.View.Controller;
-using TELDANEX.AlnoRix.Capture.View.Extension;
-using TELDANEX.AlnoRix.Capture.View.Progress;
 using TELDANEX.AlnoRix.Capture.View.UIParts;
-using TELDANEX.AlnoRix.Capture.View.Utility;
-using TELDANEX.AlnoRix.Capture.ViewModel.Converter;
-using TELDANEX.AlnoRix.Capture.ViewModel.UIParts;
-using TELDANEX.AlnoRix.Capture.ViewModel.Utility;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -391,11 +384,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
 
                 // 絞込み状態を解除して再描画
-                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FILTER_OFF;
+                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FILTEROFF;
                 SetFilterVisibility();
 
                 // ボタンの有効・無効設定処理
-                SetButtonStatus(CommonFunc.PROCESS_TYPE.PROCESS_FILTER_OFF);
+                SetButtonStatus(CommonFunc.PROCESS_TYPE.PROCESS_FILTEROFF);
 
                 // A new worker replaces the field on every call. The handlers are kept in fields
                 // so the completion handler can unsubscribe them and the worker is not left
@@ -497,11 +490,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // is shown to the user with the process type of this filter, and any other error
                 // is only logged. Either way the completion handler still runs and reloads the
                 // list.
-                ScanChannel.SetFilter(FILTER_KIND.STANDARD_KIND);
+                ScanChannel.SetFilter(FILTER_KIND.OFF);
             }
             catch (System.ServiceModel.FaultException<PSCProcException> e)
             {
-                Util.Utilities.Instance.ShowScanErrorMessage(e.Detail, CommonFunc.PROCESS_TYPE.PROCESS_FILTER_OFF, false);
+                Util.Utilities.Instance.ShowScanErrorMessage(e.Detail, CommonFunc.PROCESS_TYPE.PROCESS_FILTEROFF, false);
                 LoggerPSC.Default.Error(String.Format("Failed to DoFilterOff.ErrorCode:{0}", e.Message));
             }
             catch (Exception e)
@@ -528,7 +521,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
 
                 // マルチフィード状態にして再描画
-                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.MULTIFEED_ON;
+                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FILTERMULTIFEED;
                 SetFilterVisibility();
 
                 // ボタンの有効・無効設定処理
@@ -604,7 +597,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // A fault is reported with the multifeed process type; the completion handler
                 // still reloads whatever list the service returns.
-                ScanChannel.SetFilter(FILTER_KIND.MULTIFEED_FILTER_KIND);
+                ScanChannel.SetFilter(FILTER_KIND.MULTIFEED);
             }
             catch (System.ServiceModel.FaultException<PSCProcException> ex)
             {
@@ -636,7 +629,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
 
                 // AIQC状態にして再描画
-                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.AIQC_ON;
+                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FILTERAIQC;
                 SetFilterVisibility();
 
                 // ボタンの有効・無効設定処理
@@ -712,7 +705,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // A fault is reported with the AIQC process type; the completion handler still
                 // reloads whatever list the service returns.
-                ScanChannel.SetFilter(FILTER_KIND.AIQC_FILTER_KIND);
+                ScanChannel.SetFilter(FILTER_KIND.AIQC);
             }
             catch (System.ServiceModel.FaultException<PSCProcException> ex)
             {

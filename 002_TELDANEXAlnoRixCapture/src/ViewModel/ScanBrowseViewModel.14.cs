@@ -41,7 +41,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // The filter mode is set before SetFilterVisibility and SetButtonStatus, which
                 // read it to update the UI. The filtering on the service runs later, on the
                 // worker.
-                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.BLANKPAGE;
+                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FILTERBLANCKPAGE;
                 
                 SetFilterVisibility();
                 SetButtonStatus(CommonFunc.PROCESS_TYPE.NARROW_BLANKPAGE);
@@ -128,7 +128,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // This runs on the worker thread. Faults are caught here, so RunWorkerCompleted
                 // always runs and refreshes the view, even after a failed filter.
-                ScanChannel.SetFilter(PageInfo.FILTER_KIND.BLANKPAGE);
+                ScanChannel.SetFilter(PageInfo.FILTER_KIND.BLANK);
             }
             catch (FaultException<PSCProcException> fault)
             {
@@ -162,7 +162,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     return;
                 }
 
-                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.MARKPAGE;
+                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FILTERMARK;
                 
                 SetFilterVisibility();
                 SetButtonStatus(CommonFunc.PROCESS_TYPE.NARROW_MARKPAGE);
@@ -235,7 +235,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // This runs on the worker thread. Faults are caught and reported here, so the
                 // completion handler still rebuilds the view.
-                ScanChannel.SetFilter(PageInfo.FILTER_KIND.MARKPAGE);
+                ScanChannel.SetFilter(PageInfo.FILTER_KIND.MARK);
             }
             catch (FaultException<PSCProcException> fault)
             {
@@ -267,7 +267,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     return;
                 }
 
-                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.UNINDEXEDPAGE;
+                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FILTERUNINDEXED;
                 
                 SetFilterVisibility();
                 SetButtonStatus(CommonFunc.PROCESS_TYPE.NARROW_UNINDEXEDPAGE);
@@ -341,7 +341,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // This runs on the worker thread. Faults are caught and reported here, so the
                 // completion handler still rebuilds the view.
-                ScanChannel.SetFilter(PageInfo.FILTER_KIND.UNINDEXEDPAGE);
+                ScanChannel.SetFilter(PageInfo.FILTER_KIND.UNINDEXED);
             }
             catch (FaultException<PSCProcException> fault)
             {
@@ -375,7 +375,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 SetDisplaySharpVisibility();
 
-                SetStoryboardUnchecked();
+                SetStoryboardUnchecked(CommonFunc.PROCESS_TYPE.NONE);
 
                 SetScanViewModel();
 
@@ -410,7 +410,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // SystemIdle so it runs after the rebuilt list has rendered.
                 if (GlobalVariablesModel.m_iCurrentMultiStreamNumber == 1)
                 {
-                    this.App.mainWin.Dispatcher.BeginInvoke(DispatcherPriority.SystemIdle, new Action<String>(x =>
+                    App.mainWin.Dispatcher.BeginInvoke(DispatcherPriority.SystemIdle, new Action<String>(x =>
                     {
                         Application.Current.MainWindow.Focus();
                     }), "");
@@ -543,7 +543,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             if (view != null)
                             {
                                 //ロック操作の反映場所がBrowse後になるため、Invokeで呼び出すように改修
-                                this.App.mainWin.Dispatcher.BeginInvoke((Action)delegate()
+                                App.mainWin.Dispatcher.BeginInvoke((Action)delegate()
                                 {
                                     view.ScrollView();
                                 }, DispatcherPriority.Input);
@@ -623,7 +623,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     if (view != null)
                     {
                         //ロック操作の反映場所がBrowse後になるため、Invokeで呼び出すように改修
-                        this.App.mainWin.Dispatcher.BeginInvoke((Action)delegate()
+                        App.mainWin.Dispatcher.BeginInvoke((Action)delegate()
                         {
                             view.ScrollView();
                         }, DispatcherPriority.Input);

@@ -10,16 +10,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
     using System.Windows.Controls;
     using System.Windows.Threading;
     using TELDANEX.AlnoRix.Capture;
-    using TELDANEX.AlnoRix.Capture.Common;
     using TELDANEX.AlnoRix.Capture.Model;
     using TELDANEX.AlnoRix.Capture.Proc.Interface;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
     using TELDANEX.AlnoRix.Capture.Properties;
-    using TELDANEX.AlnoRix.Capture.Resources;
     using TELDANEX.AlnoRix.Capture.Util;
     using TELDANEX.AlnoRix.Capture.View;
-    using TELDANEX.AlnoRix.Capture.Util.WPFProcessBar;
     /// <summary>
     /// Class ScanBrowseViewModel.
     /// </summary>
@@ -497,7 +494,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         {
                             // The separator index is passed minus one to MoveImage, with the mode
                             // that inserts after the group and moves into it.
-                            MoveImage(iInsertSepIndex - 1, iDiffList, DocumentTypeBean.SEP_INSERT_MODE.AFTER_GROUP_AND_MOVE_TO_GROUP, true);
+                            MoveImage(iInsertSepIndex - 1, iDiffList, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_GROUP, true);
                             return;
                         }
 
@@ -562,7 +559,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                     if (iDiffList.Count > 0)
                     {
-                        MoveImage(iInsertSepIndex - 1, iDiffList, DocumentTypeBean.SEP_INSERT_MODE.AFTER_GROUP_AND_MOVE_TO_GROUP, true);
+                        MoveImage(iInsertSepIndex - 1, iDiffList, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_GROUP, true);
                     }
                     else
                     {
@@ -632,7 +629,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         SetScanViewModel();
 
-                        if (sepInsertMode == DocumentTypeBean.SEP_INSERT_MODE.AFTER_OTHER_GROUP_SEPERATEOR_AND_MOVE_TO_GROUP_SEPARATOR)
+                        if (sepInsertMode == DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_GROUP)
                         {
                             // move image after a group(not last image) separator 
                             int selectedIndex = iInsertIndex - preMoveImageCount;

@@ -63,7 +63,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // largest index. For example, 4,5,6 gives 3 == 6 - 4 + 1. In AFTER mode, dropping
                 // a contiguous run onto one of its own images changes nothing, so no move is made
                 // and isMovedImageDone stays false.
-                if (sEP_INSERT_MODE == Proc.Interface.Bean.DocumentTypeBean.SEP_INSERT_MODE.AFTER && allMovedImageCount == tmpList[allMovedImageCount - 1] - tmpList[0] + 1)
+                if (sEP_INSERT_MODE == Proc.Interface.Bean.DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE && allMovedImageCount == tmpList[allMovedImageCount - 1] - tmpList[0] + 1)
                 {//拖拉过来的是连续的
                     for (int i = 0; i < allMovedImageCount; i++)
                     {
@@ -191,7 +191,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, new Action<string>(s =>
                     {
                         ResetButtonStatus();
-                        CountCheckedDocuments();
+                        CountCheckedDocuments(2, false);
                     }), "");
                     return;
                 }
@@ -210,10 +210,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         // Filtering is switched off for good here, so a filter cannot hide the
                         // failing page.
-                        if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.DISABLE)
+                        if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.FILTEROFF)
                         {
                             //如果Suppend扫描出现错误,永远退出Filter
-                            GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.DISABLE;
+                            GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FILTEROFF;
                             //关闭filter模式
                             SetFilterVisibility();
                             //关闭doc type过滤
@@ -231,21 +231,21 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, new Action<string>(s =>
                         {
                             ResetButtonStatus();
-                            CountCheckedDocuments();
+                            CountCheckedDocuments(2, false);
                         }), "");
                     }
                 }
                 else
                 {
                     ResetButtonStatus();
-                    CountCheckedDocuments();
+                    CountCheckedDocuments(2, false);
                     return;
                 }
             }
             catch (Exception ex)
             {
                 ResetButtonStatus();
-                CountCheckedDocuments();
+                CountCheckedDocuments(2, false);
                 LoggerPSC.Default.Error(string.Format("Failed to CompleteBatch.ErrorCode:{0}", ex.Message));
             }
             finally
@@ -295,14 +295,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         view.btnSuspendBatch.Focus();
                     }
                     ResetButtonStatus(false, true);
-                    CountCheckedDocuments();
+                    CountCheckedDocuments(2, false);
                     return;
                 }
             }
             catch (Exception ex)
             {
                 ResetButtonStatus(false, true);
-                CountCheckedDocuments();
+                CountCheckedDocuments(2, false);
                 LoggerPSC.Default.Error(string.Format("Failed to SuspendBatch.ErrorCode:{0}", ex.Message));
             }
             finally
@@ -337,12 +337,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                 }
                 //给子项目编号赋值
-                SuspendJobBean.DISPLAY_MODE displayMode = SuspendJobBean.DISPLAY_MODE.UNKNOWN;
+                SuspendJobBean.DISPLAY_MODE displayMode = SuspendJobBean.DISPLAY_MODE.BROWSE;
                 // The batch panel opens automatically only on complete, on a non-Pro version, and
                 // when the document type has field settings.
                 if (newFromScanSuppend && scanSuspendType == Proc.Interface.Utilities.CommonFunc.PROCESS_TYPE.SCAN_COMPLETE && GlobalVariablesModel.IsPSCProVersion() == false && GlobalVariablesModel.documentTypeBean.HasAnyFieldSettings())
                 {//如果设定了property且有settings的时候需要扫描后打开batch面板 FieldCheck)
-                    displayMode = SuspendJobBean.DISPLAY_MODE.AUTO_BATCH;
+                    displayMode = SuspendJobBean.DISPLAY_MODE.BROWSE;
                 }
                 LoggerPSC.Default.Info(string.Format("ScanBrowseViewModel.cs S0F001 {0}", GlobalVariablesModel.m_strJobID));
                 //suppend处理
@@ -353,13 +353,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (isScanSuspendBatch == false)
                 {
                     ResetButtonStatus(false, true);
-                    CountCheckedDocuments();
+                    CountCheckedDocuments(2, false);
                 }
             }
             catch (Exception ex)
             {
                 ResetButtonStatus(false, true);
-                CountCheckedDocuments();
+                CountCheckedDocuments(2, false);
                 LoggerPSC.Default.Error(string.Format("Failed to ScanSuspendBatch.ErrorCode:{0}", ex.Message));
             }
             LoggerPSC.Default.Debug(string.Format("ScanBrowseViewModel.cs {0}:End", MethodBase.GetCurrentMethod()));

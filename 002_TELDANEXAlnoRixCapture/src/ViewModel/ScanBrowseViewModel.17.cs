@@ -5,7 +5,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.IO;
 using System.ServiceModel;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Contract;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Properties;
@@ -14,8 +13,6 @@ using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using System.Windows.Media;
-using TELDANEX.AlnoRix.Capture.View.ScanViewer;
-using TELDANEX.AlnoRix.Capture.View.MultiPreview;
 using TELDANEX.AlnoRix.Capture.View.Controller;
 using System.Reflection;
 using System.Windows.Controls;
@@ -157,7 +154,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 // A page turned by 90 or 270 degrees shows its sides swapped, so
                                 // the reported size is swapped too. A 2480 x 3508 page at 90
                                 // degrees is listed as 3508 x 2480.
-                                if (pageInfo.Orientation == PageInfo.ORIENTATION.DEGREE_90 || pageInfo.Orientation == PageInfo.ORIENTATION.DEGREE_270)
+                                if (pageInfo.Orientation == PageInfo.ORIENTATION.ORIENTATION_90 || pageInfo.Orientation == PageInfo.ORIENTATION.ORIENTATION_270)
                                 {
                                     model.WidthVal = pageInfo.Height.ToString();
                                     model.HeightVal = pageInfo.Width.ToString();
@@ -442,7 +439,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 GlobalVariablesModel.m_FilterMode = Utilities.ConvertFilterKind2Mode(pageInfo.Filter);
                 SetFilterVisibility();
 
-                if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.NONE)
+                if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTEROFF)
                 {
                     if (itemViewModel == null || itemViewModel.Count <= 0)
                     {
@@ -450,7 +447,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                 }
 
-                if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.NONE && itemViewModel != null && itemViewModel.Count <= 0)
+                if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.FILTEROFF && itemViewModel != null && itemViewModel.Count <= 0)
                 {
                     ScanViewMainTextVisibility = true;
                     ScanViewMainText = Strings.StrNoFilterResult;
@@ -527,18 +524,18 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 double dAngle = 0d;
                 switch (pageInfo.Orientation)
                 {
-                    case PageInfo.ORIENTATION.DEGREE_0:
+                    case PageInfo.ORIENTATION.ORIENTATION_0:
                         dAngle = 0d;
                         break;
-                    case PageInfo.ORIENTATION.DEGREE_90:
+                    case PageInfo.ORIENTATION.ORIENTATION_90:
                         dAngle = 90d;
                         break;
-                    case PageInfo.ORIENTATION.DEGREE_270:
+                    case PageInfo.ORIENTATION.ORIENTATION_270:
                         // 270 degrees is applied as -90, which is the same turn made the other
                         // way.
                         dAngle = -90d;
                         break;
-                    case PageInfo.ORIENTATION.DEGREE_180:
+                    case PageInfo.ORIENTATION.ORIENTATION_180:
                         dAngle = 180d;
                         break;
                 }

@@ -13,8 +13,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using TELDANEX.AlnoRix.Capture.Properties;
-using TELDANEX.AlnoRix.Capture.UI.UserControls;
-using TELDANEX.AlnoRix.Capture.UI.Utilities;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -121,14 +119,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             break;
                         case Const.SEPARATOR_EDIT_MODE.INSERT_GROUP:
                             ScanChannel.InsertSeparator(editSepIndex - 1, SeparatorContent,
-                                DocumentTypeBean.SEP_INSERT_MODE.SEP_INSERT_GROUP);
+                                DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_GROUP);
                             SetScanViewModel();
                             SetSelectedItem(lstSelectedItem);
                             sv.ScrollToVerticalOffset(verticalOffset);
                             break;
                         case Const.SEPARATOR_EDIT_MODE.INSERT_PAGE:
                             ScanChannel.InsertSeparator(editSepIndex, SeparatorContent,
-                                DocumentTypeBean.SEP_INSERT_MODE.SEP_INSERT_PAGE);
+                                DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE);
                             SetScanViewModel();
                             SetSelectedItem(lstSelectedItem);
 

@@ -1,4 +1,3 @@
-using LiberationLib.SystemEnviroment;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,15 +13,13 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using System.Diagnostics;
 using System.ServiceModel.Channels;
 using TELDANEX.AlnoRix.Capture.View;
-using TELDANEX.AlnoRix.Capture.Event;
 using System.Windows.Threading;
 using System.Windows.Forms;
 using System.Windows.Interop;
-using TELDANEX.AlnoRix.Capture.Model.Asyn;
 using System.ServiceModel;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using System.Reflection;
 
 
@@ -563,8 +560,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // A config test and all three pixel-type mismatch states show the test layout. Any
                 // other state restores the normal button captions.
-                if (GlobalVariablesModel.m_ScanFromViewMode == SCANFROMVIEW_MODE.FROMCONFIGTEST || JobState == SuspendJobBean.JOB_STATE.PIXTYPE_GRAY_MISMATCH
-                    || JobState == SuspendJobBean.JOB_STATE.PIXTYPE_MONO_MISMATCH || JobState == SuspendJobBean.JOB_STATE.PIXTYPE_FULLCOLOR_MISMATCH)
+                if (GlobalVariablesModel.m_ScanFromViewMode == SCANFROMVIEW_MODE.FROMCONFIGTEST || JobState == SuspendJobBean.JOB_STATE.TEST_SCAN
+                    || JobState == SuspendJobBean.JOB_STATE.TEST_QC || JobState == SuspendJobBean.JOB_STATE.TEST_INDEX)
                 {
                     //Mainwindow TextScan Mode
                     App.mainWin.Dispatcher.Invoke(DispatcherPriority.Normal, new Action<string>((s) =>
@@ -586,7 +583,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         SuspendBatchVisibility = false;
                         // A config test and a gray mismatch share the scan stage. A mono mismatch
                         // shows the QC stage, and a full-colour mismatch shows the index stage.
-                        if (GlobalVariablesModel.m_ScanFromViewMode == SCANFROMVIEW_MODE.FROMCONFIGTEST || JobState == SuspendJobBean.JOB_STATE.PIXTYPE_GRAY_MISMATCH)
+                        if (GlobalVariablesModel.m_ScanFromViewMode == SCANFROMVIEW_MODE.FROMCONFIGTEST || JobState == SuspendJobBean.JOB_STATE.TEST_SCAN)
                         {
                             CompleteBatchName = Properties.Strings.ButtonTestCompleteScan;
                             if (App.mainWin != null)
@@ -603,7 +600,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 App.mainWin.SplitLine8.Visibility = System.Windows.Visibility.Collapsed;
                             }
                         }
-                        else if (JobState == SuspendJobBean.JOB_STATE.PIXTYPE_MONO_MISMATCH)
+                        else if (JobState == SuspendJobBean.JOB_STATE.TEST_QC)
                         {
                             CompleteBatchName = Properties.Strings.ButtonTestCompleteQC;
                             if (App.mainWin != null)
@@ -617,7 +614,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 App.mainWin.SplitLine8.Visibility = System.Windows.Visibility.Collapsed;
                             }
                         }
-                        else if (JobState == SuspendJobBean.JOB_STATE.PIXTYPE_FULLCOLOR_MISMATCH)
+                        else if (JobState == SuspendJobBean.JOB_STATE.TEST_INDEX)
                         {
                             CompleteBatchName = Properties.Strings.ButtonTestCompleteIndex;
                             if (App.mainWin != null)

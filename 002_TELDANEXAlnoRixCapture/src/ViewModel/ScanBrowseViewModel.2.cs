@@ -125,9 +125,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// These start as the icon for the default pixel type with no code sheet switching.
         /// SetDisplaySharpButtonColor replaces them once the job settings are loaded.
         /// </summary>
-        private string _displaySharp1Color = Utilities.GetToolBarDisplaySharpIconPath(default(DocumentTypeBean.PIXEL_TYPE_KIND), DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.NONE);
-        private string _displaySharp2Color = Utilities.GetToolBarDisplaySharpIconPath(default(DocumentTypeBean.PIXEL_TYPE_KIND), DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.NONE);
-        private string _displaySharp3Color = Utilities.GetToolBarDisplaySharpIconPath(default(DocumentTypeBean.PIXEL_TYPE_KIND), DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.NONE);
+        private string _displaySharp1Color = Utilities.GetToolBarDisplaySharpIconPath(default(DocumentTypeBean.PIXEL_TYPE_KIND), DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF);
+        private string _displaySharp2Color = Utilities.GetToolBarDisplaySharpIconPath(default(DocumentTypeBean.PIXEL_TYPE_KIND), DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF);
+        private string _displaySharp3Color = Utilities.GetToolBarDisplaySharpIconPath(default(DocumentTypeBean.PIXEL_TYPE_KIND), DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF);
 
         private bool? _isAddScanEnabled = false;
         private bool? _isAssistedAddScanEnabled = false;
@@ -649,7 +649,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // Edit existing job -- in this case, Scan function has not been called before.
                 // Get ReleaseSettingsInfo from DocumentTypeBean.ReleaseSettingsInfo
-                ReleaseSettingsInfo releaseSettingsInfo = (GlobalVariablesModel.m_ScanFromViewMode == Const.VIEW_MODE.SUSPEND) ?
+                ReleaseSettingsInfo releaseSettingsInfo = (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER) ?
                     GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo :
                     GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
 
@@ -671,7 +671,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // Setting DisplaySharpButton Color.
                 this.SetDisplaySharpButtonColor();
                 // AD-002 #2355 end
-                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = (GlobalVariablesModel.m_ScanFromViewMode == Const.VIEW_MODE.SUSPEND) ?
+                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER) ?
                     GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode :
                     GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
                 // Update image mode, initialize ScanningOptionManager and LineImagePosition

@@ -5,7 +5,7 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.View;
 using Microsoft.Win32;
 using System;
@@ -145,7 +145,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     IsMultifeedPanelChecked = false;
                 }
-                if (processType != CommonFunc.PROCESS_TYPE.AIQC_ON)
+                if (processType != CommonFunc.PROCESS_TYPE.AIQCON)
                 {
                     IsAIQCPanelChecked = false;
                 }
@@ -226,7 +226,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // BASIC ignores the caller's index and uses the page of the checked item. If
                 // several are checked, the last one in list order wins; if none is checked, the
                 // caller's index is kept.
-                if (STATUSMSGFLG.BASIC == statusMsgFlg)
+                if (STATUSMSGFLG.ITEMVIEW == statusMsgFlg)
                 {
                     foreach (ScanBrowseItemViewModel tmpItem in itemViewModel)
                     {
@@ -372,15 +372,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             LoggerPSC.Default.Debug(string.Format("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod()));
             try
             {
-                // Active job states (started, resumed, scanning, suspended) drive the *Visibility
+                // Scan-stage job states (scan, test scan) drive the *Visibility
                 // flags; every other state drives the separate *ModeVisibility flags. Each branch
                 // leaves the other set of flags unchanged.
                 switch (JobState)
                 {
-                    case SuspendJobBean.JOB_STATE.STARTED:
-                    case SuspendJobBean.JOB_STATE.RESUMED:
-                    case SuspendJobBean.JOB_STATE.SCANNING:
-                    case SuspendJobBean.JOB_STATE.SUSPENDED:
+                    case SuspendJobBean.JOB_STATE.SCAN:
+                    case SuspendJobBean.JOB_STATE.TEST_SCAN:
                         // All five are reset first so at most one scan flag is true. A scan mode
                         // not listed below leaves all of them false.
                         AddScanVisibility = false;

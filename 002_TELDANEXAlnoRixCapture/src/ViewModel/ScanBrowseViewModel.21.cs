@@ -8,11 +8,9 @@ using System.ServiceModel;
 using System.IO;
 using System.Windows.Forms;
 using System.Reflection;
-using TELDANEX.AlnoRix.Capture.Core;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using PCx_License;
 
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Util;
@@ -51,27 +49,27 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 FilterUnindexedVisibility = false;
 
                 //Change filter icon on ToolBar based on the setting
-                if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.OFF)
+                if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTEROFF)
                 {
                     FilterOffVisibility = true;
                 }
-                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.MULTIFEED)
+                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTERMULTIFEED)
                 {
                     FilterMultifeedVisibility = true;
                 }
-                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.AIQC)
+                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTERAIQC)
                 {
                     FilterAIQCVisibility = true;
                 }
-                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.BLANKPAGE)
+                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTERBLANCKPAGE)
                 {
                     FilterBlankPageVisibility = true;
                 }
-                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.MARKVIEW)
+                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTERMARK)
                 {
                     FilterMarkViewVisibility = true;
                 }
-                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.UNINDEXED)
+                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTERUNINDEXED)
                 {
                     FilterUnindexedVisibility = true;
                 }
@@ -143,7 +141,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 PrintModeVisibility = false;
 
                 //Change File icon on ToolBar based on the setting
-                if (GlobalVariablesModel.m_FileMode == Const.FILE_MODE.NONE)
+                if (GlobalVariablesModel.m_FileMode == Const.FILE_MODE.INSERTFILE)
                 {
                     InsertFileModeVisibility = true;
                 }
@@ -213,7 +211,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // In document type mode the code sheet setting is taken from the suspended
                     // job; otherwise it comes from the document type bean. The icon path depends
                     // on this setting.
-                    switchByCodeSheetMode = GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.DOCUMENTTYPE_MODE ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
+                    switchByCodeSheetMode = GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
 
                     //Set the icon of Displaysharp 1 when it is configured
                     if (DisplaySharpColorList.Count >= 1)

@@ -32,7 +32,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // A restored job brings back its saved filter and display sharp settings. The
                 // check further down may override them for the scan document list and config test
                 // entry points.
-                if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMRESTORE)
+                if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                 {
                     // This is queued at Input priority, so the batch folder message appears only
                     // after the current load work has returned. The lambda reads suspendJobBean
@@ -68,7 +68,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 GlobalVariablesModel.m_EditMode = Util.Const.EDITDELETE_MODE.DELETE;
                 GlobalVariablesModel.m_MarkMode = Util.Const.MARK_MODE.MARK;
                 GlobalVariablesModel.m_UndoRedoMode = Util.Const.UNDOREDO_MODE.UNDO;
-                GlobalVariablesModel.m_DisplayMode = Proc.Interface.Bean.SuspendJobBean.DISPLAY_MODE.EIGHTY_PERCENT;
+                GlobalVariablesModel.m_DisplayMode = Proc.Interface.Bean.SuspendJobBean.DISPLAY_MODE.BROWSE;
                 GlobalVariablesModel.m_FitToMode = Util.Const.FITTO_MODE.FITTOWHOLE;
                 GlobalVariablesModel.m_TempFitToMode = Util.Const.FITTO_MODE.FITTOWHOLE;
                 GlobalVariablesModel.m_FileMode = Util.Const.FILE_MODE.INSERTFILE;
@@ -80,7 +80,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMSCANDOCLIST
                     || GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMCONFIGTEST)
                 {
-                    GlobalVariablesModel.m_FilterMode = Proc.Interface.Bean.SuspendJobBean.FILTER_MODE.OFF;
+                    GlobalVariablesModel.m_FilterMode = Proc.Interface.Bean.SuspendJobBean.FILTER_MODE.FILTEROFF;
                     GlobalVariablesModel.m_iCurrentMultiStreamNumber = 1;
                     GlobalVariablesModel.m_DisplaySharpMode = Util.Const.DISPLAYSHARP_MODE.DISPLAYSHARP1;
                 }
@@ -109,7 +109,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // SetScanViewModel and the selection restore are skipped only in one case: a
                 // restore while the reviewing display page setting is on.
                 // LoadFromReviewingDisplayPage covers that path.
-                if (!GlobalVariablesModel.ReadOnlySettings.m_bReviewingDisplayPage || GlobalVariablesModel.m_ScanFromViewMode != Util.Const.SCANFROMVIEW_MODE.FROMRESTORE)
+                if (!GlobalVariablesModel.ReadOnlySettings.m_bReviewingDisplayPage || GlobalVariablesModel.m_ScanFromViewMode != Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                 {
                     // If the item list cannot be built, the method returns false before any
                     // selection or toolbar state is touched.
@@ -118,7 +118,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         return false;
                     }
 
-                    if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMRESTORE)
+                    if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                     {
                         // The saved image from file flag is honoured only when IsPSCProVersion is
                         // false. Otherwise it is forced off.
@@ -208,7 +208,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 string message = string.Format(Strings.MsgUnexpectedError, Strings.MsgFailedToEditJob);
                 Util.Utilities.Instance.PSCMessageBox(message, Util.Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
                 ReleaseMemory();
-                WorkSpaceInstance.Instance.RestoreJob();
+                WorkSpaceInstance.Instance.RestoreJob(false);
                 LoggerPSC.Default.Error(string.Format("Failed to LoadAndSetView.ErrorCode:{0}", ere.Message));
                 return false;
             }
@@ -218,7 +218,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 Util.Utilities.Instance.PSCMessageBox(message, Util.Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
                 LoggerPSC.Default.Error(string.Format("Failed to Load ScanBrowseViewModel.{0}", ex.Message));
                 ReleaseMemory();
-                WorkSpaceInstance.Instance.RestoreJob();
+                WorkSpaceInstance.Instance.RestoreJob(false);
                 return false;
             }
             finally
@@ -246,10 +246,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // In this path the scan mode comes from the job state rather than the job type.
                 // Suspended, batch scanning, folder input and index suspended jobs replace pages,
                 // and all other states add pages.
-                if (jobState == SuspendJobBean.JOB_STATE.SUSPENDED ||
-                   jobState == SuspendJobBean.JOB_STATE.BATCHSCANNING ||
-                   jobState == SuspendJobBean.JOB_STATE.FOLDERINPUT ||
-                   jobState == SuspendJobBean.JOB_STATE.INDEX_SUSPENDED)
+                if (jobState == SuspendJobBean.JOB_STATE.QC ||
+                   jobState == SuspendJobBean.JOB_STATE.TEST_QC ||
+                   jobState == SuspendJobBean.JOB_STATE.TEST_INDEX ||
+                   jobState == SuspendJobBean.JOB_STATE.INDEX)
                 {
                     GlobalVariablesModel.m_ScanMode = Util.Const.SCAN_MODE.REPLACESCAN;
                 }
@@ -262,7 +262,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 GlobalVariablesModel.m_EditMode = Util.Const.EDITDELETE_MODE.DELETE;
                 GlobalVariablesModel.m_MarkMode = Util.Const.MARK_MODE.MARK;
                 GlobalVariablesModel.m_UndoRedoMode = Util.Const.UNDOREDO_MODE.UNDO;
-                GlobalVariablesModel.m_DisplayMode = Proc.Interface.Bean.SuspendJobBean.DISPLAY_MODE.EIGHTY_PERCENT;
+                GlobalVariablesModel.m_DisplayMode = Proc.Interface.Bean.SuspendJobBean.DISPLAY_MODE.BROWSE;
                 GlobalVariablesModel.m_FitToMode = Util.Const.FITTO_MODE.FITTOWHOLE;
                 GlobalVariablesModel.m_TempFitToMode = Util.Const.FITTO_MODE.FITTOWHOLE;
                 GlobalVariablesModel.m_FileMode = Util.Const.FILE_MODE.INSERTFILE;
@@ -272,7 +272,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMSCANDOCLIST
                     || GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMCONFIGTEST)
                 {
-                    GlobalVariablesModel.m_FilterMode = Proc.Interface.Bean.SuspendJobBean.FILTER_MODE.OFF;
+                    GlobalVariablesModel.m_FilterMode = Proc.Interface.Bean.SuspendJobBean.FILTER_MODE.FILTEROFF;
                     GlobalVariablesModel.m_iCurrentMultiStreamNumber = 1;
                     GlobalVariablesModel.m_DisplaySharpMode = Util.Const.DISPLAYSHARP_MODE.DISPLAYSHARP1;
                 }
@@ -300,7 +300,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 string message = string.Format(Strings.MsgUnexpectedError, Strings.MsgFailedToEditJob);
                 Util.Utilities.Instance.PSCMessageBox(message, Util.Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
                 ReleaseMemory();
-                WorkSpaceInstance.Instance.RestoreJob();
+                WorkSpaceInstance.Instance.RestoreJob(false);
                 LoggerPSC.Default.Error(string.Format("Failed to LoadAndSetView.ErrorCode:{0}", ere.Message));
                 return false;
             }
@@ -310,7 +310,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 Util.Utilities.Instance.PSCMessageBox(message, Util.Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
                 LoggerPSC.Default.Error(string.Format("Failed to Load ScanBrowseViewModel.{0}", ex.Message));
                 ReleaseMemory();
-                WorkSpaceInstance.Instance.RestoreJob();
+                WorkSpaceInstance.Instance.RestoreJob(false);
                 return false;
             }
             finally
@@ -364,7 +364,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (itemViewModel == null || itemViewModel.Count <= 0)
                 {
                     ReleaseMemory();
-                    WorkSpaceInstance.Instance.RestoreJob();
+                    WorkSpaceInstance.Instance.RestoreJob(false);
                     return false;
                 }
 
@@ -401,7 +401,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 string message = string.Format(Strings.MsgUnexpectedError, Strings.MsgFailedToEditJob);
                 Util.Utilities.Instance.PSCMessageBox(message, Util.Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
                 ReleaseMemory();
-                WorkSpaceInstance.Instance.RestoreJob();
+                WorkSpaceInstance.Instance.RestoreJob(false);
                 LoggerPSC.Default.Error(string.Format("Failed to LoadFromOtherView.ErrorCode:{0}", ere.Message));
                 return false;
             }
@@ -411,7 +411,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 Util.Utilities.Instance.PSCMessageBox(message, Util.Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
                 LoggerPSC.Default.Error(string.Format("Failed to Load ScanBrowseViewModel.{0}", ex.Message));
                 ReleaseMemory();
-                WorkSpaceInstance.Instance.RestoreJob();
+                WorkSpaceInstance.Instance.RestoreJob(false);
                 return false;
             }
             finally
@@ -451,7 +451,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 GlobalVariablesModel.m_EditMode = Util.Const.EDITDELETE_MODE.DELETE;
                 GlobalVariablesModel.m_MarkMode = Util.Const.MARK_MODE.MARK;
                 GlobalVariablesModel.m_UndoRedoMode = Util.Const.UNDOREDO_MODE.UNDO;
-                GlobalVariablesModel.m_DisplayMode = Proc.Interface.Bean.SuspendJobBean.DISPLAY_MODE.EIGHTY_PERCENT;
+                GlobalVariablesModel.m_DisplayMode = Proc.Interface.Bean.SuspendJobBean.DISPLAY_MODE.BROWSE;
                 GlobalVariablesModel.m_FitToMode = Util.Const.FITTO_MODE.FITTOWHOLE;
                 GlobalVariablesModel.m_TempFitToMode = Util.Const.FITTO_MODE.FITTOWHOLE;
                 GlobalVariablesModel.m_FileMode = Util.Const.FILE_MODE.INSERTFILE;
@@ -461,7 +461,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMSCANDOCLIST
                     || GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMCONFIGTEST)
                 {
-                    GlobalVariablesModel.m_FilterMode = Proc.Interface.Bean.SuspendJobBean.FILTER_MODE.OFF;
+                    GlobalVariablesModel.m_FilterMode = Proc.Interface.Bean.SuspendJobBean.FILTER_MODE.FILTEROFF;
                     GlobalVariablesModel.m_iCurrentMultiStreamNumber = 1;
                     GlobalVariablesModel.m_DisplaySharpMode = Util.Const.DISPLAYSHARP_MODE.DISPLAYSHARP1;
                 }

@@ -7,10 +7,9 @@ using System.Windows;
 using System.ServiceModel;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Enum;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Model;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using System.Reflection;
 using System.Drawing.Printing;
 using TELDANEX.AlnoRix.Capture.Properties;
@@ -463,7 +462,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                     isScanSuccess = false;
                                     doScanDisplayBatchScan = false;
                                     ResetButtonStatus(true, false);
-                                    WorkSpaceInstance.Instance.NavigateScanFromtView(true);
+                                    WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);
 
                                     LoggerPSC.Default.Debug(string.Format("{0} {1}:End", "ScanBrowseViewModel.cs", MethodBase.GetCurrentMethod()));
                                     return;
@@ -479,10 +478,17 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             }
                             else
                             {
-                                // bRetDialog is captured by the lambda and written through the out
-                                // parameter. Dispatcher.Invoke is synchronous, so the value is set
-                                // before the check below runs.
-                                System.Action<String> action = s => App.mainWin.ShowScanBatchFolderView(GlobalVariablesModel.documentTypeBean.DestinationSettings.m_BatchFolderAndImprinter.m_strNUPage, out   bRetDialog);
+                                // bRetDialog is captured by the lambda and set from the dialog.
+                                // Dispatcher.Invoke is synchronous, so the value is set before the
+                                // check below runs.
+                                System.Action<String> action = s =>
+                                {
+                                    ScanBatchEditDlg = new ScanBatchFolderEdit((short)Utilities.Instance.GetDriverType());
+                                    ScanBatchEditDlg.Owner = App.mainWin;
+                                    ScanBatchEditDlg.WindowStartupLocation = WindowStartupLocation.CenterOwner;
+                                    bRetDialog = ScanBatchEditDlg.ShowDialog();
+                                    GlobalVariablesModel.documentTypeBean.PrintString = ScanBatchEditDlg.GetBatchFoloderPrintString();
+                                };
                                 App.mainWin.Dispatcher.Invoke(DispatcherPriority.Normal, action, "");
                             }
 
@@ -493,7 +499,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 isScanSuccess = false;
                                 doScanDisplayBatchScan = false;
                                 ResetButtonStatus(true, false);
-                                WorkSpaceInstance.Instance.NavigateScanFromtView(true);
+                                WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);
 
                                 LoggerPSC.Default.Debug(string.Format("{0} {1}:End", "ScanBrowseViewModel.cs", MethodBase.GetCurrentMethod()));
                                 return;
@@ -509,7 +515,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             isScanSuccess = false;
                             doScanDisplayBatchScan = false;
                             ResetButtonStatus(true, false);
-                            WorkSpaceInstance.Instance.NavigateScanFromtView(true);
+                            WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);
 
                             LoggerPSC.Default.Error(string.Format("Failed to InputBatchFolderDuringScan.Error:{0}",
                                 ex.Message));
@@ -545,11 +551,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         GlobalVariablesModel.m_strJobID, 
                         GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName));
 
-                    // Posted at Background priority, so the progress bar is hidden only after the
+                    // Posted at Background priority, so the busy animation is hidden only after the
                     // higher-priority UI work already queued has run.
                     App.mainWin.Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(delegate()
                     {
-                        App.mainWin.HideProgressBar();
+                        App.mainWin.VM.AnimationVisibility = false;
                     }));
 
                     // Create the CallBackArgument
@@ -559,7 +565,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     callArg.iOldPageCount = 0;
 
                     // Call the background work
-                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.BACK_KEY).WorkerStart(Worker_ScanDisplayEndWork, BatchScanWorkerCompleted, true, callArg);
+                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN).WorkerStart(Worker_ScanDisplayEndWork, BatchScanWorkerCompleted, true, callArg);
                 }
                 catch (Exception ex)
                 {
@@ -587,7 +593,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         {
                             ReleaseMemory();
                             doScanDisplayBatchScan = false;
-                            WorkSpaceInstance.Instance.NavigateScanFromtView(true);
+                            WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);
                         }
 
                         // Runs after the exit or navigation so the menus, hotkey and scanning

@@ -12,7 +12,6 @@ using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.xml;
 using TELDANEX.AlnoRix.Capture.View;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
@@ -116,22 +115,22 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // and falls through to the general scan error display below.
                     switch (scanCallBackArg.PSCProcEx.ErrorCode)
                     {
-                        case (int)TELDANEX.AlnoRix.Capture.Constant.ConstantErrorCode.ERROR_SCAN_FILEPATH_NOTFOUND:
+                        case TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.ERROR_CODE.ERROR_NO_SHARE_FOLDER_PATH:
                             strLocalErrMsg = Properties.Strings.MsgNoShareFolderPath;
                             break;
-                        case (int)TELDANEX.AlnoRix.Capture.Constant.ConstantErrorCode.ERR_PSC_LICENSE_CHK:
-                        case (int)TELDANEX.AlnoRix.Capture.Constant.ConstantErrorCode.ERR_PSC_NOT_BAR_LICENSE:
+                        case TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.ERROR_CODE.ERROR_2DBARCODE_UNREG:
+                        case TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.ERROR_CODE.ERROR_2DBARCODE_OLD:
                             strLocalErrMsg = Properties.Strings.Msg2DBarcodeUnreg;
                             break;
-                        case (int)TELDANEX.AlnoRix.Capture.Constant.ConstantErrorCode.ERR_PSC_OBJECT_NOT_FOUND:
+                        case TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.ERROR_CODE.ERROR_GET_SCANNER_LIST:
                             string scannerName = GlobalVariablesModel.documentTypeBean != null ?
                                 GlobalVariablesModel.documentTypeBean.m_strScannerName
                                 : string.Empty;
                             // The scanner name falls back to an empty string when no document type
                             // is loaded.
-                            strLocalErrMsg = TELDANEX.AlnoRix.Capture.Util.Utilities.Instance.GetScannerNotFoundMsg(scannerName, (PSCLicense.LicenseTypes)AppType.IMC, false);
+                            strLocalErrMsg = TELDANEX.AlnoRix.Capture.Util.Utilities.Instance.GetScannerNotFoundMsg(scannerName, (PSCLicense.LicenseTypes)SPLiberationLib.ProfileController.AppType.IMC, false);
                             break;
-                        case (int)TELDANEX.AlnoRix.Capture.Constant.ConstantErrorCode.ERROR_SCAN_FOLDER_CANNOT_ACCESS:
+                        case TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.ERROR_CODE.ERROR_MSG_FOLDER_NO_ACCESS:
                             strLocalErrMsg = Properties.Strings.MsgFolderNoAccess;
                             break;
                         default:
@@ -192,7 +191,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     else
                     {
                         ReleaseMemory(false);
-                        this.doScanDisplayBatchScan = false;
+                        doScanDisplayBatchScan = false;
                         WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);
                     }
                     ResetButtonStatus(true, false);
@@ -250,7 +249,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         {
                             BATCHNAME_TYPE type = o.rulesType;
 
-                            if (type == BATCHNAME_TYPE.BATCHSEP_COUNTER)
+                            if (type == BATCHNAME_TYPE.BATCH_COUNTER)
                             {
                                 isFind = true;//Has Found BatchSeperator Counter
                             }
@@ -325,9 +324,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                     bool isFromConfigTest = GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMCONFIGTEST;
                     //[Run Proc]
-                    ScanChannel.SetCallBackArg(new CallBackArgument());
+                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, string.Empty, string.Empty).SetCallBackArg(new CallBackArgument());
                     ScanChannel.BatchSuspend(strImportInfolderPath, isFromConfigTest, false, false);
-                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_SCAN, true, true, string.Empty, string.Empty)
+                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, string.Empty, string.Empty)
                         .WorkerStart(
                             WorkSpaceInstance.Instance.Worker_BatchSeparatorSuspendWork,
                             BatchSuspendScanWorkerCompleted);
@@ -360,8 +359,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             bool flag = WorkSpaceInstance.Instance.ScanSuspendBatch(
                                 CommonFunc.PROCESS_TYPE.PROC_SCAN,
                                 null, false,
-                                SuspendJobBean.DISPLAY_MODE.ALL,
-                                SuspendJobBean.FILTER_MODE.ALL, true);
+                                SuspendJobBean.DISPLAY_MODE.BROWSE,
+                                SuspendJobBean.FILTER_MODE.FILTEROFF, true);
                             LoggerPSC.Default.Info("ScanBrowseViewModel.cs E0F001 " + GlobalVariablesModel.m_strJobID);
                             // The command-line path never builds the page view. The view refresh
                             // below is skipped even if suspending the job fails.
@@ -384,7 +383,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     else if (!noScanImage && isScanSuccess == false)
                     {
                         ReleaseMemory(false);//Release Thumbnail data
-                        this.doScanDisplayBatchScan = false;
+                        doScanDisplayBatchScan = false;
                         ResetButtonStatus(true, false);
                         WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);//Back to Scan From List after scanned
                         return;
@@ -397,7 +396,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             if (!SetScanViewModel())
                             {
                                 ReleaseMemory(false);//Release Thumbnail data
-                                this.doScanDisplayBatchScan = false;
+                                doScanDisplayBatchScan = false;
                                 ResetButtonStatus(true, false);
                                 WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);//Back to Scan From List after scanned
                                 return;
@@ -426,7 +425,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // A process fault is only logged here, with no message to the user. The page is
                 // reset the same way as on other failures.
                 ReleaseMemory(false);//Release Thumbnail data
-                this.doScanDisplayBatchScan = false;
+                doScanDisplayBatchScan = false;
                 ResetButtonStatus(true, false);
                 WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);//Back to Scan From List after scanned
                 LoggerPSC.Default.Error(
@@ -436,7 +435,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             catch (Exception e1)
             {
                 ReleaseMemory(false);//Release Thumbnail data
-                this.doScanDisplayBatchScan = false;
+                doScanDisplayBatchScan = false;
                 ResetButtonStatus(true, false);
                 WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);//Back to Scan From List after scanned
                 LoggerPSC.Default.Error(
@@ -465,14 +464,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     //Error occurred during scanning
                     string strError = string.Empty;
-                    // The imprinter folder and read errors share the folder-access message. Any
+                    // The backup error and the folder-access error have their own messages. Any
                     // other error code uses the general scan error display.
-                    if ((int)TELDANEX.AlnoRix.Capture.Constant.ConstantErrorCode.ERROR_SCAN_IMPRINTERDLL_ERRORBACKUP == scanCallBackArg.PSCProcEx.ErrorCode)
+                    if (TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SCANDALLPRO_ERROR_CODE.ECODE_BACKUP_ERROR == scanCallBackArg.PSCProcEx.ErrorCode)
                     {
                         strError = Properties.Strings.MsgBackupError;
                     }
-                    if ((int)TELDANEX.AlnoRix.Capture.Constant.ConstantErrorCode.ERROR_SCAN_IMPRINTERDLL_CREATEFOLDER_ERROR == scanCallBackArg.PSCProcEx.ErrorCode
-                        || (int)TELDANEX.AlnoRix.Capture.Constant.ConstantErrorCode.ERROR_SCAN_IMPRINTERDLL_READFILE_ERROR == scanCallBackArg.PSCProcEx.ErrorCode)
+                    if (TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.ERROR_CODE.ERROR_MSG_FOLDER_NO_ACCESS == scanCallBackArg.PSCProcEx.ErrorCode)
                     {
                         strError = Properties.Strings.MsgFolderNoAccess;
                     }
@@ -502,15 +500,15 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     GlobalVariablesModel.m_strJobID = scanCallBackArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.Batch_JoB_ID.ToString()].Object.ToString();
                     // Settings are refreshed before the review call so that it uses the current
                     // job.
-                    App.UpdateSettings(CommonFunc.PROC_KEY.PROC_SCAN);
+                    App.UpdateSettings(CommonFunc.PROC_KEY.SCAN);
                     //Make a review call
-                    ScanChannel.SetCallBackArg(new CallBackArgument());//clear the Arguments before Proc call
+                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, string.Empty, string.Empty).SetCallBackArg(new CallBackArgument());//clear the Arguments before Proc call
                     LoggerPSC.Default.Info("ScanBrowseViewModel.cs S0D007 " + GlobalVariablesModel.m_strJobID);
                     //Proc call
                     ScanChannel.Review(GlobalVariablesModel.m_strJobID);
                     LoggerPSC.Default.Info("ScanBrowseViewModel.cs E0D007 " + GlobalVariablesModel.m_strJobID);
                     //Review and Create Thumbnail
-                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_SCAN, true, true, string.Empty, string.Empty)
+                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, string.Empty, string.Empty)
                         .WorkerStart(
                             WorkSpaceInstance.Instance.Worker_ChannelCallBackWork,
                             ReviewWorker_Completed);
@@ -522,7 +520,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // page is reset.
                 Utilities.Instance.ShowScanErrorMessage(pscFaultException.Detail, CommonFunc.PROCESS_TYPE.PROC_NONE);
                 ReleaseMemory(false);//Release Thumbnail data
-                this.doScanDisplayBatchScan = false;
+                doScanDisplayBatchScan = false;
                 ResetButtonStatus(true, false);
                 WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);//Back to Scan From List after scanned
                 LoggerPSC.Default.Error(
@@ -532,7 +530,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             catch (Exception e1)
             {
                 ReleaseMemory(false);//Release Thumbnail data
-                this.doScanDisplayBatchScan = false;
+                doScanDisplayBatchScan = false;
                 ResetButtonStatus(true, false);
                 WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);//Back to Scan From List after scanned
                 LoggerPSC.Default.Error(

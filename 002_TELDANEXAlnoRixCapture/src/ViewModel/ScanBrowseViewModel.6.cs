@@ -83,7 +83,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // Clears the success flag and the batch-display flag before going back, so the
                     // next completion starts fresh.
                     this.isScanSuccess = false;
-                    this.doScanDisplayBatchScan = false;
+                    doScanDisplayBatchScan = false;
                     this.ResetButtonStatus(true, false);
                     WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);
                     return;
@@ -104,10 +104,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 this.CountCheckedDocuments(1, false, false, selectedChecked);
 
                 // document type is recorded
-                GlobalVariablesModel.documentTypeBean = result.DataDictionary[DATA.WORKFLOW_PROPERTY.ToString()].Object as DocumentTypeBean;
+                GlobalVariablesModel.documentTypeBean = result.DataDictionary[DATA.DOCUMENT_TYPE_BEAN.ToString()].Object as DocumentTypeBean;
 
                 // suspend job info is recorded
-                GlobalVariablesModel.suspendJobBean = result.DataDictionary[DATA.WORKFLOW_INFO.ToString()].Object as SuspendJobBean;
+                GlobalVariablesModel.suspendJobBean = result.DataDictionary[DATA.SUSPEND_JOB_INFO.ToString()].Object as SuspendJobBean;
                 // The job ID is copied onto the suspend bean so later suspend and resume use the
                 // current job.
                 GlobalVariablesModel.suspendJobBean.m_JobID = GlobalVariablesModel.m_strJobID;
@@ -129,7 +129,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                         // scan start
                         LoggerPSC.Default.Info(string.Format("ScanBrowseViewModel.cs S0F001 {0}", GlobalVariablesModel.m_strJobID));
-                        bool bBatchSep = WorkSpaceInstance.Instance.ScanSuspendBatch(PROCESS_TYPE.SuspendType, null, false, SuspendJobBean.DISPLAY_MODE.DISPLAY_MODE_SCAN, SuspendJobBean.FILTER_MODE.FILTER_MODE_NO, true);
+                        bool bBatchSep = WorkSpaceInstance.Instance.ScanSuspendBatch(PROCESS_TYPE.SuspendType, null, false, SuspendJobBean.DISPLAY_MODE.BROWSE, SuspendJobBean.FILTER_MODE.FILTEROFF, true);
 
                         // scan end
                         LoggerPSC.Default.Info(string.Format("ScanBrowseViewModel.cs E0F001 {0}", GlobalVariablesModel.m_strJobID));
@@ -155,7 +155,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (!bHoldScan && !this.isScanSuccess)
                 {
                     this.ReleaseMemory(false);
-                    this.doScanDisplayBatchScan = false;
+                    doScanDisplayBatchScan = false;
                     this.ResetButtonStatus(true, false);
                     WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);
                     return;
@@ -197,13 +197,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         this.view.btnCompleteBatch.Focus();
                     }
 
-                    this.doScanDisplayBatchScan = false;
+                    doScanDisplayBatchScan = false;
                 }
             }
             catch (Exception ex)
             {
                 this.ReleaseMemory(false);
-                this.doScanDisplayBatchScan = false;
+                doScanDisplayBatchScan = false;
                 this.ResetButtonStatus(true, false);
                 WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);
                 LoggerPSC.Default.Error(string.Format("Failed to ReviewWorker_Completed.ErrorCode:{0}", ex.Message));
@@ -244,7 +244,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
 
                 // Seller media, Scan again area initialization
-                if (GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo.PaperSupplyType == DocumentTypeBean.PAPER_SUPPLY_KIND.SellerMedia)
+                if (GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo.PaperSupplyType == DocumentTypeBean.PAPER_SUPPLY_KIND.CARRIERSHEET_SPREAD)
                 {
                     this.SetFrameData();
 
@@ -252,7 +252,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     if (!bDoRefresh && !this.SetScanViewModel())
                     {
                         this.ReleaseMemory(false);
-                        this.doScanDisplayBatchScan = false;
+                        doScanDisplayBatchScan = false;
                         this.ResetButtonStatus(true, false);
                         WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);
                         LoggerPSC.Default.Debug(string.Format("ScanBrowseViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
@@ -287,13 +287,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     App.mainWin.Activate();
                 }
 
-                this.doScanDisplayBatchScan = false;
+                doScanDisplayBatchScan = false;
             }
             catch (Exception ex)
             {
                 LoggerPSC.Default.Error(string.Format("Failed to DoSubScanWorkerCompleted.ErrorCode:{0}", ex.Message));
                 this.ReleaseMemory(false);
-                this.doScanDisplayBatchScan = false;
+                doScanDisplayBatchScan = false;
                 this.ResetButtonStatus(true, false);
                 WorkSpaceInstance.Instance.NavigateScanFromtView(true, true, false);
             }
@@ -667,7 +667,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                         // Any side other than the front, including an empty string, takes the back
                         // step.
-                        if (pageInfo != null && PageInfo.PAGE_SIDE.TURN_SIDE_FRONT.ToString() == strPageSide)
+                        if (pageInfo != null && PageInfo.PAGE_SIDE.FRONT_SIDE.ToString() == strPageSide)
                         {
                             iIndexItem += this.m_iFront;
                         }

@@ -9,8 +9,6 @@ using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Dao.Ini;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Dao;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using Microsoft.Win32;
@@ -306,7 +304,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 SetOrientation(viewModel, pageInfo);
 
                 // A 90 or 270 degree rotation swaps width and height for display.
-                if (pageInfo.Orientation == PageInfo.ORIENTATION.ROTATE90 || pageInfo.Orientation == PageInfo.ORIENTATION.ROTATE270)
+                if (pageInfo.Orientation == PageInfo.ORIENTATION.ORIENTATION_90 || pageInfo.Orientation == PageInfo.ORIENTATION.ORIENTATION_270)
                 {
                     model.WidthVal = pageInfo.Height.ToString();
                     model.HeightVal = pageInfo.Width.ToString();
@@ -541,7 +539,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 argument.iInsertIndex = iInsertIndex;
                 // The display worker runs after the scan call; AddScanWorkerCompleted is its
                 // completion handler and receives the pre-scan counts and insert index.
-                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN_DISPLAY, true, true, "", "").WorkerStart(Worker_ScanDisplayEndWork, AddScanWorkerCompleted, true, argument);
+                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").WorkerStart(Worker_ScanDisplayEndWork, AddScanWorkerCompleted, true, argument);
             }
             catch (FaultException<PSCProcException> ex)
             {

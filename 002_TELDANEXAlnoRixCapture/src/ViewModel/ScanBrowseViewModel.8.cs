@@ -9,7 +9,6 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.I18N;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows;
@@ -405,8 +404,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         {
                             // Front and back stream counts are taken before a live single scan so
                             // pages added later can be told apart from those already shown.
-                            m_iFront = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.FRONT);
-                            m_iBack = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.BACK);
+                            m_iFront = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.FRONT_SIDE);
+                            m_iBack = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.BACK_SIDE);
                         }
 
                         preModel = new ScanBrowseItemModel();
@@ -602,7 +601,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 GlobalVariablesModel.m_ScanMode = Const.SCAN_MODE.REPLACESCAN;
                 SetScanVisibility(GlobalVariablesModel.suspendJobBean.m_JobState);
                 SetButtonStatus(true);
-                SetButtonStatus(CommonFunc.PROCESS_TYPE.REPLACE_SCAN);
+                SetButtonStatus(CommonFunc.PROCESS_TYPE.REPLACESCAN);
 
                 // switch assisted-scan status.
                 if (this.assistedScanEnabled == true)

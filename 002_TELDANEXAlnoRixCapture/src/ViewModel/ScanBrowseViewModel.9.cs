@@ -13,13 +13,12 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.Model;
-using TELDANEX.AlnoRix.Capture.Util.WorkSpaceViewModel;
 
 using System.ServiceModel;
 
 
 
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 
 
 
@@ -142,7 +141,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 cbaEx.iOldPageCount = oldPageCount;
                 cbaEx.iOldGroupCount = oldGroupCount;
                 cbaEx.iInsertIndex = insertIndex;
-                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_SCAN).WorkerStart(
+                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN).WorkerStart(
                     Worker_ScanDisplayEndWork, ReplaceScanWorkerCompleted, true, cbaEx);
             }
             catch (FaultException<PSCProcException> ex)
@@ -200,8 +199,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // The new counts are compared with the ones taken before the scan. If either one
                 // changed, the list is rebuilt and the new pages are selected. Otherwise only the
                 // checked-document count is restored.
-                int resultPageCount = (int)cbaEx.DataDictionary[CommonFunc.GENERIC_DATA_KEY.PAGE_COUNT.ToString()].Object;
-                int resultGroupCount = (int)cbaEx.DataDictionary[CommonFunc.GENERIC_DATA_KEY.GROUP_COUNT.ToString()].Object;
+                int resultPageCount = (int)cbaEx.DataDictionary[CommonFunc.GENERIC_DATA_KEY.PageCount.ToString()].Object;
+                int resultGroupCount = (int)cbaEx.DataDictionary[CommonFunc.GENERIC_DATA_KEY.GroupCount.ToString()].Object;
 
                 if (resultPageCount != cbaEx.iOldPageCount || resultGroupCount != cbaEx.iOldGroupCount)
                 {
@@ -409,7 +408,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // re-scanned as a whole.
                     ScanChannel.ASCReplaceScan(indexList.ToArray(), true);
 
-                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_SCAN).WorkerStart(
+                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN).WorkerStart(
                         WorkSpaceInstance.Instance.Worker_ChannelCallBackWork, AfterScanCorrectionWorkerComplete, true);
                 }
             }
@@ -492,21 +491,21 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 // Each supported rotation sets its own rotate mode. Any other value leaves the
                 // previous mode in place, but the rotation still runs.
-                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATE_90)
+                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CW90)
                 {
                     //ローテーション　９０度
                     GlobalVariablesModel.m_RotateMode = EDITROTATE_MODE.ROTATE90;
                     SetRotateVisibility();
                 }
 
-                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATE_MINUS90)
+                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CCW90)
                 {
                     //ローテーション　-９０度
                     GlobalVariablesModel.m_RotateMode = EDITROTATE_MODE.ROTATENEGATIVE90;
                     SetRotateVisibility();
                 }
 
-                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATE_180)
+                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CW180)
                 {
                     //ローテーション　１８０度
                     GlobalVariablesModel.m_RotateMode = EDITROTATE_MODE.ROTATE180;
@@ -601,19 +600,19 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     if (item.isChecked == true)
                     {
                         //ローテーション　-９０度
-                        if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATE_MINUS90)
+                        if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CCW90)
                         {
-                            item.operationRotate(PageInfo.ORIENTATION.ANGLE_MINUS90);
+                            item.operationRotate(PageInfo.ORIENTATION.ORIENTATION_270);
                         }
                         //ローテーション　１８０度
-                        else if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATE_180)
+                        else if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CW180)
                         {
-                            item.operationRotate(PageInfo.ORIENTATION.ANGLE_180);
+                            item.operationRotate(PageInfo.ORIENTATION.ORIENTATION_180);
                         }
                         //ローテーション　９０度
                         else
                         {
-                            item.operationRotate(PageInfo.ORIENTATION.ANGLE_90);
+                            item.operationRotate(PageInfo.ORIENTATION.ORIENTATION_90);
                         }
                     }
                 }

@@ -7,27 +7,16 @@ using System.Windows.Controls.Primitives;
 using System.Collections.ObjectModel;
 
 using TELDANEX.AlnoRix.Capture.Model;
-using TELDANEX.AlnoRix.Capture.Util.INI;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.Message;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Log;
 using TELDANEX.AlnoRix.Capture.View;
-using TELDANEX.AlnoRix.Capture.View.Dialog;
-using TELDANEX.AlnoRix.Capture.Util.Const;
-using TELDANEX.AlnoRix.Capture.Util.Exe;
-using TELDANEX.AlnoRix.Capture.RemoveFirstLastBlankPage;
-using TELDANEX.AlnoRix.Capture.View.Panel;
-using TELDANEX.AlnoRix.Capture.Util.Timer;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.View.Controller;
 
-using SPLib.Activation;
-using TELDANEX.AlnoRix.Capture.Wcf.Callback.Proxy;
 using System.ComponentModel.Design;
 
-using SPLib.DataBinding;
 
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
@@ -75,7 +64,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// <summary>
         /// Starts as None. Separator editing is only in progress while this holds another mode.
         /// </summary>
-        private SEPARATOR_EDIT_MODE sepEditMode = SEPARATOR_EDIT_MODE.None;                   //編集モード
+        private SEPARATOR_EDIT_MODE sepEditMode = SEPARATOR_EDIT_MODE.ADD;                   //編集モード
         /// <summary>
         /// Line being edited in separator edit mode. Read it together with sepEditMode.
         /// </summary>

@@ -7,11 +7,9 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Properties;
 
-using TELDANEX.SPLib.Debug;
 using System.Security.Cryptography;
 using System.Windows;
 using System.Windows.Controls.Primitives;
-using TELDANEX.SharedTools;
 using TELDANEX.AlnoRix.Capture.View;
 using System.ServiceModel;
 

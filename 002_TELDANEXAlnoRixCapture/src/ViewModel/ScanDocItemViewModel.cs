@@ -12,20 +12,15 @@ using System.Windows.Interop;
 using System.Windows.Threading;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.Model;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 using TELDANEX.AlnoRix.Capture.ProfileService;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.ScanSetting;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCLicense;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using log4net;
-using TELDANEX.AlnoRix.Capture.Util.Uscan;
-using TELDANEX.AlnoRix.Capture.Model.LogCondition;
-using TELDANEX.AlnoRix.Capture.Util.Const;
-using TELDANEX.AlnoRix.Capture.Util.SelectModeFunc;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.Properties;
-using TELDANEX.AlnoRix.Capture.Model.OCRData;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -142,7 +137,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                return CommunicationTool.Instance.GetProc(PROC_KEY.CORE, true).GetScanChannel();
+                return CommunicationTool.Instance.GetProc(PROC_KEY.SCAN, true).GetScanChannel();
             }
         }
 
@@ -150,7 +145,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                return CommunicationTool.Instance.GetProc(PROC_KEY.CORE, true).GetDocumentTypeBeanChannel();
+                return CommunicationTool.Instance.GetProc(PROC_KEY.SCAN, true).GetDocumentTypeBeanChannel();
             }
         }
 
@@ -652,7 +647,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // copy checks below need the mode as it was before saving.
                         CONFIG_MODE mode = GlobalVariablesModel.configTestConfigMode;
                         //do confige test scan
-                        GlobalVariablesModel.configTestConfigMode = CONFIG_MODE.SCANNED;
+                        GlobalVariablesModel.configTestConfigMode = CONFIG_MODE.EDIT;
 
                         if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
                         {
@@ -667,7 +662,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             }
                         }
                         bool bRet = false;
-                        if (mode == CONFIG_MODE.NEW || mode == CONFIG_MODE.COPY_FROM_DRIVERPROFILE)
+                        if (mode == CONFIG_MODE.ADD || mode == CONFIG_MODE.CLONE)
                         {
 
 
@@ -726,7 +721,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             view.m_bIsTestScanning = true;
                         }
 
-                        GlobalVariablesModel.configTestConfigMode = CONFIG_MODE.SCANNED;
+                        GlobalVariablesModel.configTestConfigMode = CONFIG_MODE.EDIT;
 
                         if (!GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
                         {
@@ -777,7 +772,7 @@ GlobalVariablesModel.settings);
 
                             GlobalVariablesModel.m_ScanFromViewMode = SCANFROMVIEW_MODE.FROMCONFIGTEST;
 
-                            DocumentTypeBean.DRIVER_TYPE pnDriver = DocumentTypeBean.DRIVER_TYPE.DT_UNKNOWN;
+                            DocumentTypeBean.DRIVER_TYPE pnDriver = DocumentTypeBean.DRIVER_TYPE.TWAIN;
                             LoggerPSC.Default.Info(string.Format("ScanDocItemViewModel.cs S0A004 {0}"
                                 , GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName));//LOG_INFO S0A004
                             // The profile is reloaded from the core process before the scan. The
@@ -905,7 +900,7 @@ GlobalVariablesModel.settings);
                     return;
                 }
 
-                DocumentTypeBean.DRIVER_TYPE pnDriver = DocumentTypeBean.DRIVER_TYPE.DT_UNKNOWN;
+                DocumentTypeBean.DRIVER_TYPE pnDriver = DocumentTypeBean.DRIVER_TYPE.TWAIN;
                 LoggerPSC.Default.Info(string.Format("ScanDocItemViewModel.cs S0A004 {0}",
                     GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName));//LOG_INFO S0A004
 
@@ -1101,7 +1096,7 @@ GlobalVariablesModel.settings);
                 if (GlobalVariablesModel.m_ScanFromViewMode != SCANFROMVIEW_MODE.FROMCONFIGTEST)
                 {
                     MainWindowViewModel vm = WorkSpaceInstance.Instance.getMainWindowInstance();
-                    vm.SetMainWindowButtonChecked(true);
+                    vm.SetMainWindowButtonChecked(true, false, false, false);
                 }
                 GlobalVariablesModel.m_bIsScanning = true;
                 GlobalVariablesModel.m_bIsScanCancelled = false;
@@ -1124,7 +1119,7 @@ GlobalVariablesModel.settings);
                 GlobalVariablesModel.m_strJobID,
                 GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName));//LOG_INFO E0C001
 
-                CommunicationTool.Instance.GetProc(PROC_KEY.CORE, true).
+                CommunicationTool.Instance.GetProc(PROC_KEY.SCAN, true).
 WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork),
     new RunWorkerCompletedEventHandler(BatchScanWorkerCompleted), true);
 
@@ -1346,7 +1341,7 @@ WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCall
                         foreach (BatchNameObject obj in list)
                         {
                             BATCHNAME_TYPE type = obj.rulesType;
-                            if ((BATCHNAME_TYPE.EXTERN_BARCODE == type))
+                            if ((BATCHNAME_TYPE.BATCH_SEPARATOR_VALUE == type))
                             {
                                 bUseExtBarcode = true;
                             }
@@ -1418,7 +1413,7 @@ WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCall
                     // The callback argument is replaced before the next worker starts, so the
                     // separation or release handler never reads the result left by the scan that
                     // just finished.
-                    CommunicationTool.Instance.GetProc(PROC_KEY.CORE, true).SetCallBackArg(new CallBackArgument());
+                    CommunicationTool.Instance.GetProc(PROC_KEY.SCAN, true).SetCallBackArg(new CallBackArgument());
 
 
 
@@ -1431,14 +1426,14 @@ WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCall
                         ScanChannel.BatchSuspend(sBatchFolder, bConfigTest,
                             WorkSpaceInstance.Instance.AutoReleaseCheckChangeJobState(),
                             !GlobalVariablesModel.documentTypeBean.m_bIsSkipQC);
-                        CommunicationTool.Instance.GetProc(PROC_KEY.CORE, true).
+                        CommunicationTool.Instance.GetProc(PROC_KEY.SCAN, true).
                         WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_BatchSeparatorReleaseWork),
                             new RunWorkerCompletedEventHandler(WorkSpaceInstance.Instance.BatchReleaseScanWorkerCompleted));
                     }
                     else
                     {
                         ScanChannel.BatchSuspend(sBatchFolder, bConfigTest, false, false);
-                        CommunicationTool.Instance.GetProc(PROC_KEY.CORE, true).
+                        CommunicationTool.Instance.GetProc(PROC_KEY.SCAN, true).
             WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_BatchSeparatorSuspendWork),
                 new RunWorkerCompletedEventHandler(BatchSuspendScanWorkerCompleted));
                     }
@@ -1483,7 +1478,7 @@ WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCall
                                  GlobalVariablesModel.m_strJobID));//LOG_INFO S0F001
 
                             bool bError = WorkSpaceInstance.Instance.ScanSuspendBatch(PROCESS_TYPE.JOB_SUSPEND, null, false,
-                SuspendJobBean.DISPLAY_MODE.DISPLAY_BATH, SuspendJobBean.FILTER_MODE.NO_FILTER, true);
+                SuspendJobBean.DISPLAY_MODE.BROWSE, SuspendJobBean.FILTER_MODE.FILTEROFF, true);
 
                             LoggerPSC.Default.Info(string.Format("ScanDocItemViewModel.cs E0F001 {0}",
                                 GlobalVariablesModel.m_strJobID));//LOG_INFO E0F001
@@ -1575,15 +1570,15 @@ WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCall
 
                     // Settings are refreshed from the core process before review, so the review
                     // runs with whatever the suspend wrote.
-                    App.UpdateSettings(PROC_KEY.CORE);
-                    CommunicationTool.Instance.GetProc(PROC_KEY.CORE, true).SetCallBackArg(new CallBackArgument());
+                    App.UpdateSettings(PROC_KEY.SCAN);
+                    CommunicationTool.Instance.GetProc(PROC_KEY.SCAN, true).SetCallBackArg(new CallBackArgument());
                     LoggerPSC.Default.Info(string.Format("ScanDocItemViewModel.cs S0D007 {0}",
                          GlobalVariablesModel.m_strJobID));//LOG_INFO S0D007
                     ScanChannel.Review(GlobalVariablesModel.m_strJobID);
                     LoggerPSC.Default.Info(string.Format("ScanDocItemViewModel.cs E0D007 {0}",
                          GlobalVariablesModel.m_strJobID));//LOG_INFO E0D007
 
-                    CommunicationTool.Instance.GetProc(PROC_KEY.CORE, true).
+                    CommunicationTool.Instance.GetProc(PROC_KEY.SCAN, true).
 WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork),
     new RunWorkerCompletedEventHandler(ReviewWorker_Completed), false);
                 }
@@ -1686,7 +1681,7 @@ WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCall
                              GlobalVariablesModel.m_strJobID));//LOG_INFO S0F001
 
                         WorkSpaceInstance.Instance.ScanSuspendBatch(PROCESS_TYPE.JOB_SUSPEND, null, false,
-                SuspendJobBean.DISPLAY_MODE.DISPLAY_BATH, SuspendJobBean.FILTER_MODE.NO_FILTER, true);
+                SuspendJobBean.DISPLAY_MODE.BROWSE, SuspendJobBean.FILTER_MODE.FILTEROFF, true);
 
                         LoggerPSC.Default.Info(string.Format("ScanDocItemViewModel.cs E0F001 {0}",
                             GlobalVariablesModel.m_strJobID));//LOG_INFO E0F001
@@ -1818,7 +1813,7 @@ WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCall
                         // returning.
                         if (nPageCount > 0)
                         {
-                            WorkSpaceInstance.Instance.ReleasePage(false);
+                            WorkSpaceInstance.Instance.ReleasePage(false, true);
                         }
                     }
                     catch (System.ServiceModel.FaultException<PSCProcException> fex)
@@ -1854,7 +1849,7 @@ WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCall
                         if (GlobalVariablesModel.m_ScanFromViewMode == SCANFROMVIEW_MODE.FROMCONFIGTEST)
                         {
                             //From ConfigTest go to top scan view
-                            WorkSpaceInstance.Instance.NavigateScanFromtView();
+                            WorkSpaceInstance.Instance.NavigateScanFromtView(false, false, false);
                         }
                         else
                         {

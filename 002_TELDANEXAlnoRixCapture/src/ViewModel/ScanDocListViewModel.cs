@@ -40,7 +40,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 GlobalVariablesModel.m_ScanFromViewMode = Const.SCANFROMVIEW_MODE.FROMSCANDOCLIST;
                 GlobalVariablesModel.m_ConfigDocFromView = Const.SCANFROMVIEW_MODE.FROMSCANDOCLIST;
 
-                GlobalVariablesModel.suspendJobBean.m_JobState = SuspendJobBean.JOB_STATE.OPERATOR_RESTART;
+                GlobalVariablesModel.suspendJobBean.m_JobState = SuspendJobBean.JOB_STATE.NONE;
 
                 var currentMwvm = WorkSpaceInstance.Instance.getMainWindowInstance();
                 currentMwvm.SetMainWindowButtonChecked(true, false, false, false);
@@ -130,7 +130,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-               return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.NONE).GetScanChannel();
+               return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN).GetScanChannel();
             }
         }
 
@@ -141,7 +141,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.NONE).GetDocumentTypeBeanChannel();
+                return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN).GetDocumentTypeBeanChannel();
             }
         }
 
@@ -590,7 +590,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         view.informationListGrid.Visibility = System.Windows.Visibility.Collapsed;
                     }
 
-                    DocumentTypeBean.DRIVER_TYPE driverType = DocumentTypeBean.DRIVER_TYPE.NONE_DRIVER;
+                    DocumentTypeBean.DRIVER_TYPE driverType = DocumentTypeBean.DRIVER_TYPE.TWAIN;
 
                     LoggerPSC.Default.Info(string.Format("ScanDocListViewModel.cs S0A004 {0}", xmlFileName));
                     DocumentTypeBean dtb = DocumentBeanChannel.GetDocumentTypeBean(xmlFileName, GlobalVariablesModel.settings, true, ref driverType);
@@ -716,7 +716,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         this.IsSortByDataGridEnabled = false;
                         this.IsSortByComboBoxEnabled = false;
 
-                        DocumentTypeBean.DRIVER_TYPE driverType = DocumentTypeBean.DRIVER_TYPE.NONE_DRIVER;
+                        DocumentTypeBean.DRIVER_TYPE driverType = DocumentTypeBean.DRIVER_TYPE.TWAIN;
 
                         LoggerPSC.Default.Info(string.Format("ScanDocListViewModel.cs S0A004 {0}", value.strDocumentXmlFileName));
                         GlobalVariablesModel.documentTypeBean = DocumentBeanChannel.GetDocumentTypeBean(value.strDocumentXmlFileName, GlobalVariablesModel.settings, false, ref driverType);
@@ -859,7 +859,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // Batch scanning with a server is two chained downloads: first the scanner
                     // profile, then the batch profile itself, whose completion handler starts the
                     // scan.
-                    TransmissionFunc.Instance.DownloadProfile(_selected.strDocumentXmlFileName, CommonFunc.GetProfileFolder(GlobalVariablesModel.settings, GlobalVariablesModel.ReadOnlySettings), StorageProfileFunc.GetUserID(), DownloadCommonWorkerCompleted, transObject: res);
+                    TransmissionFunc.Instance.DownloadProfile(_selected.strDocumentXmlFileName, CommonFunc.GetProfileFolder(GlobalVariablesModel.settings, GlobalVariablesModel.ReadOnlySettings), StorageProfileFunc.GetUserID(), DownloadCommonWorkerCompleted, transObj: res);
                 }
                 else
                 {
@@ -889,7 +889,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 else if (e.Error == null && _selected != null)
                 {
-                    DocumentTypeBean.DRIVER_TYPE driverType = DocumentTypeBean.DRIVER_TYPE.NONE_DRIVER;
+                    DocumentTypeBean.DRIVER_TYPE driverType = DocumentTypeBean.DRIVER_TYPE.TWAIN;
 
                     LoggerPSC.Default.Info(string.Format("ScanDocListViewModel.cs S0A004 {0}", _selected.strDocumentXmlFileName));
                     GlobalVariablesModel.documentTypeBean = DocumentBeanChannel.GetDocumentTypeBean(_selected.strDocumentXmlFileName, GlobalVariablesModel.settings, false, ref driverType);
@@ -1168,7 +1168,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 for (int i = 0; i < GlobalVariablesModel.settings.DocumentProfileList.Count; i++)
                 {
                     // For MF Clinet Mode, Profile with type DocumentProfile can not be displayed.
-                    if (Utilities.IsScanTerminal() && GlobalVariablesModel.settings.DocumentProfileList[i].m_ProfileType == DocumentTypeBean.PROFILE_TYPE.DOCUMENTPROFILE)
+                    if (Utilities.IsScanTerminal() && GlobalVariablesModel.settings.DocumentProfileList[i].m_ProfileType == DocumentTypeBean.PROFILE_TYPE.PRIVATE)
                     {
                         continue;
                     }

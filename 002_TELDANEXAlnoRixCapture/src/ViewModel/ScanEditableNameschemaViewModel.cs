@@ -12,7 +12,7 @@ using System.Threading;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.ProfileService.RequestMessage;
+using static TELDANEX.AlnoRix.Capture.ProfileService.RequestMessage;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Properties;
 using P = System.Windows.Forms;
@@ -420,12 +420,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             get
             {
                 ReleaseSettingsInfo releaseSettingsInfo = null;
-                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE smode = DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_ABSOLUTE;
+                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE smode = DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF;
 
                 // In resumed mode the settings come from the suspended job. Otherwise they come
                 // from the current document type. If that source is null, GetSwitchByCodeSheetMode
                 // gets a null info and SWITCH_ABSOLUTE.
-                if (GlobalVariablesModel.m_ScanFromViewMode == GlobalVariablesModel.SCAN_VIEW_MODE.RESUMED_MODE)
+                if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                 {
                     if (GlobalVariablesModel.suspendJobBean != null)
                     {
@@ -447,7 +447,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 // Under code-sheet switching, the label names the code-sheet image colour mode
                 // (black and white here). Otherwise it is the plain stream label.
-                if (CodeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_BY_CODE_SHEET)
+                if (CodeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE)
                 {
                     return Strings.TextSharp1;
                 }
@@ -466,9 +466,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             get
             {
                 ReleaseSettingsInfo releaseSettingsInfo = null;
-                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE smode = DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_ABSOLUTE;
+                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE smode = DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF;
 
-                if (GlobalVariablesModel.m_ScanFromViewMode == GlobalVariablesModel.SCAN_VIEW_MODE.RESUMED_MODE)
+                if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                 {
                     if (GlobalVariablesModel.suspendJobBean != null)
                     {
@@ -488,7 +488,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE CodeSheetMode = CommonFunc.GetSwitchByCodeSheetMode(releaseSettingsInfo, smode);
                 string strScanModeSharp2Info = Strings.TextCodeSheetImage + " " + Strings.ConfigReleaseGrayScale;
 
-                if (CodeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_BY_CODE_SHEET)
+                if (CodeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE)
                 {
                     return Strings.TextSharp2;
                 }
@@ -507,9 +507,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             get
             {
                 ReleaseSettingsInfo releaseSettingsInfo = null;
-                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE smode = DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_ABSOLUTE;
+                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE smode = DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF;
 
-                if (GlobalVariablesModel.m_ScanFromViewMode == GlobalVariablesModel.SCAN_VIEW_MODE.RESUMED_MODE)
+                if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                 {
                     if (GlobalVariablesModel.suspendJobBean != null)
                     {
@@ -529,7 +529,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE CodeSheetMode = CommonFunc.GetSwitchByCodeSheetMode(releaseSettingsInfo, smode);
                 string strScanModeSharp3Info = Strings.TextCodeSheetImage + " " + Strings.ConfigReleaseColor;
 
-                if (CodeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_BY_CODE_SHEET)
+                if (CodeSheetMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE)
                 {
                     return Strings.TextSharp3;
                 }
@@ -816,8 +816,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                     // For UWS and ELOG releases the output folder is not examined, so counters
                     // inside the folder do not make the stream editable.
-                    if (dmMode.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_UWS &&
-                        dmMode.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_ELOG)
+                    if (dmMode.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.SPS &&
+                        dmMode.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.RELEASEAPI)
                     {
                         CommonFunc.CheckPageCounterOrDocumentCounter(dmMode, dmMode.DestinationSettings.m_FolderAndSchemaSettingList[i].m_strOutputFolder, false, ref bShowPC, ref bshowDC, ref bshowEditstr);
                     }
@@ -1007,8 +1007,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             try
             {
                 CommonFunc.CheckPageCounterOrDocumentCounter(GlobalVariablesModel.documentTypeBean, m_FirstNameSchema.m_strImageFileName, true, ref bShowPC, ref bshowDC, ref bshowEditstr);
-                if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_UWS &&
-                    GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_ELOG)
+                if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.SPS &&
+                    GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.RELEASEAPI)
                 {
                     CommonFunc.CheckPageCounterOrDocumentCounter(GlobalVariablesModel.documentTypeBean, m_FirstNameSchema.m_strOutputFolder, false, ref bShowPC, ref bshowDC, ref bshowEditstr);
                 }
@@ -1051,8 +1051,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     view.scrlPageCounter1.IsEnabled = false;
                 }
 
-                if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_UWS &&
-                    GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_ELOG)
+                if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.SPS &&
+                    GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.RELEASEAPI)
                 {
                     // An empty path tells MakeRealFolderPath to build from the schema's own output
                     // folder.
@@ -1091,8 +1091,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
 
                 CommonFunc.CheckPageCounterOrDocumentCounter(GlobalVariablesModel.documentTypeBean, m_SecondNameSchema.m_strImageFileName, true, ref bShowPC, ref bshowDC, ref bshowEditstr);
-                if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_UWS &&
-                    GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_ELOG)
+                if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.SPS &&
+                    GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.RELEASEAPI)
                 {
                     CommonFunc.CheckPageCounterOrDocumentCounter(GlobalVariablesModel.documentTypeBean, m_SecondNameSchema.m_strOutputFolder, false, ref bShowPC, ref bshowDC, ref bshowEditstr);
                     // m_strOutputFolder2 is the starting point that BtnBrowse2Cmd splits, so it is
@@ -1139,8 +1139,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     view.scrlPageCounter2.IsEnabled = false;
                 }
 
-                if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_UWS &&
-                    GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_ELOG)
+                if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.SPS &&
+                    GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.RELEASEAPI)
                 {
                     txtFolderPath2 = MakeRealFolderPath("", 2, m_strTxtDocumentCounter2, m_strTxtPageCounter2, m_strTxtEditableString2);
                 }
@@ -1177,8 +1177,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             try
             {
                 CommonFunc.CheckPageCounterOrDocumentCounter(GlobalVariablesModel.documentTypeBean, m_ThirdNameSchema.m_strImageFileName, true, ref bShowPC, ref bshowDC, ref bshowEditstr);
-                if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_UWS &&
-                    GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_ELOG)
+                if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.SPS &&
+                    GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.RELEASEAPI)
                 {
                     CommonFunc.CheckPageCounterOrDocumentCounter(GlobalVariablesModel.documentTypeBean, m_ThirdNameSchema.m_strOutputFolder, false, ref bShowPC, ref bshowDC, ref bshowEditstr);
                     m_strOutputFolder3 = m_ThirdNameSchema.m_strOutputFolder;
@@ -1223,8 +1223,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     view.scrlPageCounter3.IsEnabled = false;
                 }
 
-                if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_UWS &&
-                    GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_ELOG)
+                if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.SPS &&
+                    GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo != DocumentTypeBean.LINKING_TYPE.RELEASEAPI)
                 {
                     txtFolderPath3 = MakeRealFolderPath("", 3, m_strTxtDocumentCounter3, m_strTxtPageCounter3, m_strTxtEditableString3);
                 }
@@ -1491,8 +1491,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // For UWS and ELOG releases, folder controls are disabled for all streams,
                 // whatever the per-stream flags say. LINK keeps the folder box but disables
                 // Browse.
-                if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_UWS ||
-                    GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_ELOG)
+                if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.SPS ||
+                    GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.RELEASEAPI)
                 {
                     view.lblFolderName1.IsEnabled = false;
                     view.txtFolderPath1.IsEnabled = false;
@@ -1506,7 +1506,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     view.txtFolderPath3.IsEnabled = false;
                     view.btnBrowse3.IsEnabled = false;
                 }
-                else if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.LINKING_TYPE_LINK)
+                else if (GlobalVariablesModel.documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.FTP)
                 {
                     view.btnBrowse1.IsEnabled = false;
                     view.btnBrowse2.IsEnabled = false;
@@ -1531,9 +1531,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             try
             {
-                DocumentTypeBean.FILE_FORMAT fileFormat1 = DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_BMP;
-                DocumentTypeBean.FILE_FORMAT fileFormat2 = DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_BMP;
-                DocumentTypeBean.FILE_FORMAT fileFormat3 = DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_BMP;
+                DocumentTypeBean.FILE_FORMAT fileFormat1 = DocumentTypeBean.FILE_FORMAT.BITMAP;
+                DocumentTypeBean.FILE_FORMAT fileFormat2 = DocumentTypeBean.FILE_FORMAT.BITMAP;
+                DocumentTypeBean.FILE_FORMAT fileFormat3 = DocumentTypeBean.FILE_FORMAT.BITMAP;
 
 
                 // Only the extensions of the active streams are filled in. The rest stay empty.
@@ -1581,25 +1581,25 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 switch (iFileType)
                 {
-                    case DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_BMP:
+                    case DocumentTypeBean.FILE_FORMAT.BITMAP:
                         sz = ".bmp";
                         break;
-                    case DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_TIFF:
+                    case DocumentTypeBean.FILE_FORMAT.TIFF:
                     // BMP-or-TIFF output is shown with ".tif". Formats not listed give an empty
                     // extension.
-                    case DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_BMP_OR_TIFF:
+                    case DocumentTypeBean.FILE_FORMAT.MULTIPAGE_TIFF:
                         sz = ".tif";
                         break;
-                    case DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_JPEG2000:
+                    case DocumentTypeBean.FILE_FORMAT.JPEG2000:
                         sz = ".j2k";
                         break;
-                    case DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_JPEG:
+                    case DocumentTypeBean.FILE_FORMAT.JPEG:
                         sz = ".jpg";
                         break;
-                    case DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_PDF:
-                    case DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_PDFA_BASIC_1B:
-                    case DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_PDFA_STANDARD_2A:
-                    case DocumentTypeBean.FILE_FORMAT.FILE_FORMAT_PDFA_EXTEND_3:
+                    case DocumentTypeBean.FILE_FORMAT.PDF:
+                    case DocumentTypeBean.FILE_FORMAT.SINGLEPAGE_PDF:
+                    case DocumentTypeBean.FILE_FORMAT.PDF_A:
+                    case DocumentTypeBean.FILE_FORMAT.SINGLEPAGE_PDF_A:
                         sz = ".pdf";
                         break;
                 }
@@ -1695,28 +1695,28 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // Rule types not listed add nothing.
                         switch (rule.rulesType)
                         {
-                            case RULES_TYPE.RULES_TYPE_DOCUMENT_NAME:
+                            case RULES_TYPE.STRING:
                                 strFileTemp = strFileTemp + CheckStringType(schema, rule.rulesValueList[0].ToString(), true);
                                 break;
-                            case RULES_TYPE.RULES_TYPE_BATCH_NAME:
+                            case RULES_TYPE.BATCH_NAME:
                                 strFileTemp = strFileTemp + "<Batch Name>";
                                 break;
-                            case RULES_TYPE.RULES_TYPE_DATE:
+                            case RULES_TYPE.DATE:
                                 strFileTemp = strFileTemp + CheckDateString(Boolean.Parse(rule.rulesValueList[0].ToString()), rule.rulesValueList[1].ToString());
                                 break;
-                            case RULES_TYPE.RULES_TYPE_DOCUMENT_COUNT:
+                            case RULES_TYPE.DOCUMENT_COUNTER:
                                 strFileTemp = strFileTemp + CheckPageOrDocumentCount(schema, strDocumentCounter, false);
                                 break;
-                            case RULES_TYPE.RULES_TYPE_EDIT_SEQ:
+                            case RULES_TYPE.EDIT_STRING:
                                 // The editable text is put in exactly as given, so the preview
                                 // reflects the text the operator is typing before it is trimmed on
                                 // OK.
                                 strFileTemp = strFileTemp + strEditString;
                                 break;
-                            case RULES_TYPE.RULES_TYPE_ENVIROMENT:
+                            case RULES_TYPE.ENVIRONMENT_VALUE:
                                 strFileTemp = strFileTemp + CheckEnviromentValue(Boolean.Parse(rule.rulesValueList[0].ToString()), rule.rulesValueList[1].ToString());
                                 break;
-                            case RULES_TYPE.RULES_TYPE_INDEX:
+                            case RULES_TYPE.META_DATA:
                                 if (rule.rulesValueList.Count >= 2)
                                 {
                                     strFileTemp += "<Field -" + rule.rulesValueList[1].ToString() + ">";
@@ -1727,30 +1727,30 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 }
 
                                 break;
-                            case RULES_TYPE.RULES_TYPE_IMAGE_COUNTER:
+                            case RULES_TYPE.MULTI_OUTPUT_NUMBER:
                                 // The image-counter rule shows the stream number (1 to 3), not a
                                 // running count.
                                 strFileTemp = strFileTemp + iStreamCounter.ToString();
                                 break;
-                            case RULES_TYPE.RULES_TYPE_IMAGE_SIDE_OUTPUT:
+                            case RULES_TYPE.OUT_PUT_SIDE:
                                 strFileTemp = strFileTemp + "<Output Side>";
                                 break;
-                            case RULES_TYPE.RULES_TYPE_PAGE_COUNT:
+                            case RULES_TYPE.PAGE_COUNTER:
                                 strFileTemp = strFileTemp + CheckPageOrDocumentCount(schema, strPageCounter, true);
                                 break;
-                            case RULES_TYPE.RULES_TYPE_SCAN_MODE:
+                            case RULES_TYPE.PROFILE_NAME:
                                 strFileTemp = strFileTemp + GlobalVariablesModel.documentTypeBean.m_strDocumentTypeName;
                                 break;
-                            case RULES_TYPE.RULES_TYPE_SEPARATOR:
+                            case RULES_TYPE.SEPARATOR:
                                 strFileTemp = strFileTemp + "<Separator>";
                                 break;
-                            case RULES_TYPE.RULES_TYPE_STATION_NAME:
+                            case RULES_TYPE.STATION_NAME:
                                 strFileTemp = strFileTemp + "<Station Name>";
                                 break;
-                            case RULES_TYPE.RULES_TYPE_TIME:
+                            case RULES_TYPE.TIME:
                                 strFileTemp = strFileTemp + CheckTimeString(rule.rulesValueList[0].ToString());
                                 break;
-                            case RULES_TYPE.RULES_TYPE_USER_NAME:
+                            case RULES_TYPE.USER_NAME:
                                 strFileTemp = strFileTemp + "<User Name>";
                                 break;
                         }
@@ -1824,31 +1824,31 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // a folder path.
                         switch (rule.rulesType)
                         {
-                            case RULES_TYPE.RULES_TYPE_DOCUMENT_NAME:
+                            case RULES_TYPE.STRING:
                                 strFolderPathTemp = strFolderPathTemp + CheckStringType(schema, rule.rulesValueList[0].ToString(), false);
                                 break;
-                            case RULES_TYPE.RULES_TYPE_BATCH_NAME:
+                            case RULES_TYPE.BATCH_NAME:
                                 strFolderPathTemp = strFolderPathTemp + "<Batch Name>";
                                 break;
-                            case RULES_TYPE.RULES_TYPE_DATE:
+                            case RULES_TYPE.DATE:
                                 strFolderPathTemp += CheckDateString(Boolean.Parse(rule.rulesValueList[0].ToString()), rule.rulesValueList[1].ToString());
                                 break;
-                            case RULES_TYPE.RULES_TYPE_ENVIROMENT:
+                            case RULES_TYPE.ENVIRONMENT_VALUE:
                                 strFolderPathTemp = strFolderPathTemp + CheckEnviromentValue(Boolean.Parse(rule.rulesValueList[0].ToString()), rule.rulesValueList[1].ToString());
                                 break;
-                            case RULES_TYPE.RULES_TYPE_SCAN_MODE:
+                            case RULES_TYPE.PROFILE_NAME:
                                 strFolderPathTemp = strFolderPathTemp + GlobalVariablesModel.documentTypeBean.m_strDocumentTypeName;
                                 break;
-                            case RULES_TYPE.RULES_TYPE_STATION_NAME:
+                            case RULES_TYPE.STATION_NAME:
                                 strFolderPathTemp = strFolderPathTemp + Environment.MachineName;
                                 break;
-                            case RULES_TYPE.RULES_TYPE_TIME:
+                            case RULES_TYPE.TIME:
                                 strFolderPathTemp = strFolderPathTemp + CheckTimeString(rule.rulesValueList[0].ToString());
                                 break;
-                            case RULES_TYPE.RULES_TYPE_USER_NAME:
+                            case RULES_TYPE.USER_NAME:
                                 strFolderPathTemp = strFolderPathTemp + Environment.UserName;
                                 break;
-                            case RULES_TYPE.RULES_TYPE_INDEX:
+                            case RULES_TYPE.META_DATA:
                                 if (rule.rulesValueList.Count >= 2)
                                 {
                                     strFolderPathTemp += "<Field -" + rule.rulesValueList[1].ToString() + ">";
@@ -2209,7 +2209,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             int MultiStreamNumber = 1;
             
             ReleaseSettingsInfo ReleaseSettingsInfo2 = null;
-            DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE smode = DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_ABSOLUTE;
+            DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE smode = DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF;
 
             try
             {
@@ -2217,7 +2217,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // empty default is indexed and probably throws, which also falls back to 1.
                 ReleaseSettingsInfo2 = new ReleaseSettingsInfo();
 
-                if (GlobalVariablesModel.m_ScanFromViewMode == GlobalVariablesModel.SCAN_VIEW_MODE.RESUMED_MODE)
+                if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                 {
                     if (GlobalVariablesModel.suspendJobBean != null)
                     {
@@ -2244,9 +2244,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // code-sheet switching. Otherwise the count stays 1.
                 if (ReleaseSettingsInfo2.ReleaseSettingsInfoList.Count == 1)
                 {
-                    if (pixelTypeKind1 == DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_DO_NOT_CHANGE_AUTO_FIXED ||
-                       (pixelTypeKind1 == DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_DO_NOT_CHANGE_AUTO_FIXED_2 &&
-                       smode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_BY_CODE_SHEET))
+                    if (pixelTypeKind1 == DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE ||
+                       (pixelTypeKind1 == DocumentTypeBean.PIXEL_TYPE_KIND.SWITCH_BY_CODE_SHEET &&
+                       smode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE))
                     {
                         MultiStreamNumber = ReleaseSettingsInfo2.ReleaseSettingsInfoList[0].OutPutFileInfoList.Count;
                     }
@@ -2259,15 +2259,15 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // With two settings, the count comes from whichever one is AUTO_FIXED. If both
                     // are, the larger count is used. Example: counts 2 and 3 give 3. If neither
                     // is, the count stays 1.
-                    if (pixelTypeKind1 == DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_DO_NOT_CHANGE_AUTO_FIXED && pixelTypeKind2 != DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_DO_NOT_CHANGE_AUTO_FIXED)
+                    if (pixelTypeKind1 == DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE && pixelTypeKind2 != DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE)
                     {
                         MultiStreamNumber = OutPutFileInfoCount1;
                     }
-                    else if (pixelTypeKind1 != DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_DO_NOT_CHANGE_AUTO_FIXED && pixelTypeKind2 == DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_DO_NOT_CHANGE_AUTO_FIXED)
+                    else if (pixelTypeKind1 != DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE && pixelTypeKind2 == DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE)
                     {
                         MultiStreamNumber = OutPutFileInfoCount2;
                     }
-                    else if (pixelTypeKind1 == DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_DO_NOT_CHANGE_AUTO_FIXED && pixelTypeKind2 == DocumentTypeBean.PIXEL_TYPE_KIND.PIXEL_TYPE_DO_NOT_CHANGE_AUTO_FIXED)
+                    else if (pixelTypeKind1 == DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE && pixelTypeKind2 == DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE)
                     {
                         if (OutPutFileInfoCount1 >= OutPutFileInfoCount2)
                         {

@@ -9,12 +9,10 @@ using System.Windows.Input;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.Model;
-using TELDANEX.AlnoRix.Capture.Resources;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Control.Interface;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Exceptions;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -809,7 +807,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // A field belongs in this dialog only when it is a database field whose
                         // lookup source ID equals the ID of the field that opened the dialog.
                         // Every other entry in the settings list is passed over.
-                        if (GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_FieldType == DocumentTypeBean.FIELD_TYPE.FIELD_TYPE_DATABASE
+                        if (GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_FieldType == DocumentTypeBean.FIELD_TYPE.DATABASE_LOOKUP
                         && GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_bIsUsingDatabaseLookupFromOtherFieldID == GlobalVariablesModel.documentTypeBean.FieldSettingsList[this.selectedFieldIndex].m_strFieldID)
                         {
                             string strFieldName = GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_bIsUsingDatabaseLookupFromOtherFieldFieldName;
@@ -1096,8 +1094,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             fd.Region = rg;
                             // Marking type and cell count are copied only for the two ICR field
                             // types. Field types are compared by the enum name as text.
-                            if(listViewModel[i].FieldType == DocumentTypeBean.FIELD_TYPE.FIELD_TYPE_ICRNUM.ToString() 
-                                || listViewModel[i].FieldType == DocumentTypeBean.FIELD_TYPE.FIELD_TYPE_ICRALPHANUM.ToString())
+                            if(listViewModel[i].FieldType == DocumentTypeBean.FIELD_TYPE.OCR.ToString() 
+                                || listViewModel[i].FieldType == DocumentTypeBean.FIELD_TYPE.OCR.ToString())
                             {
                                 fd.FieldMarkingType = listViewModel[i].ICRModeType;
                                 fd.lCells = listViewModel[i].ICRTextLength;

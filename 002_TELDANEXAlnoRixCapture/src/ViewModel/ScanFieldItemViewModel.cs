@@ -41,7 +41,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // Resolved on every access rather than cached, so each call goes to whatever scan
                 // channel the main process holds at that moment.
-                return Model.CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.MAIN).GetScanChannel(true);
+                return Model.CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN).GetScanChannel(true);
             }
         }
 
@@ -692,7 +692,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             if (bIsFromField && m_Field != null)
             {
                 FieldName = m_Field.m_strFieldName;
-                if (m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.ManualEntry)
+                if (m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                 {
                     FieldTypeName = Strings.StrManualEntry;
                     FieldType = Strings.StrManualEntry;
@@ -704,7 +704,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     SetFieldRangeMembers(m_Field.ManualEntryDetectRange);
 
                 }
-                else if (m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.ZonalOCR)
+                else if (m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.OCR)
                 {
                     FieldTypeName = Strings.LabelZonalOCR;
                     FieldType = Strings.LabelZonalOCR;
@@ -715,7 +715,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     FieldResult = m_Field.FieldImage.m_strTestShowString;
                     SetFieldRangeMembers(m_Field.OcrSetting.OcrSepRange);
                 }
-                else if (m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.ZonalBarcode)
+                else if (m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE)
                 {
                     FieldTypeName = Strings.CheckConfigBarcode;
                     FieldType = Strings.CheckConfigBarcode;
@@ -726,7 +726,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     FieldResult = m_Field.FieldImage.m_strTestShowString;
                     SetFieldRangeMembers(m_Field.BarcodeSetting.BarcodeSepRange);
                 }
-                else if (m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MetaDataJSONParsing)
+                else if (m_Field.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                 {
                     FieldTypeName = Strings.MetaDataJSONParsing;
                     FieldType = Strings.MetaDataJSONParsing;
@@ -744,9 +744,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // In the separator branches documentTypeBean must be non-null, and its
                 // DocSeparator or BatchSeparator must be filled in for the chosen zone type, or a
                 // NullReferenceException escapes this method.
-                if (scanSettingsView.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.Document)
+                if (scanSettingsView.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR)
                 {
-                    if (scanSettingsView.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.OCR)
+                    if (scanSettingsView.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                     {
                         // Separator zones have no field name, so it is cleared. The type name also
                         // serves as the keyword.
@@ -774,9 +774,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
 
                 }
-                else if (scanSettingsView.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.Batch)
+                else if (scanSettingsView.VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR)
                 {
-                    if (scanSettingsView.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.OCR)
+                    if (scanSettingsView.VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                     {
                         FieldName = string.Empty;
                         FieldType = Strings.LabelZonalOCR;
@@ -883,13 +883,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     IsFieldRequired = GlobalVariablesModel.documentTypeBean.FieldSettingsList[iIndex].m_bRequire;
                     // Counter attributes show a fixed label instead of a value, because the count
                     // is only known later.
-                    if (fieldType == DocumentTypeBean.FIELD_TYPE.Attribute
-                        && GlobalVariablesModel.documentTypeBean.FieldSettingsList[iIndex].m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.DocumentCounter)
+                    if (fieldType == DocumentTypeBean.FIELD_TYPE.SYSTEM
+                        && GlobalVariablesModel.documentTypeBean.FieldSettingsList[iIndex].m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.DOCUMENT_NUMBER)
                     {
                         FieldResult = Strings.LabelDocumentCounter;
                     }
-                    else if (fieldType == DocumentTypeBean.FIELD_TYPE.Attribute
-                         && GlobalVariablesModel.documentTypeBean.FieldSettingsList[iIndex].m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.PageCounter)
+                    else if (fieldType == DocumentTypeBean.FIELD_TYPE.SYSTEM
+                         && GlobalVariablesModel.documentTypeBean.FieldSettingsList[iIndex].m_SystemValueType == DocumentTypeBean.SYSTEM_VALUE_TYPE.PAGE_NUMBER)
                     {
                         FieldResult = Strings.LabelPageCounter;
                     }
@@ -902,23 +902,23 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // branch below checks it again with lookup results, and that second check
                     // overrides this one.
                     UpdateFieldResultBorder(field, false, true, false, null, "");
-                    if (fieldType == DocumentTypeBean.FIELD_TYPE.ZonalOCR)
+                    if (fieldType == DocumentTypeBean.FIELD_TYPE.OCR)
                     {
                         SetFieldRangeMembers(field[0].OcrSetting.OcrSepRange);
 
                         ICRModeType = field[0].OcrSetting.iIcrModeType;
                         ICRTextLength = field[0].OcrSetting.iIcrTextLength;
                     }
-                    else if (fieldType == DocumentTypeBean.FIELD_TYPE.ZonalBarcode)
+                    else if (fieldType == DocumentTypeBean.FIELD_TYPE.BARCODE)
                     {
                         SetFieldRangeMembers(field[0].BarcodeSetting.BarcodeSepRange);
 
                     }
-                    else if (fieldType == DocumentTypeBean.FIELD_TYPE.MetaDataJSONParsing)
+                    else if (fieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                     {
                         SetFieldRangeMembers(field[0].JSONParsingSetting.BarcodeSepRange);
                     }
-                    else if (fieldType == DocumentTypeBean.FIELD_TYPE.ManualEntry)
+                    else if (fieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                     {
                         SetFieldRangeMembers(field[0].ManualEntryDetectRange);
 
@@ -929,7 +929,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // Choice lists always switch to the combo box, even if no field or list was
                 // loaded. In that case only a database-imported list fills DtDataBase here; the
                 // list options are built when the list is opened.
-                if (fieldType == DocumentTypeBean.FIELD_TYPE.Choicelist)
+                if (fieldType == DocumentTypeBean.FIELD_TYPE.CHOICE_LIST)
                 {
 
                     ChoiceList choiceList = null;
@@ -1031,7 +1031,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 FieldResultBorder = Model.GlobalVariablesModel.m_brushFieldEditBorderNormal;
                 bool bFieldSplitNumberExceed = false;
                 bool bNoJSONObjectName = false;
-                SPSColType spsColType = SPSColType.COL_NUMBER;
+                SPSColType spsColType = SPSColType.NUMBER;
                 if (fieldNew != null && fieldNew.Count() > 0)
                 {
                     bFieldSplitNumberExceed = fieldNew[0].m_bSplitNumberExceed;
@@ -1090,15 +1090,15 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 // places; any other error gives the type-mismatch message.
                                 switch (spsColType)
                                 {
-                                    case SPSColType.COL_BOOLEAN:
+                                    case SPSColType.BOOL:
                                         value = Strings.MsgBooleanFieldNotMatchNoID;
                                         break;
-                                    case SPSColType.COL_CURRENCY:
-                                        if (fielderror == CommonFunc.FIELD_PROPERTY_ERROR.NOT_VALID)
+                                    case SPSColType.CURRENCY:
+                                        if (fielderror == CommonFunc.FIELD_PROPERTY_ERROR.TYPE)
                                         {
                                             value = Strings.MsgCurrencyFieldNotMatchNoID;
                                         }
-                                        else if (fielderror == CommonFunc.FIELD_PROPERTY_ERROR.NOT_MACTH)
+                                        else if (fielderror == CommonFunc.FIELD_PROPERTY_ERROR.NUMBER)
                                         {
                                             value = Strings.MsgFieldExceedsDecimal;
 
@@ -1108,15 +1108,15 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                             value = Strings.MsgCurrencyFieldNotMatchNoID;
                                         }
                                         break;
-                                    case SPSColType.COL_DATETIME:
+                                    case SPSColType.DATETIME:
                                         value = Strings.MsgDateAndTimeFieldNotMatchNoID;
                                         break;
-                                    case SPSColType.COL_NUMBER:
-                                        if (fielderror == CommonFunc.FIELD_PROPERTY_ERROR.NOT_VALID)
+                                    case SPSColType.NUMBER:
+                                        if (fielderror == CommonFunc.FIELD_PROPERTY_ERROR.TYPE)
                                         {
                                             value = Strings.MsgNumberFieldNotMatchNoID;
                                         }
-                                        else if (fielderror == CommonFunc.FIELD_PROPERTY_ERROR.NOT_MACTH)
+                                        else if (fielderror == CommonFunc.FIELD_PROPERTY_ERROR.NUMBER)
                                         {
                                             value = Strings.MsgFieldExceedsDecimal;
 
@@ -1245,8 +1245,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 fieldInfo.Region = range;
                 // Only OCR and manual-entry fields carry ICR marking and cell count, so other
                 // types send the defaults.
-                if (FieldType == DocumentTypeBean.FIELD_TYPE.ZonalOCR.ToString() ||
-                    FieldType == DocumentTypeBean.FIELD_TYPE.ManualEntry.ToString())
+                if (FieldType == DocumentTypeBean.FIELD_TYPE.OCR.ToString() ||
+                    FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY.ToString())
                 {
                     fieldInfo.FieldMarkingType = ICRModeType;
                     fieldInfo.lCells = ICRTextLength;
@@ -1260,7 +1260,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     fieldInfo.FieldDpi = pageInfo.ResolutionX;
                 }
                 UpdateFieldInfo[] fieldArray = { fieldInfo };
-                ScanChannel.UpdateField(ScanFullPageViewModel.m_iCurrentPageIndexInScanJob, fieldArray);
+                ScanChannel.UpdateField(ScanFullPageViewModel.m_iCurrentPageIndexInScanJob, fieldArray, false);
 
                 // The shared m_selectedField is refreshed only for a valid page index. Otherwise
                 // the following block works with whatever field was selected before.
@@ -1279,7 +1279,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     UpdateFieldResultBorder(GlobalVariablesModel.MFIELD.m_selectedField);
                     // Edit field result without splits
                     if (!ConfigCheckFunc.IsFieldUseSplit(GlobalVariablesModel.MFIELD.m_selectedField[0])
-                        && GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType != DocumentTypeBean.FIELD_TYPE.MetaDataJSONParsing)
+                        && GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType != DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                     {
                         // Fields without splits may show the database fill-in dialog. Related
                         // fields are updated unless the dialog returns false.
@@ -1292,7 +1292,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     // Edit field result with splits
                     else if (ConfigCheckFunc.IsFieldUseSplit(GlobalVariablesModel.MFIELD.m_selectedField[0])
-                             || GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.MetaDataJSONParsing)
+                             || GlobalVariablesModel.MFIELD.m_selectedField[0].m_FieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                     {
                         listViewModel.UpdateRelatedField();
                     }
@@ -1339,7 +1339,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // Lists are built only for a visible, enabled choice-list field. Otherwise the
                 // drop-down is closed.
-                if (this.ComboFieldVisibility == Visibility.Visible && this.IsFieldEnabled && this.FieldType == DocumentTypeBean.FIELD_TYPE.Choicelist.ToString())
+                if (this.ComboFieldVisibility == Visibility.Visible && this.IsFieldEnabled && this.FieldType == DocumentTypeBean.FIELD_TYPE.CHOICE_LIST.ToString())
                 {
                     if (listView != null && listView.list != null && listViewModel.SelectedIndex >= 0)
                     {

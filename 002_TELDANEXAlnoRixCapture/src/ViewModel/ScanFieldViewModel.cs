@@ -466,7 +466,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 								// already has a value, so a filled result is not overwritten.
 								for (var j = 0; j < GlobalVariablesModel.documentTypeBean.FieldSettingsList.Count; j++)
 								{
-									if (GlobalVariablesModel.documentTypeBean.FieldSettingsList[j].m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SPSColTypeODBC
+									if (GlobalVariablesModel.documentTypeBean.FieldSettingsList[j].m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.DATABASE_LOOKUP
 										&& GlobalVariablesModel.documentTypeBean.FieldSettingsList[j].m_bIsUsingDatabaseLookupFromOtherFieldID == this.itemViewModel[i].FieldID
 										&& !string.IsNullOrEmpty(itemViewModel[j].FieldResult))
 									{
@@ -724,7 +724,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // crop.
                         if (!field.m_bSticky || (field.m_bSticky && ScanFullPageViewModel.IsFirstPageInDocument && (field.m_bUpdated || doDrawZone)))
                         {
-                            if (field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SPSColTypeOCR)
+                            if (field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.OCR)
                             {
                                 TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DetectRange range = field.OcrSetting.OcrSepRange;
 
@@ -733,7 +733,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 detectTop = tb1.Height * (range.m_iDetectRangeTop / (double)tb1.PixelHeight) / dScrDpi;
                                 detectHeight = tb1.Height * ((range.m_iDetectRangeBottom - range.m_iDetectRangeTop) / (double)tb1.PixelHeight) / dScrDpi;
 
-                                if (TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc.GetLanguageId() != TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc.LANGUAGE_ID.Arabic)
+                                if (TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc.GetLanguageId() != TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.LANG_ID_TYPE.ARABIC)
                                 {
                                     detectLeft = tb1.Width * (range.m_iDetectRangeLeft / (double)tb1.PixelWidth) / dScrDpi;
                                     detectWidth = tb1.Width * ((range.m_iDetectRangeRight - range.m_iDetectRangeLeft) / (double)tb1.PixelWidth) / dScrDpi;
@@ -747,7 +747,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                     detectWidth = tb1.Width * ((range.m_iDetectRangeRight - range.m_iDetectRangeLeft) / (double)tb1.PixelWidth) / dScrDpi;
                                 }
                             }
-                            else if (field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SPSColTypeBarcode)
+                            else if (field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.BARCODE)
                             {
                                 // A barcode without a selected area keeps a zero rectangle.
                                 if (field.BarcodeSetting.m_bAreaSelected)
@@ -757,7 +757,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                     detectTop = tb1.Height * (range.m_iDetectRangeTop / (double)tb1.PixelHeight) / dScrDpi;
                                     detectHeight = tb1.Height * ((range.m_iDetectRangeBottom - range.m_iDetectRangeTop) / (double)tb1.PixelHeight) / dScrDpi;
 
-                                    if (TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc.GetLanguageId() != TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc.LANGUAGE_ID.Arabic)
+                                    if (TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc.GetLanguageId() != TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.LANG_ID_TYPE.ARABIC)
                                     {
                                         detectLeft = tb1.Width * (range.m_iDetectRangeLeft / (double)tb1.PixelWidth) / dScrDpi;
                                         detectWidth = tb1.Width * ((range.m_iDetectRangeRight - range.m_iDetectRangeLeft) / (double)tb1.PixelWidth) / dScrDpi;
@@ -769,7 +769,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                     }
                                 }
                             }
-                            else if (field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SPSColTypeManualEntry)
+                            else if (field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                             {
                                 TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DetectRange range = field.ManualEntryDetectRange;
 
@@ -778,7 +778,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 detectWidth = tb1.Width * ((range.m_iDetectRangeRight - range.m_iDetectRangeLeft) / (double)tb1.PixelWidth) / dScrDpi;
                                 detectHeight = tb1.Height * ((range.m_iDetectRangeBottom - range.m_iDetectRangeTop) / (double)tb1.PixelHeight) / dScrDpi;
                             }
-                            else if (field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SPSColTypeJSONParsing
+                            else if (field.m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.JSONPARSING
                                 && field.JSONParsingSetting.m_bAreaSelected)
                             {
                                 TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DetectRange range = field.JSONParsingSetting.BarcodeSepRange;
@@ -829,13 +829,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     itemViewModel[iTempFieldIndex].CanvasTop = -1 * detectTop;
                     // Document and page counter system values show a label instead of the stored
                     // result.
-                    if (TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[iTempFieldIndex].m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SPSColTypeSystemValues
-                        && TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[iTempFieldIndex].m_SystemValueType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SYSTEM_VALUE_TYPE.DocumentNO)
+                    if (TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[iTempFieldIndex].m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SYSTEM
+                        && TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[iTempFieldIndex].m_SystemValueType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SYSTEM_VALUE_TYPE.DOCUMENT_NUMBER)
                     {
                         itemViewModel[iTempFieldIndex].FieldResult = Properties.Strings.LabelDocumentCounter;
                     }
-                    else if (TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[iTempFieldIndex].m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SPSColTypeSystemValues
-                        && TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[iTempFieldIndex].m_SystemValueType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SYSTEM_VALUE_TYPE.PageNO)
+                    else if (TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[iTempFieldIndex].m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SYSTEM
+                        && TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[iTempFieldIndex].m_SystemValueType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SYSTEM_VALUE_TYPE.PAGE_NUMBER)
                     {
                         itemViewModel[iTempFieldIndex].FieldResult = Properties.Strings.LabelPageCounter;
                     }
@@ -876,10 +876,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         // Only these derived field types are reloaded, since their values can
                         // change when another field changes.
-                        if (itemViewModel[i].FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SPSColTypePatchCodeDetection.ToString()
-                            || itemViewModel[i].FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SPSColTypeODBC.ToString()
-                            || itemViewModel[i].FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SPSColTypeSplit.ToString()
-                            || itemViewModel[i].FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SPSColTypeJSONParsingField.ToString())
+                        if (itemViewModel[i].FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.COMBINATION.ToString()
+                            || itemViewModel[i].FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.DATABASE_LOOKUP.ToString()
+                            || itemViewModel[i].FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SPLIT.ToString()
+                            || itemViewModel[i].FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.JSONVALUE.ToString())
                         {
                             int docIndex = 0;
                             int appliedPageNo = itemViewModel[i].AppliedPageNo;
@@ -893,13 +893,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             if (field != null
                                 && field.Count() > 0)
                             {
-                                if (TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SPSColTypeSystemValues
-                                    && TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_SystemValueType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SYSTEM_VALUE_TYPE.DocumentNO)
+                                if (TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SYSTEM
+                                    && TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_SystemValueType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SYSTEM_VALUE_TYPE.DOCUMENT_NUMBER)
                                 {
                                     itemViewModel[i].FieldResult = Properties.Strings.LabelDocumentCounter;
                                 }
-                                else if (TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SPSColTypeSystemValues
-                                    && TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_SystemValueType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SYSTEM_VALUE_TYPE.PageNO)
+                                else if (TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_FieldType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FIELD_TYPE.SYSTEM
+                                    && TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.documentTypeBean.FieldSettingsList[i].m_SystemValueType == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SYSTEM_VALUE_TYPE.PAGE_NUMBER)
                                 {
                                     itemViewModel[i].FieldResult = Properties.Strings.LabelPageCounter;
                                 }
@@ -979,7 +979,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     if (fieldNew != null && fieldNew.Count() > 0)
                     {
                         TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SPSFieldInfo spsFieldInfo = null;
-                        TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc.GetFieldProperty(fieldNew[0], GlobalVariablesModel.documentTypeBean.FieldSettingsList.ToArray(), ref spsFieldInfo);
+                        TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc.GetFieldProperty(fieldNew[0], GlobalVariablesModel.documentTypeBean.FieldSettingsList.ToArray(), out spsFieldInfo);
 
                         if (!TELDANEX.AlnoRix.Capture.Util.Utilities.Instance.CheckFieldRules(fieldNew[0], vm.IsFieldRequired, spsFieldInfo, fieldNew[0].m_strFieldResult))
                         {
@@ -994,7 +994,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         }
                     }
                     
-                    TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SPSColType colType = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SPSColType.SPSColTypeString;
+                    TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SPSColType colType = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SPSColType.TEXT;
                     if (fieldNew != null
                         && fieldNew.Count() > 0
                         && !TELDANEX.AlnoRix.Capture.Util.Utilities.Instance.DoNotCheckRuleOrPrperty(vm.IsFieldRequired, fieldNew[0].m_strFieldResult))
@@ -1011,16 +1011,16 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             string msgPropertyErr = string.Empty;
                             switch (colType)
                             {
-                                case TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SPSColType.SPSColTypeBoolean:
+                                case TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SPSColType.BOOL:
                                     msgPropertyErr = Properties.Strings.MsgBooleanFieldNotMatchNoID;
                                     break;
-                                case TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SPSColType.SPSColTypeCurrency:
+                                case TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SPSColType.CURRENCY:
                                     msgPropertyErr = Properties.Strings.MsgCurrencyFieldNotMatchNoID;
                                     break;
-                                case TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SPSColType.SPSColTypeDateTime:
+                                case TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SPSColType.DATETIME:
                                     msgPropertyErr = Properties.Strings.MsgDateAndTimeFieldNotMatchNoID;
                                     break;
-                                case TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SPSColType.SPSColTypeNumber:
+                                case TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SPSColType.NUMBER:
                                     msgPropertyErr = Properties.Strings.MsgNumberFieldNotMatchNoID;
                                     break;
                                 default:

@@ -8,12 +8,10 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.View;
-using TELDANEX.AlnoRix.Capture.ViewModel.Util;
 using System.ComponentModel;
 using System.Windows.Threading;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using System.Reflection;
-using TELDANEX.AlnoRix.Capture.View.Bean;
 using System.ServiceModel;
 using System.Windows.Media.Animation;
 using TELDANEX.AlnoRix.Capture.View.UIParts;
@@ -159,7 +157,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     LoggerPSC.Default.Debug(string.Format("ScanFullPageViewModel.cs {0}:End", MethodBase.GetCurrentMethod()));
                     return;
                 }
-                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.NOFILTER;
+                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FILTEROFF;
                 SetFilterVisibility();
                 SetButtonStatus(CommonFunc.PROCESS_TYPE.FILTER, false);
                 // Removing the filter calls the scan service, so it runs on a BackgroundWorker.
@@ -233,7 +231,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 #region
                 // A service fault is shown to the user and then swallowed. The completion handler
                 // still resets the view and buttons in that case.
-                ScanChannel.SetFilter(PageInfo.FILTER_KIND.NO_FILTER);
+                ScanChannel.SetFilter(PageInfo.FILTER_KIND.OFF);
                 #endregion
             }
             catch (FaultException<PSCProcException> exp)
@@ -659,7 +657,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             // MoveImage receives the separator index minus one together with
                             // INSERT_AFTER_SEP. When that path runs, the DoneEdit, refresh and
                             // button reset of the else branch are not done here.
-                            MoveImage(iInsertSepIndex - 1, listIndex, DocumentTypeBean.SEP_INSERT_MODE.INSERT_AFTER_SEP);
+                            MoveImage(iInsertSepIndex - 1, listIndex, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_GROUP, true);
                         }
                         else
                         {
@@ -720,7 +718,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     //Only new insert a file when it's double image
                     if (listIndex.Count > 0)
                     {
-                       MoveImage(iInsertSepIndex - 1, listIndex, DocumentTypeBean.SEP_INSERT_MODE.INSERT_AFTER_SEP);
+                       MoveImage(iInsertSepIndex - 1, listIndex, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_GROUP, true);
                     }
                     else
                     {

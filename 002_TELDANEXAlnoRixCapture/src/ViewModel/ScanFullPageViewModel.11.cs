@@ -207,7 +207,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // filtered documents form one unbroken run. For indexes 4,5,6 the count 3 equals 6
                 // - 4 + 1. If the insert point is inside that run, the move would place the block
                 // before itself, so it is skipped and isMovedImageDone stays false.
-                if (json == DocumentTypeBean.SEP_INSERT_MODE.BEFORE
+                if (json == DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE
                    && pageCount > 0
                    && pageCount == pageIndexList[pageCount - 1] - pageIndexList[0] + 1)
                 {
@@ -315,9 +315,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 }
                             }
                             
-                            if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.MODE_NONE)
+                            if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.FILTEROFF)
                             {
-                                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.MODE_NONE;
+                                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FILTEROFF;
                                 this.SetFilterVisibility();
 
                                 DoFilterOff();
@@ -433,7 +433,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 indexList.Add(m_iCurrentPageIndexInScanJob);
                
                 //ドキュメント単位の表示モードを使用する
-                SuspendJobBean.DISPLAY_MODE displayMode = SuspendJobBean.DISPLAY_MODE.DISPLAY_MODE_DOCUMENT;
+                SuspendJobBean.DISPLAY_MODE displayMode = SuspendJobBean.DISPLAY_MODE.FULLPAGE;
 
 
                 LoggerPSC.Default.Info(string.Format("ScanFullPageViewModel.cs S0F001 {0}", GlobalVariablesModel.m_strJobID));
@@ -556,7 +556,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // The frame is redrawn only for a real page and when the field is not in
                 // multi-image mode.
                 if (iIndexInScanJob >= 0
-                    && (int)GlobalVariablesModel.MFIELD.m_iToMultiImage == (int)GlobalVariablesModel.TO_MULTIIMAGE_MODE.MODE_NONE
+                    && (int)GlobalVariablesModel.MFIELD.m_iToMultiImage == (int)Util.Const.FIELD_MODE.DEFAULT
                     && view != null
                     && view.ImageViewer != null)
                 {

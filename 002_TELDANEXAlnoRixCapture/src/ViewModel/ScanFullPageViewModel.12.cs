@@ -5,15 +5,7 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Media.Imaging;
-using TELDANEX.AlnoRix.Capture.Bean;
-using TELDANEX.AlnoRix.Capture.Command;
 using TELDANEX.AlnoRix.Capture.Control.Interface;
-using TELDANEX.AlnoRix.Capture.Local;
-using TELDANEX.AlnoRix.Capture.Local.Messages.Overlays;
-using TELDANEX.AlnoRix.Capture.Local.Messages.Popups;
-using TELDANEX.AlnoRix.Capture.Local.Messages.Request;
-using TELDANEX.AlnoRix.Capture.Local.UiStates;
-using TELDANEX.AlnoRix.Capture.Local.UiStates.States;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
@@ -315,7 +307,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 int iMaxMultiNum = WorkSpaceInstance.Instance.GetCurrentPageMaxStreamCount(m_iCurrentPageIndexInScanJob);
                 SetMultiStream(iMaxMultiNum);
 
-                ReleaseSettingsInfo releaseSettingsInfo = (GlobalVariablesModel.m_ScanFromViewMode == ViewMode.ScanMode ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo);
+                ReleaseSettingsInfo releaseSettingsInfo = (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo);
                 // Editing and scan commands are enabled only while variant 1 is shown. Other
                 // variants are view-only and show FieldEventBlockVisibility.
                 if (GlobalVariablesModel.m_iCurrentMultiStreamNumber == 1)
@@ -403,7 +395,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     IsUnmarkEnabled = false;
                 }
 
-                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE swichByCodeSheetMode = (GlobalVariablesModel.m_ScanFromViewMode == ViewMode.ScanMode ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode);
+                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE swichByCodeSheetMode = (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode);
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE swichByCodeSheetMode_Image = CommonFunc.GetSwitchByCodeSheetMode(
                                                                                                                 releaseSettingsInfo,
                                                                                                                 swichByCodeSheetMode);
@@ -411,7 +403,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // maximum variant count to be 1 or a mode other than switching by form and code
                 // sheet.
                 if ((GlobalVariablesModel.m_iOldMaxMultiStreamCount == 1 ||
-                    swichByCodeSheetMode_Image != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_BY_FORM_AND_CODE_SHEET) &&
+                    swichByCodeSheetMode_Image != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.MULTI_IMAGE_STYLE) &&
                     !m_bASCReplaceEnabled)
                 {
                     IsInsertFileEnabled = true;

@@ -14,10 +14,8 @@ using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.Model;
-using TELDANEX.AlnoRix.Capture.Image;
 
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Notification;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 
@@ -178,7 +176,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // When a filter is active but the displayed count is zero or less, the main
                     // text is shown again with the no-result message, and the image buttons are
                     // set to their no-image state.
-                    if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.NONE && GlobalVariablesModel.m_iDisplaySharpTotalCount <= 0)
+                    if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.FILTEROFF && GlobalVariablesModel.m_iDisplaySharpTotalCount <= 0)
                     {
                         this.ScanViewMainTextVisibility = true;
                         this.ScanViewMainText = Strings.StrNoFilterResult;
@@ -219,7 +217,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // A missing page clears the status bar, whatever flag was passed.
                 if (page != null)
                 {
-                    if (statusMsgFlg == Const.STATUSMSGFLG.SETVIEW)
+                    if (statusMsgFlg == Const.STATUSMSGFLG.MAINVIEW)
                     {
                         string strStatusMsg = string.Empty;
                         string strDocName_sec = GlobalVariablesModel.suspendJobBean.m_JobName;
@@ -230,7 +228,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // For LEFT or RIGHT orientation the stored width and height are swapped,
                         // so the bar shows the page as displayed. A 2480×3508 page turned to the
                         // left shows as 3508×2480.
-                        if (page.Orientation == PageInfo.ORIENTATION.UP || page.Orientation == PageInfo.ORIENTATION.DOWN)
+                        if (page.Orientation == PageInfo.ORIENTATION.ORIENTATION_0 || page.Orientation == PageInfo.ORIENTATION.ORIENTATION_180)
                         {
                             iPageWidth = page.Width;
                             iPageHeight = page.Height;
@@ -309,7 +307,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     this.IsScanPanelChecked = false;
                 }
-                if (processType != CommonFunc.PROCESS_TYPE.ADDSCAN)
+                if (processType != CommonFunc.PROCESS_TYPE.ADD_SCAN)
                 {
                     this.IsAssistedAddScanPanelChecked = false;
                 }
@@ -421,7 +419,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     this.IsBlankPagePanelChecked = false;
                 }
-                if (processType != CommonFunc.PROCESS_TYPE.MARKVIEW)
+                if (processType != CommonFunc.PROCESS_TYPE.MarkView)
                 {
                     this.IsMarkViewPanelChecked = false;
                 }

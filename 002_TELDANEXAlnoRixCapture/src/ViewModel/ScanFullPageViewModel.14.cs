@@ -5,7 +5,7 @@ using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.View;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
@@ -197,27 +197,27 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 FilterBlankPageVisibility = false;
                 FilterMarkViewVisibility = false;
                 FilterUnindexedVisibility = false;
-                if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.OFF)
+                if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTEROFF)
                 {
                     FilterOffVisibility = true;
                 }
-                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.MULTIFEED)
+                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTERMULTIFEED)
                 {
                     FilterMultifeedVisibility = true;
                 }
-                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.AIQC)
+                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTERAIQC)
                 {
                     FilterAIQCVisibility = true;
                 }
-                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.BLANK)
+                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTERBLANCKPAGE)
                 {
                     FilterBlankPageVisibility = true;
                 }
-                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.MARK)
+                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTERMARK)
                 {
                     FilterMarkViewVisibility = true;
                 }
-                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.NINDEX)
+                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTERUNINDEXED)
                 {
                     FilterUnindexedVisibility = true;
                 }
@@ -280,7 +280,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // neither button as active.
                 InsertFileModeVisibility = false;
                 PrintModeVisibility = false;
-                if (GlobalVariablesModel.m_FileMode == Const.FILE_MODE.FILE)
+                if (GlobalVariablesModel.m_FileMode == Const.FILE_MODE.INSERTFILE)
                 {
                     InsertFileModeVisibility = true;
                 }
@@ -313,7 +313,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // The code-sheet switching mode comes from the suspended job when the scan was
                     // started from suspended batch parameters, and from the document type
                     // otherwise.
-                    DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCSMode = GlobalVariablesModel.m_ScanFromViewMode == Const.SCAN_FROM_VIEW.SUSPEND_BATCH_PARAM ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
+                    DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCSMode = GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
                     // Each count check guards its own index, so a shorter list updates only the
                     // first one or two icons and leaves the rest as they were.
                     if (DisplaySharpColorList.Count >= 1)

@@ -5,17 +5,12 @@ using System.Windows.Input;
 using System.Windows.Interop;
 
 using TELDANEX.AlnoRix.Capture.Model;
-using TELDANEX.AlnoRix.Capture.Common;
-using TELDANEX.AlnoRix.Capture.Common.Control;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 
-using Core = TELDANEX.AlnoRix.Capture.Common.Utilities.Core;
 
-using DOCUMENT_TYPES = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.DOCUMENT_TYPES;
-using PRINTER_STATUS = TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.PRINTER_STATUS;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -1487,15 +1482,15 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // In SINGLE scan dialog mode the release settings come from the suspended job; in
                 // every other mode they come from the current document type. Both beans must be
                 // non-null for the branch that is taken, or this getter throws.
-                ReleaseSettingsInfo releaseSettingsInfo = ((int)GlobalVariablesModel.m_ScanFromViewMode == (int)GlobalVariablesModel.SCAN_DIALOG_MODE.SINGLE) ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
+                ReleaseSettingsInfo releaseSettingsInfo = ((int)GlobalVariablesModel.m_ScanFromViewMode == (int)Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER) ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
 				// The switch-by-code-sheet mode is picked by the same SINGLE test as the line
 				// above, so both inputs always come from the same bean.
-				DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = ((int)GlobalVariablesModel.m_ScanFromViewMode == (int)GlobalVariablesModel.SCAN_DIALOG_MODE.SINGLE) ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
+				DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = ((int)GlobalVariablesModel.m_ScanFromViewMode == (int)Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER) ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
 
                 // CommonFunc combines the two inputs into the effective mode. Only CODE_SHEET
                 // changes the label; every other mode keeps the Sharp1 text.
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE eMode = CommonFunc.GetSwitchByCodeSheetMode(releaseSettingsInfo, switchByCodeSheetMode);
-				if (eMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.CODE_SHEET)
+				if (eMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE)
 				{
                     return Strings.TextSharp1;
 				}
@@ -1515,13 +1510,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // This repeats the selection in DisplaySharp1 so the tooltip and the button text
                 // stay in step. Change both getters together.
-                ReleaseSettingsInfo releaseSettingsInfo = ((int)GlobalVariablesModel.m_ScanFromViewMode == (int)GlobalVariablesModel.SCAN_DIALOG_MODE.SINGLE) ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
-				DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = ((int)GlobalVariablesModel.m_ScanFromViewMode == (int)GlobalVariablesModel.SCAN_DIALOG_MODE.SINGLE) ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
+                ReleaseSettingsInfo releaseSettingsInfo = ((int)GlobalVariablesModel.m_ScanFromViewMode == (int)Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER) ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
+				DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = ((int)GlobalVariablesModel.m_ScanFromViewMode == (int)Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER) ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
 
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE eMode = CommonFunc.GetSwitchByCodeSheetMode(releaseSettingsInfo, switchByCodeSheetMode);
 				// For CODE_SHEET the tooltip uses the same TextCodeSheet string as the button
 				// label, not a separate tooltip string.
-				if (eMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.CODE_SHEET)
+				if (eMode != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE)
 				{
                     return Strings.ToolTipDisplaySharp1;
 				}
@@ -1614,7 +1609,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // The three rotate commands differ only in the ROTATE_DEGREES value they pass to
                 // the same Rotate method.
-                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.DEGREE_90));
+                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.CW90));
 
                 return _Command;
             }
@@ -1627,7 +1622,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.DEGREE_NEGATIVE_90));
+                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.CCW90));
 
                 return _Command;
             }
@@ -1640,7 +1635,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.DEGREE_180));
+                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.CW180));
 
                 return _Command;
             }

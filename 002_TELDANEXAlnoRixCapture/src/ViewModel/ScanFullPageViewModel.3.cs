@@ -7,8 +7,8 @@ using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Const;
-using Const = TELDANEX.AlnoRix.Capture.Proc.Interface.Constants.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
+using Const = TELDANEX.AlnoRix.Capture.Util.Const;
 using Utilities = TELDANEX.AlnoRix.Capture.Util.Utilities;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
@@ -85,9 +85,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// All three display-sharp icons start as the black icon with an unknown code-sheet mode;
         /// GetDocumentInfo sets the real colors later through SetDisplaySharpButtonColor.
         /// </summary>
-        private string _displaySharp1Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.BLACK, DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.UNKNOWN);
-        private string _displaySharp2Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.BLACK, DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.UNKNOWN);
-        private string _displaySharp3Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.BLACK, DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.UNKNOWN);
+        private string _displaySharp1Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.BIN, DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF);
+        private string _displaySharp2Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.BIN, DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF);
+        private string _displaySharp3Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.BIN, DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF);
         private Thickness _markPanelMargin = new Thickness(0, 0, 0, 0);
         private Thickness _undoRedoPanelMargin = new Thickness(0, 0, 0, 0);
         private Thickness _browsePanelMargin = new Thickness(0, 0, 0, 0);
@@ -643,7 +643,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // job when the view was opened from the suspend list, otherwise from the current
                 // document type; the two reads must use the same source or the assisted-scan check
                 // and the stream check would disagree.
-                ReleaseSettingsInfo releaseSettingsInfo = GlobalVariablesModel.m_ScanFromViewMode == Const.SCAN_FROM_SUSPEND_LIST ?
+                ReleaseSettingsInfo releaseSettingsInfo = GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER ?
                                                                                     GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo :
                                                                                             GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
 
@@ -661,7 +661,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 this.DisplaySharpColorList = WorkSpaceInstance.Instance.GetDisPlaySharp1Color();
                 SetDisplaySharpButtonColor();
 
-                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = (GlobalVariablesModel.m_ScanFromViewMode == Const.SCAN_FROM_SUSPEND_LIST) ?
+                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER) ?
                     GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
 
                 // A false result here makes the method return false without setting the

@@ -9,7 +9,7 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.View;
 using System.Text.RegularExpressions;
 using System.Windows.Threading;
@@ -17,8 +17,6 @@ using SPLiberationLib;
 using System.Reflection;
 using System.ServiceModel;
 using System.Linq;
-using TELDANEX.AlnoRix.Capture.Util.Extensions;
-using TELDANEX.AlnoRix.Capture.Util.Proxy;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -37,7 +35,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 //Set GlobalVariable
 
-                if (GlobalVariablesModel.m_ScanFromViewMode == SCANFROM_VIEW_MODE.FULLPAGEVIEW)
+                if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                 {
                     // Show message use BatchFolder(UP-520)
                     App.mainWin.Dispatcher.BeginInvoke(
@@ -71,7 +69,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 GlobalVariablesModel.m_EditMode = EDITDELETE_MODE.DELETE;
                 GlobalVariablesModel.m_MarkMode = MARK_MODE.MARK;
                 GlobalVariablesModel.m_UndoRedoMode = UNDOREDO_MODE.UNDO;
-                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.DISPLAY_MODE_2;
+                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.FULLPAGE;
                 GlobalVariablesModel.m_FitToMode = FITTO_MODE.FITTOWHOLE;
                 GlobalVariablesModel.m_TempFitToMode = FITTO_MODE.FITTOWHOLE;
                 GlobalVariablesModel.m_FileMode = FILE_MODE.INSERTFILE;
@@ -162,7 +160,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 #region Set main image
                 //Get main image page index
-                if (bDisplayFieldView && GlobalVariablesModel.m_ScanFromViewMode == SCANFROM_VIEW_MODE.FULLPAGEVIEW)
+                if (bDisplayFieldView && GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                 {
                     List<int> ListSelectedPages = new List<int>();
                     ListSelectedPages = GlobalVariablesModel.suspendJobBean.m_ListSelectedPagesIndex;
@@ -220,7 +218,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 LoggerPSC.Default.Error(string.Format("Failed to Load ScanFullPageViewModel.{0}", prex.Message));
                 // RestoreJob is called after the message box, which blocks until the user closes
                 // it.
-                WorkSpaceInstance.Instance.RestoreJob();
+                WorkSpaceInstance.Instance.RestoreJob(false);
                 LoggerPSC.Default.Error(string.Format("Failed to LoadAndSetView.ErrorCode:{0}", prex.Detail.ErrorCode));
                 return false;
             }
@@ -229,7 +227,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 string msgErr = string.Format(Strings.MsgUnexpectedError, Strings.MsgFailedToEditJob);
                 Utilities.Instance.PSCMessageBox(msgErr, MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
                 LoggerPSC.Default.Error(string.Format("Failed to Load ScanFullPageViewModel.{0}", ex.Message));
-                WorkSpaceInstance.Instance.RestoreJob();
+                WorkSpaceInstance.Instance.RestoreJob(false);
                 return false;
             }
             finally
@@ -330,7 +328,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 string msgErr = string.Format(Strings.MsgUnexpectedError, Strings.MsgFailedToEditJob);
                 Utilities.Instance.PSCMessageBox(msgErr, MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
                 LoggerPSC.Default.Error(string.Format("Failed to Load ScanFullPageViewModel.{0}", prex.Message));
-                WorkSpaceInstance.Instance.RestoreJob();
+                WorkSpaceInstance.Instance.RestoreJob(false);
                 LoggerPSC.Default.Error(string.Format("Failed to LoadFromOtherView.ErrorCode:{0}", prex.Detail.ErrorCode));
                 return false;
             }
@@ -339,7 +337,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 string msgErr = string.Format(Strings.MsgUnexpectedError, Strings.MsgFailedToEditJob);
                 Utilities.Instance.PSCMessageBox(msgErr, MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
                 LoggerPSC.Default.Error(string.Format("Failed to Load ScanFullPageViewModel.{0}", ex.Message));
-                WorkSpaceInstance.Instance.RestoreJob();
+                WorkSpaceInstance.Instance.RestoreJob(false);
                 return false;
             }
             finally

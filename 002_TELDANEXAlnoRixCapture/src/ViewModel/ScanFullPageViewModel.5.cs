@@ -295,7 +295,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 arg.iOldNextIndexInScanJob = iNextIndex;
                 // The worker runs Worker_ScanDisplayEndWork in the background and then calls
                 // AddScanWorkerCompleted. Everything after the scan call is handled there.
-                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.QUERY_JOB_PROC_KEY, true, true, "", "").WorkerStart(Worker_ScanDisplayEndWork, AddScanWorkerCompleted, true, arg);
+                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").WorkerStart(Worker_ScanDisplayEndWork, AddScanWorkerCompleted, true, arg);
             }
             catch (FaultException<Proc.Interface.Bean.PSCProcException> ex1)
             {
@@ -501,7 +501,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     if (!GlobalVariablesModel.documentTypeBean.m_bScanDisplayPages
                         || GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.S1501_BOTTOM
                         || GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.M0801
-                        || GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo.PaperSupplyType == Proc.Interface.Bean.DocumentTypeBean.PAPER_SUPPLY_KIND.JOG)
+                        || GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo.PaperSupplyType == Proc.Interface.Bean.DocumentTypeBean.PAPER_SUPPLY_KIND.VIRTUAL_DUPLEX)
                     {
                         //ドキュメントイメージの追加スキャンを表示する場合
                         GlobalVariablesModel.m_iDisplaySharpTotalCount = WorkSpaceInstance.Instance.GetDisplaySharpPageCount();

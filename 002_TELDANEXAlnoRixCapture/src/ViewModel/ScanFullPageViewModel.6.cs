@@ -13,52 +13,16 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Properties;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using TELDANEX.AlnoRix.Capture.Control.Interface.ControlMessage;
 using TELDANEX.AlnoRix.Capture.Control.Interface;
-using TELDANEX.AlnoRix.Capture.Control.Interface.ControlEventArgs;
-using TELDANEX.AlnoRix.Capture.Control.Interface.ControlModel;
 using System.ServiceModel;
 using System.Windows.Interop;
-using TELDANEX.AlnoRix.Capture.Control.Interface.ControlUtility;
 using System.Diagnostics;
 using System.Reflection;
-using TELDANEX.AlnoRix.Capture.Control.Interface.ControlConst;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
     public partial class ScanFullPageViewModel : WorkspaceViewModel
     {
-        private BackgroundWorker Worker;
-        private DoWorkEventHandler doHandler;
-        private ProgressChangedEventHandler chgHandler;
-        private RunWorkerCompletedEventHandler compHandler;
-        private bool m_bHasCheckedAssistedScan = false;
-        private IScan ScanChannel
-        {
-            get { return CommunicationTool.Instance.Scan; }
-        }
-        private IDocumentTypeBean DocumentBeanChannel
-        {
-            get { return CommunicationTool.Instance.DocumentTypeBean; }
-        }
-        public static int m_iCurrentPageIndexInScanJob { get; set; }
-        private TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES m_rotateDegree;
-
-        private bool? assistedScanEnabled;
-
-        public bool? IsAddScanEnabled { get; set; }
-
-        public bool? IsAssistedAddScanEnabled { get; set; }
-
-
-        public bool? IsReplaceScanEnabled { get; set; }
-
-        public bool? IsAssistedReplaceScanEnabled { get; set; }
-
-        public bool? IsAfterScanCorrectionEnabled { get; set; }
-
-        public bool? ButtonEnabled { get; set; }
-
         /// <summary>
         /// Starts an assisted add scan. The device check runs on a BackgroundWorker, and the scan
         /// itself starts from the completion handler. Nothing happens if the buttons are disabled;
@@ -284,7 +248,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 cbArg.iOldGroupCount = iOldGroupCount;
                 // The scan result arrives through the channel callback worker, and
                 // ReplaceScanWorkerCompleted finishes the edit and restores the buttons.
-                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEFAULT).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(ReplaceScanWorkerCompleted), true, cbArg);
+                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(ReplaceScanWorkerCompleted), true, cbArg);
 
 
             }
@@ -496,7 +460,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     ScanChannel.ASCReplaceScan(pageIndex.ToArray(), true);
                     //callback 
-                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DEFAULT).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(AfterScanCorrectionWorkerComplete), true, null);
+                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(AfterScanCorrectionWorkerComplete), true, null);
 
                 }
             }
@@ -560,17 +524,17 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 m_rotateDegree = rotateDegree;
                 SetButtonStatus(CommonFunc.PROCESS_TYPE.ROTATE, true);
-                if (m_rotateDegree == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES.ROTATE90)
+                if (m_rotateDegree == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES.CW90)
                 {
                     GlobalVariablesModel.m_RotateMode = Util.Const.EDITROTATE_MODE.ROTATE90;
                     SetRotateVisibility();
                 }
-                if (m_rotateDegree == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES.ROTATENEGATIVE90)
+                if (m_rotateDegree == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES.CCW90)
                 {
                     GlobalVariablesModel.m_RotateMode = Util.Const.EDITROTATE_MODE.ROTATENEGATIVE90;
                     SetRotateVisibility();
                 }
-                if (m_rotateDegree == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES.ROTATE180)
+                if (m_rotateDegree == TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES.CW180)
                 {
                     GlobalVariablesModel.m_RotateMode = Util.Const.EDITROTATE_MODE.ROTATE180;
                     SetRotateVisibility();

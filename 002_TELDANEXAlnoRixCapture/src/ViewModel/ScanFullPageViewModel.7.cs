@@ -9,9 +9,7 @@ using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.Model;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
-using TELDANEX.AlnoRix.Capture.Util.Dialog;
 using System.ServiceModel;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 
@@ -131,7 +129,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // once.
                         EventLogInfo LogInfo = new EventLogInfo(Const.EVENT_LOG_KIND.DELETE, Const.EVENT_LOG_MSG.PAGE_DELETE);
                         Utilities.Instance.PSCReportEvent(LogInfo);
-                        WorkSpaceInstance.Instance.ReleasePage();
+                        WorkSpaceInstance.Instance.ReleasePage(false, true);
 
                         // Whether the whole job is removed depends on the document type and on the
                         // view the scan was started from.

@@ -87,7 +87,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 iOldPageCount = ScanChannel.GetPageCount();
 
                 // 「＜」「＞」「ページ削除」ボタンが非活性に設定
-                SetButtonStatus(CommonFunc.PROCESS_TYPE.Paste, true);
+                SetButtonStatus(CommonFunc.PROCESS_TYPE.PASTE, true);
 
                 // Worker, doHandler and compHandler are shared fields that Paste, SplitDoc, Mark
                 // and Undo all overwrite. Each completion handler detaches its own handlers so a
@@ -161,7 +161,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // It repeats the completion handler's count check, because some pages may already
                 // have changed.
                 LoggerPSC.Default.Error(string.Format("Failed to Paste.ErrorCode:{0}", eFault.Detail.ErrorCode));
-                Utilities.Instance.ShowScanErrorMessage(eFault.Detail, CommonFunc.PROCESS_TYPE.Paste);
+                Utilities.Instance.ShowScanErrorMessage(eFault.Detail, CommonFunc.PROCESS_TYPE.PASTE);
                 //粘贴前后页面数变化
                 int iPagesDiff = ScanChannel.GetPageCount();
 
@@ -218,7 +218,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, new Action<String>(delegate(String s)
                 {
                     //エラーメッセージ表示
-                    Utilities.Instance.ShowScanErrorMessage(eFault.Detail, CommonFunc.PROCESS_TYPE.Paste);
+                    Utilities.Instance.ShowScanErrorMessage(eFault.Detail, CommonFunc.PROCESS_TYPE.PASTE);
                 }), "");
                
             }
@@ -254,7 +254,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 this.SetEditVisibility();
 
                 // 「＜」「＞」「ページ削除」ボタンが非活性に設定
-                this.SetButtonStatus(CommonFunc.PROCESS_TYPE.SplitDoc, true);
+                this.SetButtonStatus(CommonFunc.PROCESS_TYPE.SPLIT_DOC, true);
 
                 // The same shared-worker pattern as Paste is used here. This completion handler
                 // always refreshes, since no page count is compared for a split.
@@ -295,7 +295,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (FaultException<PSCProcException> eFault)
             {
-                Utilities.Instance.ShowScanErrorMessage(eFault.Detail, CommonFunc.PROCESS_TYPE.SplitDoc);
+                Utilities.Instance.ShowScanErrorMessage(eFault.Detail, CommonFunc.PROCESS_TYPE.SPLIT_DOC);
                 ResetButtonStatus(false, true);
                 LoggerPSC.Default.Error(string.Format("Failed to SplitDoc.ErrorCode:{0}", eFault.Detail.ErrorCode));
             }
@@ -318,13 +318,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             try
             {
                 // 分割页
-                ScanChannel.InsertSeparator(m_iCurrentPageIndexInScanJob, string.Empty, DocumentTypeBean.SEP_INSERT_MODE.CURRENT_POSITION);
+                ScanChannel.InsertSeparator(m_iCurrentPageIndexInScanJob, string.Empty, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE);
             }
             catch (FaultException<PSCProcException> eFault)
             {
                 // This call runs on the background thread without going through the dispatcher,
                 // unlike the Paste and Mark workers.
-                Utilities.Instance.ShowScanErrorMessage(eFault.Detail, CommonFunc.PROCESS_TYPE.SplitDoc);
+                Utilities.Instance.ShowScanErrorMessage(eFault.Detail, CommonFunc.PROCESS_TYPE.SPLIT_DOC);
                 LoggerPSC.Default.Error(string.Format("Failed to SplitDoc.ErrorCode:{0}", eFault.Message));
             }
             catch (Exception exc)
@@ -451,7 +451,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             LoggerPSC.Default.Debug(string.Format("ScanFullPageViewModel.cs {0}:Start", MethodBase.GetCurrentMethod()));
             try
             {
-                this.SetButtonStatus(CommonFunc.PROCESS_TYPE.Mark, true);
+                this.SetButtonStatus(CommonFunc.PROCESS_TYPE.MARK, true);
 
                 // A null argument is treated like false, so null means unmark.
                 if (bMark == true) {
@@ -516,7 +516,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     LoggerPSC.Default.Error(string.Format("Failed to Unmark.ErrorCode:{0}", 1132));
                 }
 
-                Utilities.Instance.ShowScanErrorMessage(eFault.Detail, CommonFunc.PROCESS_TYPE.Mark);
+                Utilities.Instance.ShowScanErrorMessage(eFault.Detail, CommonFunc.PROCESS_TYPE.MARK);
                 ResetButtonStatus(false, true);
             }
             catch (Exception Ex)
@@ -554,7 +554,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         if (nState == (int)PageInfo.MARK_STATE.NONE)
                         {
                             // WCF CALL
-                            ScanChannel.Mark(i, PageInfo.MARK_STATE.MARKED);
+                            ScanChannel.Mark(i, PageInfo.MARK_STATE.USER);
                         }
                     }
                     else
@@ -580,7 +580,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 LoggerPSC.Default.Error(string.Format("Failed to Mark.ErrorCode:{0}", eFault.Detail.ErrorCode));
                 App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, new Action<String>(delegate(String s)
                 {
-                    Utilities.Instance.ShowScanErrorMessage(eFault.Detail, CommonFunc.PROCESS_TYPE.Mark);
+                    Utilities.Instance.ShowScanErrorMessage(eFault.Detail, CommonFunc.PROCESS_TYPE.MARK);
                 }), "");
             }
             catch (Exception exc)
@@ -615,7 +615,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 SetUndoRedoVisibility();
 
                 // 「＜」「＞」「ページ削除」ボタンが非活性に設定
-                SetButtonStatus(CommonFunc.PROCESS_TYPE.Undo, true);
+                SetButtonStatus(CommonFunc.PROCESS_TYPE.UNDO, true);
 
                 Worker = new BackgroundWorker();
 
@@ -715,7 +715,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                 }
 
-                Utilities.Instance.ShowScanErrorMessage(eFault.Detail, CommonFunc.PROCESS_TYPE.Undo);
+                Utilities.Instance.ShowScanErrorMessage(eFault.Detail, CommonFunc.PROCESS_TYPE.UNDO);
                 RefreshFilterMode();
                 ResetButtonStatus(false, true);
                 SetStatusMessage(Const.STATUSMSGFLG.MAINVIEW);

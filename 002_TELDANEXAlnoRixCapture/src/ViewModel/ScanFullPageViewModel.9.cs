@@ -6,15 +6,11 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 
 using TELDANEX.AlnoRix.Capture.View;
-using TELDANEX.AlnoRix.Capture.Application;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Const;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.LocalizeHelper;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using System.ServiceModel;
 using System.ComponentModel;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.SettingFile;
-using TELDANEX.AlnoRix.Capture.Db.DBBean;
 using System.Collections.ObjectModel;
 using System.Reflection;
 using System.Windows.Controls.Primitives;
@@ -229,7 +225,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 GlobalVariablesModel.m_iCurrentIndex = m_iCurrentPageIndex;
                 GlobalVariablesModel.m_iCurrentIndexScanJob = m_iCurrentPageIndexInScanJob;
                 GlobalVariablesModel.m_TempFitToMode = GlobalVariablesModel.m_FitToMode;
-                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.BROWSE_VIEW;
+                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.BROWSE;
                 SetDisplayModeVisibility();
                 SetButtonStatus(PROCESS_TYPE.BROWSE_VIEW, false);
 
@@ -333,7 +329,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 GlobalVariablesModel.m_iCurrentIndex = m_iCurrentPageIndex;
                 GlobalVariablesModel.m_iCurrentIndexScanJob = m_iCurrentPageIndexInScanJob;
                 GlobalVariablesModel.m_TempFitToMode = GlobalVariablesModel.m_FitToMode;
-                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.THUMBNAIL_VIEW;
+                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.THUMBNAIL;
                 SetDisplayModeVisibility();
                SetButtonStatus(PROCESS_TYPE.THUMBNAIL_VIEW, false);
 
@@ -435,7 +431,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 GlobalVariablesModel.m_iCurrentIndex = m_iCurrentPageIndex;
                 GlobalVariablesModel.m_iCurrentIndexScanJob = m_iCurrentPageIndexInScanJob;
                 GlobalVariablesModel.m_TempFitToMode = GlobalVariablesModel.m_FitToMode;
-                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.TWO_PAGE_VIEW;
+                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.TWOPAGE;
                 SetDisplayModeVisibility();
                 SetButtonStatus(PROCESS_TYPE.TWO_PAGE_VIEW, false);
                 

@@ -22,7 +22,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc.PROCESS_TYPE scanSuspendType =
             TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc.PROCESS_TYPE.NONE;
         Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES m_rotateDegree =
-            TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES.NONE;
+            TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.ROTATE_DEGREES.CW90;
         private int moveImageIndex = 0;
         private bool isMovedImageDone = false;
         private List<TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.PIXEL_TYPE_KIND>
@@ -47,8 +47,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                TELDANEX.AlnoRix.Capture.Control.Interface.IProcessMethod com =
-                                TELDANEX.AlnoRix.Capture.Model.CommunicationTool.Instance.GetProc(default(Proc.Interface.Utilities.CommonFunc.PROC_KEY), true, true, "", "");
+                TELDANEX.AlnoRix.Capture.Model.ProcChannel com =
+                                TELDANEX.AlnoRix.Capture.Model.CommunicationTool.Instance.GetProc(Proc.Interface.Utilities.CommonFunc.PROC_KEY.SCAN, true, true, "", "");
 
                 return com.GetScanChannel(true);
             }
@@ -63,8 +63,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                TELDANEX.AlnoRix.Capture.Control.Interface.IProcessMethod com = TELDANEX.AlnoRix.Capture.Model.CommunicationTool.Instance.
-                    GetProc(default(Proc.Interface.Utilities.CommonFunc.PROC_KEY), true, true, "", "");
+                TELDANEX.AlnoRix.Capture.Model.ProcChannel com = TELDANEX.AlnoRix.Capture.Model.CommunicationTool.Instance.
+                    GetProc(Proc.Interface.Utilities.CommonFunc.PROC_KEY.SCAN, true, true, "", "");
                 return com.GetDocumentTypeBeanChannel(true);
             }
         }

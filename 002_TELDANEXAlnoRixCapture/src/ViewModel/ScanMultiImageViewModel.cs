@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using TELDANEX.AlnoRix.Capture.Model;
 using System.Windows;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Service;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
@@ -24,7 +23,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // Looks up the scan process channel on every access, so each read of ScanChannel
                 // makes a new call; with the flag set it throws when communication fails.
-                IZSorterProc proc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SIDE_ON_SCAN,
+                ProcChannel proc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN,
                             true, // スキャン中はロックしない
                             true, // 通信不能時Exception送出
                             string.Empty, // 説明

@@ -1,6 +1,6 @@
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using System.Windows;
 

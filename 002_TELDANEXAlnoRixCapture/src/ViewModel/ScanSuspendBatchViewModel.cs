@@ -1,5 +1,5 @@
 using TELDANEX.AlnoRix.Capture.Model;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using System.Windows;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel

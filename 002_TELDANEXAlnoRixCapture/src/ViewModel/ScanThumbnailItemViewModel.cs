@@ -1876,7 +1876,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
       {
         // Quarter turns also swap the shown width and height strings; a half turn keeps them as
         // they are.
-        if (orientation == PageInfo.ORIENTATION.PORTRAIT)
+        if (orientation == PageInfo.ORIENTATION.ORIENTATION_90)
         {
           // Rotate is added to and never reduced, so four portrait turns leave 360, not 0.
           this.Rotate = this.Rotate + 90;
@@ -1884,11 +1884,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
           this.HeightVal = this.WidthVal;
           this.WidthVal = tmp;
         }
-        else if (orientation == PageInfo.ORIENTATION.UPSIDE_DOWN)
+        else if (orientation == PageInfo.ORIENTATION.ORIENTATION_180)
         {
           this.Rotate = this.Rotate + 180;
         }
-        else if (orientation == PageInfo.ORIENTATION.LANDSCAPE)
+        else if (orientation == PageInfo.ORIENTATION.ORIENTATION_270)
         {
           // 270 is added, one quarter turn the other way, and width and height are swapped.
           this.Rotate = this.Rotate + 270;

@@ -17,10 +17,8 @@ using Const = TELDANEX.AlnoRix.Capture.Util.Const;
 using Utilities = TELDANEX.AlnoRix.Capture.Util.Utilities;
 
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Service;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Constants;
 
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel

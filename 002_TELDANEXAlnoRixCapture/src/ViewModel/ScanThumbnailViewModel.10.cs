@@ -11,7 +11,6 @@ using TELDANEX.AlnoRix.Capture.Properties;
 using log4net;
 using System.Reflection;
 using System.ServiceModel;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Param;
 using System.ComponentModel;
 using System.Windows.Threading;
 
@@ -89,7 +88,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // Keep the current fit mode so it can be restored later, because the next line
                 // overwrites the display mode.
                 GlobalVariablesModel.m_TempFitToMode = GlobalVariablesModel.m_FitToMode;
-                GlobalVariablesModel.m_DisplayMode = Capture.Proc.Interface.Bean.SuspendJobBean.DISPLAY_MODE.DisplayAdapt;
+                GlobalVariablesModel.m_DisplayMode = Capture.Proc.Interface.Bean.SuspendJobBean.DISPLAY_MODE.FULLPAGE;
                 // The visibility and button state must reflect the new display mode before the
                 // worker starts, while the worker is still queueing the swap.
                 SetDisplayModeVisibility();
@@ -313,7 +312,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 // The global mode changes before the service call. If the call fails, the UI still
                 // shows the new mode.
-                GlobalVariablesModel.m_FilterMode = Capture.Proc.Interface.Bean.SuspendJobBean.FILTER_MODE.FilterOff;
+                GlobalVariablesModel.m_FilterMode = Capture.Proc.Interface.Bean.SuspendJobBean.FILTER_MODE.FILTEROFF;
                 SetFilterVisibility();
                 SetButtonStatus(Capture.Proc.Interface.Utilities.CommonFunc.PROCESS_TYPE.SCANVIEW_FILTEROFF);
 
@@ -396,7 +395,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             try
             {
-                ScanChannel.SetFilter(PageInfo.FILTER_KIND.Off);
+                ScanChannel.SetFilter(PageInfo.FILTER_KIND.OFF);
             }
             catch (FaultException<PSCProcException> ex)
             {
@@ -437,7 +436,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 // The global filter mode is set before the service call and stays set even if the
                 // call fails.
-                GlobalVariablesModel.m_FilterMode = Capture.Proc.Interface.Bean.SuspendJobBean.FILTER_MODE.FilterMultifeed;
+                GlobalVariablesModel.m_FilterMode = Capture.Proc.Interface.Bean.SuspendJobBean.FILTER_MODE.FILTERMULTIFEED;
                 SetFilterVisibility();
                 SetButtonStatus(Capture.Proc.Interface.Utilities.CommonFunc.PROCESS_TYPE.SCANVIEW_MULTIFEEDVIEW);
 
@@ -514,7 +513,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // Blocks this worker until the service has applied the double-feed filter. Errors
                 // are handled below, so the completion handler always runs.
-                ScanChannel.SetFilter(PageInfo.FILTER_KIND.Multifeed);
+                ScanChannel.SetFilter(PageInfo.FILTER_KIND.MULTIFEED);
             }
             catch (FaultException<PSCProcException> ex)
             {
@@ -552,7 +551,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     return;
                 }
                 // The mode is changed before the service confirms it.
-                GlobalVariablesModel.m_FilterMode = Capture.Proc.Interface.Bean.SuspendJobBean.FILTER_MODE.FilterAIQC;
+                GlobalVariablesModel.m_FilterMode = Capture.Proc.Interface.Bean.SuspendJobBean.FILTER_MODE.FILTERAIQC;
                 SetFilterVisibility();
                 SetButtonStatus(Capture.Proc.Interface.Utilities.CommonFunc.PROCESS_TYPE.SCANVIEW_AIQCVIEW);
 
@@ -664,7 +663,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 // The mode is set before the service call. A failed call leaves this mode in
                 // place.
-                GlobalVariablesModel.m_FilterMode = Capture.Proc.Interface.Bean.SuspendJobBean.FILTER_MODE.FilterBlank;
+                GlobalVariablesModel.m_FilterMode = Capture.Proc.Interface.Bean.SuspendJobBean.FILTER_MODE.FILTERBLANCKPAGE;
                 SetFilterVisibility();
                 SetButtonStatus(Capture.Proc.Interface.Utilities.CommonFunc.PROCESS_TYPE.SCANVIEW_BLANKPAGECHECK);
 
@@ -748,7 +747,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // Blocks until the service has applied the blank-page filter. Errors are handled
                 // below, so the completion handler always runs.
-                ScanChannel.SetFilter(PageInfo.FILTER_KIND.BlankPage);
+                ScanChannel.SetFilter(PageInfo.FILTER_KIND.BLANK);
             }
             catch (FaultException<PSCProcException> ex)
             {

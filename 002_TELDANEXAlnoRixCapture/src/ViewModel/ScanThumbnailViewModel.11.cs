@@ -7,13 +7,10 @@ using System.Windows.Threading;
 using System.Text.RegularExpressions;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Common;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Scan;
 using TELDANEX.AlnoRix.Capture.View;
-using TELDANEX.AlnoRix.Capture.ViewModel.IVM;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -35,7 +32,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // The filter mode is recorded before the server call. The filter controls
                 // therefore switch even when SetFilter later fails, and the completion handler
                 // rebuilds the view in either case.
-                TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FILTER_MARK;
+                TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FILTERMARK;
                 SetFilterVisibility();
 
                 // Buttons are locked until ResetButtonStatus runs in the completion handler. The
@@ -72,9 +69,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         ScanViewMainTextVisibility = true;
                         ScanViewMainText = TELDANEX.AlnoRix.Capture.Properties.Strings.StrNoFilterResult;
-                        CountCheckedDocuments(2);
+                        CountCheckedDocuments(2, false);
                     }
-                    ResetButtonStatus();
+                    ResetButtonStatus(false, true);
                 };
                 Worker.RunWorkerCompleted += compHandler;
                 // A newly created worker is never busy, so this check always passes here.
@@ -104,7 +101,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // This runs on the worker thread. Faults are shown and logged but not rethrown, so
                 // RunWorkerCompleted still runs and rebuilds the list.
-                ScanChannel.SetFilter(PageInfo.FILTER_KIND.FILTER_MARK);
+                ScanChannel.SetFilter(PageInfo.FILTER_KIND.MARK);
             }
             catch (FaultException<PSCProcException> ex)
             {
@@ -131,7 +128,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
 
                 // Same flow as MarkView, with the unindexed filter.
-                TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FILTER_UNINDEXED;
+                TELDANEX.AlnoRix.Capture.Model.GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FILTERUNINDEXED;
                 SetFilterVisibility();
 
                 SetButtonStatus(CommonFunc.PROCESS_TYPE.UnIndexedView);
@@ -161,9 +158,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         ScanViewMainTextVisibility = true;
                         ScanViewMainText = TELDANEX.AlnoRix.Capture.Properties.Strings.StrNoFilterResult;
-                        CountCheckedDocuments(2);
+                        CountCheckedDocuments(2, false);
                     }
-                    ResetButtonStatus();
+                    ResetButtonStatus(false, true);
                 };
                 Worker.RunWorkerCompleted += compHandler;
                 if (!Worker.IsBusy)
@@ -192,7 +189,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // Faults are swallowed here as in Worker_MarkViewWork, so the completion handler
                 // always runs.
-                ScanChannel.SetFilter(PageInfo.FILTER_KIND.FILTER_UNINDEXED);
+                ScanChannel.SetFilter(PageInfo.FILTER_KIND.UNINDEXED);
             }
             catch (FaultException<PSCProcException> ex)
             {
@@ -220,7 +217,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 SetScanViewModel();
                 // Storyboard checks are cleared before a single selection is reapplied.
-                SetStoryboardUnchecked();
+                SetStoryboardUnchecked(CommonFunc.PROCESS_TYPE.NONE);
 
                 // A remembered single selection is mapped from its scan-job index into the new
                 // layout's item index. Otherwise the selection is cleared.
@@ -235,7 +232,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 else
                 {
-                    CountCheckedDocuments(2);
+                    CountCheckedDocuments(2, false);
                 }
 
                 // Window-level key bindings are dropped on every layout change.
@@ -285,7 +282,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 GlobalVariablesModel.m_FileMode = TELDANEX.AlnoRix.Capture.Util.Const.FILE_MODE.INSERTFILE;
                 SetFileVisibility();
 
-                SetButtonStatus(CommonFunc.PROCESS_TYPE.InsertFile);
+                SetButtonStatus(CommonFunc.PROCESS_TYPE.INSERTFILE);
                 // The indicator position is read before the modal dialog, so the insert point is
                 // the one the user had chosen. It is also passed to the worker as its argument.
                 iTempIndex = GetVerticalIndicatorPageIndex();
@@ -369,9 +366,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         }
                         else
                         {
-                           CountCheckedDocuments(1);
+                           CountCheckedDocuments(1, false);
                         }
-                        ResetButtonStatus();
+                        ResetButtonStatus(false, true);
                     };
                     Worker.RunWorkerCompleted += compHandler;
                     if (!Worker.IsBusy)
@@ -390,8 +387,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     // A null path means the dialog was cancelled. Buttons are restored and no
                     // worker is started.
-                    CountCheckedDocuments(1);
-                    ResetButtonStatus();
+                    CountCheckedDocuments(1, false);
+                    ResetButtonStatus(false, true);
                     LoggerPSC.Default.Debug(String.Format("{0} {1}:End", "ScanThumbnailViewModel.cs", System.Reflection.MethodInfo.GetCurrentMethod()));
                     return;
                 }
@@ -441,13 +438,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 else
                 {
-                   CountCheckedDocuments(1);
+                   CountCheckedDocuments(1, false);
                 }
 
                 // The error is shown after the view is rebuilt, so pages that were already
                 // inserted stay visible and selected behind the message.
-                TELDANEX.AlnoRix.Capture.Util.Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.InsertFile, false);
-                ResetButtonStatus();
+                TELDANEX.AlnoRix.Capture.Util.Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.INSERTFILE, false);
+                ResetButtonStatus(false, true);
                 LoggerPSC.Default.Error(String.Format("Failed to execPageInsert.ErrorCode:{0}", ex.Detail.ErrorCode));
             }
             catch (Exception ex)

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Threading;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.Model;
 using System.ComponentModel;
 using System.Reflection;
@@ -524,7 +524,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         if (lstPasteAfterPageIndex.Count > 0)
                         {
                             //↓完了後の再描画処理
-                            MoveImage(iInsertSepIndex - 1, lstPasteAfterPageIndex, DocumentTypeBean.SEP_INSERT_MODE.SEP_INSERT_AFTER, true);
+                            MoveImage(iInsertSepIndex - 1, lstPasteAfterPageIndex, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_GROUP, true);
                         }
                         else
                         {
@@ -600,7 +600,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     if (lstPasteAfterPageIndex.Count > 0)
                     {
                         //↓完了後の再描画処理
-                        MoveImage(iInsertSepIndex - 1, lstPasteAfterPageIndex, DocumentTypeBean.SEP_INSERT_MODE.SEP_INSERT_AFTER, true);
+                        MoveImage(iInsertSepIndex - 1, lstPasteAfterPageIndex, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_GROUP, true);
                     }
                     else
                     {

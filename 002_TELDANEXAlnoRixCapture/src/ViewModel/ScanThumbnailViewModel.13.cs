@@ -15,13 +15,7 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.View.Controller;
-using TELDANEX.AlnoRix.Capture.ViewModel.Command;
-using TELDANEX.AlnoRix.Capture.ViewModel.CollectionAccess;
-using LocalService;
 using TELDANEX.AlnoRix.Capture.Properties;
-using TELDANEX.AlnoRix.Capture.ViewModel.PreferencesUI;
-using TELDANEX.AlnoRix.Capture.ViewModel.Container;
-using TELDANEX.AlnoRix.Capture.ViewModel.ViewAccess;
 using TELDANEX.AlnoRix.Capture.Model;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
@@ -81,7 +75,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         SetScanViewModel();
 
-                        if (sepInsertMode == DocumentTypeBean.SEP_INSERT_MODE.INSERT_MODE)
+                        if (sepInsertMode == DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE)
                         {
                             // preMoveImageCount holds how many moved images sat before the insert
                             // point. Removing them shifts the insert point left by that amount, so
@@ -237,7 +231,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 allMovedImageCount = allImageIndexList.Count;
 
                 //for avoid insert duplicate image
-                if (sep_insert_mode == DocumentTypeBean.SEP_INSERT_MODE.INSERT_MODE
+                if (sep_insert_mode == DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE
                     && allMovedImageCount
                         == allImageIndexList[allMovedImageCount - 1] - allImageIndexList[0] + 1)
                 {
@@ -550,7 +544,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // One call serves both suspend and complete, told apart by scanSuspendType.
                 bool processResult = WorkSpaceInstance.Instance.ScanSuspendBatch(scanSuspendType,
                                                         chkIndexList, bImageFromFile
-                                                        , SuspendJobBean.DISPLAY_MODE.MODELESS,
+                                                        , SuspendJobBean.DISPLAY_MODE.THUMBNAIL,
                                                        GlobalVariablesModel.m_FilterMode, false);
                 LoggerPSC.Default.Info(
                         string.Format("ScanThumbnailViewModel.cs E0F001 {0}",

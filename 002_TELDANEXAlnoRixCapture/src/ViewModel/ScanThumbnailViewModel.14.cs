@@ -13,10 +13,9 @@ using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.View.Controller;
 using SPLiberationLib;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Const;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -190,8 +189,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             setOrientation(scanThumbnailItemViewModel, scanPage);
                             // A page turned a quarter either way swaps its reported size, so a
                             // 2480x3508 page shown rotated is listed as 3508 wide and 2480 high.
-                            if (scanPage.Orientation == PageInfo.ORIENTATION.COUNTER_CLOCK_WISE ||
-                                scanPage.Orientation == PageInfo.ORIENTATION.CLOCK_WISE)
+                            if (scanPage.Orientation == PageInfo.ORIENTATION.ORIENTATION_270 ||
+                                scanPage.Orientation == PageInfo.ORIENTATION.ORIENTATION_90)
                             {
                                 scanThumbnailItemModel.WidthVal = scanPage.Height.ToString();
                                 scanThumbnailItemModel.HeightVal = scanPage.Width.ToString();
@@ -474,7 +473,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 //BUG39589 - v1.0.54対応 using MODEL, will be released together with v1.0.54. End
                 //BUG41586 - v1.0.58 対応 Update by 20210726 Start
                 //フォルダThumbnailModeの時、Thumbnailのページ数は0以下なら、ファイルにアクセスできないと見なす
-                if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.NONE)
+                if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTEROFF)
                 {
                     if (itemViewModel == null || itemViewModel.Count <= 0)
                     {
@@ -483,7 +482,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 //BUG41586 - v1.0.58 対応 Update by 20210726 End
                 //フォルダで選択した以外のページ、「サムネイルError」のページ枚数が0枚なら、画面上枚数表示領域にその情報を出す
-                if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.NONE && itemViewModel != null && itemViewModel.Count <= 0)
+                if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.FILTEROFF && itemViewModel != null && itemViewModel.Count <= 0)
                 {
                     ScanViewMainTextVisibility = true;
                     ScanViewMainText = Properties.Strings.StrNoFilterResult;
@@ -548,16 +547,16 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // Orientations not listed keep angle 0, and no rotation is applied for 0.
                 switch (pageInfo.Orientation)
                 {
-                    case PageInfo.ORIENTATION.TOP:
+                    case PageInfo.ORIENTATION.ORIENTATION_0:
                         rotateAngle = 0;
                         break;
-                    case PageInfo.ORIENTATION.COUNTER_CLOCK_WISE:
+                    case PageInfo.ORIENTATION.ORIENTATION_270:
                         rotateAngle = 90;
                         break;
-                    case PageInfo.ORIENTATION.CLOCK_WISE:
+                    case PageInfo.ORIENTATION.ORIENTATION_90:
                         rotateAngle = -90;
                         break;
-                    case PageInfo.ORIENTATION.BOTTOM:
+                    case PageInfo.ORIENTATION.ORIENTATION_180:
                         rotateAngle = 180;
                         break;
                 }

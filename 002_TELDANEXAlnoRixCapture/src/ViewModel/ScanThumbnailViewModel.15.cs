@@ -121,7 +121,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // A service fault is shown to the user before it is logged and rethrown. The
                 // caller still receives the exception.
-                Util.Utilities.Instance.ShowScanErrorMessage(fex.Detail, CommonFunc.PROCESS_TYPE.Unknown, false);
+                Util.Utilities.Instance.ShowScanErrorMessage(fex.Detail, CommonFunc.PROCESS_TYPE.UNKNOWN, false);
                 // ログを出力する。
                 LoggerPSC.Default.Error(string.Format("Failed to createEmptySeparator.ErrorCode:{0}", fex.Detail.ErrorCode));
                 throw fex;

@@ -7,7 +7,6 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.ViewModel.Messages;
 using TELDANEX.AlnoRix.Capture.Util;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel {
@@ -27,9 +26,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                 // suspended job is in one of the three test states. Any other case falls through
                 // to the normal captions.
                 if (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMCONFIGTEST ||
-                    GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_SCANAREA ||
-                    GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_QCAREA ||
-                    GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_INDEXAREA) {  // テスト環境設定で表示した場合はテスト側のボタン名称を表示する
+                    GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_SCAN ||
+                    GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_QC ||
+                    GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_INDEX) {  // テスト環境設定で表示した場合はテスト側のボタン名称を表示する
                     // Invoke with Send priority runs this block on the UI thread and waits until
                     // it finishes. That lets a background caller touch the window controls and the
                     // caption properties before it carries on. The string argument is unused and
@@ -52,7 +51,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                         // FROMCONFIGTEST is checked first, so it shows the test scan caption and
                         // controls whatever the suspended job state is.
                         if (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMCONFIGTEST ||
-                        GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_SCANAREA) {
+                        GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_SCAN) {
                             CompleteBatchName = Strings.ButtonTestCompleteScan;                       // CompleteBtn設定    
                             if (App.mainWin != null) {
                                 // The information bar is given the normal brush in the same way as
@@ -74,7 +73,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                                 App.mainWin.TestIndexMode.Visibility = System.Windows.Visibility.Hidden;          // Test用インデックスモード非表示
                                 App.mainWin.SplitLine8.Visibility = System.Windows.Visibility.Hidden;             // スプリットライン８非表示
                             }
-                        } else if (GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_QCAREA) {
+                        } else if (GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_QC) {
                             CompleteBatchName = Strings.ButtonTestCompleteQC;                         // CompleteBtn設定              
                             if (App.mainWin != null) {
                                 // Test用画面表示情報
@@ -88,7 +87,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                                 App.mainWin.TestIndexMode.Visibility = System.Windows.Visibility.Hidden;              // Test用インデックスモード非表示
                                 App.mainWin.SplitLine8.Visibility = System.Windows.Visibility.Hidden;                 // スプリットライン８非表示
                             }
-                        } else if (GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_INDEXAREA) {
+                        } else if (GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_INDEX) {
                             CompleteBatchName = Strings.ButtonTestCompleteIndex;                      // CompleteBtn設定  
                             if (App.mainWin != null) {
                                 // Test用画面表示情報
@@ -133,101 +132,101 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                 }
 
                 // 追加スキャンボタン
-                if (processType != CommonFunc.PROCESS_TYPE.AssistedAddScan) {
+                if (processType != CommonFunc.PROCESS_TYPE.ASSISTEDADDSCAN) {
                     IsAssistedAddScanPanelChecked = false;
                 }
 
                 // 置き換えスキャンボタン
-                if (processType != CommonFunc.PROCESS_TYPE.ReplaceScan) {
+                if (processType != CommonFunc.PROCESS_TYPE.REPLACESCAN) {
                     IsReplaceScanPanelChecked = false;
                 }
 
                 // 限定的な置き換えスキャンボタン
-                if (processType != CommonFunc.PROCESS_TYPE.AssistedReplaceScan) {
+                if (processType != CommonFunc.PROCESS_TYPE.ASSISTEDREPLACESCAN) {
                     IsAssistedReplaceScanPanelChecked = false;
                 }
 
                 // スキャン後補正
-                if (processType != CommonFunc.PROCESS_TYPE.AfterScanCorrection) {
+                if (processType != CommonFunc.PROCESS_TYPE.AFTERSCANCORRECTION) {
                     IsAfterScanCorrectionPanelChecked = false;
                 }
 
                 // スキャンツールバーボタン
 
                 // 90度回転ボタン
-                if (processType != CommonFunc.PROCESS_TYPE.Rotate90) {
+                if (processType != CommonFunc.PROCESS_TYPE.ROTATE90) {
                     IsRotatePanelChecked = false;
                 }
 
                 // 90度回転（マイナス）ボタン
-                if (processType != CommonFunc.PROCESS_TYPE.RotateNegative90) {
+                if (processType != CommonFunc.PROCESS_TYPE.ROTATENEGATIVE90) {
                     IsRotateNegative90PanelChecked = false;
                 }
 
                 // 180度回転ボタン
-                if (processType != CommonFunc.PROCESS_TYPE.Rotate180) {
+                if (processType != CommonFunc.PROCESS_TYPE.ROTATE180) {
                     IsRotate180PanelChecked = false;
                 }
 
                 // 削除ボタン
-                if (processType != CommonFunc.PROCESS_TYPE.Delete) {
+                if (processType != CommonFunc.PROCESS_TYPE.DELETE) {
                     IsEditPanelChecked = false;
                 }
 
                 // 切取ボタン
-                if (processType != CommonFunc.PROCESS_TYPE.Cut) {
+                if (processType != CommonFunc.PROCESS_TYPE.CUT) {
                     IsCutPanelChecked = false;
                 }
 
                 // 複写ボタン
-                if (processType != CommonFunc.PROCESS_TYPE.Copy) {
+                if (processType != CommonFunc.PROCESS_TYPE.COPY) {
                     IsCopyPanelChecked = false;
                 }
 
                 // 貼付ボタン
-                if (processType != CommonFunc.PROCESS_TYPE.Paste) {
+                if (processType != CommonFunc.PROCESS_TYPE.PASTE) {
                     IsPastePanelChecked = false;
                 }
 
                 // 分割ボタン
-                if (processType != CommonFunc.PROCESS_TYPE.Split) {
+                if (processType != CommonFunc.PROCESS_TYPE.SPLIT) {
                     IsSplitDocPanelChecked = false;
                 }
 
                 // 結合ボタン
-                if (processType != CommonFunc.PROCESS_TYPE.Merge) {
+                if (processType != CommonFunc.PROCESS_TYPE.MERGE) {
                     IsMergeDocPanelChecked = false;
                 }
 
                 // マークボタン
-                if (processType != CommonFunc.PROCESS_TYPE.Mark) {
+                if (processType != CommonFunc.PROCESS_TYPE.MARK) {
                     IsMarkPanelChecked = false;
                 }
 
                 // マーク解除ボタン
-                if (processType != CommonFunc.PROCESS_TYPE.Unmark) {
+                if (processType != CommonFunc.PROCESS_TYPE.UNMARK) {
                     IsUnmarkPanelChecked = false;
                 }
 
                 // 元へ戻す
-                if (processType != CommonFunc.PROCESS_TYPE.Undo) {
+                if (processType != CommonFunc.PROCESS_TYPE.UNDO) {
                     IsUndoRedoPanelChecked = false;
                 }
 
                 // やり直し
-                if (processType != CommonFunc.PROCESS_TYPE.Redo) {
+                if (processType != CommonFunc.PROCESS_TYPE.REDO) {
                     IsRedoPanelChecked = false;
                 }
 
                 // 表示モードツールバーボタン
 
                 // ブラウズボタン
-                if (processType != CommonFunc.PROCESS_TYPE.Browse) {
+                if (processType != CommonFunc.PROCESS_TYPE.BROWSE) {
                     IsBrowsePanelChecked = false;
                 }
 
                 // ページ一覧
-                if (processType != CommonFunc.PROCESS_TYPE.ThumbnailView) {
+                if (processType != CommonFunc.PROCESS_TYPE.THUMBNAIL_VIEW) {
                     IsThumbnailPanelChecked = false;
                 }
 
@@ -237,22 +236,22 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                 }
 
                 // 見開き表示ボタン
-                if (processType != CommonFunc.PROCESS_TYPE.TwoPageView) {
+                if (processType != CommonFunc.PROCESS_TYPE.TWO_PAGE_VIEW) {
                     IsTwoPagePanelChecked = false;
                 }
 
                 // スケール表示ボタン
-                if (processType != CommonFunc.PROCESS_TYPE.FittoScale) {
+                if (processType != CommonFunc.PROCESS_TYPE.FITTOSCALE) {
                     IsFitToScalePanelChecked = false;
                 }
 
                 // 横幅一致ボタン
-                if (processType != CommonFunc.PROCESS_TYPE.FittoWidth) {
+                if (processType != CommonFunc.PROCESS_TYPE.FITTOWIDTH) {
                     IsFitToWidthPanelChecked = false;
                 }
 
                 // 全体表示ボタン
-                if (processType != CommonFunc.PROCESS_TYPE.FittoWhole) {
+                if (processType != CommonFunc.PROCESS_TYPE.FITTOWHOLE) {
                     IsFitToWholePanelChecked = false;
                 }
 
@@ -278,7 +277,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                 }
 
                 // マーク補正設定値ON
-                if (processType != CommonFunc.PROCESS_TYPE.MarkON) {
+                if (processType != CommonFunc.PROCESS_TYPE.MARK_ON) {
                     IsMarkViewPanelChecked = false;
                 }
 
@@ -309,7 +308,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                 }
 
                 // 印刷
-                if (processType != CommonFunc.PROCESS_TYPE.Print) {
+                if (processType != CommonFunc.PROCESS_TYPE.PRINT) {
                     IsPrintPanelChecked = false;
                 }
             } catch (Exception ex) {
@@ -467,7 +466,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
 
                     // The same mode mapping is applied to the QC/index set here and to the
                     // production set below.
-                    if (GlobalVariablesModel.m_ScanMode == Const.SCAN_MODE.SCANNING) {
+                    if (GlobalVariablesModel.m_ScanMode == Const.SCAN_MODE.ADDSCAN) {
                         AddScanVisibility = true;                // 追加ボタン表示
                     } else if (GlobalVariablesModel.m_ScanMode == Const.SCAN_MODE.ASSISTEDADDSCAN) {
                         AssistedAddScanVisibility = true;        // 限定的追加ボタン表示
@@ -489,7 +488,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel {
                     AssistedReplaceScanModeVisibility = false;  // 限定的な置き換えスキャンボタン非表示
                     AfterScanCorrectionModeVisibility = false;  // スキャン後補正非表示
 
-                    if (GlobalVariablesModel.m_ScanMode == Const.SCAN_MODE.SCANNING) {
+                    if (GlobalVariablesModel.m_ScanMode == Const.SCAN_MODE.ADDSCAN) {
                         AddScanModeVisibility = true;        // 追加実行ボタン表示
                     } else if (GlobalVariablesModel.m_ScanMode == Const.SCAN_MODE.ASSISTEDADDSCAN) {
                         AssistedAddScanModeVisibility = true;        // 限定的な追加ボタン表示

@@ -3,7 +3,6 @@ using System.Windows.Input;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Handler;
 using TELDANEX.AlnoRix.Capture.Properties;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
@@ -813,17 +812,17 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                // In DataEdit review mode the release settings come from the suspended job; in
+                // When opened from the batch manager the release settings come from the suspended job; in
                 // every other mode they come from the current document type. The choice must match
                 // the one made for the switch mode on the next line, or the two inputs would
                 // describe different jobs.
-                ReleaseSettingsInfo releaseSettInfo  = (GlobalVariablesModel.m_ScanFromViewMode == ReviewModeUtility.REVIEWMODE.DataEdit) ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
-                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = (GlobalVariablesModel.m_ScanFromViewMode == ReviewModeUtility.REVIEWMODE.DataEdit) ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
+                ReleaseSettingsInfo releaseSettInfo  = (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER) ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
+                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER) ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
                 // The effective code sheet mode is derived from both the release settings and the
                 // stored switch mode; only the CODE result switches the label to the code sheet
                 // text.
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE codeSheetMode = Proc.Interface.Utilities.CommonFunc.GetSwitchByCodeSheetMode(releaseSettInfo, switchByCodeSheetMode);
-                if (codeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.CODE)
+                if (codeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE)
                 {
                     return TELDANEX.AlnoRix.Capture.Properties.Strings.TextCodeSheet;
                 }
@@ -843,10 +842,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // Same source selection as DisplaySharp1, so the tooltip and the button label
                 // always agree on whether the code sheet text is shown.
-                ReleaseSettingsInfo releaseSettInfo  = (GlobalVariablesModel.m_ScanFromViewMode == ReviewModeUtility.REVIEWMODE.DataEdit) ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
-                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = (GlobalVariablesModel.m_ScanFromViewMode == ReviewModeUtility.REVIEWMODE.DataEdit) ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
+                ReleaseSettingsInfo releaseSettInfo  = (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER) ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
+                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER) ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE codeSheetMode = Proc.Interface.Utilities.CommonFunc.GetSwitchByCodeSheetMode(releaseSettInfo, switchByCodeSheetMode);
-                if (codeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.CODE)
+                if (codeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE)
                 {
                     // In CODE mode the tooltip reuses the button label text rather than a separate
                     // tooltip string.
@@ -962,7 +961,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // Passes RIGHT_ANGLE to Rotate; the counter-clockwise and 180-degree commands
                 // below differ only in the ROTATE_DEGREES value passed.
-                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.RIGHT_ANGLE));
+                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.CW90));
                 return _Command;
             }
         }
@@ -974,7 +973,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.MINUS_NINETY));
+                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.CCW90));
                 return _Command;
             }
         }
@@ -987,7 +986,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             get
             {
                 // Uses the NEGATIVE_STRAIGHT_ANLGE value of ROTATE_DEGREES, spelled as declared.
-                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.NEGATIVE_STRAIGHT_ANLGE));
+                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.CW180));
                 return _Command;
             }
         }

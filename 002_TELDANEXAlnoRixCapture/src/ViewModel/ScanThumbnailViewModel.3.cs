@@ -4,18 +4,13 @@ using TELDANEX.AlnoRix.Capture.Control.Interface;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.FileBean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.JobBean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PaperBean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Definition;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Proxy;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.View;
 using System;
 using System.Collections.Generic;
@@ -25,12 +20,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.ServiceModel;
 using System.Windows.Threading;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ScanSettings;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.MultiStreamSettings;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.PaperSettings;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ColorProfileSettings;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.ImageProcSettings;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.IndexFieldSettings;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -169,9 +158,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// All three display-sharp icons start as monochrome with no code-sheet switching;
         /// SetDisplaySharpButtonColor sets the real colours during load.
         /// </summary>
-        private string _displaySharp1Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.Monochrome, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.None);
-        private string _displaySharp2Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.Monochrome, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.None);
-        private string _displaySharp3Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.Monochrome, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.None);
+        private string _displaySharp1Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.BIN, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF);
+        private string _displaySharp2Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.BIN, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF);
+        private string _displaySharp3Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.BIN, TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF);
 
         private bool? _isAddScanEnabled = false;
 
@@ -394,7 +383,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // top view takes over.
                     ReleaseMemory();
                     //Return To TopView and Restore Job
-                    WorkSpaceInstance.Instance.RestoreJob();
+                    WorkSpaceInstance.Instance.RestoreJob(false);
                     return;
                 }
             }
@@ -405,7 +394,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 LoggerPSC.Default.Error(string.Format("Failed to Load ScanThumbnailViewModel.{0}", ex.Message));
                 ReleaseMemory();
                 //Return To TopView and Restore Job
-                WorkSpaceInstance.Instance.RestoreJob();
+                WorkSpaceInstance.Instance.RestoreJob(false);
                 return;
             }
             finally
@@ -554,7 +543,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // When resuming a suspended batch, release settings come from the suspended job;
                 // every other entry mode uses the open document type.
-                ReleaseSettingsInfo releaseSettingsInfo = GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMSUSPENDLIST ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
+                ReleaseSettingsInfo releaseSettingsInfo = GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
                 // Turning off assisted scan also sets m_bHasCheckedAssistedScan, so the check is
                 // not repeated later. When assisted scan is allowed, the fields keep their
                 // defaults.
@@ -584,7 +573,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 SetSliderValue();
                 // Uses the same source rule as releaseSettingsInfo above, so both arguments
                 // describe the same job.
-                SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMSUSPENDLIST ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
+                SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
                 // A false result aborts the load before the job is marked as being edited. The
                 // constructor then shows the error and restores the job.
                 if (!WorkSpaceInstance.Instance.GetOldMaxMultiStream(releaseSettingsInfo, switchByCodeSheetMode))
@@ -615,11 +604,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             // Higher thumbnail quality allows a larger zoom range. Standard allows up to 300, fine
             // up to 250, and any other value up to 200; the minimum is always 150.
-            if (imageQuality == AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.IMAGE_QUALITY.STANDARD)
+            if (imageQuality == AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.IMAGE_QUALITY.MEDIUM)
             {
                 sliderMaxValue = 300d;
             }
-            else if (imageQuality == AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.IMAGE_QUALITY.FINE)
+            else if (imageQuality == AlnoRix.Capture.Proc.Interface.Bean.PSCSettings.IMAGE_QUALITY.HIGH)
             {
                 sliderMaxValue = 250d;
             }
@@ -639,7 +628,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             LoggerPSC.Default.Debug(string.Format("ScanThumbnailViewModel.cs {0}:Start", MethodInfo.GetCurrentMethod()));
             try
             {
-                if (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMSUSPENDLIST)
+                if (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                 {
                     // Queued at Input priority, so the batch-folder notice appears after the view
                     // finishes loading rather than blocking it. The dialog reads the destination
@@ -662,11 +651,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // all others start in add-scan mode.
                 if (GlobalVariablesModel.suspendJobBean.IsQCJobBean() || GlobalVariablesModel.suspendJobBean.IsIndexJobBean())
                 {
-                    GlobalVariablesModel.m_ScanMode = SCAN_MODE.REPLACESCAN;
+                    GlobalVariablesModel.m_ScanMode = Const.SCAN_MODE.REPLACESCAN;
                 }
                 else
                 {
-                    GlobalVariablesModel.m_ScanMode = SCAN_MODE.ADDSCAN;
+                    GlobalVariablesModel.m_ScanMode = Const.SCAN_MODE.ADDSCAN;
                 }
                 // Editing defaults are reset on every load so a previous session's rotate, delete,
                 // mark, undo, display and fit-to modes do not carry over. Paste starts disabled
@@ -693,7 +682,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     return false;
                 }
 
-                if (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMSUSPENDLIST)
+                if (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                 {
                     // Image-from-file is honoured only for non-Pro builds; on Pro it is always
                     // false, whatever the suspended job recorded.
@@ -725,13 +714,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // Runs even when every saved index was out of range, in which case it
                         // receives an empty checked list rather than falling back to checking all
                         // pages.
-                        CountCheckedDocuments(Const.CHECKED_TYPE.ANCHORED_POINT, false, false, checkedItemsList);
+                        CountCheckedDocuments(1, false, false, checkedItemsList);
                     }
                     else
                     {
                         // With no saved selection (null or empty list) the whole batch is treated
                         // as checked.
-                        CountCheckedDocuments(Const.CHECKED_TYPE.ALL, false);
+                        CountCheckedDocuments(2, false);
                     }
                 }
                 //Set The Toolbar Buttons to Visible or Collapsed
@@ -759,7 +748,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 LoggerPSC.Default.Error(string.Format("Failed to Load ScanThumbnailViewModel.{0}", faultException.Message));
                 ReleaseMemory();
                 //Return To TopView and Restore Job
-                WorkSpaceInstance.Instance.RestoreJob();
+                WorkSpaceInstance.Instance.RestoreJob(false);
                 // Logged after RestoreJob, so the error code is still written if RestoreJob
                 // succeeds, but is lost if RestoreJob throws.
                 LoggerPSC.Default.Error(string.Format("Failed to LoadAndSetView.ErrorCode:{0}", faultException.Detail.ErrorCode));
@@ -772,7 +761,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 LoggerPSC.Default.Error(string.Format("Failed to Load ScanThumbnailViewModel.{0}", ex.Message));
                 ReleaseMemory();
                 //Return To TopView and Restore Job
-                WorkSpaceInstance.Instance.RestoreJob();
+                WorkSpaceInstance.Instance.RestoreJob(false);
                 return false;
             }
             finally

@@ -17,7 +17,6 @@ using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Command;
 using TELDANEX.AlnoRix.Capture.Properties;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
@@ -449,7 +448,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         }
 
                         pageSide = itemViewModel[i].PageSide;
-                        if (pageInfo != null && PageInfo.PAGE_SIDE.FRONT.ToString() == pageSide)
+                        if (pageInfo != null && PageInfo.PAGE_SIDE.FRONT_SIDE.ToString() == pageSide)
                         {
                             iPageIndex = iPageIndex + m_iFront;
                         }
@@ -748,8 +747,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 setOrientation(viewModel, pageInfo);
                 // At 90 or 270 degrees the width and height are swapped, so a 2480 x 3508 page is
                 // shown as 3508 x 2480.
-                if (pageInfo.Orientation == PageInfo.ORIENTATION.ROTATION_90 ||
-                    pageInfo.Orientation == PageInfo.ORIENTATION.ROTATION_270)
+                if (pageInfo.Orientation == PageInfo.ORIENTATION.ORIENTATION_90 ||
+                    pageInfo.Orientation == PageInfo.ORIENTATION.ORIENTATION_270)
                 {
                     model.WidthVal = pageInfo.Height.ToString();
                     model.HeightVal = pageInfo.Width.ToString();

@@ -81,7 +81,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (GlobalVariablesModel.documentTypeBean == null || itemViewModel == null)
                 {
                     SetMainWindowEventBlock(false);
-                    ResetButtonStatus(true);
+                    ResetButtonStatus(true, false);
                     return;
                 }
                 // The page and group counts from before the scan are passed to the worker
@@ -248,14 +248,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 arg.iOldPageCount = iOldPageCount;
                 arg.iOldGroupCount = iOldGroupCount;
                 arg.iInsertIndex = iIndexInsert;
-                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.PROC_KEY_MOD, true, true).WorkerStart(Worker_ScanDisplayEndWork, AddScanWorkerCompleted, true, arg);
+                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true).WorkerStart(Worker_ScanDisplayEndWork, AddScanWorkerCompleted, true, arg);
             }
             catch (FaultException<PSCProcException> fe)
             {
                 Utilities.Instance.ShowScanErrorMessage(fe.Detail, CommonFunc.PROCESS_TYPE.PROCESS_SCAN);
                 CountCheckedDocuments(1, false);
                 SetMainWindowEventBlock(false);
-                ResetButtonStatus(true);
+                ResetButtonStatus(true, false);
                 LoggerPSC.Default.Error(string.Format("Failed to execAdd.ErrorCode:{0}", fe.Detail.ErrorCode));
             }
             catch (Exception ex)
@@ -350,7 +350,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.INSERT_SCAN || 
                         GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.PROCESS_DOCADDSCAN ||
                         GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo.PaperSupplyType ==
-                        DocumentTypeBean.PAPER_SUPPLY_KIND.OCR)
+                        DocumentTypeBean.PAPER_SUPPLY_KIND.VIRTUAL_DUPLEX)
                     {
                         SetScanViewModel();
                         if (GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.PROCESS_DOCADDSCAN)
@@ -414,7 +414,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // The window and buttons are released on every normal completion path, including
                 // when nothing was scanned.
                 SetMainWindowEventBlock(false);
-                ResetButtonStatus(true);
+                ResetButtonStatus(true, false);
 
                 // To release the events of Worker
                 if (Worker != null)
@@ -612,8 +612,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 					{
 						if (iScanType == CommonFunc.PROCESS_TYPE.PROCESS_SCAN)
 						{
-							m_iFront = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.FRONT);
-							m_iBack = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.BACK);
+							m_iFront = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.FRONT_SIDE);
+							m_iBack = ScanChannel.GetScanStreamCount(PageInfo.PAGE_SIDE.BACK_SIDE);
 						}
 						
 						this.preModel = new ScanThumbnailItemModel();

@@ -11,8 +11,6 @@ using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.View;
 using System.Reflection;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
-using DAController = TELDANEX.AlnoRix.Capture.Proc.Interface.DAController;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.ExceptionCode;
 using TELDANEX.AlnoRix.Capture.Model;
 using System.ServiceModel;
 using System.Windows.Controls;
@@ -309,7 +307,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                     callBackArg.iInsertIndex = firstCheckedIndex;
 
 
-                                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DA, true, true, "", "").WorkerStart
+                                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").WorkerStart
                                         (
                                             this.Worker_ScanDisplayEndWork,
                                             ReplaceScanWorkerCompleted,
@@ -580,7 +578,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     ScanChannel.ASCReplaceScan(indexList.ToArray(), true);
                     // No callback argument is passed, so the completion handler relies on the
                     // worker to supply the result object.
-                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.DA, true, true, "", "").WorkerStart
+                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").WorkerStart
                         (
                             WorkSpaceInstance.Instance.Worker_ChannelCallBackWork,
                             this.AfterScanCorrectionWorkerComplete,

@@ -1,12 +1,11 @@
 using log4net;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -43,19 +42,19 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 // Only these three values set a rotate mode. Any other value leaves m_RotateMode
                 // and the rotate visibility as they were, though the worker still runs.
-                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATE90)
+                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CW90)
                 {
                     GlobalVariablesModel.m_RotateMode = EDITROTATE_MODE.ROTATE90;
                     SetRotateVisibility();
                 }
 
-                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATINONEGATIVE90)
+                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CCW90)
                 {
                     GlobalVariablesModel.m_RotateMode = EDITROTATE_MODE.ROTATENEGATIVE90;
                     SetRotateVisibility();
                 }
 
-                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATE180)
+                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CW180)
                 {
                     GlobalVariablesModel.m_RotateMode = EDITROTATE_MODE.ROTATE180;
                     SetRotateVisibility();
@@ -161,18 +160,18 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                         // Any degree other than -90 or 180 is shown as a manual right rotation, so
                         // ROTATE90 ends up in the else branch.
-                        if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATINONEGATIVE90)
+                        if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CCW90)
                         {
-                            model.operationRotate(PageInfo.ORIENTATION.LEFTROTATEMANUAL);
+                            model.operationRotate(PageInfo.ORIENTATION.ORIENTATION_270);
                         }
 
-                        else if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATE180)
+                        else if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CW180)
                         {
-                            model.operationRotate(PageInfo.ORIENTATION.ROTATE180);
+                            model.operationRotate(PageInfo.ORIENTATION.ORIENTATION_180);
                         }
                         else
                         {
-                            model.operationRotate(PageInfo.ORIENTATION.RIGHTROTATEMANUAL);
+                            model.operationRotate(PageInfo.ORIENTATION.ORIENTATION_90);
                         }
 
 

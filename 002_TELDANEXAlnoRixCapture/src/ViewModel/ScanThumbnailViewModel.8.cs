@@ -222,7 +222,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 else
                 {
-                    CountCheckedDocuments(1);
+                    CountCheckedDocuments(1, false);
                 }
 
                 ResetButtonStatus(false, true);

@@ -65,7 +65,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             // Only pages with mark state 0 are marked. A page already holding any
                             // other mark state is left as it is, so a manual mark never overwrites
                             // it.
-                            ScanChannel.Mark(idx, PageInfo.MARK_STATE.MANUAL_MARK);
+                            ScanChannel.Mark(idx, PageInfo.MARK_STATE.USER);
                         }
                     }
                     else

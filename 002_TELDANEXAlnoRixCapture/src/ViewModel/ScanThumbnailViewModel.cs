@@ -10,11 +10,9 @@ using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Util.Const;
-using TELDANEX.AlnoRix.Capture.Util.Resources;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.View.Controller;
-using TELDANEX.AlnoRix.Capture.View.ViewIF;
 
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
@@ -78,7 +76,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// <summary>
         /// Hold the image rotate degree.
         /// </summary>
-        private DocumentTypeBean.ROTATE_DEGREES m_rotateDegree = DocumentTypeBean.ROTATE_DEGREES.NO_ROTATE;
+        private DocumentTypeBean.ROTATE_DEGREES m_rotateDegree = DocumentTypeBean.ROTATE_DEGREES.CW90;
 
         /// <summary>
         /// Hold the display state of the scan view.
@@ -136,7 +134,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         /// <summary>
         /// Hold the editing separater mode.
         /// </summary>
-        private SEPARATOR_EDIT_MODE sepEditMode = SEPARATOR_EDIT_MODE.NotEdit;
+        private SEPARATOR_EDIT_MODE sepEditMode = SEPARATOR_EDIT_MODE.ADD;
 
         /// <summary>
         /// Hold the separater view model.
@@ -395,7 +393,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // A process proxy is fetched again on every read, so each use of ScanChannel goes
                 // through CommunicationTool. Store it in a local when it is needed several times
                 // in one operation.
-                return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SEQUENCE_MAIN_PROCESS, true, true, "", "").GetScanChannel(true);
+                return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").GetScanChannel(true);
             }
         }
 
@@ -408,7 +406,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // As with ScanChannel, the document type channel is resolved on every read and is
                 // not cached in this class.
-                return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SEQUENCE_MAIN_PROCESS, true, true, "", "").GetDocumentTypeBeanChannel(true);
+                return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").GetDocumentTypeBeanChannel(true);
             }
         }
 

@@ -11,9 +11,6 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using TELDANEX.AlnoRix.Capture;
 using TELDANEX.AlnoRix.Capture.Control.Interface;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Invoker;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Properties;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
@@ -44,7 +41,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 GlobalVariablesModel.m_FitToMode = GlobalVariablesModel.m_TempFitToMode;
 
                 SetFittoModeVisibility();
-                SetStoryboardUnchecked();
+                SetStoryboardUnchecked(CommonFunc.PROCESS_TYPE.NONE);
 
                 // Visibility and storyboards are updated before the range changes so the toolbar
                 // matches the new mode.
@@ -75,7 +72,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 GlobalVariablesModel.m_FitToMode = GlobalVariablesModel.m_TempFitToMode;
 
                 SetFittoModeVisibility();
-                SetStoryboardUnchecked();
+                SetStoryboardUnchecked(CommonFunc.PROCESS_TYPE.NONE);
 
                 ChangeFullRange();
             }
@@ -104,7 +101,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     LoggerPSC.Default.Debug(string.Format("ScanTwoPageViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
                     return;
                 }
-                SetStoryboardUnchecked();
+                SetStoryboardUnchecked(CommonFunc.PROCESS_TYPE.NONE);
                 // Drag scrolling is off while the magnifier is active, so dragging moves the lens
                 // instead of the page.
                 DragScrollViewer.bIsCanScroll = !IsMagnifierChecked;
@@ -157,7 +154,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // Only the temporary mode is set here. The applied fit mode stays as it was, so
                 // leaving rectangle zoom can return to it.
                 GlobalVariablesModel.m_TempFitToMode = Const.FITTO_MODE.ZOOMONRECTANGLE;
-                SetStoryboardUnchecked();
+                SetStoryboardUnchecked(CommonFunc.PROCESS_TYPE.NONE);
 
                 // Drag scrolling is off while rectangle zoom is checked, so a drag draws the
                 // rectangle.
@@ -203,7 +200,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 // The filter mode is set before the worker runs so the visibility and button state
                 // reflect it while SetFilter is in progress.
-                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FULL_BRIGHTNESS;
+                GlobalVariablesModel.m_FilterMode = SuspendJobBean.FILTER_MODE.FILTEROFF;
                 SetFilterVisibility();
                 SetButtonStatus(CommonFunc.PROCESS_TYPE.PROCESS_FILTEROFF);
                 //Create Worker
@@ -263,7 +260,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // This runs on the worker thread. Faults are reported here, and the completion
                 // handler still refreshes the view.
-                ScanChannel.SetFilter(PageInfo.FILTER_KIND.PreviousFilter);
+                ScanChannel.SetFilter(PageInfo.FILTER_KIND.OFF);
             }
             catch (FaultException<PSCProcException> ex)
             {
@@ -327,7 +324,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 GlobalVariablesModel.SetCurrentMultiStreamAndDisplaySharpMode(iSharp);
                 SetDisplaySharpVisibility();
-                SetStoryboardUnchecked();
+                SetStoryboardUnchecked(CommonFunc.PROCESS_TYPE.NONE);
                 //Get Stream count by current page index
                 PageInfo PageInfoBean = ScanChannel.GetPageInfo(m_iCurrentPageIndexInScanJob);
                 if (PageInfoBean != null)
@@ -658,7 +655,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 GlobalVariablesModel.m_FileMode = Const.FILE_MODE.PRINT;
                 SetFileVisibility();
-                SetStoryboardUnchecked();
+                SetStoryboardUnchecked(CommonFunc.PROCESS_TYPE.NONE);
 
                 string strDocument = Utilities.GetPrintDocumentName();
                 // This is the 1-based display number of the first checked page. Left wins when

@@ -8,22 +8,15 @@ using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using System.Collections.Generic;
 
-using TELDANEX.AlnoRix.Capture.Control.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.History;
-using TELDANEX.AlnoRix.Capture.Util.Filter;
-using TELDANEX.AlnoRix.Capture.Util.Thumbnail;
-using TELDANEX.AlnoRix.Capture.Util.Const;
-using TELDANEX.AlnoRix.Capture.Util.Operations;
-using TELDANEX.AlnoRix.Capture.Util.Checker;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using TELDANEX.AlnoRix.Capture.Properties;
 using MS_Font = System.Drawing.Font;
-using SPLib;
 using System.Windows.Controls;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
@@ -85,7 +78,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         {
                             // The paste target is the page just before the clicked separator, and
                             // START mode puts the separator before the moved pages.
-                            MoveImage(iInsertSepIndex - 1, dragIndexlist, DocumentTypeBean.SEP_INSERT_MODE.START, true);
+                            MoveImage(iInsertSepIndex - 1, dragIndexlist, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_GROUP, true);
                         }
                         else
                         {
@@ -145,7 +138,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                     if (dragIndexlist.Count > 0)
                     {
-                        MoveImage(iInsertSepIndex - 1, dragIndexlist, DocumentTypeBean.SEP_INSERT_MODE.START, true);
+                        MoveImage(iInsertSepIndex - 1, dragIndexlist, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_GROUP, true);
                     }
                     else
                     {
@@ -357,7 +350,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // In END mode, when the dragged streams form one unbroken run, for example 4,5,6
                 // (count 3 = 6-4+1), and the target lies inside that run, the move would change
                 // nothing. So the move is skipped and isMovedImageDone stays false.
-                if (sepInsertMode == DocumentTypeBean.SEP_INSERT_MODE.END && 
+                if (sepInsertMode == DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE && 
                     allCnt == (drapIndexList[allCnt - 1] - drapIndexList[0] + 1))
                 {
                     for(int i = 0; i < allCnt; ++i )
@@ -526,7 +519,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 LoggerPSC.Default.Info("ScanTwoPageViewModel.cs S0F001 " + GlobalVariablesModel.m_strJobID);
                 // Suspend the scan
                 bool isSuspend = WorkSpaceInstance.Instance.ScanSuspendBatch(scanSuspendType, pageIndexList,
-                    bImageFromFile, SuspendJobBean.DISPLAY_MODE.THUMBNAIL_SHARP, GlobalVariablesModel.m_FilterMode, false);
+                    bImageFromFile, SuspendJobBean.DISPLAY_MODE.TWOPAGE, GlobalVariablesModel.m_FilterMode, false);
                 LoggerPSC.Default.Info("ScanTwoPageViewModel.cs E0F001 " + GlobalVariablesModel.m_strJobID);
                 // On success the screen is expected to be left, so the buttons are restored only
                 // on failure.

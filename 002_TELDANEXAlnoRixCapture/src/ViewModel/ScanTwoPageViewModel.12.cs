@@ -7,11 +7,7 @@ using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Enum;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Exception;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Setting;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {

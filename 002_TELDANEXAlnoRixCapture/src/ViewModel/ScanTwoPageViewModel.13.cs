@@ -7,21 +7,15 @@ using System.ServiceModel;
 using System.Reflection;
 
 using TELDANEX.AlnoRix.Capture.Control.Interface;
-using npdb = TELDANEX.AlnoRix.Capture.DocumentTypeManager.DcmlDataSet;
 
 using TELDANEX.AlnoRix.Capture;
 using TELDANEX.AlnoRix.Capture.Control;
-using TELDANEX.AlnoRix.Capture.Bean;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using RESULT = TELDANEX.AlnoRix.Capture.Util.RESULT;
-using papOpInfo = TELDANEX.AlnoRix.Capture.PaBizOpeInfo.PaBizOpeInfo;
-using TELDANEX.AlnoRix.Capture.Config;
 
-using UICommand = TELDANEX.AlnoRix.Capture.Util.UICommand;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -357,9 +351,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // suspended job is in any config-test state. Otherwise the normal batch buttons
                 // are restored.
                 if (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMCONFIGTEST ||
-                    GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.CONFIGTESTSCANNING ||
-                    GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.CONFIGTESTQC ||
-                    GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.CONFIGTESTINDEX)
+                    GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_SCAN ||
+                    GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_QC ||
+                    GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_INDEX)
                 {
                     // Main-window controls are changed through its Dispatcher, so this method may
                     // be called from a non-UI thread.
@@ -384,7 +378,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // The FROMCONFIGTEST view mode counts as the scanning step, so the Test
                         // Scan tab is selected even if the job state says otherwise.
                         if (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMCONFIGTEST ||
-                        GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.CONFIGTESTSCANNING)
+                        GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_SCAN)
                         {
                             CompleteBatchName = Properties.Strings.ButtonTestCompleteScan;
                             if (App.mainWin != null)
@@ -399,7 +393,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 App.mainWin.SplitLine8.Visibility = Visibility.Collapsed;
                             }
                         }
-                        else if(GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.CONFIGTESTQC)
+                        else if(GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_QC)
                         {
                             CompleteBatchName = Properties.Strings.ButtonTestCompleteQC;
                             if (App.mainWin != null)
@@ -413,7 +407,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 App.mainWin.SplitLine8.Visibility = Visibility.Collapsed;
                             }
                         }
-                        else if (GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.CONFIGTESTINDEX)
+                        else if (GlobalVariablesModel.suspendJobBean.m_JobState == SuspendJobBean.JOB_STATE.TEST_INDEX)
                         {
                             CompleteBatchName = Properties.Strings.ButtonTestCompleteIndex;
                             if (App.mainWin != null)
@@ -464,7 +458,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     SetFilterVisibility();
                     // When a filter is active but no page matches it, the no-result text replaces
                     // the viewer and all image commands are disabled.
-                    if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.NONE &&
+                    if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.FILTEROFF &&
                         GlobalVariablesModel.m_iDisplaySharpTotalCount <= 0)
                     {
                         ScanViewMainTextVisibility = true;
@@ -506,7 +500,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // In config mode, release settings come from the suspended job. Otherwise they
                 // come from the document type. The same choice is made for the code-sheet mode
                 // below.
-                ReleaseSettingsInfo releaseSettingsInfo = GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMCONFIG ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
+                ReleaseSettingsInfo releaseSettingsInfo = GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
 
                 // Browsing and view switching need a single checked page, so checking both pages
                 // disables them.
@@ -624,12 +618,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     IsMarkEnabled = false;
                     IsUnmarkEnabled = false;
                 }
-                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetModeTmp = GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMCONFIG ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
+                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetModeTmp = GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetStatus = CommonFunc.GetSwitchByCodeSheetMode(releaseSettingsInfo, switchByCodeSheetModeTmp);
                 // Insert File needs either one stream in the previous maximum or an active
                 // code-sheet switch. It is always disabled while the after-scan correction replace
                 // option is on.
-                if (GlobalVariablesModel.m_iOldMaxMultiStreamCount == 1 || switchByCodeSheetStatus != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.NONE)
+                if (GlobalVariablesModel.m_iOldMaxMultiStreamCount == 1 || switchByCodeSheetStatus != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF)
                 {
                     if (!m_bASCReplaceEnabled)
                     {

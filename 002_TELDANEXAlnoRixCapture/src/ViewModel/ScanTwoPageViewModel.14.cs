@@ -1,25 +1,18 @@
-using TELDANEX.AlnoRix.Capture.Control.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Utility;
-using TELDANEX.AlnoRix.Capture.Control.Interface.WCF.Client;
 
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.Event;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Provider;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 
 using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.Util;
 
-using SPAPI;
 
 using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using System.Reflection;
 using System.Windows;
-using TELDANEX.AlnoRix.Capture.Util.AsynchronousProcess;
 using Const = TELDANEX.AlnoRix.Capture.Util.Const;
 
 
@@ -93,13 +86,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 FullPageModeVisibility = false;
                 TwoPageModeVisibility = false;
 
-                if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.DISPLAY_MODE_BROWSE)
+                if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.BROWSE)
                     BrowseModeVisibility = true;
-                else if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.DISPLAY_MODE_THUMBNAIL)
+                else if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.THUMBNAIL)
                     ThumbnailModeVisibility = true;
-                else if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.DISPLAY_MODE_FULLPAGE)
+                else if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.FULLPAGE)
                     FullPageModeVisibility = true;
-                else if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.DISPLAY_MODE_TWOPAGE)
+                else if (GlobalVariablesModel.m_DisplayMode == SuspendJobBean.DISPLAY_MODE.TWOPAGE)
                     TwoPageModeVisibility = true;
             }
             catch (Exception ex)
@@ -165,17 +158,17 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 FilterBlankPageVisibility = false;
                 FilterMarkViewVisibility = false;
                 FilterUnindexedVisibility = false;
-                if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTER_MODE_OFF)
+                if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTEROFF)
                     FilterOffVisibility = true;
-                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTER_MODE_MULTIFEED)
+                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTERMULTIFEED)
                     FilterMultifeedVisibility = true;
-                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTER_MODE_AIQC)
+                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTERAIQC)
                     FilterAIQCVisibility = true;
-                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTER_MODE_BLANKPAGE)
+                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTERBLANCKPAGE)
                     FilterBlankPageVisibility = true;
-                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTER_MODE_MARKVIEW)
+                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTERMARK)
                     FilterMarkViewVisibility = true;
-                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTER_MODE_UNINDEXED)
+                else if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTERUNINDEXED)
                     FilterUnindexedVisibility = true;
             }
             catch (Exception ex)
@@ -224,7 +217,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // Both flags are cleared first, so any other file mode highlights neither button.
                 InsertFileModeVisibility = false;
                 PrintModeVisibility = false;
-                if (GlobalVariablesModel.m_FileMode == Const.FILE_MODE.INSERT_FILE)
+                if (GlobalVariablesModel.m_FileMode == Const.FILE_MODE.INSERTFILE)
                     InsertFileModeVisibility = true;
                 else if (GlobalVariablesModel.m_FileMode == Const.FILE_MODE.PRINT)
                     PrintModeVisibility = true;
@@ -250,7 +243,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // In a batch scan, the switch-by-code-sheet mode is taken from the suspended
                     // job bean. In every other scan-from-view mode, it comes from the document
                     // type bean.
-                    if (GlobalVariablesModel.m_ScanFromViewMode == GlobalVariablesModel.SCAN_FROM_VIEW_MODE.BATCH_SCAN)
+                    if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                         switchByValue = GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode;
                     else
                         switchByValue = GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;

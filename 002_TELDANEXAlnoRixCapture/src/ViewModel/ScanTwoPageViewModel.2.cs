@@ -5,13 +5,7 @@ using Microsoft.Win32;
 
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Common;
-using TELDANEX.AlnoRix.Capture.Cont.Intermediary;
 using TELDANEX.AlnoRix.Capture.Model;
-using TELDANEX.AlnoRix.Capture.Core.Function;
-using TELDANEX.AlnoRix.Capture.Core.Application;
-using TELDANEX.AlnoRix.Capture.ViewControl;
-using TELDANEX.AlnoRix.Capture.ViewCommon.BackgroundProcess.Common;
 using LocalizeTELDANEX = TELDANEX.AlnoRix.Capture.Properties;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
@@ -872,11 +866,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // normal two-page mode, and from the current document type otherwise. Both this
                 // lookup and the mode below must use the same source, or the label could mix
                 // settings from two jobs.
-                ReleaseSettingsInfo releaseSettingsInfo = GlobalVariablesModel.m_ScanFromViewMode == ScanFromViewMode.m_ScanFromScanTwoPageView_normally
+                ReleaseSettingsInfo releaseSettingsInfo = GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER
                                                             ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo
                                                             : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
                 
-                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE refSwitchByCodeSheetMode = GlobalVariablesModel.m_ScanFromViewMode == ScanFromViewMode.m_ScanFromScanTwoPageView_normally
+                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE refSwitchByCodeSheetMode = GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER
                                                             ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode
                                                             : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
                 // The effective mode is resolved from the release settings together with the
@@ -884,7 +878,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = CommonFunc.GetSwitchByCodeSheetMode(releaseSettingsInfo, refSwitchByCodeSheetMode);
 
                 // コード用紙単体モードの場合
-                if (switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_BY_CODE_SHEET_MODE_ONLY_CODESHEET)
+                if (switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE)
                 {
                     // In code-sheet-only mode, Sharp1 is relabelled as the code-sheet button.
                     // Every other mode keeps the normal Sharp1 text.
@@ -904,17 +898,17 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // This must follow the same source selection as DisplaySharp1, so that the tooltip
                 // and the label always agree.
-                ReleaseSettingsInfo releaseSettingsInfo = GlobalVariablesModel.m_ScanFromViewMode == ScanFromViewMode.m_ScanFromScanTwoPageView_normally
+                ReleaseSettingsInfo releaseSettingsInfo = GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER
                                                             ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo
                                                             : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
 
-                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE refSwitchByCodeSheetMode = GlobalVariablesModel.m_ScanFromViewMode == ScanFromViewMode.m_ScanFromScanTwoPageView_normally
+                DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE refSwitchByCodeSheetMode = GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER
                                                             ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode
                                                             : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = CommonFunc.GetSwitchByCodeSheetMode(releaseSettingsInfo, refSwitchByCodeSheetMode);
 
                 // コード用紙単体モードの場合
-                if (switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.SWITCH_BY_CODE_SHEET_MODE_ONLY_CODESHEET)
+                if (switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE)
                 {
                     // In code-sheet-only mode the tooltip reuses the label text rather than a
                     // separate tooltip string.
@@ -1237,7 +1231,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // This is the clockwise 90-degree rotation. It differs from
                 // RotateNegative90Command only in the enum value passed to Rotate.
                 _Command = new RelayCommand(
-                    param => Rotate(DocumentTypeBean.ROTATE_DEGREES.ROTATE_DEGREES_90)
+                    param => Rotate(DocumentTypeBean.ROTATE_DEGREES.CW90)
                    );
                 return _Command;
             }
@@ -1252,7 +1246,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // This is the counter-clockwise 90-degree rotation.
                 _Command = new RelayCommand(
-                    param => Rotate(DocumentTypeBean.ROTATE_DEGREES.ROTATE_DEGREES_NEGATIVE_90)
+                    param => Rotate(DocumentTypeBean.ROTATE_DEGREES.CCW90)
                    );
                 return _Command;
             }
@@ -1268,7 +1262,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // This is the 180-degree rotation. Using one Rotate method for all three keeps
                 // their handling identical.
                 _Command = new RelayCommand(
-                    param => Rotate(DocumentTypeBean.ROTATE_DEGREES.ROTATE_DEGREES_180)
+                    param => Rotate(DocumentTypeBean.ROTATE_DEGREES.CW180)
                    );
                 return _Command;
             }

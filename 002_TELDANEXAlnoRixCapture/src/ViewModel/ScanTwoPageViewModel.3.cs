@@ -4,21 +4,18 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Model;
 using System.Collections.Generic;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 using System;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using System.Windows.Threading;
 using System.Diagnostics;
 using System.Windows.Media;
-using TELDANEX.AlnoRix.Capture.StateManagement;
 using System.Windows.Controls;
 using TELDANEX.AlnoRix.Capture.View;
-using TELDANEX.AlnoRix.Capture.ViewModel.Custom.Components.MSScrollViewerElement;
 using TELDANEX.AlnoRix.Capture.Properties;
 using SPLiberationLib;
 #if !Debug_Noise
-using TELDANEX.AlnoRix.Capture.Controller;
 #endif
 using System.Reflection;
 
@@ -125,9 +122,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
 
         #region DisplaySharpButtonMenu
-        private string _displaySharp1Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.PIX_NONE);  
-        private string _displaySharp2Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.PIX_NONE);
-        private string _displaySharp3Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.PIX_NONE);
+        private string _displaySharp1Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.BIN, DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF);  
+        private string _displaySharp2Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.BIN, DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF);
+        private string _displaySharp3Color = Utilities.GetToolBarDisplaySharpIconPath(DocumentTypeBean.PIXEL_TYPE_KIND.BIN, DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF);
         #endregion
 
         #region BordercolorSetting
@@ -521,7 +518,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 			try
 			{
 				ReleaseSettingsInfo releaseSettingsInfoObj;
-				if (GlobalVariablesModel.m_ScanFromViewMode == ScanViewMode.ADD_PAGE)
+				if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
 				{
 					releaseSettingsInfoObj = GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo;
 				}
@@ -540,7 +537,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 DisplaySharpColorList = WorkSpaceInstance.Instance.GetDisPlaySharp1Color();
                 SetDisplaySharpButtonColor();
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE oldSwitchByCodeSheetMode;
-                if (GlobalVariablesModel.m_ScanFromViewMode == ScanViewMode.ADD_PAGE)
+                if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                 {
                     oldSwitchByCodeSheetMode = GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode;
                 }

@@ -20,9 +20,7 @@ using TELDANEX.AlnoRix.Capture.Control.Interface;
 using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.View;
 using Ctrl = TELDANEX.AlnoRix.Capture.Control.Interface;
-using TELDANEX.AlnoRix.Capture.Util.Const;
-using TELDANEX.AlnoRix.Capture.Util.ErrorHandler;
-using TELDANEX.AlnoRix.Capture.ViewModel.ViewImages;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -41,7 +39,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // Only a fresh open (no scan started from another view) restores the batch-folder
                 // notice and the saved filter and sharpness modes; a scan launched from a view
                 // keeps the modes already in effect.
-                if (GlobalVariablesModel.m_ScanFromViewMode == ViewMode.NOT_VIEW)
+                if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                 {
                     // Queued on the dispatcher so the notice appears after the view finishes
                     // loading; this method returns before the user answers, and the Yes/No result
@@ -91,7 +89,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 GlobalVariablesModel.m_EditMode = EDITDELETE_MODE.DELETE;
                 GlobalVariablesModel.m_MarkMode = MARK_MODE.MARK;
                 GlobalVariablesModel.m_UndoRedoMode = UNDOREDO_MODE.UNDO;
-                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.DISPLAY_TWO;
+                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.TWOPAGE;
                 GlobalVariablesModel.m_FitToMode = FITTO_MODE.FITTOWHOLE; //Set default
                 GlobalVariablesModel.m_TempFitToMode = FITTO_MODE.FITTOWHOLE; //Set default
                 GlobalVariablesModel.m_FileMode = FILE_MODE.INSERTFILE;
@@ -107,11 +105,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // this is a fresh open; in that case the filter state is not refreshed here
                 // either.
                 if (!GlobalVariablesModel.ReadOnlySettings.m_bReviewingDisplayPage ||
-                    GlobalVariablesModel.m_ScanFromViewMode != ViewMode.NOT_VIEW)
+                    GlobalVariablesModel.m_ScanFromViewMode != Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                 {
                     // Pages are restored from the suspended job only on a fresh open; a scan from
                     // another view leaves the current indexes as they are.
-                    if (GlobalVariablesModel.m_ScanFromViewMode == ViewMode.NOT_VIEW)
+                    if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                     {
                         // The Pro edition always ignores the job's image-from-file flag.
                         bImageFromFile = !GlobalVariablesModel.IsPSCProVersion() && GlobalVariablesModel.suspendJobBean.m_ImageFromFile;
@@ -320,9 +318,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 // Display-sharpness changes, add scan and paste do not mark the batch as edited;
                 // every other process type does.
-                if (iScanType != CommonFunc.PROCESS_TYPE.DISPLAY_SHARP1 &&
-                    iScanType != CommonFunc.PROCESS_TYPE.DISPLAY_SHARP2 &&
-                    iScanType != CommonFunc.PROCESS_TYPE.DISPLAY_SHARP3 &&
+                if (iScanType != CommonFunc.PROCESS_TYPE.DISPLAYSHARP1 &&
+                    iScanType != CommonFunc.PROCESS_TYPE.DISPLAYSHARP2 &&
+                    iScanType != CommonFunc.PROCESS_TYPE.DISPLAYSHARP3 &&
                     iScanType != CommonFunc.PROCESS_TYPE.ADD_SCAN &&
                     iScanType != CommonFunc.PROCESS_TYPE.PASTE)
                 {
@@ -344,10 +342,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     default:
                         // Assisted and replace scans and after-scan correction also skip the
                         // workspace call; only the remaining process types pass through to it.
-                        if (iScanType == CommonFunc.PROCESS_TYPE.ASSISTED_ADD_SCAN ||
-                            iScanType == CommonFunc.PROCESS_TYPE.REPLACE_SCAN ||
-                            iScanType == CommonFunc.PROCESS_TYPE.ASSISTED_REPLACE_SCAN ||
-                            iScanType == CommonFunc.PROCESS_TYPE.AFTER_SCAN_CORRECTION)
+                        if (iScanType == CommonFunc.PROCESS_TYPE.ASSISTEDADDSCAN ||
+                            iScanType == CommonFunc.PROCESS_TYPE.REPLACESCAN ||
+                            iScanType == CommonFunc.PROCESS_TYPE.ASSISTEDREPLACESCAN ||
+                            iScanType == CommonFunc.PROCESS_TYPE.AFTERSCANCORRECTION)
                         {
                             //Nothing
                         }

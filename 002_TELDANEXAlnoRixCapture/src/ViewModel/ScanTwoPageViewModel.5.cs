@@ -9,7 +9,6 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Util;
-using ImageIOCompress.Lib;
 using System.ServiceModel;
 using System.Reflection;
 using TELDANEX.AlnoRix.Capture.Properties;
@@ -498,7 +497,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // error mode have not been drawn page by page. For these, the total is
                     // recomputed and the view jumps to the page after the insert point.
                     if ((false == GlobalVariablesModel.documentTypeBean.m_bScanDisplayPages) || CommonFunc.PROCESS_TYPE.INSERT == GlobalVariablesModel.m_pScanType || CommonFunc.PROCESS_TYPE.DOCUMENTADD == GlobalVariablesModel.m_pScanType ||
-                        GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo.PaperSupplyType == DocumentTypeBean.PAPER_SUPPLY_KIND.CONTINUOUS_SUPPLY_DETECT_ERROR)
+                        GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo.PaperSupplyType == DocumentTypeBean.PAPER_SUPPLY_KIND.VIRTUAL_DUPLEX)
                     {
                         // A document add has no insert position yet, so it is computed now from
                         // the current page.

@@ -292,7 +292,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // The callback worker runs Worker_ChannelCallBackWork in the background and then
                 // calls ReplaceScanWorkerCompleted with pscCBArg, which carries this view model
                 // and the old counts.
-                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SPPROC).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(ReplaceScanWorkerCompleted), true, pscCBArg);
+                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(ReplaceScanWorkerCompleted), true, pscCBArg);
             }
             catch (FaultException<PSCProcException> ex)
             {
@@ -523,7 +523,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     ScanChannel.ASCReplaceScan(LstPageToReplace.ToArray(), true);
 
-                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SPPROC).WorkerStart(
+                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN).WorkerStart(
                         new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork),
                         new RunWorkerCompletedEventHandler(AfterScanCorrectionWorkerComplete), true);
                 }
@@ -608,18 +608,18 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 SetButtonStatus(CommonFunc.PROCESS_TYPE.ROTATE);
                 // Each supported degree selects its own rotate mode before the visibility update.
                 // Any other value leaves the mode unchanged.
-                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATE90)
+                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CW90)
                 {
                     GlobalVariablesModel.m_RotateMode = Const.EDITROTATE_MODE.ROTATE90;
                     SetRotateVisibility();
                 }
 
-                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATE270)
+                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CCW90)
                 {
                     GlobalVariablesModel.m_RotateMode = Const.EDITROTATE_MODE.ROTATENEGATIVE90;
                     SetRotateVisibility();
                 }
-                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.ROTATE180)
+                if (m_rotateDegree == DocumentTypeBean.ROTATE_DEGREES.CW180)
                 {
                     GlobalVariablesModel.m_RotateMode = Const.EDITROTATE_MODE.ROTATE180;
                     SetRotateVisibility();

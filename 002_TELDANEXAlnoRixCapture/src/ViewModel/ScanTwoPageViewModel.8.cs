@@ -9,7 +9,7 @@ using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Util.Const;
+using static TELDANEX.AlnoRix.Capture.Util.Const;
 
 namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
@@ -309,11 +309,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 if (isCheckedLeft == true)
                 {
-                    ScanChannel.InsertSeparator(m_iCurrentPageIndexInScanJob, string.Empty, DocumentTypeBean.SEP_INSERT_MODE.BINARY);
+                    ScanChannel.InsertSeparator(m_iCurrentPageIndexInScanJob, string.Empty, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE);
                 }
                 else if (isCheckedRight == true)
                 {
-                    ScanChannel.InsertSeparator(m_iNextPageIndexInScanJob, string.Empty, DocumentTypeBean.SEP_INSERT_MODE.BINARY);
+                    ScanChannel.InsertSeparator(m_iNextPageIndexInScanJob, string.Empty, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE);
                 }
             }
             catch (FaultException<PSCProcException> faultEx)
@@ -457,7 +457,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         if (nMarkVal == 0)
                         {
-                            ScanChannel.Mark(idx, (PageInfo.MARK_STATE)CommonFunc.MARK_STATE.MANUAL);
+                            ScanChannel.Mark(idx, PageInfo.MARK_STATE.USER);
                         }
                     }
                     else

@@ -278,7 +278,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 // The display mode is switched before the worker runs, so visibility and button
                 // state already match the browse view.
-                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.MODE_BROWSE;
+                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.BROWSE;
                 SetDisplayModeVisibility();
                 SetButtonStatus(CommonFunc.PROCESS_TYPE.ACT_BROWSE);
 
@@ -405,7 +405,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 // Switched to thumbnail mode before the worker runs, so visibility and buttons
                 // already match the target view.
-                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.MODE_THUMBNAIL;
+                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.THUMBNAIL;
                 SetDisplayModeVisibility();
                 SetButtonStatus(CommonFunc.PROCESS_TYPE.ACT_THUMBNAIL);
 
@@ -522,7 +522,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     GlobalVariablesModel.m_iCurrentIndexScanJob = m_iNextPageIndexInScanJob;
                 }
 
-                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.MODE_ONE;
+                GlobalVariablesModel.m_DisplayMode = SuspendJobBean.DISPLAY_MODE.FULLPAGE;
                 SetDisplayModeVisibility();
                 SetButtonStatus(CommonFunc.PROCESS_TYPE.ACT_FULLPAGE);
 

@@ -8,19 +8,13 @@ using System.Windows.Media;
 using System.Windows.Controls;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using System.ComponentModel;
-using TELDANEX.AlnoRix.Capture.Dao;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using System.Drawing;
-using TELDANEX.AlnoRix.Capture.Dao.DataContract.Entity;
-using TELDANEX.AlnoRix.Capture.Dao.DataContract.Exceptions;
 using System.ServiceModel;
-using TELDANEX.AlnoRix.Capture.Dao.DataContract.Msg;
 using TELDANEX.AlnoRix.Capture.Control.Interface;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Utilities;
 using log4net;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
-using TELDANEX.AlnoRix.Capture.Control.Interface.NotifyAdapter;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean;
+using static TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 using TELDANEX.AlnoRix.Capture.Model;
 using System.Windows.Interop;
 using System.Printing;
@@ -88,8 +82,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // process again, so no channel is cached here. Callers that use the channel
                 // several times in a row should read it once into a local rather than going
                 // through this getter on every call.
-                IProcess Proc = CommunicationTool.Instance.GetProc(
-                    CommonFunc.PROC_KEY.MAIN_VIEW_KEY
+                ProcChannel Proc = CommunicationTool.Instance.GetProc(
+                    CommonFunc.PROC_KEY.SCAN
                     , true, true, "", "");
 
                 // The channel is taken from the process object fetched just above. Two reads of
@@ -109,8 +103,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // This works the same way as ScanChannel. Each read goes through the helper with
                 // the main-view key, and nothing is kept on this view model.
-                IProcess Proc = CommunicationTool.Instance.GetProc(
-                    CommonFunc.PROC_KEY.MAIN_VIEW_KEY
+                ProcChannel Proc = CommunicationTool.Instance.GetProc(
+                    CommonFunc.PROC_KEY.SCAN
                     , true, true, "", "");
 
                 // Hold the returned channel in a local when it is used more than once, so a single

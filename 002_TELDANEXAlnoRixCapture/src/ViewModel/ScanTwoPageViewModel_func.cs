@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows.Media.Animation;
 using System.ServiceModel;
 using TELDANEX.AlnoRix.Capture.Properties;
-using TELDANEX.AlnoRix.Capture.Controls;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.View;
 using TELDANEX.AlnoRix.Capture.Util;
@@ -118,7 +117,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // With a filter active the job-wide indexes are mapped back to positions in
                     // the total page list, so the gap is measured in the same numbering whether or
                     // not pages are hidden by the filter.
-                    if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.OFF)
+                    if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.FILTEROFF)
                     {
                         iLeftCurrentIndex = Util.WorkSpaceInstance.Instance.GetCurrentIndexInTotalPage(m_iCurrentPageIndexInScanJob);
                     }
@@ -127,7 +126,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         iLeftCurrentIndex = m_iCurrentPageIndex;
                     }
 
-                    if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.OFF)
+                    if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.FILTEROFF)
                     {
                         iRightCurrentIndex = Util.WorkSpaceInstance.Instance.GetCurrentIndexInTotalPage(m_iNextPageIndexInScanJob);
                     }
@@ -184,9 +183,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 if (pageleftbean != null)
                 {
-                    // Any mark state other than MARK_NON counts as marked; a missing page info
+                    // Any mark state other than NONE counts as marked; a missing page info
                     // counts as unmarked.
-                    leftMarkState = ((pageleftbean.MarkState == PageInfo.PAGE_MARKSTATE.MARK_NON) ? false : true);
+                    leftMarkState = ((pageleftbean.MarkState == (int)PageInfo.MARK_STATE.NONE) ? false : true);
                 }
 
                 //右にキュレントの画像
@@ -194,7 +193,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 if (pagerightbean != null)
                 {
-                    rightMarkState = ((pagerightbean.MarkState == PageInfo.PAGE_MARKSTATE.MARK_NON) ? false : true);
+                    rightMarkState = ((pagerightbean.MarkState == (int)PageInfo.MARK_STATE.NONE) ? false : true);
                 }
 
                 // Marking is enabled when a checked page is still unmarked; it is disabled when
@@ -313,7 +312,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (currentPageInfo != null)
                 {
                     //通知メッセージが画像情報の場合
-                    if (Const.STATUSMSGFLG.IMAGEINFO == statusMsgFlg)
+                    if (Const.STATUSMSGFLG.ITEMVIEW == statusMsgFlg)
                     {
                         //状態バー支持メッセージ
                         string strStatusMsg = string.Empty;
@@ -328,8 +327,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         //弊社縦幅
                         int iHeight = 0;
                         //外面縦横判断
-                        if (currentPageInfo.Orientation == PageInfo.ORIENTATION.DEGREE_90
-                            || currentPageInfo.Orientation == PageInfo.ORIENTATION.DEGREE_270)
+                        if (currentPageInfo.Orientation == PageInfo.ORIENTATION.ORIENTATION_90
+                            || currentPageInfo.Orientation == PageInfo.ORIENTATION.ORIENTATION_270)
                         {
                             iWidth = currentPageInfo.Width;
                             iHeight = currentPageInfo.Height;

@@ -1,7 +1,4 @@
 using System.Windows;
-using L693devLib.Controls;
-using TELDANEX.AlnoRix.Capture.TestDriver;
-using TELDANEX.AlnoRix.Capture.Common;
 using log4net;
 using TELDANEX.AlnoRix.Capture.Model;
 using System.ServiceModel;

@@ -1,16 +1,8 @@
-using TELDANEX.AlnoRix.Capture.Control.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Control.Interface.Utility;
-using TELDANEX.AlnoRix.Capture.Control.Interface.WCF.Client;
-using TELDANEX.AlnoRix.Capture.Control.Interface.WCF.Client.Control;
 using TELDANEX.AlnoRix.Capture.Model;
 using TELDANEX.AlnoRix.Capture.Proc.Interface;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.WCF.Client;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.WCF.Client.Reception;
-using TELDANEX.AlnoRix.Capture.Util.AsynchronousProcess;
 using TELDANEX.AlnoRix.Capture.View;
-using SPAPI;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -252,7 +244,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 switch (workingJobInfo.Type)
                 {
                     case CommonFunc.PROCESS_TYPE.SUSPEND:
-                        Util.WorkSpaceInstance.Instance.AfterAbortJob(workingJobInfo.JobId, SuspendJobBean.JOB_REDOTYPE.REDO_BATCH, true);
+                        Util.WorkSpaceInstance.Instance.AfterAbortJob(workingJobInfo.JobId, SuspendJobBean.JOB_REDOTYPE.SUSPEND, true);
                         // In server mode, the job is also passed to the storage profile's
                         // after-suspend step, using the job's profile name.
                         if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
@@ -261,7 +253,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     case CommonFunc.PROCESS_TYPE.RELEASE:
                         // A release is redone as a whole job, with the last argument false. A
                         // suspend is redone as a batch, with the last argument true.
-                        Util.WorkSpaceInstance.Instance.AfterAbortJob(workingJobInfo.JobId, SuspendJobBean.JOB_REDOTYPE.REDO_JOB, false);
+                        Util.WorkSpaceInstance.Instance.AfterAbortJob(workingJobInfo.JobId, SuspendJobBean.JOB_REDOTYPE.RELEASE, false);
                         // If server model, remove job from the list of actually releasing.
                         if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
                         {

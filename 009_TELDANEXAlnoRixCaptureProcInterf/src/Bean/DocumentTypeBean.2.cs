@@ -1072,6 +1072,16 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
         }
 
         /// <summary>
+        /// The number of output streams (files per page) of a release.
+        /// </summary>
+        public enum MULTI_STREAM_TYPE
+        {
+            MULTI_STREAM_1 = 1,
+            MULTI_STREAM_2 = 2,
+            MULTI_STREAM_3 = 3
+        }
+
+        /// <summary>
         /// ICR_MODETYPE.
         /// </summary>
         [DataContract()]

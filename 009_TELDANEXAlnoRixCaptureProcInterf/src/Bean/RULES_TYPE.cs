@@ -24,6 +24,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
         [EnumMember] SEPARATOR,
         [EnumMember] EDIT_STRING,
         [EnumMember] SKIP,
-        [EnumMember] BATCHSEPARATOR
+        [EnumMember] BATCHSEPARATOR,
+        /// <summary>A choice list rule (002 accepts a release folder made of one).</summary>
+        [EnumMember] CHOICELIST
     }
 }

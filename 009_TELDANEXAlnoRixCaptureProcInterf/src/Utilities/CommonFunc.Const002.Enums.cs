@@ -407,8 +407,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         /// </summary>
         public enum GENERIC_DATA_KEY
         {
-            BATCH_DOCUMENTBEAN,
-            BATCH_SUSPENDJOBBEAN,
             Batch_JoB_ID,
             CommitMsgBoxResult,
             DOCUMENT_ADD_ERR_EXCEP,
@@ -418,7 +416,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             DOCUMENT_APP_NEW_PAGE_COUNT,
             DOCUMENT_TYPE,
             DOCUMENT_TYPE_BEAN,
-            DOCUMENT_TYPE_BEAN_KEY,
             DO_REFRESH,
             DocumentAddFileResult,
             EXCEPTION,
@@ -435,7 +432,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             GroupCount,
             INDEX,
             IS_BATCH_SCAN_PAGE_STOP_SCAN,
-            JOB_INFO_KEY,
             JobIDs,
             KEY1,
             KEY2,
@@ -449,7 +445,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             REFRESH_DISPLAY,
             RELEASE_SETPDFPAS_CALLBACK_RESULT,
             RESULT,
-            SEPARATOR_BATCH_RELEASE_BACKUP_ID_LIST,
             SUSPEND_JOB_INFO,
             TOTALGOURP,
             TOTALIMG,

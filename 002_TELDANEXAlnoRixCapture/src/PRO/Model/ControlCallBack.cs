@@ -19,10 +19,10 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
     [CallbackBehavior(ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
     public class ControlCallBack : IControlEvent
     {
-        private IScan SuspendChannel { get { return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SUS, true, true, string.Empty, string.Empty).GetScanChannel(true); } }
-        private IScan CompleteChannel { get { return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.BATCH, true, true, string.Empty, string.Empty).GetScanChannel(true); } }
-        private IExecuteInfo ReleaseExecuteChannel { get { return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.BATCH, true, true, string.Empty, string.Empty).GetExecuteChannel(true); } }
-        private IExecuteInfo SuspendExecuteChannel { get { return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SUS, true, true, string.Empty, string.Empty).GetExecuteChannel(true); } }
+        private IScan SuspendChannel { get { return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SUSPEND, true, true, string.Empty, string.Empty).GetScanChannel(true); } }
+        private IScan CompleteChannel { get { return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.RELEASE, true, true, string.Empty, string.Empty).GetScanChannel(true); } }
+        private IExecuteInfo ReleaseExecuteChannel { get { return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.RELEASE, true, true, string.Empty, string.Empty).GetExecuteChannel(true); } }
+        private IExecuteInfo SuspendExecuteChannel { get { return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SUSPEND, true, true, string.Empty, string.Empty).GetExecuteChannel(true); } }
 
         public void OnJobRelease(string jobID, string profileName)
         {
@@ -62,7 +62,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                     {
                         // The control service is always told before returning early, so it does
                         // not wait on a job that will never be reviewed.
-                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.BATCH).NotifyJobReleased(jobID, profileName);
+                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.SUSPENDCTRL).NotifyJobReleased(jobID, profileName);
                         LoggerPSC.Default.Debug(string.Format("ControlCallBack.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
                         return;
                     }
@@ -85,7 +85,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                     // If job is aborted --> call notify immediately
                     if (GlobalVariablesModel.IsJobAborted(jobID, CommonFunc.PROCESS_TYPE.TYPE_RELEASE_STORAGE))
                     {
-                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.BATCH).NotifyJobReleased(jobID, profileName);
+                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.SUSPENDCTRL).NotifyJobReleased(jobID, profileName);
                         LoggerPSC.Default.Debug(string.Format("ControlCallBack.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
                         return;
                     }
@@ -99,11 +99,11 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                     // The callback argument has to be set before the worker starts, because that
                     // worker fills this argument and the review handler reads the job ID and
                     // profile from it.
-                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.BATCH, true, true, string.Empty, string.Empty).SetCallBackArg(arg);
+                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.RELEASE, true, true, string.Empty, string.Empty).SetCallBackArg(arg);
                     LoggerPSC.Default.Info(string.Format("ControlCallBack.cs S0F012 {0}", jobID));
                     // The worker is started before Review is called, so the completion handler is
                     // already listening when the proc finishes the review.
-                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.BATCH, true, true, string.Empty, string.Empty).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(CompleteBatchReviewWorkerCompleted));
+                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.RELEASE, true, true, string.Empty, string.Empty).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(CompleteBatchReviewWorkerCompleted));
                     LoggerPSC.Default.Info(string.Format("ControlCallBack.cs S0D007 {0}", jobID));
                     CompleteChannel.Review(jobID);
                     LoggerPSC.Default.Info(string.Format("ControlCallBack.cs E0D007 {0}", jobID));
@@ -116,7 +116,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                 GlobalVariablesModel.WorkingJobMinus(true, jobID, profileName, false, false);
                 // A release failed before the review began is reported as an error event, and the
                 // catch first reduces the suspend-side working job count.
-                EventLogInfo eventLog = new EventLogInfo(jobID, false, false, true, SuspendJobBean.JOB_STATE.ERR);
+                EventLogInfo eventLog = new EventLogInfo(jobID, false, false, true, SuspendJobBean.JOB_STATE.NONE);
                 AlnoRix.Capture.Util.Utilities.Instance.PSCReportEvent(eventLog);
                 LoggerPSC.Default.Error(string.Format("Failed to OnJobRelease.Error:{0},jobID = {1}", ex.Message, jobID));
             }
@@ -241,16 +241,16 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                 #region Update settings
                 // Settings are reloaded after the new profile is downloaded, so that the review
                 // uses the profile just fetched.
-                App.UpdateSettings(CommonFunc.PROC_KEY.BATCH);
+                App.UpdateSettings(CommonFunc.PROC_KEY.RELEASE);
                 #endregion
 
                 #region Begin to Review
                 CallBackArgument arg = new CallBackArgument();
                 arg.TempReleaseJobID = transObject.JobId;
                 arg.TempReleaseProfileName = transObject.ProfileName;
-                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.BATCH, true, true, string.Empty, string.Empty).SetCallBackArg(arg);
+                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.RELEASE, true, true, string.Empty, string.Empty).SetCallBackArg(arg);
                 LoggerPSC.Default.Info(string.Format("ControlCallBack.cs S0F012 {0}", transObject.JobId));
-                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.BATCH, true, true, string.Empty, string.Empty).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(CompleteBatchReviewWorkerCompleted));
+                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.RELEASE, true, true, string.Empty, string.Empty).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(CompleteBatchReviewWorkerCompleted));
                 LoggerPSC.Default.Info(string.Format("ControlCallBack.cs S0D007 {0}", transObject.JobId));
                 CompleteChannel.Review(transObject.JobId);
                 LoggerPSC.Default.Info(string.Format("ControlCallBack.cs E0D007 {0}", transObject.JobId));
@@ -287,7 +287,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                     // notified, so it can take the next job.
                     this.SetExeToIdle(this.CompleteChannel, string.Empty);
 
-                    CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.BATCH).NotifyJobReleased(arg.TempReleaseJobID, arg.TempReleaseProfileName);
+                    CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.SUSPENDCTRL).NotifyJobReleased(arg.TempReleaseJobID, arg.TempReleaseProfileName);
                     LoggerPSC.Default.Debug(string.Format("ControlCallBack.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
 
                     //delete Temp job
@@ -295,7 +295,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
 
                     LoggerPSC.Default.Error(string.Format("Failed to Review in CompleteBatchReviewWorkerCompleted.JobID:{0}", arg.TempReleaseJobID));
 
-                    EventLogInfo eventLog = new EventLogInfo(arg.TempReleaseJobID, false, false, true, SuspendJobBean.JOB_STATE.ERR);
+                    EventLogInfo eventLog = new EventLogInfo(arg.TempReleaseJobID, false, false, true, SuspendJobBean.JOB_STATE.NONE);
                     AlnoRix.Capture.Util.Utilities.Instance.PSCReportEvent(eventLog);
                 }
 
@@ -310,8 +310,8 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
 
                         // move job to Abort folder and update xml
                         // Notify app that the job is aborted
-                        WorkSpaceInstance.Instance.AfterAbortJob(arg.TempReleaseJobID, SuspendJobBean.JOB_REDOTYPE.REDO_NONE);
-                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.BATCH).NotifyJobReleased(arg.TempReleaseJobID, arg.TempReleaseProfileName);
+                        WorkSpaceInstance.Instance.AfterAbortJob(arg.TempReleaseJobID, SuspendJobBean.JOB_REDOTYPE.NONE, false);
+                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.SUSPENDCTRL).NotifyJobReleased(arg.TempReleaseJobID, arg.TempReleaseProfileName);
 
                         //delete Temp job
                         bool isSuspend = GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer;
@@ -328,8 +328,8 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                     // Both beans come from the review result's data dictionary. A missing key
                     // throws and is only logged here, so the release never starts and nobody is
                     // notified.
-                    DocumentTypeBean documentTypeBean =  arg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.BATCH_DOCUMENTBEAN.ToString()].Object as DocumentTypeBean;
-                    SuspendJobBean suspendJobBean = arg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.BATCH_SUSPENDJOBBEAN.ToString()].Object as SuspendJobBean;
+                    DocumentTypeBean documentTypeBean =  arg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.DOCUMENT_TYPE_BEAN.ToString()].Object as DocumentTypeBean;
+                    SuspendJobBean suspendJobBean = arg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.SUSPEND_JOB_INFO.ToString()].Object as SuspendJobBean;
 
                     #region Call Batch step2
                     CallBackArgument release_arg = new CallBackArgument();
@@ -340,7 +340,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                     release_arg.DoCheckJobAbort = true;
                     // The release worker is started before Release is called, so
                     // CompleteBatchReleaseWorkerCompleted receives the outcome.
-                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.BATCH, true, true, string.Empty, string.Empty).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(CompleteBatchReleaseWorkerCompleted), true, release_arg);
+                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.RELEASE, true, true, string.Empty, string.Empty).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(CompleteBatchReleaseWorkerCompleted), true, release_arg);
                     string releaseTempFolder = Utilities.Instance.GetReleaseTempFolder();
                     CompleteChannel.Release(documentTypeBean, suspendJobBean.m_JobID, GlobalVariablesModel.IsReleaseBatchJob(suspendJobBean.m_JobID), releaseTempFolder);
                     #endregion
@@ -463,10 +463,10 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                         bool isSuspend = GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer;
 
                         // move job to Abort folder and update xml
-                        WorkSpaceInstance.Instance.AfterAbortJob(arg.suspendJobBean.m_JobID, SuspendJobBean.JOB_REDOTYPE.REDO_NONE);
+                        WorkSpaceInstance.Instance.AfterAbortJob(arg.suspendJobBean.m_JobID, SuspendJobBean.JOB_REDOTYPE.NONE, false);
                         if (doNotify)
                         {
-                            CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.BATCH).NotifyJobReleased(arg.suspendJobBean.m_JobID, arg.suspendJobBean.m_DocType);
+                            CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.SUSPENDCTRL).NotifyJobReleased(arg.suspendJobBean.m_JobID, arg.suspendJobBean.m_DocType);
                         }
 
                         //delete Temp job
@@ -477,10 +477,10 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
 
                     string ReleaseJobID = arg.suspendJobBean.m_JobID;
                     string ReleaseBackupNo = arg.suspendJobBean.m_BackupNo;
-                    // Test-error states are written as ERROR_TEST and every other state as
-                    // SUCCESS, so a released job always takes one of those two states.
+                    // Test stages are written as TEST_RELEASED and every other state as
+                    // RELEASED, so a released job always takes one of those two states.
                     SuspendJobBean.JOB_STATE releasedSate = GetReleasedState(arg.suspendJobBean);
-                    SuspendJobBeanManager.Instance.WriteJobInfo(GlobalVariablesModel.GetJobShareFolder(), ReleaseJobID, releasedSate, SuspendJobBean.JOB_STATUS.RELEASED);
+                    SuspendJobBeanManager.Instance.WriteJobInfo(GlobalVariablesModel.GetJobShareFolder(), ReleaseJobID, releasedSate, SuspendJobBean.JOB_STATUS.NONE);
 
                     #region Resource Limit
                     // Without a server the job's files are cleared here; with a server they are
@@ -529,8 +529,8 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                     }
                     else
                     {
-                        // Only a test-error state marks the upload as a test job.
-                        bool currentReleasedTestSate = GetReleasedState(arg.suspendJobBean) == SuspendJobBean.JOB_STATE.ERROR_TEST ? true : false;
+                        // Only a test stage marks the upload as a test job.
+                        bool currentReleasedTestSate = GetReleasedState(arg.suspendJobBean) == SuspendJobBean.JOB_STATE.TEST_RELEASED ? true : false;
                         transObject.IsTestJob = currentReleasedTestSate;
 
                         //docType maybe sharepoint.The first folder of release path must be replaced altho it's not sharepoint.
@@ -560,7 +560,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                 }
                 else
                 {
-                    EventLogInfo eventLog = new EventLogInfo(arg.suspendJobBean.m_JobID, false, false, true, SuspendJobBean.JOB_STATE.ERR);
+                    EventLogInfo eventLog = new EventLogInfo(arg.suspendJobBean.m_JobID, false, false, true, SuspendJobBean.JOB_STATE.NONE);
                     AlnoRix.Capture.Util.Utilities.Instance.PSCReportEvent(eventLog);
 
                     GlobalVariablesModel.WorkingJobMinus(false, arg.suspendJobBean.m_JobID, arg.suspendJobBean.m_DocType, false, false);
@@ -574,7 +574,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                 if (arg != null)
                 {
                     //delete Temp job
-                    EventLogInfo eventLog = new EventLogInfo(arg.suspendJobBean.m_JobID, false, false, true, SuspendJobBean.JOB_STATE.ERR);
+                    EventLogInfo eventLog = new EventLogInfo(arg.suspendJobBean.m_JobID, false, false, true, SuspendJobBean.JOB_STATE.NONE);
                     AlnoRix.Capture.Util.Utilities.Instance.PSCReportEvent(eventLog);
 
                     // This always reduces the suspend-side working count, whatever the server
@@ -594,24 +594,24 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
         private SuspendJobBean.JOB_STATE GetReleasedState(SuspendJobBean jobBean)
         {
             LoggerPSC.Default.Debug(string.Format("ControlCallBack.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod()));
-            // A null bean, plain error states and any unlisted state all map to SUCCESS.
-            SuspendJobBean.JOB_STATE normalReleased = SuspendJobBean.JOB_STATE.SUCCESS;
+            // A null bean, the plain stages and any unlisted state all map to RELEASED.
+            SuspendJobBean.JOB_STATE normalReleased = SuspendJobBean.JOB_STATE.RELEASED;
             if (null != jobBean)
             {
                 switch (jobBean.m_JobState)
                 {
-                    case SuspendJobBean.JOB_STATE.ERROR1:
-                    case SuspendJobBean.JOB_STATE.ERROR2:
-                    case SuspendJobBean.JOB_STATE.ERROR3:
-                        normalReleased = SuspendJobBean.JOB_STATE.SUCCESS;
+                    case SuspendJobBean.JOB_STATE.SCAN:
+                    case SuspendJobBean.JOB_STATE.QC:
+                    case SuspendJobBean.JOB_STATE.INDEX:
+                        normalReleased = SuspendJobBean.JOB_STATE.RELEASED;
                         break;
-                    case SuspendJobBean.JOB_STATE.ERROR_TEST1:
-                    case SuspendJobBean.JOB_STATE.ERROR_TEST2:
-                    case SuspendJobBean.JOB_STATE.ERROR_TEST3:
-                        normalReleased = SuspendJobBean.JOB_STATE.ERROR_TEST;
+                    case SuspendJobBean.JOB_STATE.TEST_SCAN:
+                    case SuspendJobBean.JOB_STATE.TEST_QC:
+                    case SuspendJobBean.JOB_STATE.TEST_INDEX:
+                        normalReleased = SuspendJobBean.JOB_STATE.TEST_RELEASED;
                         break;
                     default:
-                        normalReleased = SuspendJobBean.JOB_STATE.SUCCESS;
+                        normalReleased = SuspendJobBean.JOB_STATE.RELEASED;
                         break;
                 }
             }
@@ -639,7 +639,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                         if (transObject.DoCheckAbort && transObject.Aborted)
                         {
                             // move job to Abort folder and update xml
-                            WorkSpaceInstance.Instance.AfterAbortJob(transObject.JobId, SuspendJobBean.JOB_REDOTYPE.REDO_RELEASED);
+                            WorkSpaceInstance.Instance.AfterAbortJob(transObject.JobId, SuspendJobBean.JOB_REDOTYPE.RELEASE, false);
                             GlobalVariablesModel.WorkingJobMinus(true, transObject.JobId, transObject.ProfileName, false, false);
                         }
                         else
@@ -657,10 +657,10 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                         string msg = string.Format(TELDANEX.AlnoRix.Capture.Properties.Strings.MsgFailedUploadStorageData, transObject.TransEx.Message);
                         // The upload error text is added to the job, which is then released from
                         // the working count.
-                        WorkSpaceInstance.Instance.ConnectServerFailed(transObject.SuspendJobBean, msg);
+                        WorkSpaceInstance.Instance.ConnectServerFailed(transObject.SuspendJobBean, msg, false, true);
                         GlobalVariablesModel.WorkingJobMinus(true, transObject.JobId, transObject.ProfileName, false, transObject.IsTestJob);
                     }
-                    EventLogInfo eventLog = new EventLogInfo(transObject.JobId, false, false, true, SuspendJobBean.JOB_STATE.ERR);
+                    EventLogInfo eventLog = new EventLogInfo(transObject.JobId, false, false, true, SuspendJobBean.JOB_STATE.NONE);
                     AlnoRix.Capture.Util.Utilities.Instance.PSCReportEvent(eventLog);
                 }
             }
@@ -687,7 +687,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                     if (null != transObject.TransEx)
                     {
                         string msg = string.Format(TELDANEX.AlnoRix.Capture.Properties.Strings.MsgFailedUploadStorageData, transObject.TransEx.Message);
-                        WorkSpaceInstance.Instance.ConnectServerFailed(transObject.SuspendJobBean, msg);
+                        WorkSpaceInstance.Instance.ConnectServerFailed(transObject.SuspendJobBean, msg, false, true);
                         GlobalVariablesModel.WorkingJobMinus(true, transObject.JobId, transObject.ProfileName, false, false);
                     }
                     else
@@ -695,7 +695,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                         if (transObject.DoCheckAbort && transObject.Aborted)
                         {
                             // move job to Abort folder and update xml
-                            WorkSpaceInstance.Instance.AfterAbortJob(transObject.JobId, SuspendJobBean.JOB_REDOTYPE.REDO_RELEASED);
+                            WorkSpaceInstance.Instance.AfterAbortJob(transObject.JobId, SuspendJobBean.JOB_REDOTYPE.RELEASE, false);
                             GlobalVariablesModel.WorkingJobMinus(true, transObject.JobId, transObject.ProfileName, false, false);
                         }
                         else
@@ -706,7 +706,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                     }
                     // This uses the bean's job ID rather than JobId, so it needs SuspendJobBean to
                     // be set on the transmission object.
-                    EventLogInfo eventLog = new EventLogInfo(transObject.SuspendJobBean.m_JobID, false, false, true, SuspendJobBean.JOB_STATE.ERR);
+                    EventLogInfo eventLog = new EventLogInfo(transObject.SuspendJobBean.m_JobID, false, false, true, SuspendJobBean.JOB_STATE.NONE);
                     AlnoRix.Capture.Util.Utilities.Instance.PSCReportEvent(eventLog);
                 }
             }

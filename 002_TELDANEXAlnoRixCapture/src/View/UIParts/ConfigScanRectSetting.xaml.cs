@@ -99,7 +99,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
         /// Builds the view model and registers it with the workspace. Failures are only logged, so
         /// afterwards VM may be null and later handlers dereference it inside their own try blocks.
         /// </summary>
-        public ConfigScanRectSetting(DocumentTypeBean docType, DocumentTypeBean.SEPARATOR_TYPE separator = DocumentTypeBean.SEPARATOR_TYPE.PAGESEPARATOR, DocumentTypeBean.SEPARATION_TYPE separation = DocumentTypeBean.SEPARATION_TYPE.NOSEPARATIONPAGE)
+        public ConfigScanRectSetting(DocumentTypeBean docType, DocumentTypeBean.SEPARATOR_TYPE separator = DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR, DocumentTypeBean.SEPARATION_TYPE separation = DocumentTypeBean.SEPARATION_TYPE.NONE)
         {
             try
             {
@@ -389,15 +389,15 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                     ConfigImage configImage = new ConfigImage();
                     // The image is picked only when both the barcode and OCR images exist. The sep
                     // flag then picks which of the two is shown.
-                    if (VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.PAGESEPARATOR &&
+                    if (VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR &&
                         task.VM.m_UsingdocumentProfileInfo.DocSeparator.SeparationImage != null && task.VM.m_UsingdocumentProfileInfo.DocSeparator.SeparationOcrImage != null)
                     {
-                        if (VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.SEPBARCODE)
+                        if (VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE)
                         {
                             ImageInformation.Text =
                                 TELDANEX.AlnoRix.Capture.Properties.Strings.LabelSepDetectDoc + "  " + TELDANEX.AlnoRix.Capture.Properties.Strings.CheckConfigBarcode;
                         }
-                        else if (VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.SEPZONALOCR)
+                        else if (VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                         {
                             ImageInformation.Text =
                                 TELDANEX.AlnoRix.Capture.Properties.Strings.LabelSepDetectDoc + "  " + TELDANEX.AlnoRix.Capture.Properties.Strings.LabelZonalOCR;
@@ -411,16 +411,16 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                             configImage = task.VM.m_UsingdocumentProfileInfo.DocSeparator.SeparationOcrImage;
                         }
                     }
-                    else if (VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCHSEPARATOR &&
+                    else if (VM.m_SepraratorType == DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR &&
                         task.VM.m_UsingdocumentProfileInfo.BatchSeparator.SeparationImage != null &&
                         task.VM.m_UsingdocumentProfileInfo.BatchSeparator.SeparationOcrImage != null)
                     {
-                        if (VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.SEPBARCODE)
+                        if (VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.BARCODE)
                         {
                             ImageInformation.Text =
                                 TELDANEX.AlnoRix.Capture.Properties.Strings.LabelSepDetectBatch + "  " + TELDANEX.AlnoRix.Capture.Properties.Strings.CheckConfigBarcode;
                         }
-                        else if (VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.SEPZONALOCR)
+                        else if (VM.m_ZoneType == DocumentTypeBean.SEPARATION_TYPE.ZONEOCR)
                         {
                             ImageInformation.Text =
                                 TELDANEX.AlnoRix.Capture.Properties.Strings.LabelSepDetectBatch + "  " + TELDANEX.AlnoRix.Capture.Properties.Strings.LabelZonalOCR;
@@ -515,12 +515,12 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                         this.VM.ScanChannel.UpdateDocumentTypeBean(VM.m_DocumentTypeInfo);
                         // The callback argument must be set before ConfigReview, so channel
                         // callbacks have a target.
-                        CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.MAIN_WINDOW, true, true, "", "").SetCallBackArg(new CallBackArgument()); // コールバック設定
+                        CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").SetCallBackArg(new CallBackArgument()); // コールバック設定
                         this.VM.ScanChannel.ConfigReview(VM.m_DocumentTypeInfo.m_strDocumentTypeXmlName);
                         // Created before the worker starts, so ConfigReviewWorkerCompleted always
                         // finds it. ShowDialog blocks this thread until Complete is set.
                         syncDlg = new SyncDialog();
-                        CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.MAIN_WINDOW, true, true, "", "").WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork),
+                        CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork),
                                                                        // SyncCompleteFunc
                                                                           new RunWorkerCompletedEventHandler(ConfigReviewWorkerCompleted), false, null);
                         if (syncDlg != null)
@@ -1441,22 +1441,22 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
             {
                 string strShowString = string.Empty;
 
-                if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.FIELD_ONLYMANUAL)
+                if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                 {
                     // 手入力
                     strShowString = TELDANEX.AlnoRix.Capture.Properties.Strings.StrManualEntry;
                 }
-                else if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.FIELD_OCR)
+                else if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.OCR)
                 {
                     //  ゾーン あおOCR
                     strShowString = TELDANEX.AlnoRix.Capture.Properties.Strings.LabelZonalOCR;
                 }
-                else if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.FIELD_BARCODE)
+                else if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE)
                 {
                     // バーコード
                     strShowString = TELDANEX.AlnoRix.Capture.Properties.Strings.CheckConfigBarcode;
                 }
-                else if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.FIELD_BARCODE)
+                else if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE)
                 {
                     //  JSON解析
                     strShowString = TELDANEX.AlnoRix.Capture.Properties.Strings.MetaDataJSONParsing;

@@ -4,15 +4,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using TELDANEX.AlnoRix.Capture.ViewModel;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Const;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.Vo;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.SLService;
 using TELDANEX.AlnoRix.Capture.Model;
 using System.Windows.Threading;
 using System.Data.Odbc;
 using TELDANEX.AlnoRix.Capture.Util;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Properties;
 
 namespace TELDANEX.AlnoRix.Capture.View.UIParts
 {

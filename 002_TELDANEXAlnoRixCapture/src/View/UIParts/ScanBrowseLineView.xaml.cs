@@ -244,7 +244,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                 if (viewModel != null) {
                     // A drop on the header inserts at the top of this document. The separator
                     // index is passed 1-based minus one.
-                    viewModel.MoveImage((this.DataContext as ScanBrowseLineViewModel).iSepIndex -1, itemIndexList, DocumentTypeBean.SEP_INSERT_MODE.SEP_INSERT_MODE_UP, false);
+                    viewModel.MoveImage((this.DataContext as ScanBrowseLineViewModel).iSepIndex -1, itemIndexList, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_GROUP, false);
                 }
                 dadController.DraggingMode = false;
             } catch (Exception err) {
@@ -386,10 +386,10 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                     && pageInfo.SeparatorIndex != this.ScanChannel.GetPageInfo(itemsViewModel[pageNum].IndexItem).SeparatorIndex
                     && itemsViewModel[(pageNum - 1)].AdornerVisibleAfter == true)) 
                 {
-                    (DataContext as ScanBrowseLineViewModel).parentViewModel.MoveImage(pageInfo.SeparatorIndex -1, itemIndexList, DocumentTypeBean.SEP_INSERT_MODE.SEP_INSERT_MODE_UP, false);
+                    (DataContext as ScanBrowseLineViewModel).parentViewModel.MoveImage(pageInfo.SeparatorIndex -1, itemIndexList, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_GROUP, false);
                 }
                 else {
-                    (DataContext as ScanBrowseLineViewModel).parentViewModel.MoveImage(dstItemIndex, itemIndexList, DocumentTypeBean.SEP_INSERT_MODE.SEP_INSERT_MODE_DOWN, false);
+                    (DataContext as ScanBrowseLineViewModel).parentViewModel.MoveImage(dstItemIndex, itemIndexList, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE, false);
                 }
                 dadController.DraggingMode = false;
             //#7011 現在スキャン中の画像を操作は、再挑戦と続行のみが許可される。 E60ドラッグの処理中に例外が投げられた   ADD  START 

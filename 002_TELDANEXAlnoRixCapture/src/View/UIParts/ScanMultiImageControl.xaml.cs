@@ -106,7 +106,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                             {
                                 scanBrowseView.VM.FitToWidth();
                             }
-                            else if (GlobalVariablesModel.m_TempFitToMode == Const.FITTO_MODE.FITTOACTUALSIZE)
+                            else if (GlobalVariablesModel.m_TempFitToMode == Const.FITTO_MODE.FITTOSCALE)
                             {
                                 scanBrowseView.VM.FitToScale();
                             }
@@ -136,7 +136,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                             {
                                 scanFullPageView.VM.FitToWidth();
                             }
-                            else if (GlobalVariablesModel.m_TempFitToMode == Const.FITTO_MODE.FITTOACTUALSIZE)
+                            else if (GlobalVariablesModel.m_TempFitToMode == Const.FITTO_MODE.FITTOSCALE)
                             {
                                 scanFullPageView.VM.FitToScale();
                             }
@@ -166,7 +166,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                             {
                                 scanTwoPageView.VM.FitToWidth();
                             }
-                            else if (GlobalVariablesModel.m_TempFitToMode == Const.FITTO_MODE.FITTOACTUALSIZE)
+                            else if (GlobalVariablesModel.m_TempFitToMode == Const.FITTO_MODE.FITTOSCALE)
                             {
                                 scanTwoPageView.VM.FitToScale();
                             }
@@ -197,7 +197,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                         {
                             vm.FitToWidth();
                         }
-                        else if (GlobalVariablesModel.m_TempFitToMode == Const.FITTO_MODE.FITTOACTUALSIZE)
+                        else if (GlobalVariablesModel.m_TempFitToMode == Const.FITTO_MODE.FITTOSCALE)
                         {
                             vm.FitToScale();
                         }

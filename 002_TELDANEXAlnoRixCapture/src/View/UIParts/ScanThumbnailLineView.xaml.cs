@@ -8,7 +8,6 @@ using System.Windows.Input;
 using System.Windows.Documents;
 using System.Windows.Media;
 using TELDANEX.AlnoRix.Capture.ViewModel;
-using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.Finetune;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using TELDANEX.AlnoRix.Capture.Model;
@@ -332,7 +331,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                     {
                         // iSepIndex is 1-based here and MoveImage takes it 0-based.
                         // SEP_INSERT_LAST appends the pages after the document's existing pages.
-                        scanThumbnailViewModel.MoveImage(((ScanThumbnailLineViewModel)this.DataContext).iSepIndex - 1, itemsList, DocumentTypeBean.SEP_INSERT_MODE.SEP_INSERT_LAST, false);
+                        scanThumbnailViewModel.MoveImage(((ScanThumbnailLineViewModel)this.DataContext).iSepIndex - 1, itemsList, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_GROUP, false);
                     }
                 }
 
@@ -517,11 +516,11 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                      pageInfo.SeparatorIndex != ScanChannel.GetPageInfo(itemViewModel[iPageCount].IndexItem).SeparatorIndex &&
                      itemViewModel[iPageCount - 1].AdornerVisibleAfter == true))
                 {
-                    ((ScanThumbnailLineViewModel)this.DataContext).parentViewModel.MoveImage(pageInfo.SeparatorIndex - 1, itemsList, DocumentTypeBean.SEP_INSERT_MODE.SEP_INSERT_LAST, false);
+                    ((ScanThumbnailLineViewModel)this.DataContext).parentViewModel.MoveImage(pageInfo.SeparatorIndex - 1, itemsList, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_GROUP, false);
                 }
                 else
                 {
-                    ((ScanThumbnailLineViewModel)this.DataContext).parentViewModel.MoveImage(iPageNo, itemsList, DocumentTypeBean.SEP_INSERT_MODE.SEP_INSERT_ALL_FIRST, false);
+                    ((ScanThumbnailLineViewModel)this.DataContext).parentViewModel.MoveImage(iPageNo, itemsList, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_GROUP, false);
                 }
 
                 dadController.DraggingMode = false;

@@ -63,7 +63,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
         {
             // A proxy to the client process is fetched on every access, and nothing is cached
             // between calls.
-            get { return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.Client_PROC, true, true, string.Empty, string.Empty).GetScanChannel(true); }
+            get { return CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, string.Empty, string.Empty).GetScanChannel(true); }
         }
         #endregion
 
@@ -221,25 +221,25 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
 
                 switch (ICRModeType)
                 {
-                    case DocumentTypeBean.ICR_MODETYPE.LKF_ICR_TYPE_ALPHA:
+                    case DocumentTypeBean.ICR_MODETYPE.UNDERLINEDTEXT:
                         comboBox.SelectedIndex = 1;
                         break;
-                    case DocumentTypeBean.ICR_MODETYPE.LKF_ICR_TYPE_FRAME:
+                    case DocumentTypeBean.ICR_MODETYPE.TEXTINFRAME:
                         comboBox.SelectedIndex = 2;
                         break;
-                    case DocumentTypeBean.ICR_MODETYPE.LKF_ICR_TYPE_FRAME_MASK:
+                    case DocumentTypeBean.ICR_MODETYPE.GREYBOXES:
                         comboBox.SelectedIndex = 3;
                         break;
-                    case DocumentTypeBean.ICR_MODETYPE.LKF_ICR_TYPE_ALPHA_MASK:
+                    case DocumentTypeBean.ICR_MODETYPE.CHARBOXSERIES:
                         comboBox.SelectedIndex = 4;
                         break;
-                    case DocumentTypeBean.ICR_MODETYPE.LKF_ICR_TYPE_COMB:
+                    case DocumentTypeBean.ICR_MODETYPE.SIMPLECOMB:
                         comboBox.SelectedIndex = 5;
                         break;
-                    case DocumentTypeBean.ICR_MODETYPE.LKF_ICR_TYPE_CELL_ALPHA:
+                    case DocumentTypeBean.ICR_MODETYPE.COMBINFRAME:
                         comboBox.SelectedIndex = 6;
                         break;
-                    case DocumentTypeBean.ICR_MODETYPE.LKF_ICR_TYPE_CELL_FRAME:
+                    case DocumentTypeBean.ICR_MODETYPE.PARTIONEDFRAME:
                         comboBox.SelectedIndex = 7;
                         break;
                     default:  // LKF_ICR_TYPE_NONE
@@ -287,28 +287,28 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                 switch (comboBox.SelectedIndex)
                 {
                     case 1:
-                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.LKF_ICR_TYPE_ALPHA;
+                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.UNDERLINEDTEXT;
                         break;
                     case 2:
-                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.LKF_ICR_TYPE_FRAME;
+                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.TEXTINFRAME;
                         break;
                     case 3:
-                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.LKF_ICR_TYPE_FRAME_MASK;
+                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.GREYBOXES;
                         break;
                     case 4:
-                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.LKF_ICR_TYPE_ALPHA_MASK;
+                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.CHARBOXSERIES;
                         break;
                     case 5:
-                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.LKF_ICR_TYPE_COMB;
+                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.SIMPLECOMB;
                         break;
                     case 6:
-                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.LKF_ICR_TYPE_CELL_ALPHA;
+                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.COMBINFRAME;
                         break;
                     case 7:
-                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.LKF_ICR_TYPE_CELL_FRAME;
+                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.PARTIONEDFRAME;
                         break;
                     default:  // LKF_ICR_TYPE_NONE
-                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.LKF_ICR_TYPE_NONE;
+                        this.ICRModeType = DocumentTypeBean.ICR_MODETYPE.SIMPLETEXT;
                         break;
                 }
 
@@ -518,12 +518,12 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                         // Manual-entry fields keep their ICR mode and length apart from
                         // OcrSetting, so the source depends on the field type. For other field
                         // types, the defaults of 1 and the none mode stay.
-                        if (DocumentTypeBean.FIELD_TYPE.LKF_FT_MANUALENTRY == configMetaDataSettingView.VM.m_Field.m_FieldType)
+                        if (DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY == configMetaDataSettingView.VM.m_Field.m_FieldType)
                         {
                             this.ICRModeType = configMetaDataSettingView.VM.m_Field.ManualEntryIcrModeType;
                             this.iICRTextLength = configMetaDataSettingView.VM.m_Field.ManualEntryIcrTextLength;
                         }
-                        else if (DocumentTypeBean.FIELD_TYPE.LKF_FT_OCR == configMetaDataSettingView.VM.m_Field.m_FieldType)
+                        else if (DocumentTypeBean.FIELD_TYPE.OCR == configMetaDataSettingView.VM.m_Field.m_FieldType)
                         {
                             this.ICRModeType = configMetaDataSettingView.VM.m_Field.OcrSetting.iIcrModeType;
                             this.iICRTextLength = configMetaDataSettingView.VM.m_Field.OcrSetting.iIcrTextLength;
@@ -545,12 +545,12 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                             // Batch and document separators each keep their own OCR settings. The
                             // one chosen is the separator type currently shown in the
                             // scan-rectangle view.
-                            if (DocumentTypeBean.SEPARATOR_TYPE.LKF_SP_BATCH == configSeparationSettingView.VM.ScanRectView.VM.m_SepraratorType)
+                            if (DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR == configSeparationSettingView.VM.ScanRectView.VM.m_SepraratorType)
                             {
                                 this.ICRModeType = bean.BatchSeparator.m_OcrSep.iIcrModeType;
                                 this.iICRTextLength = bean.BatchSeparator.m_OcrSep.iIcrTextLength;
                             }
-                            else if (DocumentTypeBean.SEPARATOR_TYPE.LKF_SP_DOCUMENT == configSeparationSettingView.VM.ScanRectView.VM.m_SepraratorType)
+                            else if (DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR == configSeparationSettingView.VM.ScanRectView.VM.m_SepraratorType)
                             {
                                 this.ICRModeType = bean.DocSeparator.m_OcrSep.iIcrModeType;
                                 this.iICRTextLength = bean.DocSeparator.m_OcrSep.iIcrTextLength;
@@ -593,7 +593,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                             // The test runs against the temporary image of the page the config
                             // view currently shows.
                             PageInfo  pageInfo = this.ScanChannel.GetPageInfo(ModeModel.m_iCurrentPageIndex);
-                            if (DocumentTypeBean.FIELD_TYPE.LKF_FT_MANUALENTRY == ModeModel.m_Field.m_FieldType)
+                            if (DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY == ModeModel.m_Field.m_FieldType)
                             {
                                 ModeModel.m_Field.ManualEntryIcrModeType = this.ICRModeType;
                                 ModeModel.m_Field.ManualEntryIcrTextLength = this.iICRTextLength;
@@ -604,7 +604,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                                     ModeModel.m_Field.FieldImage, ModeModel.m_Field.ManualEntryIcrModeType, ModeModel.m_Field.ManualEntryIcrTextLength);
                                 ModeModel.m_Field.FieldImage.m_strTestShowString = strTemp;
                             }
-                            else if (DocumentTypeBean.FIELD_TYPE.LKF_FT_OCR == ModeModel.m_Field.m_FieldType)
+                            else if (DocumentTypeBean.FIELD_TYPE.OCR == ModeModel.m_Field.m_FieldType)
                             {
                                 ModeModel.m_Field.OcrSetting.iIcrModeType = this.ICRModeType;
                                 ModeModel.m_Field.OcrSetting.iIcrTextLength = this.iICRTextLength;
@@ -620,14 +620,14 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                         if (null != sepModel && null != sepModel.ScanRectView && null != sepModel.ScanRectView.VM)
                         {
                             PageInfo pageInfo = this.ScanChannel.GetPageInfo(sepModel.m_iCurrentPageIndex);
-                            if (DocumentTypeBean.SEPARATOR_TYPE.LKF_SP_BATCH == sepModel.ScanRectView.VM.m_SepraratorType)
+                            if (DocumentTypeBean.SEPARATOR_TYPE.BATCH_SEPARATOR == sepModel.ScanRectView.VM.m_SepraratorType)
                             {
                                 sepModel.m_UsingdocumentProfileInfo.BatchSeparator.m_OcrSep.iIcrModeType = this.ICRModeType;
                                 sepModel.m_UsingdocumentProfileInfo.BatchSeparator.m_OcrSep.iIcrTextLength = this.iICRTextLength;
                                 strTemp = Utilities.Instance.testOCR(pageInfo.TempFilePath, sepModel.m_UsingdocumentProfileInfo.BatchSeparator.m_OcrSep, sepModel.m_UsingdocumentProfileInfo.BatchSeparator.SeparationOcrImage);
                                 sepModel.m_UsingdocumentProfileInfo.BatchSeparator.SeparationOcrImage.m_strTestShowString = strTemp;
                             }
-                            else if (DocumentTypeBean.SEPARATOR_TYPE.LKF_SP_DOCUMENT == sepModel.ScanRectView.VM.m_SepraratorType)
+                            else if (DocumentTypeBean.SEPARATOR_TYPE.DOC_SEPARATOR == sepModel.ScanRectView.VM.m_SepraratorType)
                             {
                                 sepModel.m_UsingdocumentProfileInfo.DocSeparator.m_OcrSep.iIcrModeType = this.ICRModeType;
                                 sepModel.m_UsingdocumentProfileInfo.DocSeparator.m_OcrSep.iIcrTextLength = this.iICRTextLength;

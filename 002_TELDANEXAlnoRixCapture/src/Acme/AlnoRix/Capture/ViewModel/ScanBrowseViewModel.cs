@@ -2,14 +2,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using log4net;
-using Acme.AlnoRix.Capture.Model;
-using Acme.AlnoRix.Capture.Proc.Interface;
-using Acme.AlnoRix.Capture.Proc.Interface.Bean;
-using Acme.AlnoRix.Capture.Proc.Interface.Utilities;
-using Acme.AlnoRix.Capture.Properties;
-using Acme.AlnoRix.Capture.Util;
+using TELDANEX.AlnoRix.Capture.Model;
+using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
+using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
+using TELDANEX.AlnoRix.Capture.Properties;
 
-namespace Acme.AlnoRix.Capture.ViewModel
+namespace TELDANEX.AlnoRix.Capture.ViewModel
 {
     public partial class ScanBrowseViewModel : WorkspaceViewModel
     {
@@ -1157,15 +1155,15 @@ namespace Acme.AlnoRix.Capture.ViewModel
             get
             {
                 // 文書種類で、「装着ユニットにて設定する」を選択した場合は、Sharp OHPをCODE SHEETに変える
-                var releaseSettingInfo = GlobalVariablesModel.m_ScanFromViewMode == ScanFromViewMode.ScanFromJobViewMode ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
+                var releaseSettingInfo = GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
                 // The job view takes both settings from suspendJobBean, and every other mode takes
                 // them from documentTypeBean. The two values must come from the same bean so
                 // GetSwitchByCodeSheetMode combines a matching pair.
-                var switchByCodeSheetMode = GlobalVariablesModel.m_ScanFromViewMode == ScanFromViewMode.ScanFromJobViewMode ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
+                var switchByCodeSheetMode = GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
                 var switchByCodeSheet = CommonFunc.GetSwitchByCodeSheetMode(releaseSettingInfo, switchByCodeSheetMode);
                 // USE_PLACEMENT_SETTING replaces the Sharp1 label with the code-sheet text. Any
                 // other mode keeps the Sharp1 label.
-                return (switchByCodeSheet == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.USE_PLACEMENT_SETTING) ? Strings.TextCodeSheet : Strings.TextSharp1;
+                return (switchByCodeSheet == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE) ? Strings.TextCodeSheet : Strings.TextSharp1;
             }
         }
 
@@ -1177,14 +1175,14 @@ namespace Acme.AlnoRix.Capture.ViewModel
             get
             {
                 // 文書種類で、「装着ユニットにて設定する」を選択した場合は、Sharp OHPをCODE SHEETに変える
-                var releaseSettingInfo = GlobalVariablesModel.m_ScanFromViewMode == ScanFromViewMode.ScanFromJobViewMode ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
+                var releaseSettingInfo = GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER ? GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo : GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
                 // This uses the same source selection as DisplaySharp1. Change both getters
                 // together, or the button label and its tooltip can disagree.
-                var switchByCodeSheetMode = GlobalVariablesModel.m_ScanFromViewMode == ScanFromViewMode.ScanFromJobViewMode ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
+                var switchByCodeSheetMode = GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER ? GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode : GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
                 var switchByCodeSheet = CommonFunc.GetSwitchByCodeSheetMode(releaseSettingInfo, switchByCodeSheetMode);
                 // The tooltip uses the same TextCodeSheet string as the label in code-sheet mode.
                 // Otherwise it uses its own tooltip string.
-                return (switchByCodeSheet == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.USE_PLACEMENT_SETTING) ? Strings.TextCodeSheet : Strings.ToolTipDisplaySharp1;
+                return (switchByCodeSheet == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE) ? Strings.TextCodeSheet : Strings.ToolTipDisplaySharp1;
             }
         }
 
@@ -1299,7 +1297,7 @@ namespace Acme.AlnoRix.Capture.ViewModel
             get
             {
                 // The rotation commands differ only in the ROTATE_DEGREES value passed to Rotate.
-                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.ROTATE_DEGREES_90));
+                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.CW90));
                 return _Command;
             }
         }
@@ -1311,7 +1309,7 @@ namespace Acme.AlnoRix.Capture.ViewModel
         {
             get
             {
-                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.ROTATE_DEGREES_NEGATIVE_90));
+                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.CCW90));
                 return _Command;
             }
         }
@@ -1323,7 +1321,7 @@ namespace Acme.AlnoRix.Capture.ViewModel
         {
             get
             {
-                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.ROTATE_DEGREES_180));
+                _Command = new RelayCommand(param => Rotate(DocumentTypeBean.ROTATE_DEGREES.CW180));
                 return _Command;
             }
         }
