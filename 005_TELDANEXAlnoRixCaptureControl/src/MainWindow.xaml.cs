@@ -9,6 +9,7 @@ using TELDANEX.AlnoRix.Capture.Control.Services;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using System.Windows.Controls;
 using System.Diagnostics;
+using SessionEndingDlg = TELDANEX.AlnoRix.Capture.DetectProc.SessionEndingDlg;
 
 namespace TELDANEX.AlnoRix.Capture.Control
 {
