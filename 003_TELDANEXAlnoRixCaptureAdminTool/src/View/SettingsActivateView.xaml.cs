@@ -32,8 +32,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
         /// </summary>
         public SettingsActivateView()
         {
-            // Builds the XAML tree; the Loaded handler WindowLoad is wired in the markup and
-            // currently does nothing.
+            // Builds the XAML tree; the Loaded handler WindowLoad is wired in the markup.
             InitializeComponent();            
         }
 
@@ -41,7 +40,11 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
         /// Activateã¢ã¸ã¥ã¼ã«ã®åæåå¦ç
         /// </summary>
         private void WindowLoad(object sender, RoutedEventArgs ex)
-        { }
+        {
+            // Save button: enabled when the page before had unsaved changes or the settings differ
+            // from the saved ones, as on the other pages.
+            ToolButtonView.SaveButton.IsEnabled = Utilities.IsDocumentTypeModify(VM.m_bIsSaveButtonIsEnable);
+        }
 
     }
 }

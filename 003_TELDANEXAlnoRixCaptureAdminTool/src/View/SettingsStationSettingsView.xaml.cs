@@ -78,7 +78,11 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
         /// Stationã¢ã¸ã¥ã¼ã«ã®åæåå¦ç
         /// </summary>
         private void WindowLoad(object sender, RoutedEventArgs ex)
-        { }
+        {
+            // The view model reaches the Save button through its view.
+            VM.view = this;
+            ToolButtonView.SaveButton.IsEnabled = Utilities.IsDocumentTypeModify(VM.m_bIsSaveButtonIsEnable);
+        }
         private void StorageFolder_KeyDown(object sender, KeyEventArgs e)
         {
             // Blocks typed edits to the work folder box while still letting Tab move focus onward.

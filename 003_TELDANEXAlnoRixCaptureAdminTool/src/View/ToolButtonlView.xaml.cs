@@ -81,6 +81,17 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
                 WorkspaceViewModel settingsWorkspace = new WorkspaceViewModel();
                 settingsWorkspace.SetActiveWorkspace(settingsGeneral);
             }
+            else if (workSpaceList[0].GetType().ToString().Contains("SettingsActivateViewModel"))
+            {
+                // The activation page follows the usability page, so Previous goes back there.
+                SettingsActivateView settingsActivateView = Utilities.SearchParentItem<SettingsActivateView>(this);
+                SettingsUsabilityViewModel settingsUsability = new SettingsUsabilityViewModel(settingsActivateView.ToolButtonView.SaveButton.IsEnabled);
+                workSpaceList.Clear();
+                workSpaceList.Add(settingsUsability);
+
+                WorkspaceViewModel settingsWorkspace = new WorkspaceViewModel();
+                settingsWorkspace.SetActiveWorkspace(settingsUsability);
+            }
             else if (workSpaceList[0].GetType().ToString().Contains("SettingsStationSettingsViewModel"))
             {
                 SettingsStationSettingsView settingsStationSettingsView = Utilities.SearchParentItem<SettingsStationSettingsView>(this);
@@ -213,6 +224,29 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
                     }
                 }
             }
+            else if (workSpaceList[0].GetType().ToString().Contains("SettingsActivateViewModel"))
+            {
+                // The reverse of Previous on the station settings and update pages.
+                SettingsActivateView settingsActivateView = Utilities.SearchParentItem<SettingsActivateView>(this);
+                if (Utilities.GetPSCProudctType() == PSCProductType.NETWORK)
+                {
+                    SettingsStationSettingsViewModel settingStationSetting = new SettingsStationSettingsViewModel(settingsActivateView.ToolButtonView.SaveButton.IsEnabled);
+                    workSpaceList.Clear();
+                    workSpaceList.Add(settingStationSetting);
+
+                    WorkspaceViewModel settingsWorkspace = new WorkspaceViewModel();
+                    settingsWorkspace.SetActiveWorkspace(settingStationSetting);
+                }
+                else
+                {
+                    SettingsUpdateViewModel settingsUpdate = new SettingsUpdateViewModel(settingsActivateView.ToolButtonView.SaveButton.IsEnabled);
+                    workSpaceList.Clear();
+                    workSpaceList.Add(settingsUpdate);
+
+                    WorkspaceViewModel settingsWorkspace = new WorkspaceViewModel();
+                    settingsWorkspace.SetActiveWorkspace(settingsUpdate);
+                }
+            }
             else if (workSpaceList[0].GetType().ToString().Contains("SettingsStationSettingsViewModel"))
             {
                 SettingsStationSettingsView settingsStationSettingsView = Utilities.SearchParentItem<SettingsStationSettingsView>(this);
@@ -280,6 +314,14 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
                     if(null != settingsUsabilityViewdView)
                     {
                         settingsUsabilityViewdView.ToolButtonView.SaveButton.IsEnabled = false;
+                    }
+                }
+                else if (workSpaceList[0].GetType().ToString().Contains("SettingsActivateViewModel"))
+                {
+                    SettingsActivateView settingsActivateView = Utilities.SearchParentItem<SettingsActivateView>(this);
+                    if(null != settingsActivateView)
+                    {
+                        settingsActivateView.ToolButtonView.SaveButton.IsEnabled = false;
                     }
                 }
                 else if (workSpaceList[0].GetType().ToString().Contains("SettingsStationSettingsViewModel"))

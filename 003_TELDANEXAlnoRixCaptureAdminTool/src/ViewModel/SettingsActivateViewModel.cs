@@ -32,6 +32,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.ViewModel
         /// <param name="isSaveButtonIsEnable">The is save button is enable.</param>
         public SettingsActivateViewModel(bool isSaveButtonIsEnable)
         {
+            m_bIsSaveButtonIsEnable = isSaveButtonIsEnable;
         }
         //2015/06/04 PSC Modify End
 

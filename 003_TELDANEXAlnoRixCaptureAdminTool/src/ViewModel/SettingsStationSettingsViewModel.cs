@@ -95,8 +95,8 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.ViewModel
         public SettingsStationSettingsViewModel(bool isSaveButtonIsEnable)
         {
 
-            // Stored as given and never read again in this class; the save button state is
-            // recomputed through UpdateToolSaveButtonEnable instead.
+            // Stored as given; the view reads it on load to set the Save button, and later changes
+            // recompute that state through UpdateToolSaveButtonEnable.
             m_bIsSaveButtonIsEnable = isSaveButtonIsEnable;
 
             // CheckBox Screen set
