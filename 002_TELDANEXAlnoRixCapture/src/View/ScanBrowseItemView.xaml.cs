@@ -110,6 +110,31 @@ namespace TELDANEX.AlnoRix.Capture.View {
 		    }
         }
 
+        /// <summary>
+        /// A press on the page image hands the click to the item's view model, which selects the
+        /// page (alone, or with Ctrl or Shift held).
+        /// </summary>
+        private void documentImage_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e) {
+            try {
+                ((ScanBrowseItemViewModel)this.DataContext).ItemClickedDown(sender, e);
+            }
+            catch (System.Exception objException) {
+                LoggerPSC.Default.Error("Failed to documentImage_PreviewMouseLeftButtonDown.ErrorCode:" + objException.Message);
+            }
+        }
+
+        /// <summary>
+        /// The release on the page image ends the click begun in the press handler.
+        /// </summary>
+        private void documentImage_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e) {
+            try {
+                ((ScanBrowseItemViewModel)this.DataContext).ItemClickedUp(sender, e);
+            }
+            catch (System.Exception objException) {
+                LoggerPSC.Default.Error("Failed to documentImage_PreviewMouseLeftButtonUp.ErrorCode:" + objException.Message);
+            }
+        }
+
         private void checkBox1_Unchecked(object sender, RoutedEventArgs e) {
             try {
                 ScanBrowseView parentItem = Utilities.SearchParentItem<ScanBrowseView>(this);
