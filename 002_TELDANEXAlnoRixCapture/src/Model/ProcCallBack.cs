@@ -479,7 +479,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
                 // On failure an empty password is sent back under the PDF password key.
                 string result = String.Empty;
                 LoggerPSC.Default.Error(String.Format("Failed to OnSetPDFPassword.Error:{0}", ex.Message));
-                args.Add(CommonFunc.GENERIC_DATA_KEY.RELEASE_SETPDFPAS_CALLBACK_RESULT.ToString(), new GenericData(result.ToString()));
+                args.Add(CommonFunc.GENERIC_DATA_KEY.PDFPassword.ToString(), new GenericData(result.ToString()));
                 this.SetCallBackResult(args);
 
             }
@@ -513,8 +513,8 @@ namespace TELDANEX.AlnoRix.Capture.Model
                 result = 1;
                 bool flg = false;
                 LoggerPSC.Default.Error(String.Format("Failed to OnFTPUploadFileOverWrite.Error:{0}", ex.Message));
-                args.Add(CommonFunc.GENERIC_DATA_KEY.FTP_OVERWRITE_RESULT.ToString(), new GenericData(result.ToString()));
-                args.Add(CommonFunc.GENERIC_DATA_KEY.FTP_OVERWRITE_CALLBACK_RESULT.ToString(), new GenericData(flg.ToString()));
+                args.Add(CommonFunc.GENERIC_DATA_KEY.FTP_RESULT.ToString(), new GenericData(result.ToString()));
+                args.Add(CommonFunc.GENERIC_DATA_KEY.FTP_APPLYALL.ToString(), new GenericData(flg.ToString()));
                 SetCallBackResult(args);
             }
             LoggerPSC.Default.Debug(string.Format("ProcCallBack.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
@@ -543,8 +543,8 @@ namespace TELDANEX.AlnoRix.Capture.Model
                 int result = 2;
                 bool flg = false;
                 LoggerPSC.Default.Error(String.Format("Failed to OnFTPUploadFileErr.Error:{0}", ex.Message));
-                args.Add(CommonFunc.GENERIC_DATA_KEY.FTP_OVERWRITE_RESULT.ToString(), new GenericData(result.ToString()));
-                args.Add(CommonFunc.GENERIC_DATA_KEY.FTP_OVERWRITE_CALLBACK_RESULT.ToString(), new GenericData(flg.ToString()));
+                args.Add(CommonFunc.GENERIC_DATA_KEY.FTP_RESULT.ToString(), new GenericData(result.ToString()));
+                args.Add(CommonFunc.GENERIC_DATA_KEY.FTP_APPLYALL.ToString(), new GenericData(flg.ToString()));
                 SetCallBackResult(args);
             }
             LoggerPSC.Default.Debug(string.Format("ProcCallBack.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));

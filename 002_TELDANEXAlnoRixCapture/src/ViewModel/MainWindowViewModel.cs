@@ -1292,19 +1292,19 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (this.CompleteBatchErrorType == "MultiTiffOver2GB")
                 {
                     bFlag = CallBackDialog.MultiTiffOver2GB(SharpType, MultiTiffOver2GBPageIndex);
-                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.RESULT.ToString(), new GenericData(bFlag.ToString()));
+                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.OTHER_REALESE_PROC_CALLBACK_RESULT.ToString(), new GenericData(bFlag.ToString()));
                     SetReleaseCallBackResult(genericDatas);
                 }
                 else if (this.CompleteBatchErrorType == "OverWrite")
                 {
                     bFlag = CallBackDialog.OverWrite(CompleteBatchFileName, hasExistOverwriteErr);
-                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.RESULT.ToString(), new GenericData(bFlag.ToString()));
+                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.OTHER_REALESE_PROC_CALLBACK_RESULT.ToString(), new GenericData(bFlag.ToString()));
                     SetReleaseCallBackResult(genericDatas);
                 }
                 else if (this.CompleteBatchErrorType == "OverWriteToAsk")
                 {
                     bFlag = CallBackDialog.OverWriteToAsk();
-                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.RESULT.ToString(), new GenericData(bFlag.ToString()));
+                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.OTHER_REALESE_PROC_CALLBACK_RESULT.ToString(), new GenericData(bFlag.ToString()));
                     SetReleaseCallBackResult(genericDatas);
                 }
                 else if (this.CompleteBatchErrorType == "SetPDFPassword")
@@ -1336,7 +1336,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 else if (this.CompleteBatchErrorType == "FixFileName")
                 {
                     bFlag = CallBackDialog.FixFileName();
-                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.RESULT.ToString(), new GenericData(bFlag.ToString()));
+                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.OTHER_REALESE_PROC_CALLBACK_RESULT.ToString(), new GenericData(bFlag.ToString()));
                     SetReleaseCallBackResult(genericDatas);
                 }
 

@@ -497,7 +497,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // dictionary, or the lookup throws and the catch below resets the page.
                     GlobalVariablesModel.m_batchSepJobIDList = scanCallBackArg.batchSuspendJobIDList;
                     //Update m_strJobID
-                    GlobalVariablesModel.m_strJobID = scanCallBackArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.Batch_JoB_ID.ToString()].Object.ToString();
+                    GlobalVariablesModel.m_strJobID = scanCallBackArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.FirstJobID.ToString()].Object.ToString();
                     // Settings are refreshed before the review call so that it uses the current
                     // job.
                     App.UpdateSettings(CommonFunc.PROC_KEY.SCAN);

@@ -282,9 +282,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 while (true)
                 {
                     bool bRefreshUI = false;
-                    if (arg != null && arg.DataDictionary != null && arg.DataDictionary.ContainsKey(CommonFunc.GENERIC_DATA_KEY.REFRESH_DISPLAY.ToString()))
+                    if (arg != null && arg.DataDictionary != null && arg.DataDictionary.ContainsKey(CommonFunc.GENERIC_DATA_KEY.IS_BATCH_SCAN_PAGE_STOP_SCAN.ToString()))
                     {
-                        bRefreshUI = bool.Parse(arg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.REFRESH_DISPLAY.ToString()].Object.ToString());
+                        bRefreshUI = bool.Parse(arg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.IS_BATCH_SCAN_PAGE_STOP_SCAN.ToString()].Object.ToString());
                         arg.bDoRefresh = bRefreshUI;
                     }
                     if (bRefreshUI || m_iCurrentScanCount == GlobalVariablesModel.m_iSanDisplayCount)

@@ -1566,7 +1566,7 @@ WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCall
                     GlobalVariablesModel.m_batchSepJobIDList = PSCEx.batchSuspendJobIDList;
                     // On success the job ID becomes the one returned by the suspend. Review runs
                     // on that ID, and the separated job IDs are kept for the viewer.
-                    GlobalVariablesModel.m_strJobID = PSCEx.DataDictionary[GENERIC_DATA_KEY.PASS_SUSPEND_RESULT.ToString()].Object.ToString();
+                    GlobalVariablesModel.m_strJobID = PSCEx.DataDictionary[GENERIC_DATA_KEY.FirstJobID.ToString()].Object.ToString();
 
                     // Settings are refreshed from the core process before review, so the review
                     // runs with whatever the suspend wrote.
@@ -1659,7 +1659,7 @@ WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCall
                 // The document profile and suspend job taken from the review result replace the
                 // global ones. The job ID is stamped onto the suspend job, so later steps use the
                 // reviewed job.
-                GlobalVariablesModel.documentTypeBean = callBackArg.DataDictionary[GENERIC_DATA_KEY.DOCUMENT_TYPE.ToString()].Object as DocumentTypeBean;
+                GlobalVariablesModel.documentTypeBean = callBackArg.DataDictionary[GENERIC_DATA_KEY.DOCUMENT_TYPE_BEAN.ToString()].Object as DocumentTypeBean;
                 GlobalVariablesModel.suspendJobBean = callBackArg.DataDictionary[GENERIC_DATA_KEY.SUSPEND_JOB_INFO.ToString()].Object as SuspendJobBean;
                 GlobalVariablesModel.suspendJobBean.m_JobID = GlobalVariablesModel.m_strJobID;
 

@@ -377,11 +377,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     bool bDoRefresh = false;
                     if (arg != null 
                         && arg.DataDictionary != null
-                        && arg.DataDictionary.ContainsKey(CommonFunc.GENERIC_DATA_KEY.DO_REFRESH.ToString()))
+                        && arg.DataDictionary.ContainsKey(CommonFunc.GENERIC_DATA_KEY.IS_BATCH_SCAN_PAGE_STOP_SCAN.ToString()))
                     {
                         // bool.Parse throws on any value other than true/false. The generic catch
                         // then ends the worker with e.Result left null.
-                        bDoRefresh = bool.Parse(arg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.DO_REFRESH.ToString()].Object.ToString());
+                        bDoRefresh = bool.Parse(arg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.IS_BATCH_SCAN_PAGE_STOP_SCAN.ToString()].Object.ToString());
                         arg.bDoRefresh = bDoRefresh;
                     }
                     // For example, with 3 pages scanned, the loop ends once m_iSanDisplayCount

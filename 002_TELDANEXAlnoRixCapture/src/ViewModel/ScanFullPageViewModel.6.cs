@@ -297,12 +297,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                 }
 
-                // The completed callback reads the counts back from DataDictionary, not from the
-                // fields set on cbArg before the worker started; note that the page count is read
-                // from the iOldGroupCount key and the group count from the iOldPageCount key, and
-                // neither local is used below.
-                int iOldPageCount = (int)cbArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.iOldGroupCount.ToString()].Object;
-                int iOldGroupCount = (int)cbArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.iOldPageCount.ToString()].Object;
+                // The completed callback reads the new counts back from DataDictionary, not from
+                // the fields set on cbArg before the worker started; neither local is used below.
+                int iOldPageCount = (int)cbArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.PageCount.ToString()].Object;
+                int iOldGroupCount = (int)cbArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.GroupCount.ToString()].Object;
 
                 // DoneEdit is called and the images refreshed whether the scan succeeded or
                 // failed.

@@ -59,13 +59,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                         // DocumentAddFile reports its outcome through the returned dictionary
                         // rather than by throwing, so the new index and any error must both be
-                        // read back from it; the returned INDEX replaces the position computed
+                        // read back from it; the returned DOCUMENT_ADD_INDEX replaces the position computed
                         // from the next thumbnail.
-                        iInsertIndex = (int)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.INDEX.ToString()].Object);
+                        iInsertIndex = (int)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.DOCUMENT_ADD_INDEX.ToString()].Object);
                         m_iDocAddFileIndex = iInsertIndex;
-                        // A null EXCEPTION entry means the file was added; only a non-null entry
+                        // A null DOCUMENT_ADD_ERR_EXCEP entry means the file was added; only a non-null entry
                         // shows the message, and the batch is not rolled back here.
-                        PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.EXCEPTION.ToString()].Object);
+                        PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.DOCUMENT_ADD_ERR_EXCEP.ToString()].Object);
                         if (null != pPSCProcException)
                         {
                             //2次元バーコード登録メッセージ表示
@@ -78,10 +78,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         var fileName = InsertFilePath;
                         var genericRetOperaterView = ScanChannel.DocumentAddFile(itemViewModel[iItem].IndexItem, fileName);
-                        iInsertIndex = (int)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.INDEX.ToString()].Object);
+                        iInsertIndex = (int)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.DOCUMENT_ADD_INDEX.ToString()].Object);
                         m_iDocAddFileIndex = iInsertIndex;
 
-                        PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.EXCEPTION.ToString()].Object);
+                        PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.DOCUMENT_ADD_ERR_EXCEP.ToString()].Object);
                         if (null != pPSCProcException)
                         {
                             //2次元バーコード登録メッセージ表示
@@ -129,7 +129,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                     iInsertIndex = iItem;
                                     m_iDocAddFileIndex = iInsertIndex;
 
-                                    PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.EXCEPTION.ToString()].Object);
+                                    PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.DOCUMENT_ADD_ERR_EXCEP.ToString()].Object);
                                     if (null != pPSCProcException)
                                     {
                                         //2次元バーコード登録メッセージ表示
@@ -151,7 +151,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 iInsertIndex = iItem;
                                 m_iDocAddFileIndex = iInsertIndex;
 
-                                PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.EXCEPTION.ToString()].Object);
+                                PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.DOCUMENT_ADD_ERR_EXCEP.ToString()].Object);
                                 if (null != pPSCProcException)
                                 {
                                     //2次元バーコード登録メッセージ表示
@@ -182,7 +182,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 iInsertIndex = iItem;
                                 m_iDocAddFileIndex = iInsertIndex;
 
-                                PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.EXCEPTION.ToString()].Object);
+                                PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.DOCUMENT_ADD_ERR_EXCEP.ToString()].Object);
                                 if (null != pPSCProcException)
                                 {
                                     //2次元バーコード登録メッセージ表示
@@ -197,7 +197,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 iInsertIndex = iItem;
                                 m_iDocAddFileIndex = iInsertIndex;
 
-                                PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.EXCEPTION.ToString()].Object);
+                                PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.DOCUMENT_ADD_ERR_EXCEP.ToString()].Object);
                                 if (null != pPSCProcException)
                                 {
                                     //2次元バーコード登録メッセージ表示
@@ -222,7 +222,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             iInsertIndex = 0;
                             m_iDocAddFileIndex = iInsertIndex;
 
-                            PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.EXCEPTION.ToString()].Object);
+                            PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.DOCUMENT_ADD_ERR_EXCEP.ToString()].Object);
                             if (null != pPSCProcException)
                             {
                                 //2次元バーコード登録メッセージ表示
@@ -239,7 +239,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 iInsertIndex = itemViewModel[itemViewModel.Count - 1].IndexItem;
                                 m_iDocAddFileIndex = iInsertIndex;
 
-                                PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.EXCEPTION.ToString()].Object);
+                                PSCProcException pPSCProcException = (PSCProcException)(genericRetOperaterView[CommonFunc.GENERIC_DATA_KEY.DOCUMENT_ADD_ERR_EXCEP.ToString()].Object);
                                 if (null != pPSCProcException)
                                 {
                                     //2次元バーコード登録メッセージ表示

@@ -360,7 +360,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             // select is the count difference: old 10 and new 14 select 4 pages.
                             SelectNewImage(
                                 ((int) ((CallBackArgument) callBackArgument).DataDictionary[
-                                    CommonFunc.GENERIC_DATA_KEY.GENERIC_DATA_KEY_PUSH_ENTER_IN_BATCH.ToString()]
+                                    CommonFunc.GENERIC_DATA_KEY.DOCUMENT_APP_ADD_PAGE_FIRST_INSERT_INDEX.ToString()]
                                     .Object), iNewPageCount - ((CallBackArgument) callBackArgument).iOldPageCount);
                         }
                         else
@@ -494,11 +494,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 				while (true)
 				{
 					bool bDoRefresh = false;
-					// The refresh flag arrives in the data dictionary as text. It is copied to
+					// The refresh flag arrives in the data dictionary when a page error stopped the scan. It is copied to
 					// bDoRefresh so the completion handler knows whether to rebuild the list.
-					if (arg != null && arg.DataDictionary != null && arg.DataDictionary.ContainsKey(CommonFunc.GENERIC_DATA_KEY.GENERIC_DATA_KEY_REFRESH_IN_SCANNING.ToString()))
+					if (arg != null && arg.DataDictionary != null && arg.DataDictionary.ContainsKey(CommonFunc.GENERIC_DATA_KEY.IS_BATCH_SCAN_PAGE_STOP_SCAN.ToString()))
 					{
-						bDoRefresh = bool.Parse(arg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.GENERIC_DATA_KEY_REFRESH_IN_SCANNING.ToString()].Object.ToString());
+						bDoRefresh = bool.Parse(arg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.IS_BATCH_SCAN_PAGE_STOP_SCAN.ToString()].Object.ToString());
 						((CallBackArgument)arg).bDoRefresh = bDoRefresh;
 					}
 

@@ -369,8 +369,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 // The worker reports the new totals through the data dictionary. These entries are
                 // read even when an error was reported above.
-                int newPageCount = (int)callBackArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.TOTALIMG.ToString()].Object;
-                int newGroupCount = (int)callBackArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.TOTALGOURP.ToString()].Object;
+                int newPageCount = (int)callBackArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.PageCount.ToString()].Object;
+                int newGroupCount = (int)callBackArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.GroupCount.ToString()].Object;
 
                 // Check if scan done and scan on
                 if (newPageCount != callBackArg.iOldPageCount || newGroupCount != callBackArg.iOldGroupCount)

@@ -326,16 +326,16 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         System.Threading.Thread.Sleep(TimeSpan.FromSeconds(1));
                     }
                 }
-                // This loop ends when the scanner process asks for a refresh through DO_REFRESH,
+                // This loop ends when the scanner process asks for a refresh through IS_BATCH_SCAN_PAGE_STOP_SCAN,
                 // or when every scanned page has been shown through ShowOtherScanImage. bDoRefresh
                 // is stored on the argument so the completion handler can tell a refresh from a
                 // normal finish.
                 while (true)
                 {
                     Boolean doRefresh = false;
-                    if (null != argument && null != argument.DataDictionary && argument.DataDictionary.ContainsKey(CommonFunc.GENERIC_DATA_KEY.DO_REFRESH.ToString()))
+                    if (null != argument && null != argument.DataDictionary && argument.DataDictionary.ContainsKey(CommonFunc.GENERIC_DATA_KEY.IS_BATCH_SCAN_PAGE_STOP_SCAN.ToString()))
                     {
-                        doRefresh = bool.Parse(argument.DataDictionary[CommonFunc.GENERIC_DATA_KEY.DO_REFRESH.ToString()].Object.ToString());
+                        doRefresh = bool.Parse(argument.DataDictionary[CommonFunc.GENERIC_DATA_KEY.IS_BATCH_SCAN_PAGE_STOP_SCAN.ToString()].Object.ToString());
                         argument.bDoRefresh = doRefresh;
                     }
                     if (doRefresh || m_iCurrentScanCount == GlobalVariablesModel.m_iSanDisplayCount)

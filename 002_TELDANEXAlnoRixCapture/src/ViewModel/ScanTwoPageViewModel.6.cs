@@ -346,10 +346,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
                 }
                 // These reads run even after an error is reported, so the callback is expected to
-                // fill KEY1 and KEY2 every time. A missing key or a non-int value throws before
+                // fill PageCount and GroupCount every time. A missing key or a non-int value throws before
                 // DoneEdit and the button reset run.
-                int newPageCount = (int)callBackArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.KEY1.ToString()].Object;
-                int newGroupCount = (int)callBackArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.KEY2.ToString()].Object;
+                int newPageCount = (int)callBackArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.PageCount.ToString()].Object;
+                int newGroupCount = (int)callBackArg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.GroupCount.ToString()].Object;
                 // DoneEdit closes the edit session, and the image sources are refreshed before the
                 // buttons are re-enabled.
                 ScanChannel.DoneEdit();

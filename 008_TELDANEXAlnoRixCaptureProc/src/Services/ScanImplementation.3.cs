@@ -103,11 +103,11 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
 
                 // Unlike the other file methods, this one reports failure through the returned
                 // dictionary rather than a fault. On success the exception entry holds null, so
-                // callers must check PSCProcExceptionResult before trusting DocumentAddFileResult.
+                // callers must check DOCUMENT_ADD_ERR_EXCEP before trusting DOCUMENT_ADD_INDEX.
                 return new Dictionary<string, GenericData>
                 {
-                    {CommonFunc.GENERIC_DATA_KEY.DocumentAddFileResult.ToString(), new GenericData(Result)},
-                    {CommonFunc.GENERIC_DATA_KEY.PSCProcExceptionResult.ToString(), new GenericData(tempPSCProcExceptionResult)}
+                    {CommonFunc.GENERIC_DATA_KEY.DOCUMENT_ADD_INDEX.ToString(), new GenericData(Result)},
+                    {CommonFunc.GENERIC_DATA_KEY.DOCUMENT_ADD_ERR_EXCEP.ToString(), new GenericData(tempPSCProcExceptionResult)}
                 };
 
 
@@ -127,8 +127,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 // it keeps whatever value was written before the exception.
                 return new Dictionary<string, GenericData>
                 {
-                    {CommonFunc.GENERIC_DATA_KEY.DocumentAddFileResult.ToString(), new GenericData(Result)},
-                    {CommonFunc.GENERIC_DATA_KEY.PSCProcExceptionResult.ToString(), new GenericData(tempPSCProcExceptionResult)}
+                    {CommonFunc.GENERIC_DATA_KEY.DOCUMENT_ADD_INDEX.ToString(), new GenericData(Result)},
+                    {CommonFunc.GENERIC_DATA_KEY.DOCUMENT_ADD_ERR_EXCEP.ToString(), new GenericData(tempPSCProcExceptionResult)}
                 };
             }
             finally
@@ -198,12 +198,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 args = new Dictionary<string, GenericData>();
             }
 
-            if (args.ContainsKey(CommonFunc.GENERIC_DATA_KEY.CommitMsgBoxResult.ToString()))
+            if (args.ContainsKey(CommonFunc.GENERIC_DATA_KEY.OTHER_REALESE_PROC_CALLBACK_RESULT.ToString()))
             {
                 bool msgResult = false;
                 // A value that does not parse as a bool yields false. A null Object throws on
                 // ToString before parsing.
-                if (bool.TryParse(args[CommonFunc.GENERIC_DATA_KEY.CommitMsgBoxResult.ToString()].Object.ToString(),out msgResult))
+                if (bool.TryParse(args[CommonFunc.GENERIC_DATA_KEY.OTHER_REALESE_PROC_CALLBACK_RESULT.ToString()].Object.ToString(),out msgResult))
                 {
                     messageResult = msgResult;
                 }
@@ -218,12 +218,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 pdfPassword = args[CommonFunc.GENERIC_DATA_KEY.PDFPassword.ToString()].Object.ToString();
             }
 
-            if (args.ContainsKey(CommonFunc.GENERIC_DATA_KEY.FTPParameterApply.ToString()))
+            if (args.ContainsKey(CommonFunc.GENERIC_DATA_KEY.FTP_APPLYALL.ToString()))
             {
                 bool ftpParameterApply = false;
                 // If the value is not a bool, the FTP dialog is treated as cancelled rather than
                 // applied.
-                if (bool.TryParse(args[CommonFunc.GENERIC_DATA_KEY.FTPParameterApply.ToString()].Object.ToString(), out ftpParameterApply))
+                if (bool.TryParse(args[CommonFunc.GENERIC_DATA_KEY.FTP_APPLYALL.ToString()].Object.ToString(), out ftpParameterApply))
                 {
                     ftpDlgApply = ftpParameterApply ? (int)ConnDlg.DIALOG_RESULT.OK : (int)ConnDlg.DIALOG_RESULT.ID_CANCEL;
                 }
@@ -233,12 +233,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 }
             }
 
-            if (args.ContainsKey(CommonFunc.GENERIC_DATA_KEY.FTPHasRetried.ToString()))
+            if (args.ContainsKey(CommonFunc.GENERIC_DATA_KEY.FTP_RESULT.ToString()))
             {
                 int ftpHasRetried = 0;
                 // If the value is not an integer, the dialog result falls back to OK; otherwise
                 // the parsed number is stored as is.
-                if (int.TryParse(args[CommonFunc.GENERIC_DATA_KEY.FTPHasRetried.ToString()].Object.ToString(), out ftpHasRetried))
+                if (int.TryParse(args[CommonFunc.GENERIC_DATA_KEY.FTP_RESULT.ToString()].Object.ToString(), out ftpHasRetried))
                 {
                     ftpDlgResult = ftpHasRetried;
                 }

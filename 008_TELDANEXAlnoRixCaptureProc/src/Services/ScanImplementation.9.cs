@@ -390,8 +390,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 Dictionary<string, GenericData> arg = new Dictionary<string, GenericData>();
                 MainWin.Topmost = false;
 
-                arg.Add(CommonFunc.GENERIC_DATA_KEY.DOCUMENT_APP_NEW_GROUP_COUNT.ToString(), new GenericData(this.replaceScanArgs.NewGroupCount));
-                arg.Add(CommonFunc.GENERIC_DATA_KEY.DOCUMENT_APP_NEW_PAGE_COUNT.ToString(), new GenericData(this.replaceScanArgs.NewPageCount));
+                arg.Add(CommonFunc.GENERIC_DATA_KEY.GroupCount.ToString(), new GenericData(this.replaceScanArgs.NewGroupCount));
+                arg.Add(CommonFunc.GENERIC_DATA_KEY.PageCount.ToString(), new GenericData(this.replaceScanArgs.NewPageCount));
 
                 DoAfterOperation(this.replaceScanArgs.ProcEx, arg);
             }

@@ -1094,7 +1094,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     // The page index in the failure arguments is insertIndex, which this method
                     // always sets to 0, not pageIndex.
                     Dictionary<string, GenericData> args = new Dictionary<string, GenericData>();
-                    args.Add(CommonFunc.GENERIC_DATA_KEY.PAGE_INDEX.ToString(), new GenericData(insertIndex));
+                    args.Add(CommonFunc.GENERIC_DATA_KEY.DOCUMENT_APP_ADD_PAGE_FIRST_INSERT_INDEX.ToString(), new GenericData(insertIndex));
                     DoAfterOperation(procEx, args);
                 }
                 LoggerPSC.Default.Debug(string.Format("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod()));
