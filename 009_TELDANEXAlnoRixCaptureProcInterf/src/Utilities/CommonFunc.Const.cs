@@ -84,9 +84,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         public const string CONFIGFILE_PROFILESERVICE = "/ProfileService.svc";
 
         /// <summary>
-        /// Part of a SharePoint address that marks a CMIS server.
+        /// Part of a SharePoint address that marks a CMIS server (the CMIS REST address 002's destination page takes).
         /// </summary>
-        public const string REQUEST_REPOSITORIES = "/repositories";
+        public const string REQUEST_REPOSITORIES = "_vti_bin/cmis/rest?getRepositories";
 
         #endregion
 

@@ -10,6 +10,7 @@ using TELDANEX.AlnoRix.Capture.API.Util;
 using TELDANEX.AlnoRix.Capture.Proc;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using Xunit;
+using CommonFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 
 namespace TELDANEX.AlnoRix.Capture.Tests.Proc
 {
@@ -122,6 +123,15 @@ namespace TELDANEX.AlnoRix.Capture.Tests.Proc
                     server.Kill();
                 }
             }
+        }
+
+        [Fact]
+        public void SharePointDestination_CmisRestAddressIsReleasedThroughCmis_SiteAddressIsNot()
+        {
+            // The addresses as 002's destination page stores them (ConfigDestinatoinSettingViewModel
+            // takes a CMIS address by "_vti_bin/cmis/rest?getRepositories"); UploadSharePoint routes by this test.
+            Assert.True(CommonFunc.IsLinkSharePointWithCMIS("http://portal/sites/scan/_vti_bin/cmis/rest?getRepositories"));
+            Assert.False(CommonFunc.IsLinkSharePointWithCMIS("http://portal/sites/scan"));
         }
 
         [Fact]
