@@ -213,10 +213,10 @@ namespace TELDANEX.AlnoRix.Capture.View
                     GlobalVariablesModel.settings.m_bShowSummaryForView = showSummaryForView;
                 }
 
-                // The settings are pushed in a fixed order: scan, batch, then process.
+                // The settings are pushed to the three processes in a fixed order: scan, release, then suspend.
                 App.UpdateSettings(CommonFunc.PROC_KEY.SCAN);
-                App.UpdateSettings(CommonFunc.PROC_KEY.SCAN);
-                App.UpdateSettings(CommonFunc.PROC_KEY.SCAN);
+                App.UpdateSettings(CommonFunc.PROC_KEY.RELEASE);
+                App.UpdateSettings(CommonFunc.PROC_KEY.SUSPEND);
 
                 //恢复主窗口按钮和菜单状态
                 this.Dispatcher.BeginInvoke(new Action(() =>

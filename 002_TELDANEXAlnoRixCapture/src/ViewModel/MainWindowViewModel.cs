@@ -1012,6 +1012,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         GlobalVariablesModel.m_bModalDialogShow = true;
                         SettingsPasswordCheck modalPasswordCheck = null;
+                        TELDANEX.AlnoRix.Capture.AdminTool.Util.Utilities.m_PSCSettings = GlobalVariablesModel.settings;
                         modalPasswordCheck = new SettingsPasswordCheck();
                         modalPasswordCheck.Owner = App.mainWin;
                         modalPasswordCheck.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
@@ -1110,6 +1111,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         GlobalVariablesModel.m_bModalDialogShow = true;
                         SettingsPasswordCheck modalPasswordCheck = null;
+                        TELDANEX.AlnoRix.Capture.AdminTool.Util.Utilities.m_PSCSettings = GlobalVariablesModel.settings;
                         modalPasswordCheck = new SettingsPasswordCheck();
                         modalPasswordCheck.Owner = App.mainWin;
                         modalPasswordCheck.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
