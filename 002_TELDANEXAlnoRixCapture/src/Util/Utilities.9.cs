@@ -36,7 +36,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             // the caller's copy changes even when a later step fails.
             bool resultBol = true;
 
-            // For a PSC driver, the driver profile is checked and saved before anything else. If
+            // For a TWAIN driver, the driver profile is checked and saved before anything else. If
             // that fails, the method returns before validation and before any time or icon
             // changes, so the bean is left unchanged.
             if (Utilities.Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.TWAIN)
@@ -49,10 +49,10 @@ namespace TELDANEX.AlnoRix.Capture.Util
             }
             else
             {
-                // when device is Twain, guid cannot be 000
+                // when device is ISIS, guid cannot be 000
                 if (((string)CommonFunc.GetDriverProfileIndexFromName(documentTypeBean.m_strProfileSelected)).Equals("000"))
                 {
-                    // For a non-PSC driver, the profile index taken from the selected name is
+                    // For an ISIS driver, the profile index taken from the selected name is
                     // compared with "000" as a string. It is never parsed as a number, so "0" or
                     // "00" would not match.
                     ShowConfigErrorMessage("SX04106E");

@@ -62,7 +62,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         private int moveImageIndex;
         private bool isMovedImageDone;
         /// <summary>
-        /// Starts as None. Separator editing is only in progress while this holds another mode.
+        /// The mode of the separator edit; ShowEditSeparatorWindow sets it when an edit starts.
         /// </summary>
         private SEPARATOR_EDIT_MODE sepEditMode = SEPARATOR_EDIT_MODE.ADD;                   //編集モード
         /// <summary>

@@ -651,7 +651,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Util
                     bool isSetted = this.SetDetailScanError(twainEx, scanError, sett);
                     if (twainEx.TwainErrorCode == TwainErrorCode.Cancel)
                     {
-                        // A missing scanner reports the mode's cancel code. When nothing could be
+                        // A cancelled transfer reports the mode's cancel code. When nothing could be
                         // matched, the result falls back to ECODE_OPENSCANNER_FAILD.
                         this.ErrCode = scanCancelErr;
                     }

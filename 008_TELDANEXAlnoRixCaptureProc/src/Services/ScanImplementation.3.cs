@@ -347,7 +347,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 // TWAINダイアログを表示
                 try
                 {
-                    // Only the Standard driver type is checked against the disk-import permission
+                    // Only the TWAIN driver type is checked against the disk-import permission
                     // and the scanner license. Other driver types go straight to the dialog.
                     if (PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN)
                     {

@@ -76,7 +76,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             {
                 case DocumentTypeBean.LINKING_TYPE.FTP:
 
-                    // The formatter is a path template that keeps "{0}". It expands to three SAP
+                    // The formatter is a path template that keeps "{0}". It expands to three FTP
                     // folders, numbered 1 to 3.
                     var formatter = CommonFunc.GetTempDirectoryForUplaod(PermanetSettings, PermanetReadOnlySettings, "PSC_FTP_S{0}");
                     folders.Add(string.Format(formatter, 1));
@@ -112,8 +112,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             try
             {
                 
-                // && binds tighter than ||, so CMDSERVER and SAP_ARCLINK folders are always
-                // processed. WEB_DOWNLOAD is processed only when isDeleteReleaseApiDll is true.
+                // && binds tighter than ||, so SPS and FTP folders are always
+                // processed. RELEASEAPI is processed only when isDeleteReleaseApiDll is true.
                 if (linkingType == DocumentTypeBean.LINKING_TYPE.SPS
                     || linkingType == DocumentTypeBean.LINKING_TYPE.FTP
                     || linkingType == DocumentTypeBean.LINKING_TYPE.RELEASEAPI && isDeleteReleaseApiDll == true)

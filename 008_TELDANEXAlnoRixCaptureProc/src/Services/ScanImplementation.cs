@@ -668,7 +668,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             }
             catch (PSCException ex)
             {
-                // The scanner port is changed and the call retried only for the FI5120 driver with
+                // The scanner port is changed and the call retried only for the TWAIN driver with
                 // the scanner-not-found error (1115). Every other scanner exception is passed on with its own
                 // error code.
                 if ((MainWin.PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN) &&
