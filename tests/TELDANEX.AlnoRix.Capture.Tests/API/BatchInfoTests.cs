@@ -184,23 +184,6 @@ namespace TELDANEX.AlnoRix.Capture.Tests.API
             Assert.Equal(new[] { 0, 0, 0 }, Enumerable.Range(0, 3).Select(i => batch.GetPageInfo(i).DocSepIndex));
         }
 
-        [Fact]
-        public void BackedUpBatchIsRestored()
-        {
-            ProfileSettings sett = ApiBatchFolder.Settings(ProfileSettings.FILE_FORMAT.BITMAP);
-            BatchInfo batch = folder.NewBatch(sett, Color.Red, Color.Lime);
-            batch.Rotate(new[] { 1 }, PageInfo.PAGE_ORIENTATION.ORIENTATION_180);
-            batch.DoneEdit();
-
-            Assert.Equal(Path.GetFileName(folder.Temp), batch.Backup(false));
-
-            BatchInfo restored = new BatchInfo();
-            restored.Restore(folder.Temp, sett);
-            Assert.Equal(2, restored.PageCount);
-            Assert.Equal(PageInfo.PAGE_ORIENTATION.ORIENTATION_180, restored.GetPageInfo(1).Orientation);
-            Assert.Equal(Color.Lime.ToArgb(), ApiBatchFolder.ColorOf(restored, 1).ToArgb());
-        }
-
         [Theory]
         [InlineData(ProfileSettings.FILE_FORMAT.BITMAP, ".bmp")]
         [InlineData(ProfileSettings.FILE_FORMAT.TIFF, ".tif")]

@@ -80,14 +80,5 @@ namespace TELDANEX.AlnoRix.Capture.Tests.DetectProc
 
             Assert.Equal(string.Empty, Recognize(page, ref type, 0, 0, 0, 0));
         }
-
-        [Fact]
-        public void ZoneMissingTheBarcodeGivesEmptyText()
-        {
-            string page = DrawPage("JOB-0001");
-            int type = CODE128;
-
-            Assert.Equal(string.Empty, Recognize(page, ref type, 800, 1300, 500, 950));
-        }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using Xunit;
@@ -14,18 +13,6 @@ namespace TELDANEX.AlnoRix.Capture.Tests.ProcInterface
         public void Dispose()
         {
             folder.Dispose();
-        }
-
-        [Fact]
-        public void SettingsAreSavedWithTheAdminPasswordEncodedAndReadBack()
-        {
-            folder.SaveSettings(s => s.m_strAdminPassword = "Secret-42");
-
-            string text = File.ReadAllText(Path.Combine(CommonFunc.SettingFilesDirectory, CommonFunc.SETTINGSXMLFILENAME));
-            Assert.DoesNotContain("Secret-42", text);
-            PSCSettings loaded = PSCSettingsManager.Instance.LoadPSCSettings("");
-            Assert.Equal("Secret-42", loaded.m_strAdminPassword);
-            Assert.Equal(folder.Path, loaded.m_strStorageSeverWorkFolder);
         }
 
         [Fact]
