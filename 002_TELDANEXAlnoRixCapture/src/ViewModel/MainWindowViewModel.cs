@@ -1012,6 +1012,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         GlobalVariablesModel.m_bModalDialogShow = true;
                         SettingsPasswordCheck modalPasswordCheck = null;
+                        TELDANEX.AlnoRix.Capture.AdminTool.Util.Utilities.m_PSCSettings = GlobalVariablesModel.settings;
                         modalPasswordCheck = new SettingsPasswordCheck();
                         modalPasswordCheck.Owner = App.mainWin;
                         modalPasswordCheck.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
@@ -1110,6 +1111,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         GlobalVariablesModel.m_bModalDialogShow = true;
                         SettingsPasswordCheck modalPasswordCheck = null;
+                        TELDANEX.AlnoRix.Capture.AdminTool.Util.Utilities.m_PSCSettings = GlobalVariablesModel.settings;
                         modalPasswordCheck = new SettingsPasswordCheck();
                         modalPasswordCheck.Owner = App.mainWin;
                         modalPasswordCheck.WindowStartupLocation = System.Windows.WindowStartupLocation.CenterOwner;
@@ -1292,19 +1294,19 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (this.CompleteBatchErrorType == "MultiTiffOver2GB")
                 {
                     bFlag = CallBackDialog.MultiTiffOver2GB(SharpType, MultiTiffOver2GBPageIndex);
-                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.RESULT.ToString(), new GenericData(bFlag.ToString()));
+                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.OTHER_REALESE_PROC_CALLBACK_RESULT.ToString(), new GenericData(bFlag.ToString()));
                     SetReleaseCallBackResult(genericDatas);
                 }
                 else if (this.CompleteBatchErrorType == "OverWrite")
                 {
                     bFlag = CallBackDialog.OverWrite(CompleteBatchFileName, hasExistOverwriteErr);
-                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.RESULT.ToString(), new GenericData(bFlag.ToString()));
+                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.OTHER_REALESE_PROC_CALLBACK_RESULT.ToString(), new GenericData(bFlag.ToString()));
                     SetReleaseCallBackResult(genericDatas);
                 }
                 else if (this.CompleteBatchErrorType == "OverWriteToAsk")
                 {
                     bFlag = CallBackDialog.OverWriteToAsk();
-                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.RESULT.ToString(), new GenericData(bFlag.ToString()));
+                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.OTHER_REALESE_PROC_CALLBACK_RESULT.ToString(), new GenericData(bFlag.ToString()));
                     SetReleaseCallBackResult(genericDatas);
                 }
                 else if (this.CompleteBatchErrorType == "SetPDFPassword")
@@ -1336,7 +1338,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 else if (this.CompleteBatchErrorType == "FixFileName")
                 {
                     bFlag = CallBackDialog.FixFileName();
-                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.RESULT.ToString(), new GenericData(bFlag.ToString()));
+                    genericDatas.Add(CommonFunc.GENERIC_DATA_KEY.OTHER_REALESE_PROC_CALLBACK_RESULT.ToString(), new GenericData(bFlag.ToString()));
                     SetReleaseCallBackResult(genericDatas);
                 }
 

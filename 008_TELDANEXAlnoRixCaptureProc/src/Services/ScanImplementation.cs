@@ -668,7 +668,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             }
             catch (PSCException ex)
             {
-                // The scanner port is changed and the call retried only for the FI5120 driver with
+                // The scanner port is changed and the call retried only for the TWAIN driver with
                 // the scanner-not-found error (1115). Every other scanner exception is passed on with its own
                 // error code.
                 if ((MainWin.PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN) &&
@@ -1094,7 +1094,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     // The page index in the failure arguments is insertIndex, which this method
                     // always sets to 0, not pageIndex.
                     Dictionary<string, GenericData> args = new Dictionary<string, GenericData>();
-                    args.Add(CommonFunc.GENERIC_DATA_KEY.PAGE_INDEX.ToString(), new GenericData(insertIndex));
+                    args.Add(CommonFunc.GENERIC_DATA_KEY.DOCUMENT_APP_ADD_PAGE_FIRST_INSERT_INDEX.ToString(), new GenericData(insertIndex));
                     DoAfterOperation(procEx, args);
                 }
                 LoggerPSC.Default.Debug(string.Format("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod()));
