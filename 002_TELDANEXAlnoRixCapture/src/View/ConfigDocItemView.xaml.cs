@@ -58,5 +58,45 @@ namespace TELDANEX.AlnoRix.Capture.View
                 Proc.Interface.Utilities.LoggerPSC.Default.Error(string.Format("Failed to ConfigDocItem_MouseLeave.ErrorCode:{0}", ex.Message));
             }
         }
+
+        /// <summary>
+        /// Selects this profile before a tile button acts, so Edit, Clone and Delete take this tile's profile.
+        /// </summary>
+        private void ConfigDocItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            ((ConfigDocItemViewModel)this.DataContext).ItemClickedDown(sender, e);
+        }
+
+        /// <summary>
+        /// Ends the click started in ConfigDocItem_PreviewMouseLeftButtonDown.
+        /// </summary>
+        private void ConfigDocItem_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            ((ConfigDocItemViewModel)this.DataContext).ItemClickedUp(sender, e);
+        }
+
+        /// <summary>
+        /// Opens this profile for editing on a double click.
+        /// </summary>
+        private void ConfigDocItem_MouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            ((ConfigDocItemViewModel)this.DataContext).ItemDoubleClick(sender, e);
+        }
+
+        /// <summary>
+        /// Selects this profile on touch, as ConfigDocItem_PreviewMouseLeftButtonDown does for the mouse.
+        /// </summary>
+        private void ConfigDocItem_PreviewTouchDown(object sender, TouchEventArgs e)
+        {
+            ((ConfigDocItemViewModel)this.DataContext).ItemTouchedDown(sender, e);
+        }
+
+        /// <summary>
+        /// Ends the touch started in ConfigDocItem_PreviewTouchDown.
+        /// </summary>
+        private void ConfigDocItem_PreviewTouchUp(object sender, TouchEventArgs e)
+        {
+            ((ConfigDocItemViewModel)this.DataContext).ItemTouchedUp(sender, e);
+        }
     }
 }
