@@ -167,5 +167,13 @@ namespace TELDANEX.AlnoRix.Capture.View
             TELDANEX.AlnoRix.Capture.Util.Utilities.Instance.UnregisterHotKey(300);
             TELDANEX.AlnoRix.Capture.Util.WorkSpaceInstance.Instance.ClearConfigTestView();
         }
+
+        /// <summary>
+        /// A click on the profile tile starts a test scan, as the test hotkey does.
+        /// </summary>
+        private void docTypePanel_MouseLeftButtonDown(object sender, System.Windows.Input.MouseButtonEventArgs e)
+        {
+            VM.DocumentTypePanelVM.ItemClickedDown(sender, e);
+        }
     }
 }
