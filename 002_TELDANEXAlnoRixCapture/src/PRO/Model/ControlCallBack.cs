@@ -62,7 +62,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                     {
                         // The control service is always told before returning early, so it does
                         // not wait on a job that will never be reviewed.
-                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.SUSPENDCTRL).NotifyJobReleased(jobID, profileName);
+                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.RELEASECTRL).NotifyJobReleased(jobID, profileName);
                         LoggerPSC.Default.Debug(string.Format("ControlCallBack.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
                         return;
                     }
@@ -85,7 +85,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                     // If job is aborted --> call notify immediately
                     if (GlobalVariablesModel.IsJobAborted(jobID, CommonFunc.PROCESS_TYPE.TYPE_RELEASE_STORAGE))
                     {
-                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.SUSPENDCTRL).NotifyJobReleased(jobID, profileName);
+                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.RELEASECTRL).NotifyJobReleased(jobID, profileName);
                         LoggerPSC.Default.Debug(string.Format("ControlCallBack.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
                         return;
                     }
@@ -287,7 +287,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                     // notified, so it can take the next job.
                     this.SetExeToIdle(this.CompleteChannel, string.Empty);
 
-                    CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.SUSPENDCTRL).NotifyJobReleased(arg.TempReleaseJobID, arg.TempReleaseProfileName);
+                    CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.RELEASECTRL).NotifyJobReleased(arg.TempReleaseJobID, arg.TempReleaseProfileName);
                     LoggerPSC.Default.Debug(string.Format("ControlCallBack.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
 
                     //delete Temp job
@@ -311,7 +311,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                         // move job to Abort folder and update xml
                         // Notify app that the job is aborted
                         WorkSpaceInstance.Instance.AfterAbortJob(arg.TempReleaseJobID, SuspendJobBean.JOB_REDOTYPE.NONE, false);
-                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.SUSPENDCTRL).NotifyJobReleased(arg.TempReleaseJobID, arg.TempReleaseProfileName);
+                        CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.RELEASECTRL).NotifyJobReleased(arg.TempReleaseJobID, arg.TempReleaseProfileName);
 
                         //delete Temp job
                         bool isSuspend = GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer;
@@ -466,7 +466,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                         WorkSpaceInstance.Instance.AfterAbortJob(arg.suspendJobBean.m_JobID, SuspendJobBean.JOB_REDOTYPE.NONE, false);
                         if (doNotify)
                         {
-                            CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.SUSPENDCTRL).NotifyJobReleased(arg.suspendJobBean.m_JobID, arg.suspendJobBean.m_DocType);
+                            CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.RELEASECTRL).NotifyJobReleased(arg.suspendJobBean.m_JobID, arg.suspendJobBean.m_DocType);
                         }
 
                         //delete Temp job
