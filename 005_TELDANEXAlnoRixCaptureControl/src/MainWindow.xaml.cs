@@ -155,6 +155,8 @@ namespace TELDANEX.AlnoRix.Capture.Control
                     if (captureProc == null || captureProc.HasExited == true)
                         throw new ArgumentNullException();
                 }
+                QueueManager.ReleaseQueue.Instance.CheckRunningJob();
+                QueueManager.SuspendQueue.Instance.CheckRunningJob();
             }
             catch
             {

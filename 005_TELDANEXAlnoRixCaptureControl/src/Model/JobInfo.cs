@@ -46,5 +46,11 @@ namespace TELDANEX.AlnoRix.Capture.Control.Model
         /// Tells the client that its job may go.
         /// </summary>
         public abstract void Start();
+
+        /// <summary>
+        /// Asks the client whether the job is done: its call came and it no longer executes.
+        /// </summary>
+        /// <returns>true if done</returns>
+        public abstract bool IsDone();
     }
 }

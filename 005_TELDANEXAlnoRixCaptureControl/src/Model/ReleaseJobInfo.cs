@@ -39,5 +39,16 @@ namespace TELDANEX.AlnoRix.Capture.Control.Model
         {
             this.CallBack.OnJobRelease(this.JobID, this.ProfileName);
         }
+
+        /// <summary>
+        /// Asks the client whether the release of the job was called and is no longer executing.
+        /// The call is asked first, so a release that starts between the two answers is not
+        /// taken for done.
+        /// </summary>
+        /// <returns>true if done</returns>
+        public override bool IsDone()
+        {
+            return this.CallBack.CheckReleaseCallSuccess(this.JobID) && !this.CallBack.GetReleaseCurrentState();
+        }
     }
 }

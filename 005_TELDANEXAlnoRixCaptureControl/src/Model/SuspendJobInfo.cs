@@ -47,5 +47,15 @@ namespace TELDANEX.AlnoRix.Capture.Control.Model
         {
             this.CallBack.OnJobSuspend(this.JobID, this.IsGetOcrBarCodeField, this.State, this.IsNewJob);
         }
+
+        /// <summary>
+        /// Asks the client whether the suspend of the job was called and is no longer executing,
+        /// the call first.
+        /// </summary>
+        /// <returns>true if done</returns>
+        public override bool IsDone()
+        {
+            return this.CallBack.CheckSuspendCallSuccess(this.JobID) && !this.CallBack.GetSuspendCurrentState();
+        }
     }
 }

@@ -7,7 +7,8 @@ namespace TELDANEX.AlnoRix.Capture.Control.QueueManager
 {
     /// <summary>
     /// Runs the queued jobs one at a time: the first waiting job is told to go when none is
-    /// running, and the running job stays in the queue until its client reports it done.
+    /// running, and the running job stays in the queue until its client reports it done or,
+    /// asked by CheckRunningJob, answers that it is done.
     /// </summary>
     /// <typeparam name="T">job type</typeparam>
     public abstract class JobQueue<T> where T : JobInfo
@@ -66,6 +67,32 @@ namespace TELDANEX.AlnoRix.Capture.Control.QueueManager
             lock (syncRoot)
             {
                 return (runningJob != null && match(runningJob)) || waitingJobs.Exists(match);
+            }
+        }
+
+        /// <summary>
+        /// Asks the client of the running job whether it is done; a done job, or one whose client
+        /// cannot be reached, leaves the queue and the next one starts. Called on the main
+        /// window's timer.
+        /// </summary>
+        public void CheckRunningJob()
+        {
+            lock (syncRoot)
+            {
+                try
+                {
+                    if (runningJob == null || !runningJob.IsDone())
+                    {
+                        return;
+                    }
+                }
+                catch (Exception ex)
+                {
+                    LoggerPSC.Default.Error(string.Format("Failed to CheckRunningJob.Error:{0},JobID = {1}", ex.Message, runningJob.JobID));
+                }
+                LoggerPSC.Default.Info(string.Format("{0} end job. JobID = {1}", GetType().Name, runningJob.JobID));
+                runningJob = null;
+                StartNextJob();
             }
         }
 

@@ -15,11 +15,15 @@ namespace TELDANEX.AlnoRix.Capture.Tests.Control
     public class QueueTests
     {
         /// <summary>
-        /// A client: writes down each job it is told to run.
+        /// A client: writes down each job it is told to run, and answers the checks as 002's
+        /// ControlCallBack does: whether its release (suspend) executes now, and whether the
+        /// release (suspend) of a job was called.
         /// </summary>
         private class Client : IControlEvent
         {
             public readonly List<string> Told = new List<string>();
+            public readonly List<string> Called = new List<string>();
+            public bool Executing;
             public bool Unreachable;
 
             public void OnJobRelease(string jobID, string profileName)
@@ -36,10 +40,19 @@ namespace TELDANEX.AlnoRix.Capture.Tests.Control
                 Told.Add(string.Format("{0}/{1}/{2}/{3}", jobID, isGetOcrBarCodeField, state, isNewJob));
             }
 
-            public bool GetReleaseCurrentState() { return false; }
-            public bool CheckReleaseCallSuccess(string jobId) { return false; }
-            public bool GetSuspendCurrentState() { return false; }
-            public bool CheckSuspendCallSuccess(string jobId) { return false; }
+            public bool GetReleaseCurrentState() { return Answer(Executing); }
+            public bool CheckReleaseCallSuccess(string jobId) { return Answer(Called.Contains(jobId)); }
+            public bool GetSuspendCurrentState() { return Answer(Executing); }
+            public bool CheckSuspendCallSuccess(string jobId) { return Answer(Called.Contains(jobId)); }
+
+            private bool Answer(bool answer)
+            {
+                if (Unreachable)
+                {
+                    throw new TimeoutException("client gone");
+                }
+                return answer;
+            }
         }
 
         /// <summary>
@@ -104,16 +117,50 @@ namespace TELDANEX.AlnoRix.Capture.Tests.Control
         }
 
         [Fact]
+        public void ReleaseIsDoneOnceItsCallCameAndItNoLongerExecutes()
+        {
+            Client first = new Client();
+            Client second = new Client();
+            AskRelease(first, "D1");
+            AskRelease(second, "D2");
+
+            // not yet called (the client still shows its last release), then called and executing
+            ReleaseQueue.Instance.CheckRunningJob();
+            first.Called.Add("D1");
+            first.Executing = true;
+            ReleaseQueue.Instance.CheckRunningJob();
+            Assert.True(ReleaseQueue.Instance.IsExistInQueue("D1", "Profile"));
+            Assert.Empty(second.Told);
+
+            first.Executing = false;
+            ReleaseQueue.Instance.CheckRunningJob();
+            Assert.False(ReleaseQueue.Instance.IsExistInQueue("D1", "Profile"));
+            Assert.Equal(new[] { "D2/Profile" }, second.Told);
+
+            second.Called.Add("D2");
+            ReleaseQueue.Instance.CheckRunningJob();
+            Assert.False(ReleaseQueue.Instance.IsExistInQueue("D2", "Profile"));
+        }
+
+        [Fact]
         public void UnreachableClientLosesItsJobAndTheNextGoes()
         {
             Client gone = new Client { Unreachable = true };
             Client next = new Client();
+            Client last = new Client();
             AskRelease(gone, "U1");
             AskRelease(next, "U2");
+            AskRelease(last, "U3");
 
             Assert.False(ReleaseQueue.Instance.IsExistInQueue("U1", "Profile"));
             Assert.Equal(new[] { "U2/Profile" }, next.Told);
-            ReleaseQueue.Instance.RemoveJob("U2", "Profile");
+
+            // gone while its job runs: the check drops it
+            next.Unreachable = true;
+            ReleaseQueue.Instance.CheckRunningJob();
+            Assert.False(ReleaseQueue.Instance.IsExistInQueue("U2", "Profile"));
+            Assert.Equal(new[] { "U3/Profile" }, last.Told);
+            ReleaseQueue.Instance.RemoveJob("U3", "Profile");
         }
 
         [Fact]
@@ -128,6 +175,25 @@ namespace TELDANEX.AlnoRix.Capture.Tests.Control
             SuspendQueue.Instance.RemoveJob("S2");
 
             Assert.Equal(new[] { "S1/True/QC/False", "S2/False/SCAN/True" }, client.Told);
+        }
+
+        [Fact]
+        public void SuspendIsDoneOnceItsCallCameAndItNoLongerExecutes()
+        {
+            Client client = new Client();
+            SuspendQueue.Instance.Enqueue(new SuspendJobInfo("T1", "T1", false, false, SuspendJobBean.JOB_STATE.SCAN, client));
+            SuspendQueue.Instance.Enqueue(new SuspendJobInfo("T2", "T2", false, false, SuspendJobBean.JOB_STATE.SCAN, client));
+
+            client.Called.Add("T1");
+            client.Executing = true;
+            SuspendQueue.Instance.CheckRunningJob();
+            Assert.Equal(new[] { "T1/False/SCAN/False" }, client.Told);
+
+            client.Executing = false;
+            SuspendQueue.Instance.CheckRunningJob();
+            Assert.Equal(new[] { "T1/False/SCAN/False", "T2/False/SCAN/False" }, client.Told);
+
+            SuspendQueue.Instance.RemoveJob("T2");
         }
     }
 }
