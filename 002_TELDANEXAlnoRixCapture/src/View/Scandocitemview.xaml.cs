@@ -32,6 +32,64 @@ namespace TELDANEX.AlnoRix.Capture.View
             }
         }
 
+        /// <summary>
+        /// A click on the tile goes to its view model, which starts the batch scan in single-click
+        /// mode (or the test scan in the profile editor).
+        /// </summary>
+        private void ItemMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            try
+            {
+                ScanDocItemViewModel vm = DataContext as ScanDocItemViewModel;
+                if (vm != null)
+                {
+                    vm.ItemClickedDown(sender, e);
+                }
+            }
+            catch (System.Exception ex)
+            {
+                LoggerPSC.Default.Error(string.Format("Failed to ItemMouseLeftButtonDown.ErrorCode:{0}", ex.Message));
+            }
+        }
+
+        /// <summary>
+        /// A double click on the tile starts the batch scan when single-click mode is off.
+        /// </summary>
+        private void ItemMouseDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            try
+            {
+                ScanDocItemViewModel vm = DataContext as ScanDocItemViewModel;
+                if (vm != null)
+                {
+                    vm.ItemDoubleClick(sender, e);
+                }
+            }
+            catch (System.Exception ex)
+            {
+                LoggerPSC.Default.Error(string.Format("Failed to ItemMouseDoubleClick.ErrorCode:{0}", ex.Message));
+            }
+        }
+
+        /// <summary>
+        /// A touch on the tile; the view model ignores the mouse events a touch raises.
+        /// </summary>
+        private void ItemTouchDown(object sender, TouchEventArgs e)
+        {
+            try
+            {
+                ScanDocItemViewModel vm = DataContext as ScanDocItemViewModel;
+                if (vm != null)
+                {
+                    vm.ItemTouchedDown(sender, e);
+                }
+            }
+            catch (System.Exception ex)
+            {
+                LoggerPSC.Default.Error(string.Format("Failed to ItemTouchDown.ErrorCode:{0}", ex.Message));
+            }
+        }
+
         private void MouseEnteredEvent(object sender, System.Windows.Input.MouseEventArgs e)
         {
             try
