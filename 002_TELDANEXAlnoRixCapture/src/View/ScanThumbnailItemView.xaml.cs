@@ -113,6 +113,38 @@ namespace TELDANEX.AlnoRix.Capture.View
         }
 
         /// <summary>
+        /// A press on the page image selects it through the view model. The button itself handles
+        /// the bubbling press, so the preview event is used.
+        /// </summary>
+        private void documentImage_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            try
+            {
+                ((ScanThumbnailItemViewModel)DataContext).ItemClickedDown(sender, e);
+            }
+            catch (Exception ex)
+            {
+                LoggerPSC.Default.Error(string.Format("Failed to documentImage_PreviewMouseLeftButtonDown.ErrorCode:{0}", ex.Message));
+            }
+        }
+
+        /// <summary>
+        /// The release on the page image ends the selection, or opens the full page after a double
+        /// click.
+        /// </summary>
+        private void documentImage_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        {
+            try
+            {
+                ((ScanThumbnailItemViewModel)DataContext).ItemClickedUp(sender, e);
+            }
+            catch (Exception ex)
+            {
+                LoggerPSC.Default.Error(string.Format("Failed to documentImage_PreviewMouseLeftButtonUp.ErrorCode:{0}", ex.Message));
+            }
+        }
+
+        /// <summary>
         /// チェックボックスのチェックイベント
         /// </summary>
         private void checkBox1_Checked(object sender, RoutedEventArgs e)
