@@ -797,6 +797,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // Both lists are replaced on every call, so a second call does not add to the
                 // first call's rows or fields.
                 this.itemViewModel = new ObservableCollection<ScanFieldDBFillinModel>();
+                // The dialog's DataContext is set before this call, so the grid is told of the new
+                // collection; the rows added below then reach it through the collection itself.
+                OnPropertyChanged("itemViewModel");
                 this.listViewModel = new List<ScanFieldItemViewModel>();
 
                 this.fieldDBFillinCount = 1;

@@ -33,6 +33,36 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
         }
 
         /// <summary>
+        /// A press anywhere on the field, its text box included, makes it the selected field.
+        /// </summary>
+        private void fieldItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            try
+            {
+                ((ScanFieldItemViewModel)this.DataContext).ItemClickedDown(sender, e);
+            }
+            catch (Exception ex)
+            {
+                LoggerPSC.Default.Error(string.Format("Failed to fieldItem_PreviewMouseLeftButtonDown.ErrorCode:{0}", ex.Message));
+            }
+        }
+
+        /// <summary>
+        /// A touch on the field; the view model ignores the mouse events a touch raises.
+        /// </summary>
+        private void fieldItem_PreviewTouchDown(object sender, TouchEventArgs e)
+        {
+            try
+            {
+                ((ScanFieldItemViewModel)this.DataContext).ItemTouchedDown(sender, e);
+            }
+            catch (Exception ex)
+            {
+                LoggerPSC.Default.Error(string.Format("Failed to fieldItem_PreviewTouchDown.ErrorCode:{0}", ex.Message));
+            }
+        }
+
+        /// <summary>
         /// Set curresponding field information
         /// </summary>
         /// <param name="sender">
