@@ -97,12 +97,22 @@ namespace TELDANEX.AlnoRix.Capture.View
 
         private void WindowLoaded(object sender, RoutedEventArgs ex)
         {
+            // The view model holds only the anonymous flag, so the user login button is set here.
+            UserLogin.IsChecked = !VM.DoFtpAnonymous;
             VM.confView = Util.Utilities.SearchParentItem<ConfigDestinatoinSettingView>(this);
 
             if (VM.confView != null)
             {
                 VM.confView.VM.SubViewNum = (int)DestinationSettingNum.FtpSetting;
             }
+        }
+
+        /// <summary>
+        /// Hands the typed password to the view model, whose OkCommand puts it into the profile.
+        /// </summary>
+        private void FtpPasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            VM.Password = FtpPasswordBox.Password;
         }
     }
 }

@@ -186,6 +186,22 @@ namespace TELDANEX.AlnoRix.Capture.View
             }
         }
 
+        /// <summary>
+        /// Hands the typed password and its confirmation to the view model, which OkCommand
+        /// compares and puts into the profile.
+        /// </summary>
+        private void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            if (sender == AdminPsswordBox)
+            {
+                VM.Password = AdminPsswordBox.Password;
+            }
+            else
+            {
+                VM.PasswordConfirm = ConfirmPasswordBox.Password;
+            }
+        }
+
         private void checkPassword_Checked(object sender, RoutedEventArgs e)
         {
             if (this != null)
