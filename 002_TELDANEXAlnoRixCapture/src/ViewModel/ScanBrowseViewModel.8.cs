@@ -115,10 +115,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                         if (GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.MULTI_DEVICE_SCAN)
                         {
-                            // Multi-device scans report their own first page index in the data
+                            // A document add reports its first new page index in the data
                             // dictionary; the cast fails if the key is missing or does not hold an
                             // int, and that exception ends in the general catch below.
-                            int firstPageIndex = (int)arg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.FIRST_PAGE_INDEX.ToString()].Object;
+                            int firstPageIndex = (int)arg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.DOCUMENT_APP_ADD_PAGE_FIRST_INSERT_INDEX.ToString()].Object;
                             // The number of new pages is the difference between the counts: 12
                             // pages now and 9 before selects 3 pages.
                             SelectNewImage(firstPageIndex, iPageCount - arg.iOldPageCount);
