@@ -4,8 +4,9 @@ using Xunit;
 namespace TELDANEX.AlnoRix.Capture.Tests.ProcInterface
 {
     /// <summary>
-    /// The names under which 002 passes a completed batch on to its release. GlobalVariablesModel itself
-    /// can't be loaded under Mono (its static brushes need WPF), so these are the values it compares.
+    /// The names under which 002 passes a completed batch on to its release. GlobalVariablesModel and
+    /// WorkingJobItemViewModel can't be loaded under Mono (their types reach WPF), so these are the
+    /// values they compare.
     /// </summary>
     public class ProcessTypeTests
     {
@@ -13,23 +14,25 @@ namespace TELDANEX.AlnoRix.Capture.Tests.ProcInterface
         public void CompletedBatchIsAskedForInTheListItWasAddedTo()
         {
             // A viewer's Complete reaches WorkSpaceInstance.ScanSuspendBatch, which releases on SCAN_PROC.
-            Assert.Equal(CommonFunc.PROCESS_TYPE.SCAN_PROC, CommonFunc.PROCESS_TYPE.COMPLETE_BATCH);
-            Assert.Equal(CommonFunc.PROCESS_TYPE.SCAN_PROC, CommonFunc.PROCESS_TYPE.SCAN_COMPLETE);
-            Assert.NotEqual(CommonFunc.PROCESS_TYPE.SCAN_PROC, CommonFunc.PROCESS_TYPE.SCAN_SUSPEND);
+            CommonFunc.PROCESS_TYPE complete = CommonFunc.PROCESS_TYPE.SCAN_PROC;
+            Assert.Equal(CommonFunc.PROCESS_TYPE.COMPLETE_BATCH, complete);
+            Assert.Equal(CommonFunc.PROCESS_TYPE.SCAN_COMPLETE, complete);
+            Assert.NotEqual(CommonFunc.PROCESS_TYPE.SCAN_SUSPEND, complete);
 
             // It is added as WAIT_RELEASE; WorkSpaceInstance asks after the release request as SUSPENDREDO,
             // ControlCallBack as TYPE_RELEASE_STORAGE; GlobalVariablesModel keeps and finds it under
             // ADD_RELEASE_MANAGER, and the running-job popup lists it under RELEASE.
             CommonFunc.PROCESS_TYPE releasing = CommonFunc.PROCESS_TYPE.ADD_RELEASE_MANAGER;
-            Assert.Equal(releasing, CommonFunc.PROCESS_TYPE.WAIT_RELEASE);
-            Assert.Equal(releasing, CommonFunc.PROCESS_TYPE.SUSPENDREDO);
-            Assert.Equal(releasing, CommonFunc.PROCESS_TYPE.TYPE_RELEASE_STORAGE);
-            Assert.Equal(releasing, CommonFunc.PROCESS_TYPE.RELEASE);
+            Assert.Equal(CommonFunc.PROCESS_TYPE.WAIT_RELEASE, releasing);
+            Assert.Equal(CommonFunc.PROCESS_TYPE.SUSPENDREDO, releasing);
+            Assert.Equal(CommonFunc.PROCESS_TYPE.TYPE_RELEASE_STORAGE, releasing);
+            Assert.Equal(CommonFunc.PROCESS_TYPE.RELEASE, releasing);
 
             // A suspended batch goes to the other list, and 005's suspend check asks there.
-            Assert.Equal(CommonFunc.PROCESS_TYPE.ADD_JOB_MANAGER, CommonFunc.PROCESS_TYPE.WAIT_SUSPEND);
-            Assert.Equal(CommonFunc.PROCESS_TYPE.ADD_JOB_MANAGER, CommonFunc.PROCESS_TYPE.TYPE_RELEASE_TRANSMISSION);
-            Assert.NotEqual(releasing, CommonFunc.PROCESS_TYPE.ADD_JOB_MANAGER);
+            CommonFunc.PROCESS_TYPE suspending = CommonFunc.PROCESS_TYPE.ADD_JOB_MANAGER;
+            Assert.Equal(CommonFunc.PROCESS_TYPE.WAIT_SUSPEND, suspending);
+            Assert.Equal(CommonFunc.PROCESS_TYPE.TYPE_RELEASE_TRANSMISSION, suspending);
+            Assert.NotEqual(releasing, suspending);
         }
     }
 }
