@@ -457,7 +457,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             LoggerPSC.Default.Info(string.Format("WorkSpaceInstance.cs E0D007 {0}", m_strJobID));
                             // With the display page shown, Worker_ReviewEndWork handles the end of
                             // the review. Otherwise Worker_ChannelCallBackWork does.
-                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").WorkerStart(Worker_ReviewEndWork, ReviewWorker_Completed);
+                            CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "").WorkerStart(Worker_ReviewEndWork, ReviewWorker_Completed, false, null);
                         }
                         else
                         {

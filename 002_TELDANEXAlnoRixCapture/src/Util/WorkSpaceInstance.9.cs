@@ -252,7 +252,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 {
                     ScanChannel.Suspend(GlobalVariablesModel.suspendJobBean, false, status, false, status);
                 }
-                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true).WorkerStart(Worker_ChannelCallBackWork, ScanSuspendWorkerCompleted);
+                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true).WorkerStart(Worker_ChannelCallBackWork, ScanSuspendWorkerCompleted, false, null);
             }
             catch (System.ServiceModel.FaultException<TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.PSCProcException> ex)
             {

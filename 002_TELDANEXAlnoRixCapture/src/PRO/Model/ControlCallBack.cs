@@ -103,7 +103,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                     LoggerPSC.Default.Info(string.Format("ControlCallBack.cs S0F012 {0}", jobID));
                     // The worker is started before Review is called, so the completion handler is
                     // already listening when the proc finishes the review.
-                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.RELEASE, true, true, string.Empty, string.Empty).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(CompleteBatchReviewWorkerCompleted));
+                    CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.RELEASE, true, true, string.Empty, string.Empty).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(CompleteBatchReviewWorkerCompleted), false, null);
                     LoggerPSC.Default.Info(string.Format("ControlCallBack.cs S0D007 {0}", jobID));
                     CompleteChannel.Review(jobID);
                     LoggerPSC.Default.Info(string.Format("ControlCallBack.cs E0D007 {0}", jobID));
@@ -250,7 +250,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                 arg.TempReleaseProfileName = transObject.ProfileName;
                 CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.RELEASE, true, true, string.Empty, string.Empty).SetCallBackArg(arg);
                 LoggerPSC.Default.Info(string.Format("ControlCallBack.cs S0F012 {0}", transObject.JobId));
-                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.RELEASE, true, true, string.Empty, string.Empty).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(CompleteBatchReviewWorkerCompleted));
+                CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.RELEASE, true, true, string.Empty, string.Empty).WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork), new RunWorkerCompletedEventHandler(CompleteBatchReviewWorkerCompleted), false, null);
                 LoggerPSC.Default.Info(string.Format("ControlCallBack.cs S0D007 {0}", transObject.JobId));
                 CompleteChannel.Review(transObject.JobId);
                 LoggerPSC.Default.Info(string.Format("ControlCallBack.cs E0D007 {0}", transObject.JobId));
