@@ -64,6 +64,9 @@ namespace TELDANEX.AlnoRix.Capture.View
                 dadController = DragAndDropController.singleton();
 
                 bool isReady = false;
+                // The scan or review the view is opened for. It runs last, after the view is
+                // registered, because DoReview and the end of the review find the view there.
+                Action start = null;
                 // The data is taken over from a view that is already registered, or loaded fresh.
                 if (WorkSpaceInstance.Instance.getBrowseView() != null ||
                     WorkSpaceInstance.Instance.getThumbnailView() != null ||
@@ -71,6 +74,20 @@ namespace TELDANEX.AlnoRix.Capture.View
                     WorkSpaceInstance.Instance.getTwoPageView() != null)
                 {
                     isReady = this.VM.LoadFromOtherView();
+                }
+                else if (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER
+                    && GlobalVariablesModel.ReadOnlySettings.m_bReviewingDisplayPage)
+                {
+                    // Display while reviewing: the batch is not loaded here but shown by its review.
+                    isReady = this.VM.LoadFromReviewingDisplayPage();
+                    start = () => WorkSpaceInstance.Instance.DoReview();
+                }
+                else if (ScanBrowseViewModel.doScanDisplayBatchScan)
+                {
+                    // Display pages during scan: no batch exists yet, the scan fills the view.
+                    this.VM.LoadFromScanDisplayPageScan();
+                    isReady = true;
+                    start = this.VM.BatchScan;
                 }
                 else
                 {
@@ -94,6 +111,11 @@ namespace TELDANEX.AlnoRix.Capture.View
                 }));
 
                 this.VM.ShortcutKeyInitial();
+
+                if (start != null)
+                {
+                    start();
+                }
             }
             catch (Exception ex)
             {
