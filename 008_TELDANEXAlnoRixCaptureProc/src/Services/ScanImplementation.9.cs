@@ -202,6 +202,30 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                         if (!isConfigJob)
                         {
                             this.DoReview(batchJobID);
+
+                            // Display while reviewing: every restored page goes to 002 as 51
+                            // (AccendScan), the way a scan sends its pages; the browse view shows
+                            // and counts them until the count reaches the page count.
+                            if (PermanetReadOnlySettings.m_bReviewingDisplayPage && ScanCallBack != null)
+                            {
+                                int docSepIndex = -1;
+                                int docSepPageCount = 0;
+                                for (int i = 0; i < PermanetBatch.PageCount; i++)
+                                {
+                                    API.Batch.PageInfo pageInfo = PermanetBatch.GetPageInfo(i);
+                                    if (pageInfo.DocSepIndex != docSepIndex)
+                                    {
+                                        docSepIndex = pageInfo.DocSepIndex;
+                                        docSepPageCount = 0;
+                                    }
+                                    if (pageInfo.StreamCounter == 1)
+                                    {
+                                        docSepPageCount++;
+                                    }
+                                    ScanCallBack.OnAfterPageScan(ProcFunc.ConvertPageInfoToCapture(pageInfo), (int)CommonFunc.PROCESS_TYPE.AccendScan,
+                                        new PagesInfo { PageCount = i + 1, SeparatorCount = PermanetBatch.DocSepCount, SeparatorPageCount = docSepPageCount });
+                                }
+                            }
                         }
                         else
                         {

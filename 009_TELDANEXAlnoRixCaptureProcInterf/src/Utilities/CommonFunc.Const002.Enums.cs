@@ -149,7 +149,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             PROCESS_TYPE_UNKOWN,
             PROC_ERROR,
             PROC_NONE,
-            PROC_REVIEW,
             PROC_SEPARATOR,
             PROC_SINGLEMODE,
             PROC_TYPE_SCAN_REVIEW,
@@ -244,6 +243,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
 
             // The review of a job
             SCAN_REVIEW = PROC_TYPE_SCAN_REVIEW,
+            PROC_REVIEW = PROC_TYPE_SCAN_REVIEW,
 
             // Complete the batch (WorkSpaceInstance.ScanSuspendBatch): release it, or pass it on to QC and index
             COMPLETE_BATCH = SCAN_PROC,

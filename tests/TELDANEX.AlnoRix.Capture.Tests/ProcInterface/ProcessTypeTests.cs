@@ -34,5 +34,18 @@ namespace TELDANEX.AlnoRix.Capture.Tests.ProcInterface
             Assert.Equal(CommonFunc.PROCESS_TYPE.TYPE_RELEASE_TRANSMISSION, suspending);
             Assert.NotEqual(releasing, suspending);
         }
+
+        [Fact]
+        public void ReviewShowingItsPagesWaitsUnderTheNameItIsSet()
+        {
+            // WorkSpaceInstance.Review sets PROC_TYPE_SCAN_REVIEW; Worker_ReviewEndWork waits for the shown
+            // pages only under PROC_REVIEW, and the main window cancels a review under SCAN_REVIEW.
+            CommonFunc.PROCESS_TYPE review = CommonFunc.PROCESS_TYPE.PROC_TYPE_SCAN_REVIEW;
+            Assert.Equal(CommonFunc.PROCESS_TYPE.PROC_REVIEW, review);
+            Assert.Equal(CommonFunc.PROCESS_TYPE.SCAN_REVIEW, review);
+
+            // 008 sends the reviewed pages as 51, the number ProcCallBack hands to the browse view.
+            Assert.Equal(51, (int)CommonFunc.PROCESS_TYPE.AccendScan);
+        }
     }
 }
