@@ -212,17 +212,17 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                                 int docSepPageCount = 0;
                                 for (int i = 0; i < PermanetBatch.PageCount; i++)
                                 {
-                                    API.Batch.PageInfo pageInfo = PermanetBatch.GetPageInfo(i);
-                                    if (pageInfo.DocSepIndex != docSepIndex)
+                                    Bean.PageInfo pageInfo = this.GetPageInfo(i);
+                                    if (pageInfo.SeparatorIndex != docSepIndex)
                                     {
-                                        docSepIndex = pageInfo.DocSepIndex;
+                                        docSepIndex = pageInfo.SeparatorIndex;
                                         docSepPageCount = 0;
                                     }
-                                    if (pageInfo.StreamCounter == 1)
+                                    if (pageInfo.StreamCount == 1)
                                     {
                                         docSepPageCount++;
                                     }
-                                    ScanCallBack.OnAfterPageScan(ProcFunc.ConvertPageInfoToCapture(pageInfo), (int)CommonFunc.PROCESS_TYPE.AccendScan,
+                                    ScanCallBack.OnAfterPageScan(pageInfo, (int)CommonFunc.PROCESS_TYPE.AccendScan,
                                         new PagesInfo { PageCount = i + 1, SeparatorCount = PermanetBatch.DocSepCount, SeparatorPageCount = docSepPageCount });
                                 }
                             }
