@@ -198,10 +198,7 @@ namespace TELDANEX.AlnoRix.Capture
                             GlobalVariablesModel.m_iScanListIndex = CheckEventScanProfile(lParam);
                             if (GlobalVariablesModel.m_iScanListIndex >= 0)
                             {
-                                // m_iScanListIndex is a position among the profiles that pass the
-                                // terminal filter, yet it is used here to index the full
-                                // DocumentProfileList; the two agree only when no profile was
-                                // skipped.
+                                // m_iScanListIndex is a position in the full DocumentProfileList.
                                 GlobalVariablesModel.m_strScanDocXmlFileName = GlobalVariablesModel.settings.DocumentProfileList[GlobalVariablesModel.m_iScanListIndex].m_strDocumentXmlFileName;
                                 GlobalVariablesModel.m_strHotkeyName = GlobalVariablesModel.settings.DocumentProfileList[GlobalVariablesModel.m_iScanListIndex].m_strHotKey;
 
@@ -414,10 +411,8 @@ namespace TELDANEX.AlnoRix.Capture
                     return;
                 }
 
-                // listIndex counts only the profiles that pass the terminal filter, and hotkey id
-                // 100+i+1 is matched against the raw position i. For example, with profile 0
-                // skipped, id 102 selects raw profile 1, and listIndex 0 is stored.
-                int listIndex = -1;
+                // Hotkey id 100+i+1 selects the profile at position i of the full list, and i is
+                // stored.
                 for (int i = 0; i < GlobalVariablesModel.settings.DocumentProfileList.Count; ++i)
                 {
                     if (Utilities.IsScanTerminal() == false ||
@@ -425,10 +420,9 @@ namespace TELDANEX.AlnoRix.Capture
                         GlobalVariablesModel.settings.DocumentProfileList[i].m_ProfileType !=
                         DocumentTypeBean.PROFILE_TYPE.PRIVATE))
                     {
-                        listIndex++;
                         if (wParam == (IntPtr)(100 + i + 1))
                         {
-                            GlobalVariablesModel.m_iScanListIndex = listIndex;
+                            GlobalVariablesModel.m_iScanListIndex = i;
                             if (GlobalVariablesModel.m_iScanListIndex >= 0)
                             {
                                 GlobalVariablesModel.m_strScanDocXmlFileName = GlobalVariablesModel.settings.DocumentProfileList[GlobalVariablesModel.m_iScanListIndex].m_strDocumentXmlFileName;
@@ -492,7 +486,6 @@ namespace TELDANEX.AlnoRix.Capture
 
                 int target = (int)index;
                 string filename = "";
-                int listIndex = -1;
 
                 // target comes straight from the window message; a value outside
                 // m_strEventScanFileList throws, which is caught and logged, and -1 is returned.
@@ -504,10 +497,9 @@ namespace TELDANEX.AlnoRix.Capture
                        GlobalVariablesModel.settings.DocumentProfileList[i].m_ProfileType !=
                        DocumentTypeBean.PROFILE_TYPE.PRIVATE))
                     {
-                        listIndex++;
                         if (GlobalVariablesModel.settings.DocumentProfileList[i].m_strDocumentXmlFileName.Equals(filename))
                         {
-                            return listIndex;
+                            return i;
                         }
                     }
                 }
@@ -552,7 +544,6 @@ namespace TELDANEX.AlnoRix.Capture
                 }
 
                 string strDocumentName = sDocName;
-                int listIndex = -1;
 
                 for (int i = 0; i < GlobalVariablesModel.settings.DocumentProfileList.Count; ++i)
                 {
@@ -561,16 +552,15 @@ namespace TELDANEX.AlnoRix.Capture
                         GlobalVariablesModel.settings.DocumentProfileList[i].m_ProfileType !=
                         DocumentTypeBean.PROFILE_TYPE.PRIVATE))
                     {
-                        listIndex++;
                         // Sample profiles can be chosen by name only when m_bDisplaySampleProfile
-                        // is set, but they still count toward listIndex either way.
+                        // is set.
                         if (GlobalVariablesModel.settings.m_bDisplaySampleProfile || Array.IndexOf(CommonFunc.DOCTYPE_SAMPLE_XML_LIST, GlobalVariablesModel.settings.DocumentProfileList[i].m_strDocumentXmlFileName) == -1)
                         {
                             // Name matching here is exact and case-sensitive, unlike the "DocType"
                             // check above.
                             if (GlobalVariablesModel.settings.DocumentProfileList[i].m_strDocumentName.Equals(strDocumentName))
                             {
-                                return listIndex;
+                                return i;
                             }
                         }
                     }

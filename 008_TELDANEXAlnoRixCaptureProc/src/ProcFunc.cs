@@ -308,6 +308,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			case RULES_TYPE.DOCUMENT_COUNTER:
 				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DOCUMENT_COUNTER;
 				break;
+			case RULES_TYPE.EDIT_STRING:
+				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.EDIT_STRING;
+				break;
 			// These two types are handled by their raw numeric values, each mapped to a raw
 			// NAME_RULE_ITEM value. Renumbering either enum breaks the pairing silently.
 			case (RULES_TYPE)16:
@@ -568,6 +571,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 				for (int i = 0; i < documentTypeBean.FieldSettingsList.Count; i++)
 				{
 					Field field = documentTypeBean.FieldSettingsList[i];
+					// Only barcode zones have settings in the API; the other fields get their
+					// values in the main program.
+					if (field.m_FieldType != DocumentTypeBean.FIELD_TYPE.BARCODE)
+					{
+						continue;
+					}
 					FieldSettings item = ProcFunc.ConvertFieldSettingToAPI(field);
 					list.Add(item);
 				}
@@ -1989,6 +1998,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 				break;
 			case DocumentTypeBean.FILE_FORMAT.TIFF:
 				result = ProfileSettings.FILE_FORMAT.TIFF;
+				break;
+			case DocumentTypeBean.FILE_FORMAT.MULTIPAGE_TIFF:
+				result = ProfileSettings.FILE_FORMAT.MULTIPAGE_TIFF;
 				break;
 			case DocumentTypeBean.FILE_FORMAT.SINGLEPAGE_PDF_A:
 				result = ProfileSettings.FILE_FORMAT.SINGLEPAGE_PDF_A;

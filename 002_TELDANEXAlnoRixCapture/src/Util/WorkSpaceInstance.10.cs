@@ -281,10 +281,10 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 else
                 {
                     // Fix bug 83500
-                    SuspendJobBeanManager.Instance.RewriteJobStatus(GlobalVariablesModel.GetJobShareFolder(), jobId, SuspendJobBean.JOB_STATUS.EXCEPTION);
+                    SuspendJobBeanManager.Instance.RewriteJobStatus(GlobalVariablesModel.GetJobShareFolder(), jobId, SuspendJobBean.JOB_STATUS.SUSPEND);
 
                     // Done after the status is rewritten, so the job leaves the working count
-                    // already marked as Error.
+                    // already marked as suspended.
                     GlobalVariablesModel.WorkingJobMinus(false, jobId, "", false, false);
 
                     // Fix bug 83500

@@ -88,7 +88,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // Keep the current fit mode so it can be restored later, because the next line
                 // overwrites the display mode.
                 GlobalVariablesModel.m_TempFitToMode = GlobalVariablesModel.m_FitToMode;
-                GlobalVariablesModel.m_DisplayMode = Capture.Proc.Interface.Bean.SuspendJobBean.DISPLAY_MODE.FULLPAGE;
+                GlobalVariablesModel.m_DisplayMode = Capture.Proc.Interface.Bean.SuspendJobBean.DISPLAY_MODE.TWOPAGE;
                 // The visibility and button state must reflect the new display mode before the
                 // worker starts, while the worker is still queueing the swap.
                 SetDisplayModeVisibility();

@@ -1821,6 +1821,13 @@ namespace TELDANEX.AlnoRix.Capture.API.Batch
                 foreach (FieldInfo newFieldInfo in fieldList)
                 {
                     newfs = bpSett.ArrayField.Find(of => of.FieldID == newFieldInfo.FieldID);
+                    // A field without settings in the profile gets its value in the main program
+                    // and is stored on the page as it is given.
+                    if (newfs == null)
+                    {
+                        pi.AddOrUpdateFieldInfo(newFieldInfo);
+                        continue;
+                    }
                     // A failure on any field makes the result false, but the remaining fields are
                     // still updated.
                     bIsResult = newfs.UpdateField(pi, newFieldInfo, bIsUpdateMode) ? bIsResult : false;

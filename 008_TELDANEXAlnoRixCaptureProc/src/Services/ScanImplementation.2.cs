@@ -579,8 +579,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             LoggerPSC.Default.Debug(string.Format("ScanImplementation.cs Start:{0}", MethodBase.GetCurrentMethod()));
             bool result = false;
             // This has no try block, so a null PermanetBatch is not mapped to a fault here. The
-            // page count is read only when ProcessType is BATCH_SCAN.
-            if (this.ProcessType == CommonFunc.PROCESS_TYPE.BATCH_SCAN && this.PermanetBatch.PageCount > 0)
+            // page count is read only when ProcessType is BATCH_SCAN_AFTER_EDIT, the scan of a
+            // profile with batch separators.
+            if (this.ProcessType == CommonFunc.PROCESS_TYPE.BATCH_SCAN_AFTER_EDIT && this.PermanetBatch.PageCount > 0)
             {
                 result = true;
             }

@@ -217,10 +217,10 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     }
                     FTPFunc.Instance.Upload(ftpPath, GetFTPUploadTempPath(documentTypeBean, sharpType), tempUploadStringList.ToArray());
                 }
-                else if (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.RELEASEAPI)
+                else if (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION)
                 {
-                    // For custom release the saved file names are only handed back to the caller;
-                    // nothing is transferred here.
+                    // For a release to another application the saved file names are only handed back
+                    // to the caller; nothing is transferred here.
                     arrSaveAllPageslList = null;
                     arrSaveAllPageslList = outFileName;
                 }
@@ -488,7 +488,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 nameRuleItem.ParaList.Add(GetFTPUploadTempPath(documentTypeBean, sharpType));
                 nameRuleItemList.Add(nameRuleItem);
             }
-            else if (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.RELEASEAPI)
+            else if (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION)
             {
                 //添加CUSTOM_RELEASE
                 NameRuleItem nameRuleItem = new NameRuleItem();

@@ -95,6 +95,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                     return NewRule(RULES_TYPE.SEPARATOR);
                 case BATCH_SEPARATOR_VALUE:
                     return NewRule(RULES_TYPE.BATCHSEPARATOR);
+                case "EDITSTR":
                 case OPTIONAL_CHARACTER_STRING:
                     return NewRule(RULES_TYPE.EDIT_STRING);
             }

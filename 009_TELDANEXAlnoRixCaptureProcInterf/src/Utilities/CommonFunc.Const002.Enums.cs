@@ -167,7 +167,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             SABUN_KIRI,
             SANE_ADD,
             SANE_REPLACE,
-            SAVE_SEL_PROC,
             SCANDO_COMMANDLINE,
             SCANMOI,
             SCANVIEW_AIQCVIEW,
@@ -258,6 +257,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             JOB_SUSPEND = SCAN_SUSPEND,
             SuspendType = SCAN_SUSPEND,
             PROC_SCAN = SCAN_SUSPEND,
+            SAVE_SEL_PROC = SCAN_SUSPEND,
 
             // A job in the releasing list (GlobalVariablesModel.ReleasingJobList)
             RELEASE = ADD_RELEASE_MANAGER,

@@ -184,6 +184,24 @@ namespace TELDANEX.AlnoRix.Capture.Tests.API
             Assert.Equal(new[] { 0, 0, 0 }, Enumerable.Range(0, 3).Select(i => batch.GetPageInfo(i).DocSepIndex));
         }
 
+        [Fact]
+        public void FieldWithoutSettingsInTheProfileKeepsTheValueGivenToIt()
+        {
+            // The profile has settings only for its barcode zones; a field typed in the main
+            // program has none and is stored on the page as it is given.
+            ProfileSettings sett = ApiBatchFolder.Settings(ProfileSettings.FILE_FORMAT.BITMAP);
+            BatchInfo batch = folder.NewBatch(sett, Color.Red);
+
+            FieldInfo typed = new FieldInfo() { FieldID = "F1", FieldName = "Invoice", FieldResult = "INV42" };
+            Assert.True(batch.UpdateField(0, new[] { typed }, true));
+            batch.DoneEdit();
+            batch.Backup(false);
+            BatchInfo restored = new BatchInfo();
+            restored.Restore(folder.Temp, sett);
+
+            Assert.Equal("INV42", restored.GetPageInfo(0).GetField("F1").FieldResult);
+        }
+
         [Theory]
         [InlineData(ProfileSettings.FILE_FORMAT.BITMAP, ".bmp")]
         [InlineData(ProfileSettings.FILE_FORMAT.TIFF, ".tif")]
@@ -213,7 +231,9 @@ namespace TELDANEX.AlnoRix.Capture.Tests.API
         [Fact]
         public void SaveAllPagesWritesAMultiPageTiffPerDocument()
         {
-            ProfileSettings sett = ApiBatchFolder.Settings(ProfileSettings.FILE_FORMAT.MULTIPAGE_TIFF);
+            // The profile's format as the scan process hands it to the file output.
+            ProfileSettings sett = ApiBatchFolder.Settings(TELDANEX.AlnoRix.Capture.Proc.ProcFunc.ConvertFileFormat(
+                TELDANEX.AlnoRix.Capture.Proc.Interface.Bean.DocumentTypeBean.FILE_FORMAT.MULTIPAGE_TIFF));
             BatchInfo batch = folder.NewBatch(sett, Color.Red, Color.Lime, Color.Blue);
 
             string[] files = Save(batch, sett, "out");

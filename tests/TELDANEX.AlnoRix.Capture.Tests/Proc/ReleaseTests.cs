@@ -213,6 +213,7 @@ namespace TELDANEX.AlnoRix.Capture.Tests.Proc
             Assert.Equal(new object[] { "Invoices" }, profileItem.ParaList);
             Assert.Equal(ProfileSettings.NAME_RULE_ITEM.OUTPUT_SIDE, ProcFunc.ConvertNameRuleItemToAPI(sideRule).RuleItem);
             Assert.Equal(ProfileSettings.NAME_RULE_ITEM.DATE_YYDDD, ProcFunc.ConvertNameRuleItemToAPI(julianRule).RuleItem);
+            Assert.Equal(ProfileSettings.NAME_RULE_ITEM.EDIT_STRING, ProcFunc.ConvertNameRuleItemToAPI(new RuleOject { rulesType = RULES_TYPE.EDIT_STRING, rulesValueList = new List<object>() }).RuleItem);
 
             Assert.Equal("24-034", ProcFunc.GetRulesValue(RULES_TYPE.DATE, julianRule.rulesValueList, new DateTime(2024, 2, 3)));
             Assert.Equal("Invoices", ProcFunc.GetRulesValue(RULES_TYPE.PROFILE_NAME, profileRule.rulesValueList, DateTime.Now));

@@ -19,6 +19,10 @@ namespace TELDANEX.AlnoRix.Capture.Tests.ProcInterface
             Assert.Equal(CommonFunc.PROCESS_TYPE.SCAN_COMPLETE, complete);
             Assert.NotEqual(CommonFunc.PROCESS_TYPE.SCAN_SUSPEND, complete);
 
+            // A viewer's Suspend sets SUSPEND_BATCH; CheckSuspendChangeJobState keeps the job's state
+            // for SAVE_SEL_PROC.
+            Assert.Equal(CommonFunc.PROCESS_TYPE.SUSPEND_BATCH, CommonFunc.PROCESS_TYPE.SAVE_SEL_PROC);
+
             // It is added as WAIT_RELEASE; WorkSpaceInstance asks after the release request as SUSPENDREDO,
             // ControlCallBack as TYPE_RELEASE_STORAGE; GlobalVariablesModel keeps and finds it under
             // ADD_RELEASE_MANAGER, and the running-job popup lists it under RELEASE.

@@ -33,7 +33,7 @@ namespace TELDANEX.AlnoRix.Capture.Tests.ProcInterface
         public void FileNameRuleIsSplitIntoItsItems()
         {
             bool editString = false;
-            List<RuleOject> rules = CommonFunc.GetRulesValues("img<Page Counter>_<Creation Date - yyyy-MM-dd><Editable String><Nope", true, null, "B1", ref editString);
+            List<RuleOject> rules = CommonFunc.GetRulesValues("img<Page Counter>_<Creation Date - yyyy-MM-dd><EDITSTR><Nope", true, null, "B1", ref editString);
 
             Assert.Equal(new[] { RULES_TYPE.STRING, RULES_TYPE.PAGE_COUNTER, RULES_TYPE.STRING, RULES_TYPE.DATE, RULES_TYPE.EDIT_STRING, RULES_TYPE.STRING },
                 rules.ConvertAll(r => r.rulesType).ToArray());

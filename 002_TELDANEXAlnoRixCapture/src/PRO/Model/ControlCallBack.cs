@@ -635,11 +635,11 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                     if (null == transObject.TransEx)
                     {
                         // An abort noticed during the upload sends the job to the abort folder
-                        // with REDO_RELEASED, because the release itself already finished.
+                        // with RELEASE_UPLOAD, because the release itself already finished.
                         if (transObject.DoCheckAbort && transObject.Aborted)
                         {
                             // move job to Abort folder and update xml
-                            WorkSpaceInstance.Instance.AfterAbortJob(transObject.JobId, SuspendJobBean.JOB_REDOTYPE.RELEASE, false);
+                            WorkSpaceInstance.Instance.AfterAbortJob(transObject.JobId, SuspendJobBean.JOB_REDOTYPE.RELEASE_UPLOAD, false);
                             GlobalVariablesModel.WorkingJobMinus(true, transObject.JobId, transObject.ProfileName, false, false);
                         }
                         else
@@ -695,7 +695,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                         if (transObject.DoCheckAbort && transObject.Aborted)
                         {
                             // move job to Abort folder and update xml
-                            WorkSpaceInstance.Instance.AfterAbortJob(transObject.JobId, SuspendJobBean.JOB_REDOTYPE.RELEASE, false);
+                            WorkSpaceInstance.Instance.AfterAbortJob(transObject.JobId, SuspendJobBean.JOB_REDOTYPE.RELEASE_UPLOAD, false);
                             GlobalVariablesModel.WorkingJobMinus(true, transObject.JobId, transObject.ProfileName, false, false);
                         }
                         else
