@@ -32,7 +32,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
         {
             LoggerPSC.Default.Debug(string.Format("ScanImplementation.cs Start:{0}", MethodBase.GetCurrentMethod()));
             // ProcessType is set before the scan is queued. DoBatchSuspend reads it and returns
-            // true only for BATCH_SCAN, so an insert scan never counts as a suspendable batch.
+            // true only for BATCH_SCAN_AFTER_EDIT, so an insert scan never counts as a suspendable
+            // batch.
             ProcessType = CommonFunc.PROCESS_TYPE.PAGE_INSERT;
             PermanetBatchProfile.DoScanDisplayPages = false;
             // This runs on the incoming call's thread, before the work moves to the dispatcher

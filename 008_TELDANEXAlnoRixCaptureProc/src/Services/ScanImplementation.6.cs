@@ -470,9 +470,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             FolderAndNameSchema folderAndNameSchemaSetting = documentTypeBean.DestinationSettings.m_FolderAndSchemaSettingList[(int)sharpType];
             BatchFolderAndImprinter BatchFolderImprinter = documentTypeBean.DestinationSettings.m_BatchFolderAndImprinter;
 
-            // SharePoint, a loaded release API DLL, FTP and custom release all save to a single
-            // fixed folder in place of the configured folder rules; the files are moved on from
-            // there afterwards.
+            // SharePoint, a loaded release API DLL, FTP and a release to another application all
+            // save to a single fixed folder in place of the configured folder rules; the files are
+            // moved on from there afterwards.
             if (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.SPS ||
                 (documentTypeBean.DestinationSettings.m_ReleaseTo == DocumentTypeBean.LINKING_TYPE.RELEASEAPI && isLoadReleaseApiDll == true))
             {
