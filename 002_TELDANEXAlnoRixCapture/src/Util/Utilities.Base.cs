@@ -46,7 +46,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
         [DllImport("user32.dll")]
         private static extern IntPtr GetParent(IntPtr hWnd);
 
-        [DllImport("user32.dll")]
+        [DllImport("user32.dll", SetLastError = true)]
         private static extern bool EnumWindows(WNDENUMPROC lpEnumFunc, uint lParam);
 
         [DllImport("kernel32.dll")]

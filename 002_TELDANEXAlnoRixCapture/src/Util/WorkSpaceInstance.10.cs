@@ -201,7 +201,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 App.DelayStartProc();
 
                 // This decides the whole path below: true sends the batch on to release, false
-                // keeps it suspended with status Error.
+                // keeps it suspended.
                 doReleaseRequest = CheckDoReleaseBatch();
 
                 var abortFlg = false;

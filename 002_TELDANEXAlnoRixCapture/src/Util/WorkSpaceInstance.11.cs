@@ -399,7 +399,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
         {
             LoggerPSC.Default.Debug(string.Format("WorkSpaceInstance.cs {0}:Start", MethodBase.GetCurrentMethod()));
             // Defaults to true, so an exception, or any process type other than SCAN_PROC and
-            // SAVE_SEL_PROC, reports a state change.
+            // SAVE_SEL_PROC (the value a suspend sets), reports a state change.
             bool result = true;
             try
             {

@@ -191,7 +191,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             THUMBNAIL_SELECT_ALL,
             TWAIN_IMAGE_SCAN,
             TWAIN_OPEN,
-            TWAIN_SCAN,
             UNDEFINE,
             UNDEFINED_PROCESS,
             UNKNOWN,
@@ -210,6 +209,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             SCAN = BATCH_SCAN,
             SCAN_ONLY = BATCH_SCAN,
             CONFIG_SCAN = BATCH_SCAN,
+            TWAIN_SCAN = BATCH_SCAN,
 
             // An add scan: 008's ADD, sent to 002 as 1, and each viewer's add scan
             SCAN_ADD = ADD,

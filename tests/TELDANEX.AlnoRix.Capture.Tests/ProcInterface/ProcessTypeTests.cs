@@ -50,6 +50,10 @@ namespace TELDANEX.AlnoRix.Capture.Tests.ProcInterface
 
             // 008 sends the reviewed pages as 51, the number ProcCallBack hands to the browse view.
             Assert.Equal(51, (int)CommonFunc.PROCESS_TYPE.AccendScan);
+
+            // The browse view's BatchScan sets BATCH_SCAN; SetButtonStatus and Worker_ScanDisplayEndWork
+            // start and wait for a display-pages batch scan under TWAIN_SCAN.
+            Assert.Equal(CommonFunc.PROCESS_TYPE.BATCH_SCAN, CommonFunc.PROCESS_TYPE.TWAIN_SCAN);
         }
     }
 }
