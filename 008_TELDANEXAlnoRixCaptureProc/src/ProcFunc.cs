@@ -1698,9 +1698,10 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		}
 
 		/// <summary>
-		/// Splits a path at backslashes into FIELD items separated by YEN items. Example: "\a\\b"
-		/// gives YEN, FIELD a, YEN, YEN, FIELD b. Empty segments add no field, but each non-final
-		/// one still adds its separator. A null or empty input adds nothing.
+		/// Splits a path at backslashes into text (STRING) items separated by FOLDER_SEPARATOR
+		/// items. Example: "\a\\b" gives FOLDER_SEPARATOR, a, FOLDER_SEPARATOR, FOLDER_SEPARATOR,
+		/// b. Empty segments add no text, but each non-final one still adds its separator. A null or
+		/// empty input adds nothing.
 		/// </summary>
 		public static void SplitNameRule_String(string itemString, ref NameRule nameRule)
 		{
@@ -1732,7 +1733,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 					if (!string.IsNullOrEmpty(array[i]))
 					{
 						NameRuleItem nameRuleItem = new NameRuleItem();
-						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.META_DATA;
+						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING;
 						nameRuleItem.ParaList.Add(array[i]);
 						nameRule.NameRuleItemList.Add(nameRuleItem);
 					}

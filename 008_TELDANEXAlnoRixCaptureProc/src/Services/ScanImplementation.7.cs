@@ -103,8 +103,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             {
                 nameRuleItem = ProcFunc.ConvertNameRuleItemToAPI(ruleObject);
 
-                // RuleWord items, the fixed text between variables, are split into the rule's
-                // settings and never added to the item list. Every other item is added in order,
+                // RuleWord items, the fixed text between variables, are split at backslashes into
+                // text and folder-separator items. Every other item is added as it is, in order,
                 // so the list order sets the name order.
                 switch (nameRuleItem.RuleItem)
                 {

@@ -215,6 +215,13 @@ namespace TELDANEX.AlnoRix.Capture.Tests.Proc
             Assert.Equal(ProfileSettings.NAME_RULE_ITEM.DATE_YYDDD, ProcFunc.ConvertNameRuleItemToAPI(julianRule).RuleItem);
             Assert.Equal(ProfileSettings.NAME_RULE_ITEM.EDIT_STRING, ProcFunc.ConvertNameRuleItemToAPI(new RuleOject { rulesType = RULES_TYPE.EDIT_STRING, rulesValueList = new List<object>() }).RuleItem);
 
+            // The fixed text of a name stays text, which the file output writes as it is.
+            NameRule split = new NameRule();
+            ProcFunc.SplitNameRule_String(@"Scan_\A", ref split);
+            Assert.Equal(new[] { ProfileSettings.NAME_RULE_ITEM.STRING, ProfileSettings.NAME_RULE_ITEM.FOLDER_SEPARATOR, ProfileSettings.NAME_RULE_ITEM.STRING },
+                split.NameRuleItemList.ConvertAll(i => i.RuleItem).ToArray());
+            Assert.Equal("Scan_", split.NameRuleItemList[0].ParaList[0]);
+
             Assert.Equal("24-034", ProcFunc.GetRulesValue(RULES_TYPE.DATE, julianRule.rulesValueList, new DateTime(2024, 2, 3)));
             Assert.Equal("Invoices", ProcFunc.GetRulesValue(RULES_TYPE.PROFILE_NAME, profileRule.rulesValueList, DateTime.Now));
         }
