@@ -95,9 +95,10 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                     return NewRule(RULES_TYPE.SEPARATOR);
                 case BATCH_SEPARATOR_VALUE:
                     return NewRule(RULES_TYPE.BATCHSEPARATOR);
-                case "EDITSTR":
                 case OPTIONAL_CHARACTER_STRING:
                     return NewRule(RULES_TYPE.EDIT_STRING);
+                case RELEASE_TIME:
+                    return NewRule(RULES_TYPE.TIME, "HHmmss");
             }
             int index = tag.IndexOf(RULE_ITEM_FLAG_PARA);
             if (index < 0)
@@ -109,6 +110,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             switch (label)
             {
                 case BATCH_CREATE:
+                case RELEASE_DATE:
                     return GetDateRule(attribute);
                 case ENVIRONMENT_USER:
                     return NewRule(RULES_TYPE.ENVIRONMENT_VALUE, false, attribute);
@@ -134,7 +136,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         }
 
         /// <summary>
-        /// The date item of a "Creation Date - ..." tag, or null when the format is unknown.
+        /// The date item of a "Creation Date - ..." or "Release Date - ..." tag, or null when the
+        /// format is unknown.
         /// </summary>
         private static RuleOject GetDateRule(string attribute)
         {

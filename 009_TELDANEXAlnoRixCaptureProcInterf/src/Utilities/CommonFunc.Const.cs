@@ -192,16 +192,18 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         public const string PAGE_COUNTER = "Page Counter";
         public const string DOCUMENT_COUNTER = "Document Counter";
         public const string OUTPUT_SIDE = "Output Side";
-        public const string MULTI_OUTPUT_NUMBER = "Multi Output Number";
-        public const string OPTIONAL_CHARACTER_STRING = "Editable String";
-        public const string SEPARATOR = "Separator";
+        public const string MULTI_OUTPUT_NUMBER = "Multi-image Output Number";
+        public const string OPTIONAL_CHARACTER_STRING = "EDITSTR";
+        public const string SEPARATOR = "Document Separator Value";
         public const string BATCH_SEPARATOR_VALUE = "Batch Separator Value";
         public const string BATCH_CREATE = "Creation Date";
         public const string CREATE_DATE_SYSTEM_FORMAT = "System format";
         public const string BATCH_CREATE_TIME_STRING = "Creation Time - {0}";
-        public const string ENVIRONMENT_USER = "User Environment";
-        public const string ENVIRONMENT_SYSTEM = "System Environment";
-        public const string META_DATA = "Index Field";
+        public const string RELEASE_DATE = "Release Date";
+        public const string RELEASE_TIME = "Release Time (HHmmss-24hours)";
+        public const string ENVIRONMENT_USER = "User variables";
+        public const string ENVIRONMENT_SYSTEM = "System variables";
+        public const string META_DATA = "Field";
         public const string SKIP_STEP = "Step";
 
         /// <summary>

@@ -40,6 +40,13 @@ namespace TELDANEX.AlnoRix.Capture.Tests.ProcInterface
             Assert.Equal("yyyy-MM-dd", rules[3].rulesValueList[1]);
             Assert.Equal("<Nope", rules[5].rulesValueList[0]);
             Assert.True(editString);
+
+            // The items as the profile wizard writes them into a file name.
+            rules = CommonFunc.GetRulesValues("<Release Date - yyyyMMdd><Release Time (HHmmss-24hours)><System variables - TEMP><Field - F1><Document Separator Value><Multi-image Output Number>", true, null, "B1", ref editString);
+            Assert.Equal(new[] { RULES_TYPE.DATE, RULES_TYPE.TIME, RULES_TYPE.ENVIRONMENT_VALUE, RULES_TYPE.META_DATA, RULES_TYPE.SEPARATOR, RULES_TYPE.MULTI_OUTPUT_NUMBER },
+                rules.ConvertAll(r => r.rulesType).ToArray());
+            Assert.Equal(new object[] { true, "TEMP" }, rules[2].rulesValueList);
+            Assert.Equal("F1", rules[3].rulesValueList[0]);
         }
     }
 }
