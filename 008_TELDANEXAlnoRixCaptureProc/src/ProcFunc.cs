@@ -324,10 +324,14 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 				nameRuleItem.ParaList.Add((string)rulesValueList[0]);
 				break;
 			case RULES_TYPE.MULTI_OUTPUT_NUMBER:
-				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.PROFILE_NAME;
+				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.STREAM_COUNTER;
 				break;
 			case RULES_TYPE.BATCH_NAME:
 				nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.BATCH_NAME;
+				if (rulesValueList != null && rulesValueList.Count > 0)
+				{
+					nameRuleItem.ParaList.Add(rulesValueList[0]);
+				}
 				break;
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));

@@ -132,8 +132,9 @@ namespace TELDANEX.AlnoRix.Capture.Util
         }
 
         /// <summary>
-        /// Deletes what a temp folder holds; the folder itself stays. What cannot be deleted now
-        /// is left for the next time.
+        /// Deletes what a temp folder holds; the folder itself stays, and so does the job backup
+        /// folder (CommonFunc.DEFAULT_DIRECTORYNAME) that completed and suspended jobs are reviewed
+        /// from. What cannot be deleted now is left for the next time.
         /// </summary>
         public void ClearTempFolder(string strFolderPath)
         {
@@ -143,6 +144,10 @@ namespace TELDANEX.AlnoRix.Capture.Util
             }
             foreach (string strDir in Directory.GetDirectories(strFolderPath))
             {
+                if (Path.GetFileName(strDir) == CommonFunc.DEFAULT_DIRECTORYNAME)
+                {
+                    continue;
+                }
                 try
                 {
                     Directory.Delete(strDir, true);

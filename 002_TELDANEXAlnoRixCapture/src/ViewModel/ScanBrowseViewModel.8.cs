@@ -227,7 +227,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         if (GlobalVariablesModel.documentTypeBean.m_bScanDisplayPages
                         && (GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.TWAIN_SCAN 
                          || GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.TWAIN_IMAGE_SCAN 
-                         || GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.SINGLE_SCAN))
+                         || GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.SINGLE_SCAN
+                         || GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.BATCH_SCAN_AFTER_EDIT))
                         {
                             break;
                         }
@@ -243,7 +244,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         if (GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.TWAIN_SCAN
                          || GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.TWAIN_IMAGE_SCAN
-                         || GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.SINGLE_SCAN)
+                         || GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.SINGLE_SCAN
+                         || GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.BATCH_SCAN_AFTER_EDIT)
                         {
                             // Cancellation is checked only in the live modes; the status text is
                             // cleared and the result is left unset.

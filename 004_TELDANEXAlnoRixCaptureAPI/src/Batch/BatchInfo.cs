@@ -1822,9 +1822,10 @@ namespace TELDANEX.AlnoRix.Capture.API.Batch
                 {
                     newfs = bpSett.ArrayField.Find(of => of.FieldID == newFieldInfo.FieldID);
                     // A field without settings in the profile gets its value in the main program
-                    // and is stored on the page as it is given.
+                    // and is stored on the page as it is given, typed as such, not as a barcode.
                     if (newfs == null)
                     {
+                        newFieldInfo.FieldType = ProfileSettings.FIELD_TYPE.GUI;
                         pi.AddOrUpdateFieldInfo(newFieldInfo);
                         continue;
                     }

@@ -129,6 +129,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings
         public enum FIELD_TYPE
         {
             BARCODEZONE,
+            GUI,
         }
 
         /// <summary>

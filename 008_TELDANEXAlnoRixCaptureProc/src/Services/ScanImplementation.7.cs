@@ -114,18 +114,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
 
                         ProcFunc.SplitNameRule_String((string)nameRuleItem.ParaList[0], ref fileNameRule);
                         break;
-                    // #3475.No.2但　（Indexファイル出力） ↓
-                    // メーカに依頼し、Image/Index 出力有り場合、Scanアプリから添付文書ジョブ情報をMarge 処理からINDEXファイル名を入手する仕組みとなりました。
-                    // これに対しScan ProcのコードはImage/Indexの出力有り際、WriteIndex時indexファイル名が正常に作成されるように修正した。
-                    case ProfileSettings.NAME_RULE_ITEM.EDIT_STRING:
-                        // When the index is skipped, the index-file-name item is dropped and names
-                        // carry no index part.
-                        if (!bSkipIndex)
-                        {
-                            fileNameRule.NameRuleItemList.Add(nameRuleItem);
-                        }
-                        break;
-                    // #3475.No.2　（Indexファイル出力） ↑
 
                     default:
                         fileNameRule.NameRuleItemList.Add(nameRuleItem);

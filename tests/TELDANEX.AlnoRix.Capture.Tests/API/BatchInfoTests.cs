@@ -200,6 +200,18 @@ namespace TELDANEX.AlnoRix.Capture.Tests.API
             restored.Restore(folder.Temp, sett);
 
             Assert.Equal("INV42", restored.GetPageInfo(0).GetField("F1").FieldResult);
+
+            // It is no barcode: the index file's Barcode column stays empty.
+            sett.IndexSett.DoOutputIndexInfo = true;
+            sett.IndexSett.IndexingInfoFileType = (short)Const.INDEXINGINFO_FILETYPE.CSV;
+            sett.IndexSett.BIndexSpecified = true;
+            sett.IndexSett.IndexingInfoFileName = "index";
+            sett.IndexSett.ColumnDelimiter = ",";
+            sett.IndexSett.IndexInfoItemList = new List<Const.INDEXINFOITEM> { Const.INDEXINFOITEM.INDEX_FILE_NAME, Const.INDEXINFOITEM.INDEX_STR_BARCODE };
+            Save(restored, sett, "out");
+            string index = File.ReadAllText(Path.Combine(folder.Root, "out", "index.csv"));
+            Assert.Contains("page0000.bmp", index);
+            Assert.DoesNotContain("INV42", index);
         }
 
         [Theory]

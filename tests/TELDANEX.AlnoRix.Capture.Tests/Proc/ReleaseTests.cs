@@ -1,14 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
+using TELDANEX.AlnoRix.Capture.API.Batch;
 using TELDANEX.AlnoRix.Capture.API.Settings;
 using TELDANEX.AlnoRix.Capture.API.Util;
 using TELDANEX.AlnoRix.Capture.Proc;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
+using TELDANEX.AlnoRix.Capture.Proc.Services;
+using TELDANEX.AlnoRix.Capture.Tests.API;
 using Xunit;
 using CommonFunc = TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities.CommonFunc;
 
@@ -224,6 +229,28 @@ namespace TELDANEX.AlnoRix.Capture.Tests.Proc
 
             Assert.Equal("24-034", ProcFunc.GetRulesValue(RULES_TYPE.DATE, julianRule.rulesValueList, new DateTime(2024, 2, 3)));
             Assert.Equal("Invoices", ProcFunc.GetRulesValue(RULES_TYPE.PROFILE_NAME, profileRule.rulesValueList, DateTime.Now));
+
+            // A wizard's file name as the scan process makes the batch's name rule, with the
+            // index skipped, and a page released under it.
+            FolderAndNameSchema schema = new FolderAndNameSchema
+            {
+                m_strImageFileName = "<Batch Name>_<Multi-image Output Number>_<EDITSTR>_<Page Counter>",
+                m_strEditableString = "ABC",
+                m_iPcMinDigit = 4
+            };
+            NameRule rule = (NameRule)typeof(ScanImplementation).GetMethod("MakeFileNameRule", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(new ScanImplementation(),
+                new object[] { schema, new BatchFolderAndImprinter(), profile, "B1", true, new ReleaseSettingsInfo(), DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF });
+            using (ApiBatchFolder api = new ApiBatchFolder())
+            {
+                ProfileSettings sett = ApiBatchFolder.Settings(ProfileSettings.FILE_FORMAT.BITMAP);
+                sett.NameSchema = rule;
+                sett.FolderNameItemList.Add(new NameRuleItem() { RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING, ParaList = new List<object> { api.OutputFolder("out") } });
+                BatchInfo batch = api.NewBatch(sett, Color.Red);
+                int[][] savedPages = null;
+                string[] indexPaths = null;
+                string[] files = batch.SaveAllPages(sett, new[] { 0 }, 1, true, new[] { 1 }, ref savedPages, ref indexPaths, DateTime.Now, false, null);
+                Assert.Equal("B1_1_ABC_0001.bmp", Path.GetFileName(files[0].Replace('\\', '/')));
+            }
         }
 
         [Fact]
