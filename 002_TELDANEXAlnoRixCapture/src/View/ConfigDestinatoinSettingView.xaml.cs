@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Windows;
 using System.Windows.Controls;
@@ -70,6 +71,8 @@ namespace TELDANEX.AlnoRix.Capture.View
             {
                 menu.Items.Add(new MenuItem() { Header = Strings.SettingButtonBrowse });
             }
+            List<string> UserlstSysVar = Util.Utilities.GetSystemAllVariables(EnvironmentVariableTarget.User);
+            List<string> MachinelstSysVar = Util.Utilities.GetSystemAllVariables(EnvironmentVariableTarget.Machine);
             foreach (ContextMenu menu in new ContextMenu[] { SharpOneFolderContextMenu, SharpOneFileNameContextMenu, SharpTwoFolderContextMenu,
                                                              SharpTwoFileNameContextMenu, SharpThreeFolderContextMenu, SharpThreeFileNameContextMenu })
             {
@@ -77,6 +80,39 @@ namespace TELDANEX.AlnoRix.Capture.View
                 {
                     menu.Items.Add(new MenuItem() { Header = item });
                 }
+                MenuItem userItem = new MenuItem() { Header = Strings.StrUserVar };
+                foreach (string name in UserlstSysVar)
+                {
+                    userItem.Items.Add(new MenuItem() { Header = name });
+                }
+                menu.Items.Add(userItem);
+                MenuItem machineItem = new MenuItem() { Header = Strings.StrSysVar };
+                foreach (string name in MachinelstSysVar)
+                {
+                    if (String.Compare(name, "UserName", true) != 0)
+                    {
+                        machineItem.Items.Add(new MenuItem() { Header = name });
+                    }
+                }
+                menu.Items.Add(machineItem);
+            }
+            foreach (ContextMenu menu in new ContextMenu[] { SharpOneFileNameContextMenu, SharpTwoFileNameContextMenu, SharpThreeFileNameContextMenu })
+            {
+                // The fields are edited on another wizard page, so their names are read each
+                // time the menu opens.
+                MenuItem fieldItem = new MenuItem() { Header = Strings.ConfigWizardMetaData };
+                menu.Items.Add(fieldItem);
+                menu.Opened += delegate
+                {
+                    fieldItem.Items.Clear();
+                    if (VM != null)
+                    {
+                        foreach (Field field in VM.m_UsingdocumentProfileInfo.FieldSettingsList)
+                        {
+                            fieldItem.Items.Add(new MenuItem() { Header = field.m_strFieldName });
+                        }
+                    }
+                };
             }
         }
 
@@ -135,7 +171,16 @@ namespace TELDANEX.AlnoRix.Capture.View
             if (VM != null && menu != null && item != null)
             {
                 isbtnMenuFolderLostFoucs = true;
-                VM.SetNewFileName(item.Header as string, menu.Name);
+                MenuItem subMenu = item.Parent as MenuItem;
+                if (subMenu != null)
+                {
+                    // A variable or field: the submenu names the kind, the item the name.
+                    VM.SetNewFileName(subMenu.Header as string, menu.Name, item.Header as string);
+                }
+                else
+                {
+                    VM.SetNewFileName(item.Header as string, menu.Name);
+                }
             }
         }
 
