@@ -810,11 +810,19 @@ namespace TELDANEX.AlnoRix.Capture.Model
                 {
                     string jobInfoPath = SuspendJobBeanManager.Instance.GetJobXMLPath(GlobalVariablesModel.GetJobShareFolder(), jobBean.m_JobID);
                     SuspendJobBean tempJob = null;
-                    // With no local file, tempJob stays null. The job is then shown only if it is
-                    // locked.
+                    // With no local file, or one that fails to load, tempJob stays null. The job is
+                    // then shown only if it is locked.
                     if(File.Exists(jobInfoPath))
                     {
-                        tempJob = SuspendJobBeanManager.Instance.LoadJobBean(jobInfoPath);
+                        try
+                        {
+                            tempJob = SuspendJobBeanManager.Instance.LoadJobBean(jobInfoPath);
+                        }
+                        catch (Exception ex)
+                        {
+                            LoggerPSC.Default.Debug("failed to load job Info:" + ex.Message);
+                            tempJob = null;
+                        }
                     }
 
                     bool uploadExOcc = tempJob != null ? tempJob.m_bUploadExceptionOccured : false;
@@ -1023,6 +1031,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
                 JobDisplaySharp = model.JobDisplaySharp;
                 JobFilterMode = model.JobFilterMode;
                 JobSeparatorQC = model.JobSeparatorQC;
+                JobSkipIndex = model.JobSkipIndex;
 
             }
             catch (Exception ex)
