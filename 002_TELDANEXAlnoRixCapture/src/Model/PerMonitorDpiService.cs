@@ -11,7 +11,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
         #region ----- プロパティ -----
 
         /// <summary>
-        /// True only when the OS version is exactly 6.3; any other version, older or newer, returns
+        /// True when the OS version is 6.3 or newer; older versions return
         /// false.
         /// </summary>
         public static bool IsSupported
@@ -20,7 +20,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
             {
                 Version osVer = Environment.OSVersion.Version;
 
-                return (osVer.Major == 6) && (osVer.Minor == 3);
+                return (osVer.Major > 6) || ((osVer.Major == 6) && (osVer.Minor >= 3));
             }
         }
         #endregion
