@@ -182,7 +182,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
                             LoggerPSC.Default.Info(String.Format("ProcCallBack.cs S0F009 {0},{1}", jobId, profileName));
                             // The boolean returned here becomes the reply to the service. The
                             // steps after it still run when it is false, and an exception in any
-                            // step leaves the flag as it was at that moment.
+                            // step clears the flag.
                             realeaseCtrlFlg = StorageProfileFunc.Instance.UpdateDocumentProfile(profileName, pageCounter, docCounter);
                             LoggerPSC.Default.Info(String.Format("ProcCallBack.cs E0F009 {0},{1}", jobId, profileName));
                             // Order: the job is marked RELEASE_COMPLETED in the share folder
@@ -199,6 +199,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
                     }
                     catch (Exception ex)
                     {
+                        realeaseCtrlFlg = false;
                         LoggerPSC.Default.Error(string.Format("Failed to OnUpdateCounter.Error:{0}", ex.Message));
                     }
                     finally
