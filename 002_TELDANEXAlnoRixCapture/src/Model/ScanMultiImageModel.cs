@@ -606,6 +606,10 @@ namespace TELDANEX.AlnoRix.Capture.Model
                     }
                 });
             }
+            catch (System.InsufficientMemoryException)
+            {
+                throw;
+            }
             catch (Exception ex)
             {
                 LoggerPSC.Default.Error(string.Format("Get Image data failed {0}", ex.Message));
