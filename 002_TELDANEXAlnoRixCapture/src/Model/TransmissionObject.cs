@@ -398,10 +398,10 @@ namespace TELDANEX.AlnoRix.Capture.Model
 
             // The path is kept from the last occurrence of basicFileName onward. Example:
             // "\\srv\p\SYS01\Area\a.xml" becomes settingsFolder\SYS01\Area\a.xml. LastIndexOf
-            // scans the whole path, file name included.
+            // scans only the directory part, and the file name is appended after it.
             if (string.IsNullOrEmpty(retFilePath) && !string.IsNullOrEmpty(basicFileName) && Path.GetDirectoryName(srcFileFullName).Contains(basicFileName))
             {
-                retFilePath = Path.Combine(settingsFolder, srcFileFullName.Substring(srcFileFullName.LastIndexOf(basicFileName)));
+                retFilePath = Path.Combine(settingsFolder, Path.GetDirectoryName(srcFileFullName).Substring(Path.GetDirectoryName(srcFileFullName).LastIndexOf(basicFileName)), fileName);
             }
 
             // Example: "Area1.xml" with basic "SYS01" becomes
