@@ -326,8 +326,8 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
                     }
 
                     // Both beans come from the review result's data dictionary. A missing key
-                    // throws and is only logged here, so the release never starts and nobody is
-                    // notified.
+                    // throws and the catch below puts the proc back to idle, notifies the control
+                    // service and reduces the working job count.
                     DocumentTypeBean documentTypeBean =  arg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.DOCUMENT_TYPE_BEAN.ToString()].Object as DocumentTypeBean;
                     SuspendJobBean suspendJobBean = arg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.SUSPEND_JOB_INFO.ToString()].Object as SuspendJobBean;
 
@@ -349,6 +349,17 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
             catch (Exception ex)
             {
                 LoggerPSC.Default.Error(string.Format("Failed to Review in CompleteBatchReviewWorkerCompleted.{0}", ex.Message));
+                this.SetExeToIdle(this.CompleteChannel, string.Empty);
+                try
+                {
+                    CommunicationTool.Instance.GetControlChannel(CommonTool.CTRL_PROC_KEY.RELEASECTRL).NotifyJobReleased(arg.TempReleaseJobID, arg.TempReleaseProfileName);
+                }
+                catch (Exception notifyEx)
+                {
+                    LoggerPSC.Default.Error(string.Format("Failed to NotifyJobReleased.Error:{0}", notifyEx.Message));
+                }
+                //delete Temp job
+                GlobalVariablesModel.WorkingJobMinus(GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer, arg.TempReleaseJobID, arg.TempReleaseProfileName, false, false);
             }
 
             // This end marker is logged on the error path and the normal path, but not after an
