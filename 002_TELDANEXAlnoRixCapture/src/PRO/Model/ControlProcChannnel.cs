@@ -82,6 +82,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
 
 			if (!this.address.Equals(address))
 			{
+				CloseControlChannel();
 				Init(address);
 			}
 
