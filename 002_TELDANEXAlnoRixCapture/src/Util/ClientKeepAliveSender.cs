@@ -39,6 +39,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             {
                 this.workerObject = new Worker();
                 this.workerThread = new Thread(this.workerObject.DoWork);
+                this.workerThread.IsBackground = true;
                 this.workerThread.Start();
             }
             catch (Exception exp)
