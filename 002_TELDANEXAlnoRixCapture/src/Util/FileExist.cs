@@ -247,7 +247,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
 						XmlNode newNode;
 
 						//Get the root node, appended under the node
-						foreach (XmlElement sourceChild in rootSource.ChildNodes)
+						foreach (XmlElement sourceChild in rootSource.SelectNodes("*"))
 						{
 							//Importing the node 
 							newNode = doc.ImportNode(sourceChild, true);
