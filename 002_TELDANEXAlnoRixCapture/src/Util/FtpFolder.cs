@@ -103,6 +103,27 @@ namespace TELDANEX.AlnoRix.Capture.Util
         }
 
         /// <summary>
+        /// Finds the listed name that a detailed listing line ends with
+        /// </summary>
+        /// <param name="names">Names from the name listing</param>
+        /// <param name="detailLine">One line of the detailed listing</param>
+        /// <returns>Longest matching name, or null if none matches</returns>
+        private string FindListedName(string[] names, string detailLine)
+        {
+            string match = null;
+            string line = detailLine.TrimEnd();
+            foreach (string name in names)
+            {
+                if (!string.IsNullOrEmpty(name) && line.EndsWith(" " + name) && (match == null || name.Length > match.Length))
+                {
+                    match = name;
+                }
+            }
+
+            return match;
+        }
+
+        /// <summary>
         /// Method to get file and folder details shared via FTP connection
         /// </summary>
         /// <returns>String array of file and folder details</returns>
@@ -215,8 +236,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
             {
                 //// get the response from URI after we have attached our credentials
                 string[] lstDetailFolders = this.GetFilesList();
-                // Two separate listings are taken; the code assumes line i of the detailed list
-                // and line i of the name list describe the same entry.
+                // Two separate listings are taken; each folder line of the detailed list is
+                // matched to the name from the name list that it ends with.
                 string[] lstFolders = this.GetFilesDetailList();
                 string strFolders = string.Empty;
                 bool bIsDir = false;
@@ -245,9 +266,11 @@ namespace TELDANEX.AlnoRix.Capture.Util
 
                         if (bIsDir)
                         {
-                            // If the two listings differ in length, this index can run past the
-                            // end and throw.
-                            strFolders = strFolders + lstDetailFolders[i] + "\n";
+                            string strName = this.FindListedName(lstDetailFolders, strLine);
+                            if (strName != null)
+                            {
+                                strFolders = strFolders + strName + "\n";
+                            }
                         }
                     }
                 }
