@@ -233,7 +233,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             {
                 // Removes the worker created by InitDownload so a failed start leaves no orphan
                 // entry; the exception is then rethrown to the caller.
-                if (this.downloadWorker.ContainsKey(key))
+                lock (this.syncRoot)
                 {
                     this.downloadWorker.Remove(key);
                 }
@@ -297,7 +297,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             }
             catch (Exception ex)
             {
-                if (this.downloadWorker.ContainsKey(key))
+                lock (this.syncRoot)
                 {
                     this.downloadWorker.Remove(key);
                 }
@@ -387,7 +387,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             }
             catch (Exception ex)
             {
-                if (this.downloadWorker.ContainsKey(key))
+                lock (this.syncRoot)
                 {
                     this.downloadWorker.Remove(key);
                 }
@@ -522,6 +522,11 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             }
                         }
 
+                        if (!string.IsNullOrEmpty(recvMsg.ExMessage))
+                        {
+                            throw new Exception(recvMsg.ExMessage);
+                        }
+
                         // An optional pause after each chunk throttles bandwidth; zero or a
                         // negative value disables it.
                         if (GlobalVariablesModel.ReadOnlySettings.m_iTransmissionReq > 0)
@@ -535,9 +540,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         sendMsg.TransmissionState = TransmissionState.RUNNING;
                     }
 
-                    // A service error stops the loop only after the current chunk, and the last
-                    // chunk's error is raised here before END is sent, so the server file is never
-                    // finalised on failure.
+                    // A service error on any chunk is raised at once, before END is sent, so the
+                    // server file is never finalised on failure.
                     if (!string.IsNullOrEmpty(recvMsg.ExMessage))
                     {
                         throw new Exception(recvMsg.ExMessage);
@@ -640,9 +644,9 @@ namespace TELDANEX.AlnoRix.Capture.Util
             try
             {
                 LoggerPSC.Default.Info(string.Format("TransmissionFunc.cs S0A004"));
-                // OpenOrCreate does not truncate, so if a longer .tmp file is left from an earlier
-                // run, its trailing bytes remain after the new data.
-                using (FileStream fs = new FileStream(dstTempFile, FileMode.OpenOrCreate, FileAccess.Write))
+                // Create truncates any .tmp file left from an earlier run, so no stale bytes
+                // remain after the new data.
+                using (FileStream fs = new FileStream(dstTempFile, FileMode.Create, FileAccess.Write))
                 {
                     TransmissionState tState = TransmissionState.START;
                     List<byte> buffBytes = new List<byte>();
@@ -917,11 +921,14 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 }
             }
 
-            if (!string.IsNullOrEmpty(transObj.Key) && this.uploadWorker.ContainsKey(transObj.Key))
+            lock (this.syncRoot)
             {
-                // The worker is removed before DoWork returns, so CancelDownloadJob and similar
-                // lookups no longer find it while its completion handler runs.
-                this.uploadWorker.Remove(transObj.Key);
+                if (!string.IsNullOrEmpty(transObj.Key) && this.uploadWorker.ContainsKey(transObj.Key))
+                {
+                    // The worker is removed before DoWork returns, so CancelDownloadJob and similar
+                    // lookups no longer find it while its completion handler runs.
+                    this.uploadWorker.Remove(transObj.Key);
+                }
             }
 
             if (transObj.DoDelayToCallCompletedEvent)
@@ -955,42 +962,45 @@ namespace TELDANEX.AlnoRix.Capture.Util
 
             transObj.ServerFileNameList = CommonFunc.GetFileNameListWithoutSpecificFile(transObj.ServerFileNameList, CommonFunc.SPECIFIC_FILENAME);
             transObj.LocalFileNameList = CommonFunc.GetFileNameListWithoutSpecificFile(transObj.LocalFileNameList, CommonFunc.SPECIFIC_FILENAME);
-            while (true)
+            lock (this.syncRoot)
             {
-                // プロファイルの場合はロック処理
-                if (transObj.Position == TransmissionPosition.SETTINGS && transObj.DoLockProfile)
+                while (true)
                 {
-                    if (transObj.Authorization != null && transObj.Authorization.DocumentTypeProfileXmlName != null &&
-                        this.downloadProfileLock.ContainsKey(transObj.Authorization.DocumentTypeProfileXmlName))
+                    // プロファイルの場合はロック処理
+                    if (transObj.Position == TransmissionPosition.SETTINGS && transObj.DoLockProfile)
                     {
-                        if (this.downloadProfileLock[transObj.Authorization.DocumentTypeProfileXmlName])
+                        if (transObj.Authorization != null && transObj.Authorization.DocumentTypeProfileXmlName != null &&
+                            this.downloadProfileLock.ContainsKey(transObj.Authorization.DocumentTypeProfileXmlName))
                         {
-                            Thread.Sleep(TimeSpan.FromSeconds(1));
-                            continue;
+                            if (this.downloadProfileLock[transObj.Authorization.DocumentTypeProfileXmlName])
+                            {
+                                Monitor.Wait(this.syncRoot, TimeSpan.FromSeconds(1));
+                                continue;
+                            }
                         }
+
+                        // Throws if Authorization or its profile name is null; this happens outside
+                        // any try, so the exception ends DoWork and is passed to RunWorkerCompleted in
+                        // e.Error.
+                        this.downloadProfileLock[transObj.Authorization.DocumentTypeProfileXmlName] = true;
+                    }
+                    // ScannerProfileの場合のロック処理
+                    else if (transObj.Position == TransmissionPosition.SCANNER_PROFILE && transObj.DoLockProfile)
+                    {
+                        if (this.downloadProfileLock.ContainsKey("ScannerProfile.pav"))
+                        {
+                            if (this.downloadProfileLock["ScannerProfile.pav"])
+                            {
+                                Monitor.Wait(this.syncRoot, TimeSpan.FromSeconds(1));
+                                continue;
+                            }
+                        }
+
+                        this.downloadProfileLock["ScannerProfile.pav"] = true;
                     }
 
-                    // Throws if Authorization or its profile name is null; this happens outside
-                    // any try, so the exception ends DoWork and is passed to RunWorkerCompleted in
-                    // e.Error.
-                    this.downloadProfileLock[transObj.Authorization.DocumentTypeProfileXmlName] = true;
+                    break;
                 }
-                // ScannerProfileの場合のロック処理
-                else if (transObj.Position == TransmissionPosition.SCANNER_PROFILE && transObj.DoLockProfile)
-                {
-                    if (this.downloadProfileLock.ContainsKey("ScannerProfile.pav"))
-                    {
-                        if (this.downloadProfileLock["ScannerProfile.pav"])
-                        {
-                            Thread.Sleep(TimeSpan.FromSeconds(1));
-                            continue;
-                        }
-                    }
-
-                    this.downloadProfileLock["ScannerProfile.pav"] = true;
-                }
-
-                break;
             }
 
             // Server and local lists are walked in step; if the lengths differ, the extra entries
@@ -1086,21 +1096,24 @@ namespace TELDANEX.AlnoRix.Capture.Util
             // ジョブ、プロファイルの場合はロック解除処理
             if (transObj.Authorization != null)
             {
-                // Any held lock for this profile name is released whether or not this worker took
-                // it, as long as the name is set.
-                if (transObj.Authorization.DocumentTypeProfileXmlName != null &&
-                    this.downloadProfileLock.ContainsKey(transObj.Authorization.DocumentTypeProfileXmlName) &&
-                    this.downloadProfileLock[transObj.Authorization.DocumentTypeProfileXmlName])
+                lock (this.syncRoot)
                 {
-                    this.downloadProfileLock[transObj.Authorization.DocumentTypeProfileXmlName] = false;
-                }
+                    // Any held lock for this profile name is released whether or not this worker took
+                    // it, as long as the name is set.
+                    if (transObj.Authorization.DocumentTypeProfileXmlName != null &&
+                        this.downloadProfileLock.ContainsKey(transObj.Authorization.DocumentTypeProfileXmlName) &&
+                        this.downloadProfileLock[transObj.Authorization.DocumentTypeProfileXmlName])
+                    {
+                        this.downloadProfileLock[transObj.Authorization.DocumentTypeProfileXmlName] = false;
+                    }
 
-                // ScannerProfileの場合のロック処理解除
-                if (transObj.Position == TransmissionPosition.SCANNER_PROFILE && transObj.DoLockProfile &&
-                    this.downloadProfileLock.ContainsKey("ScannerProfile.pav") &&
-                    this.downloadProfileLock["ScannerProfile.pav"])
-                {
-                    this.downloadProfileLock["ScannerProfile.pav"] = false;
+                    // ScannerProfileの場合のロック処理解除
+                    if (transObj.Position == TransmissionPosition.SCANNER_PROFILE && transObj.DoLockProfile &&
+                        this.downloadProfileLock.ContainsKey("ScannerProfile.pav") &&
+                        this.downloadProfileLock["ScannerProfile.pav"])
+                    {
+                        this.downloadProfileLock["ScannerProfile.pav"] = false;
+                    }
                 }
 
                 // The checker is closed after every download with an authorisation, whether it
@@ -1108,9 +1121,12 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 this.TryCloseTransChecker(transObj.Authorization.CheckID);
             }
 
-            if (!string.IsNullOrEmpty(transObj.Key) && this.downloadWorker.ContainsKey(transObj.Key))
+            lock (this.syncRoot)
             {
-                this.downloadWorker.Remove(transObj.Key);
+                if (!string.IsNullOrEmpty(transObj.Key) && this.downloadWorker.ContainsKey(transObj.Key))
+                {
+                    this.downloadWorker.Remove(transObj.Key);
+                }
             }
 
             transObj.TransEx = ex;
@@ -1377,31 +1393,28 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     // GUID is drawn until it is unused.
                     key = Guid.NewGuid().ToString();
                 } while (this.uploadWorker.ContainsKey(key));
-            }
 
-            // The key is reserved inside the lock, but the worker is stored outside it, so two
-            // concurrent callers could in principle draw keys before either entry exists; GUID
-            // collisions make this unlikely rather than impossible.
-            this.uploadWorker[key] = new BackgroundWorker();
-            this.uploadWorker[key].WorkerSupportsCancellation = true;
-            this.uploadWorker[key].DoWork += this.Upload_DoWork;
+                this.uploadWorker[key] = new BackgroundWorker();
+                this.uploadWorker[key].WorkerSupportsCancellation = true;
+                this.uploadWorker[key].DoWork += this.Upload_DoWork;
 
-            if (runWorkerComplete == null)
-            {
-                // With no caller handler, scanner-profile uploads still end their edit session
-                // through UploadCommonWorkerCompleted; a caller that passes its own handler takes
-                // over that duty.
-                runWorkerComplete = this.UploadCommonWorkerCompleted;
-            }
+                if (runWorkerComplete == null)
+                {
+                    // With no caller handler, scanner-profile uploads still end their edit session
+                    // through UploadCommonWorkerCompleted; a caller that passes its own handler takes
+                    // over that duty.
+                    runWorkerComplete = this.UploadCommonWorkerCompleted;
+                }
 
-            this.uploadWorker[key].RunWorkerCompleted += runWorkerComplete;
+                this.uploadWorker[key].RunWorkerCompleted += runWorkerComplete;
 
-            if (progressChanged != null)
-            {
-                // Progress reporting is switched on only when a handler is supplied, because
-                // ReportProgress throws on a worker whose WorkerReportsProgress is false.
-                this.uploadWorker[key].WorkerReportsProgress = true;
-                this.uploadWorker[key].ProgressChanged += progressChanged;
+                if (progressChanged != null)
+                {
+                    // Progress reporting is switched on only when a handler is supplied, because
+                    // ReportProgress throws on a worker whose WorkerReportsProgress is false.
+                    this.uploadWorker[key].WorkerReportsProgress = true;
+                    this.uploadWorker[key].ProgressChanged += progressChanged;
+                }
             }
 
             return key;
@@ -1423,25 +1436,25 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 {
                     key = Guid.NewGuid().ToString();
                 } while (this.downloadWorker.ContainsKey(key));
-            }
 
-            this.downloadWorker[key] = new BackgroundWorker();
-            this.downloadWorker[key].WorkerSupportsCancellation = true;
-            this.downloadWorker[key].DoWork += this.Download_DoWork;
+                this.downloadWorker[key] = new BackgroundWorker();
+                this.downloadWorker[key].WorkerSupportsCancellation = true;
+                this.downloadWorker[key].DoWork += this.Download_DoWork;
 
-            if (runWorkerComplete == null)
-            {
-                // The download default handler does nothing, so any follow-up after a download
-                // must come from the caller's handler.
-                runWorkerComplete = this.DownloadCommonWorkerCompleted;
-            }
+                if (runWorkerComplete == null)
+                {
+                    // The download default handler does nothing, so any follow-up after a download
+                    // must come from the caller's handler.
+                    runWorkerComplete = this.DownloadCommonWorkerCompleted;
+                }
 
-            this.downloadWorker[key].RunWorkerCompleted += runWorkerComplete;
+                this.downloadWorker[key].RunWorkerCompleted += runWorkerComplete;
 
-            if (progressChanged != null)
-            {
-                this.downloadWorker[key].WorkerReportsProgress = true;
-                this.downloadWorker[key].ProgressChanged += progressChanged;
+                if (progressChanged != null)
+                {
+                    this.downloadWorker[key].WorkerReportsProgress = true;
+                    this.downloadWorker[key].ProgressChanged += progressChanged;
+                }
             }
 
             return key;
