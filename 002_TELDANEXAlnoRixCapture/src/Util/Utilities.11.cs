@@ -797,10 +797,9 @@ namespace TELDANEX.AlnoRix.Capture.Util
             byte[] allChar = Encoding.Unicode.GetBytes(s);
 
             String rtn = string.Empty;
-            // This compares the raw byte count, which is always twice the character count. So
-            // isOverLength is true whenever the byte count reaches length, even if the whole
-            // string fits and is returned unchanged.
-            if (allChar.GetLength(0) < length)
+            // This compares the display length counted as above, so isOverLength is true only
+            // when the whole string does not fit within length.
+            if (allChar.Where((b, idx) => idx % 2 == 0 || b > 0).Count() <= length)
             {
                 isOverLength = false;
                 rtn = s;
