@@ -386,6 +386,11 @@ namespace TELDANEX.AlnoRix.Capture.Util
 					index += e.PageSettings.PrinterSettings.FromPage - iMinimumPage;
 				}
 
+				if (image != null)
+				{
+					image.Dispose();
+				}
+
 				image = WorkSpaceInstance.Instance.createBitmapImage(pageIndexList[index - 1]);
 
 				// If the bitmap cannot be created, the handler returns with HasMorePages left
@@ -454,8 +459,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
 				dialog.Document.Print();
 			}
 
-			// Only the last bitmap drawn is disposed here. Bitmaps from earlier pages are replaced
-			// without being disposed.
+			// Only the last bitmap drawn is disposed here. Bitmaps from earlier pages are disposed
+			// when they are replaced.
 			if (image != null)
 			{
 				image.Dispose();
