@@ -208,8 +208,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     App.UpdateSettings(CommonFunc.PROC_KEY.SCAN);
                     // regist or update
                     DocumentBeanChannel.SaveDocumentTypeBean(documentTypeBean, m_ConfigMode, ref GlobalVariablesModel.settings);
-                    // When SaveSettings returns false, nothing is shown and the method still
-                    // returns true.
+                    // When SaveSettings returns false, the failure is logged and the method
+                    // returns false.
                     if (PSCSettingsManager.Instance.SaveSettings(GlobalVariablesModel.settings, string.Empty))
                     {
                         // The scan event is raised and the profile list file rewritten only after
@@ -218,6 +218,11 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         DocumentProfileInfoList documentProfileInfoList = new DocumentProfileInfoList();
                         documentProfileInfoList.DocumentProfileList = GlobalVariablesModel.settings.DocumentProfileList;
                         PSCSettingsManager.Instance.SaveProfileList(documentProfileInfoList, GlobalVariablesModel.GetProfileFolder());
+                    }
+                    else
+                    {
+                        resultBol = false;
+                        LoggerPSC.Default.Error("Failed to SaveSettings.");
                     }
                     // The icon is copied after the settings have been saved. A failed copy is only
                     // logged inside SaveToDocumentTypeIcon, so the profile is stored even when its
