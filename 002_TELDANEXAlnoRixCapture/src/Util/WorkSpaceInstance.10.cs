@@ -54,7 +54,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         // branch returns.
                         e.Result = callbackArg;
                         // #10453 hide cancel button
-                        if (App.mainWin != null && GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.JOBSCAN && App.mainWin.btnCancel.Visibility == Visibility.Visible)
+                        if (App.mainWin != null && GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.JOBSCAN && (bool)App.mainWin.Dispatcher.Invoke(DispatcherPriority.Normal, new Func<bool>(() => App.mainWin.btnCancel.Visibility == Visibility.Visible)))
                         {
                             // Invoke is synchronous, so this worker thread waits until the UI
                             // thread has run the hide at Background priority.
