@@ -274,12 +274,13 @@ namespace TELDANEX.AlnoRix.Capture.Util
         /// <param name="e">e</param>
         private void Worker_RetryUploadWorkComplete(object sender, RunWorkerCompletedEventArgs e)
         {
+            TransmissionObject transObj = null;
             try
             {
                 // e.Result carries the TransmissionObject handed to UploadJob, whose
                 // DoDelayToCallCompletedEvent was set by the caller; the three branches below are
                 // exclusive and a transfer error wins over an abort.
-                TransmissionObject transObj = e.Result as TransmissionObject;
+                transObj = e.Result as TransmissionObject;
                 if (transObj != null)
                 {
                     // A transfer error is reported through ConnectServerFailed with the exception
@@ -320,12 +321,18 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     }
                 }
 
-                // 减少WorkingJob数目
-                GlobalVariablesModel.WorkingJobMinus(false, transObj.JobId, "");
             }
             catch (Exception error)
             {
                 LoggerPSC.Default.Error(string.Format("Failed to Worker_SuspendUploadWorkComplete.Error:{0}", error.Message));
+            }
+            finally
+            {
+                // 减少WorkingJob数目
+                if (transObj != null)
+                {
+                    GlobalVariablesModel.WorkingJobMinus(false, transObj.JobId, "");
+                }
             }
         }
 
