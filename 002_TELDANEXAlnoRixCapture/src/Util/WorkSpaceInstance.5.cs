@@ -239,6 +239,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                     listViewModel.itemViewModel[iIndex].IsFieldReadOnly = true;
                                     listViewModel.itemViewModel[iIndex].IsFieldEnabled = false;
                                     ShowNextField(scanFullPageView);
+                                    return;
                                 }
                             }
                             listViewModel.SelectedIndex = iIndex;
@@ -287,6 +288,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                     listViewModel.itemViewModel[iIndex].IsFieldReadOnly = true;
                                     listViewModel.itemViewModel[iIndex].IsFieldEnabled = false;
                                     ShowPreviousField(scanFullPageView);
+                                    return;
                                 }
                             }
                             listViewModel.SelectedIndex = iIndex;
