@@ -90,8 +90,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 string strCurrentJobID = Model.GlobalVariablesModel.m_strJobID.Substring(0, Model.GlobalVariablesModel.m_strJobID.Length - 4);
                 if (SuspendItemsList != null && SuspendItemsList.Count > 0)
                 {
-                    // This query has no orderby, so "first" and "last" below follow the order of
-                    // SuspendItemsList. The current batch itself matches too when it is still in
+                    // This query has no orderby, so the suffixes are sorted below before "first" and
+                    // "last" are used. The current batch itself matches too when it is still in
                     // one of these states.
                     var query = from s in SuspendItemsList
                                 where (s.JobState == Convert.ToInt32(SuspendJobBean.JOB_STATE.SCAN).ToString()
@@ -118,6 +118,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 lstJobID.Add(i_jobIDSup);
                             }
                         }
+                        lstJobID.Sort();
                         if (lstJobID != null && lstJobID.Count > 0)
                         {
                             int i_jobIDCurrent = int.Parse(Model.GlobalVariablesModel.m_strJobID.Substring(Model.GlobalVariablesModel.m_strJobID.Length - 4, 4));
@@ -513,7 +514,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 // Ends the profile read started in Worker_DownloadProfileListComplete. It runs
                 // first, so the read is closed on every outcome below.
                 StorageProfileFunc.Instance.EndEditScannerProfile(RequestMessage.RequestType.PROFILE_READ);
-                TransmissionObject retOb = e.Result as TransmissionObject;
+                TransmissionObject retOb = e.Error == null ? e.Result as TransmissionObject : null;
                 if (retOb != null && retOb.TransEx != null)
                 {
                     Utilities.Instance.PSCMessageBox(string.Format(Properties.Strings.MsgFailedGetStorageData, (retOb.TransEx).Message));
@@ -576,7 +577,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
         {
             // Second step of the server chain, after the document profile download. Any transfer
             // error or worker error returns to the batch manager.
-            TransmissionObject retOb = e.Result as TransmissionObject;
+            TransmissionObject retOb = e.Error == null ? e.Result as TransmissionObject : null;
             if (retOb != null && retOb.TransEx != null)
             {
                 Utilities.Instance.PSCMessageBox(string.Format(Properties.Strings.MsgFailedGetStorageData, (retOb.TransEx).Message));

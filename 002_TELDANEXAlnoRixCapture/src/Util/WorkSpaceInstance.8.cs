@@ -43,7 +43,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 // The worker hands back a TransmissionObject. A communication failure travels
                 // inside it as TransEx, not through e.Error, so it must be checked before e.Error
                 // is trusted.
-                TransmissionObject retObject = e.Result as TransmissionObject;
+                TransmissionObject retObject = e.Error == null ? e.Result as TransmissionObject : null;
                 if (retObject != null && retObject.TransEx != null)
                 {
                     //Failed to communicate with the ScanProc.
