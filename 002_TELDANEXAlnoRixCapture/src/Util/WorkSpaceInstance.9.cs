@@ -293,8 +293,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         {
                             // The ID list comes back as one semicolon-joined string; empty entries
                             // are dropped, so "A;;B;" yields two IDs. A missing dictionary key
-                            // throws and is caught by the outer handler, which leaves AddingJob
-                            // set to true.
+                            // throws and is caught by the outer handler, which also clears
+                            // AddingJob when a later step throws.
                             fileNameList = result.DataDictionary[CommonFunc.GENERIC_DATA_KEY.JobIDs.ToString()].Object.ToString().Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                             Instance.AddingJob = true;
                             SuspendJobBean.JOB_STATE workingOldState = GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMCONFIGTEST ? SuspendJobBean.JOB_STATE.TEST_SCAN : SuspendJobBean.JOB_STATE.SCAN;
@@ -385,8 +385,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 
                             }
 
-                            // Reset only on the success path; the PSCProcEx branch never sets
-                            // AddingJob.
+                            // Reset here on the success path, and in the outer handler on an
+                            // exception; the PSCProcEx branch never sets AddingJob.
                             Instance.AddingJob = false;
                         }
                         // fileNameList stays null when the operation reported an error, so
@@ -401,6 +401,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             catch (Exception Ex)
             {
                 LoggerPSC.Default.Error(String.Format("Failed to Worker_BatchSeparatorSuspendWork.ErrorCode:{0}", Ex.Message));
+                Instance.AddingJob = false;
             }
         }
 
