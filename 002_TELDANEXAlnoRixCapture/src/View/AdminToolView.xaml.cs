@@ -228,6 +228,17 @@ namespace TELDANEX.AlnoRix.Capture.View
             catch (Exception ex)
             {//ファイル出力
                 LoggerPSC.Default.Error(string.Format("Failed to ProcessTransaction.ErrorCode:{0}", ex.Message));
+
+                //恢复主窗口按钮和菜单状态
+                this.Dispatcher.BeginInvoke(new Action(() =>
+                {
+                    if (App.mainWin != null && App.mainWin.VM != null)
+                    {
+                        App.mainWin.VM.AnimationVisibility = false;
+                    }
+                    Utilities.Instance.SetMainWindowButtonEnabled(true);
+                    Utilities.Instance.SetMainWindowMenuStatus(true, true, true, true, true, true);
+                }));
             }
         }
     }
