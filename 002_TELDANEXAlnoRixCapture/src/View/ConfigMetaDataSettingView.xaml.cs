@@ -122,7 +122,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                 this.LineStroke3.X2 = win.RenderSize.Width - 550;
                 this.SPLength.Width = win.RenderSize.Width - 550;
                 this.SPNumericValue.Width = win.RenderSize.Width - 550;
-                this.MetaDataScan.Height = win.RenderSize.Width - 140;
+                this.MetaDataScan.Height = win.RenderSize.Height - 140;
                 this.TestStringBorder.Margin = new Thickness(
                     contentWidth / 2 + 300,
                     rootHeight / 2,
