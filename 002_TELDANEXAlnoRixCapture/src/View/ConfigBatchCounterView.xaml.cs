@@ -18,6 +18,7 @@ namespace TELDANEX.AlnoRix.Capture.View
 
         // old num
         private string oldNum = "1";
+        private System.Collections.Generic.Dictionary<TextBox, string> lastNums = new System.Collections.Generic.Dictionary<TextBox, string>();
 
         /// <summary>
         /// Constractor
@@ -68,6 +69,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             // last accepted value.
             if (!long.TryParse(textBox.Text, out num))
             {
+                oldNum = lastNums.ContainsKey(textBox) ? lastNums[textBox] : "1";
                 // Delegate need the method does not has arguments and return
                 Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
                 {
@@ -77,6 +79,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             }
             // Only text that parses is remembered as the fallback value.
             oldNum = textBox.Text;           
+            lastNums[textBox] = textBox.Text;
         }
 
         /// <summary>

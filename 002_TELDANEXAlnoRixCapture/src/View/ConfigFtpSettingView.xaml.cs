@@ -13,6 +13,7 @@ namespace TELDANEX.AlnoRix.Capture.View
     {
         private bool isNeedRestoreText;
         private String oldNum = "1";
+        private System.Collections.Generic.Dictionary<TextBox, string> lastNums = new System.Collections.Generic.Dictionary<TextBox, string>();
 
         public ConfigFtpSettingView(Proc.Interface.Bean.Ftp ftpSettings)
         {
@@ -52,6 +53,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             // accepted text.
             if (!long.TryParse(text.Text, out i))
             {
+                oldNum = lastNums.ContainsKey(text) ? lastNums[text] : "1";
                 Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Input, new Action(() =>
                 {
                     text.Text = oldNum;
@@ -63,6 +65,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             // Only text that parses is remembered, so oldNum is always a long-parsable string or
             // "1".
             oldNum = text.Text;
+            lastNums[text] = text.Text;
         }
 
         /// <summary>

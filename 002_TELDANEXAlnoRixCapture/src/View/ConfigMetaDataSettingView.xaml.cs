@@ -85,6 +85,7 @@ namespace TELDANEX.AlnoRix.Capture.View
         private string NumericoldNum = "1";
 
         private string SplitoldNum = "1";
+        private System.Collections.Generic.Dictionary<TextBox, string> lastNums = new System.Collections.Generic.Dictionary<TextBox, string>();
 
         private bool bCanFieldListChange = true;
 
@@ -327,6 +328,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             // last accepted value. Only parseable text updates oldNum.
             if (!long.TryParse(numberTbx.Text, out tempVal))
             {
+                oldNum = lastNums.ContainsKey(numberTbx) ? lastNums[numberTbx] : "1";
                 this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(delegate
                 {
                     numberTbx.Text = oldNum;
@@ -334,6 +336,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                 return;
             }
             oldNum = numberTbx.Text;
+            lastNums[numberTbx] = numberTbx.Text;
         }
 
         /// <summary>
@@ -771,6 +774,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             }
             if (!long.TryParse(numberTbx.Text, out tempVal))
             {
+                oldNum = lastNums.ContainsKey(numberTbx) ? lastNums[numberTbx] : "1";
                 this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(delegate
                 {
                     numberTbx.Text = oldNum;
@@ -778,6 +782,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                 return;
             }
             oldNum = numberTbx.Text;
+            lastNums[numberTbx] = numberTbx.Text;
         }
         /// <summary>
         /// 数值文本バリデート
@@ -924,6 +929,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             }
             if (!long.TryParse(numberTbx.Text, out tempVal))
             {
+                SplitoldNum = lastNums.ContainsKey(numberTbx) ? lastNums[numberTbx] : "1";
                 this.Dispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(delegate
                 {
                     numberTbx.Text = SplitoldNum;
@@ -931,6 +937,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                 return;
             }
             SplitoldNum = numberTbx.Text;
+            lastNums[numberTbx] = numberTbx.Text;
         }
         /// <summary>
         /// 数值文本バリデート

@@ -18,11 +18,12 @@ namespace TELDANEX.AlnoRix.Capture.View
     public partial class ConfigPdfJpegOptionView
     {
         /// <summary>
-        /// These fields are shared by every number box in this view, so PdfCompression and
-        /// JpegCompression restore from the same oldNum.
+        /// isNeedRestoreText and oldNum are shared by every number box in this view. The last
+        /// valid text of each box is kept in lastNums, keyed by box name.
         /// </summary>
         private bool isNeedRestoreText;
         private String oldNum = "1";
+        private Dictionary<string, String> lastNums = new Dictionary<string, String>();
         private List<DocumentTypeBean.LANG_ID_TYPE> LanguageValueList;
 
         public ConfigPdfJpegOptionView(PdfJpegOption pdfJpegOption)
@@ -57,14 +58,20 @@ namespace TELDANEX.AlnoRix.Capture.View
 
             if (!long.TryParse(text.Text, out i))
             {
+                String lastNum;
+                if (!lastNums.TryGetValue(text.Name, out lastNum))
+                {
+                    lastNum = "1";
+                }
                 Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Input, new Action(() =>
                 {
-                    text.Text = oldNum;
+                    text.Text = lastNum;
                 }));
                 return;
             }
 
             oldNum = text.Text;
+            lastNums[text.Name] = text.Text;
         }
 
         /// <summary>

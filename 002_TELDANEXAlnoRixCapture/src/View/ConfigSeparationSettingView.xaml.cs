@@ -36,6 +36,7 @@ namespace TELDANEX.AlnoRix.Capture.View
         /// 数字保存用の文字列
         /// </summary>
         private string oldNum = "1";
+        private System.Collections.Generic.Dictionary<TextBox, string> lastNums = new System.Collections.Generic.Dictionary<TextBox, string>();
         #endregion
         #region -------属性定義------------------
         /// <summary>
@@ -128,6 +129,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             // the last accepted value. The revert is posted for the same reason as above.
             if (!long.TryParse(txt.Text, out num))
             {
+                oldNum = lastNums.ContainsKey(txt) ? lastNums[txt] : "1";
                 this.Dispatcher.BeginInvoke((System.Windows.Threading.DispatcherPriority)System.Windows.Threading.DispatcherPriority.ContextIdle, (Action)(delegate()
                 {
                     txt.Text = oldNum;
@@ -137,6 +139,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             // oldNum always holds the last text that parsed, so a later bad edit has a value to
             // fall back to. It starts as "1".
             oldNum = txt.Text;
+            lastNums[txt] = txt.Text;
         }
         /// <summary>
         /// 数量チェック項目の入力チェック

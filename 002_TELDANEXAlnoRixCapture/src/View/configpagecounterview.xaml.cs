@@ -33,6 +33,7 @@ namespace TELDANEX.AlnoRix.Capture.View
         }
 
         private string oldNum = "1";
+        private System.Collections.Generic.Dictionary<TextBox, string> lastNums = new System.Collections.Generic.Dictionary<TextBox, string>();
 
         private void NumberTextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
@@ -55,13 +56,17 @@ namespace TELDANEX.AlnoRix.Capture.View
             {
                 if (!long.TryParse(txtBox.Text, out num))
                 {
+                    oldNum = lastNums.ContainsKey(txtBox) ? lastNums[txtBox] : "1";
                     this.Dispatcher.BeginInvoke(System.Windows.Threading.DispatcherPriority.Input, new Action(delegate()
                     {
                         txtBox.Text = oldNum;
                     }));
                 }
                 else
+                {
                     oldNum = txtBox.Text;
+                    lastNums[txtBox] = txtBox.Text;
+                }
             }
         }
 
