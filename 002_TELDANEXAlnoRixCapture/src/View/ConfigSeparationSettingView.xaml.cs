@@ -62,12 +62,12 @@ namespace TELDANEX.AlnoRix.Capture.View
             this.sizeChangedEventHandler = new System.Windows.SizeChangedEventHandler((param0, param1) =>
             {
                 Size size = win.RenderSize;
-                // The upper grid row gets the window height minus 140, then minus a further 40.
+                // The upper grid row gets the window height minus 140, then minus a further 40, but never below zero.
                 // For example, an 800-high window gives 660, then 620. A window shorter than 140
                 // uses 140 instead, so a 100-high window gives a row of 100.
                 double height = size.Height - 140d;
                 if (height < 0) height = 140d;
-                double lyoutMang = height - 40;
+                double lyoutMang = Math.Max(0d, height - 40);
                 this.layoutRoot.Height = new System.Windows.GridLength(lyoutMang);
                 // The test overlay's top-left corner is placed at the window's centre.
                 this.TestStringBorder.Margin = new Thickness(win.RenderSize.Width / 2, win.RenderSize.Height / 2, 0, 0);
