@@ -38,7 +38,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             Loaded += new RoutedEventHandler(WindowLoaded);
             // Tiles the left header background vertically with copies of the same image. The
             // decoder is created once, and every tile reads its first frame.
-            PngBitmapDecoder decoder = new PngBitmapDecoder(new Uri("pack://application:,,/assets/bg_leftpane.png"), BitmapCreateOptions.None, BitmapCacheOption.Default);
+            PngBitmapDecoder decoder = new PngBitmapDecoder(new Uri("pack://application:,,,/assets/bg_leftpane.png"), BitmapCreateOptions.None, BitmapCacheOption.Default);
             double sz = 0;
             // The loop runs only when the panel's Height is a set number. An unset WPF Height is
             // NaN, and NaN >= 0 is false, so no tile is added. Each tile is 8 high and the loop
