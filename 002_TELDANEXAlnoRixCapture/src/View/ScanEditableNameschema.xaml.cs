@@ -2,6 +2,7 @@ using TELDANEX.AlnoRix.Capture.Util;
 using TELDANEX.AlnoRix.Capture.ViewModel;
 using System;
 using System.CodeDom.Compiler;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -24,6 +25,8 @@ namespace TELDANEX.AlnoRix.Capture.View
 		private string oldNum = "1";
 
 		private bool m_bIsNeedRestoreText;
+
+		private Dictionary<TextBox, string> lastNums = new Dictionary<TextBox, string>();
 
 		private ScanEditableNameschemaViewModel vm;
 
@@ -215,6 +218,8 @@ namespace TELDANEX.AlnoRix.Capture.View
 					// current change ends. Only parsable text updates oldNum.
 					if (!long.TryParse(textBox.Text, out num))
 					{
+						string restore;
+						this.oldNum = this.lastNums.TryGetValue(textBox, out restore) ? restore : "1";
 						this.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(delegate
 						{
 							textBox.Text = this.oldNum;
@@ -223,6 +228,7 @@ namespace TELDANEX.AlnoRix.Capture.View
 					else
 					{
 						this.oldNum = textBox.Text;
+						this.lastNums[textBox] = textBox.Text;
 					}
 				}
 				// The view model always gets oldNum, never the raw text, so a rejected entry is
