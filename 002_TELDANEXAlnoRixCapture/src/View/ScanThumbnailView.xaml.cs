@@ -1270,11 +1270,11 @@ namespace TELDANEX.AlnoRix.Capture.View
             try
             {
                 // Items are tested in index order and the first hit wins. An item whose container
-                // is not generated is passed to IsTouchTarget as null.
+                // is not generated is skipped.
                 for (var i = 0; i < this.list.Items.Count; i++)
                 {
                     ListBoxItem lbi = this.GetListBoxItem(i);
-                    if (this.IsTouchTarget(lbi, getPosition))
+                    if (lbi != null && this.IsTouchTarget(lbi, getPosition))
                     {
                         model = i;
                         // The container is fetched a second time for the matching index; it is the
@@ -1333,6 +1333,8 @@ namespace TELDANEX.AlnoRix.Capture.View
                     // Presses on an item take away its keyboard focus, so Space and the arrow keys
                     // keep reaching the window-level handlers instead of the item.
                     item.Focusable = false;
+                    this.dragItem = item;
+                    this.dragStartPos = e.GetPosition(item);
                 }
             }
             catch (Exception ex)
