@@ -59,6 +59,17 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
 
                 this.Loaded += new RoutedEventHandler(this.UserControl_Loaded);
 
+                // Both are attached again when the view is loaded after an unload.
+                this.Loaded += (sender, e) =>
+                {
+                    DragAndDropController.MouseDragAreaChangedEventManager.RemoveListener(this.dadController, this);
+                    DragAndDropController.MouseDragAreaChangedEventManager.AddListener(this.dadController, this);
+                    if (handlerPrevMouseRightButtonUp != null) {
+                        this.PreviewMouseRightButtonUp -= handlerPrevMouseRightButtonUp;
+                        this.PreviewMouseRightButtonUp += handlerPrevMouseRightButtonUp;
+                    }
+                };
+
                 // The multi-stream submenu is rebuilt on every right-click, so it matches the
                 // current stream limit before the menu opens.
                 handlerPrevMouseRightButtonUp = (s, e) =>  UpdateMultiStream((this.DataContext as ScanBrowseLineViewModel).parentViewModel.m_iMaxMultiStreamNum);
