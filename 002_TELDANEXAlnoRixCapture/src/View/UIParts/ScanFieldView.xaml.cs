@@ -110,6 +110,15 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
             try
             {
                 MainWindow win = Application.Current.MainWindow as MainWindow;
+                if (handlerPreviewKeyDown != null)
+                {
+                    list.PreviewKeyDown -= handlerPreviewKeyDown;
+                }
+
+                if (sizeChangedEventHandler != null && win != null)
+                {
+                    win.SizeChanged -= sizeChangedEventHandler;
+                }
                 // Detaching both handlers on Unload releases the main window's reference to this
                 // view; the lambda captures win, so it detaches from the same window it attached
                 // to.
@@ -136,8 +145,8 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                 {
                     // The list is kept 265 pixels shorter than the main window's rendered height,
                     // for example a 900-pixel window gives a 635-pixel list; a window shorter than
-                    // 265 pixels yields a negative height.
-                    double listHeight = win.RenderSize.Height - 265;
+                    // 265 pixels yields a zero height.
+                    double listHeight = Math.Max(0, win.RenderSize.Height - 265);
                     list.Height = listHeight;
                 };
                 win.SizeChanged += sizeChangedEventHandler;
