@@ -86,14 +86,24 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                 DragAndDropController.MouseDragAreaChangedEventManager.AddListener(this.dadController, this);
 
                 // The Unloaded cleanup undoes both subscriptions made in this constructor. If the
-                // control is loaded again, they are not attached again, because they were added
-                // here and not in Loaded.
+                // control is loaded again, the Loaded handler below attaches them again.
                 this.Unloaded += (s, e) =>
                 {
                     DragAndDropController.MouseDragAreaChangedEventManager.RemoveListener(this.dadController, this);
                     if (this.handlerPrevMouseRightButtonUp != null)
                     {
                         this.PreviewMouseRightButtonUp -= this.handlerPrevMouseRightButtonUp;
+                    }
+                };
+
+                this.Loaded += (s, e) =>
+                {
+                    DragAndDropController.MouseDragAreaChangedEventManager.RemoveListener(this.dadController, this);
+                    DragAndDropController.MouseDragAreaChangedEventManager.AddListener(this.dadController, this);
+                    if (this.handlerPrevMouseRightButtonUp != null)
+                    {
+                        this.PreviewMouseRightButtonUp -= this.handlerPrevMouseRightButtonUp;
+                        this.PreviewMouseRightButtonUp += this.handlerPrevMouseRightButtonUp;
                     }
                 };
 
@@ -1437,10 +1447,10 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                     {
                         for (int i = 0; i < itemViewModel.Count; i++)
                         {
-                            // Only an item that is already checked matches, so setting it to true
-                            // changes nothing. IsSplitDocEnabled is enabled and selection is
-                            // cleared no matter which item matches.
-                            if (itemViewModel[i].IndicatorAfterIsChecked == true)
+                            // The first item showing an after-marker becomes checked.
+                            // IsSplitDocEnabled is enabled and selection is cleared no matter
+                            // which item matches.
+                            if (itemViewModel[i].AdornerVisibleAfter == true)
                             {
                                 itemViewModel[i].IndicatorAfterIsChecked = true;
                                 break;
