@@ -37,6 +37,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
             timer.Interval = TimeSpan.FromMilliseconds(50);
             timer.Tick += timer_Tick;
             timer.Start();
+            Closed += (s, args) => timer.Stop();
         }
 
         /// <summary>
