@@ -1398,10 +1398,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (Exception ex)
             {
-                // A failure here calls ResetButtonStatus, which calls this method again with
-                // false. If the host lookup keeps failing, the two methods keep calling each
-                // other.
-                ResetButtonStatus();
+                // A failure while showing calls ResetButtonStatus, which calls this method again
+                // with false. A failure while hiding does not call it again.
+                if (bIsVisibility)
+                {
+                    ResetButtonStatus();
+                }
                 LoggerPSC.Default.Error(string.Format("Failed to SetScanAnimationVisibility.ErrorCode:{0}", ex.Message));
             }
 
@@ -2421,14 +2423,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             catch (System.ServiceModel.FaultException<PSCProcException> ex)
             {
                 // This runs on the worker thread. The button reset and the error message below
-                // touch UI state from that thread.
-                ResetButtonStatus();
+                // are passed to the UI thread.
+                App.mainWin.Dispatcher.Invoke((Action)(() => ResetButtonStatus()));
                 LoggerPSC.Default.Error(string.Format("Failed to execRotate.ErrorCode:{0}", ex.Detail.ErrorCode));
-                Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.CONFIG_ROTATE, true);
+                App.mainWin.Dispatcher.Invoke((Action)(() => Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.CONFIG_ROTATE, true)));
             }
             catch (Exception ex)
             {
-                ResetButtonStatus();
+                App.mainWin.Dispatcher.Invoke((Action)(() => ResetButtonStatus()));
                 LoggerPSC.Default.Error(string.Format("Failed to Worker_RotateWork.ErrorCode:{0}", ex.Message));
             }
             LoggerPSC.Default.Debug(string.Format("ConfigScanRectSettingViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
