@@ -1034,15 +1034,37 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 m_bIsDriverDialogsShowing = false;
                 LoggerPSC.Default.Error(string.Format("Failed to ShowDriverDialog.ErrorCode:{0}", fe.Detail.ErrorCode));
+                EndDriverDialogOnError();
             }
             catch (Exception exp)
             {
                 m_bIsDriverDialogsShowing = false;
                 LoggerPSC.Default.Error(string.Format("Failed to ShowDriverDialog.ErrorCode:{0}", exp.Message));
+                EndDriverDialogOnError();
             }
             LoggerPSC.Default.Debug(string.Format("ConfigSourceSettingViewModel.cs {0}:End", MethodBase.GetCurrentMethod()));
         }
         #endregion
+
+        /// <summary>
+        /// TWAIN画面を出力できない場合の後処理
+        /// </summary>
+        private void EndDriverDialogOnError()
+        {
+            try
+            {
+                iDocumentTypeBean.StopTwainMonitor();
+            }
+            catch (Exception StopTwainEx)
+            {
+                LoggerPSC.Default.Error(string.Format("Failed to ShowDriverDialog.ErrorCode:{0}", StopTwainEx.Message));
+            }
+            if (view != null)
+            {
+                view.ScannngAnimation.Visibility = Visibility.Hidden;
+            }
+            Utilities.Instance.PSCMessageBox(string.Format(Strings.MsgUnexpectedError, Strings.MsgFailedToShowScannerSettingDialog), Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo);
+        }
 
         #region ShowScanDiaologWorkerCompleted
         /// <summary>
