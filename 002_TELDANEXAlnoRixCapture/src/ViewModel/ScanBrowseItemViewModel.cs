@@ -601,7 +601,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             set
             {
                 panelWidth = value;
-                OnPropertyChanged("panelWidth");
+                OnPropertyChanged("PanelWidth");
             }
         }
         private double panelWidth;

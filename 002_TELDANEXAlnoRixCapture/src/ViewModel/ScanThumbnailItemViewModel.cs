@@ -660,7 +660,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
       set
       {
         this.panelWidth = value;
-        OnPropertyChanged("panelWidth");
+        OnPropertyChanged("PanelWidth");
       }
     }
 
