@@ -351,7 +351,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (FaultException<PSCProcException> ex)
             {
-                Util.Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.SPLIT_PROCESSING, false);
+                App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, new Action<string>(s =>
+                {
+                    Util.Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.SPLIT_PROCESSING, false);
+                }), string.Empty);
                 LoggerPSC.Default.Error(String.Format("Failed to SplitDoc.ErrorCode:{0}", ex.Message));
             }
             catch (Exception ex)
@@ -489,9 +492,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (FaultException<PSCProcException> ex)
             {
-                // This runs on the worker thread without going through the Dispatcher, unlike the
+                // The error dialog is shown on the UI thread through the Dispatcher, like the
                 // paste and mark handlers.
-                Util.Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.MERGE_PROCESSING, false);
+                App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, new Action<string>(s =>
+                {
+                    Util.Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.MERGE_PROCESSING, false);
+                }), string.Empty);
                 LoggerPSC.Default.Error(String.Format("Failed to DeleteSeparator.ErrorCode:{0}", ex.Detail.ErrorCode));
             }
             catch (Exception ex)
