@@ -91,7 +91,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         ScanChannel.InsertFile(iInsertIndex, InsertFilePath);
                     }
                 }
-                else if (iItemIndex == itemViewModel.Count - 1)
+                else if (iItemIndex >= 0 && iItemIndex == itemViewModel.Count - 1)
                 {
                     // The leading adorner is shown on the last item, so the file goes in front of
                     // it.
@@ -199,7 +199,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         ShowInsertFileErrorMessage(detailError, iInsertIndex, iOldPageCount);
                     }
                 }
-                else if (itemViewModel[itemViewModel.Count - 1].AdornerVisibleAfter && ScanChannel.GetPageInfo(itemViewModel[itemViewModel.Count - 1].IndexItem).SeparatorIndex < iMaxPageNum)
+                else if (itemViewModel.Count > 0 && itemViewModel[itemViewModel.Count - 1].AdornerVisibleAfter && ScanChannel.GetPageInfo(itemViewModel[itemViewModel.Count - 1].IndexItem).SeparatorIndex < iMaxPageNum)
                 {
                     Dictionary<string, GenericData> ret = ScanChannel.DocumentAddFile(itemViewModel[itemViewModel.Count - 1].IndexItem, InsertFilePath);
                     iInsertIndex = itemViewModel[itemViewModel.Count - 1].IndexItem;
