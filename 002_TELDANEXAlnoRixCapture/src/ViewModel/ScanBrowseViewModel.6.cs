@@ -604,6 +604,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 Utilities.Instance.ShowScanErrorMessage(ex.Detail, iScanType, false);
                 LoggerPSC.Default.Error(string.Format("Failed to SetScanningViewerListAdd.ErrorCode:{0}", ex.Message));
+                return false;
             }
             catch (Exception ex)
             {
@@ -760,6 +761,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 Utilities.Instance.ShowScanErrorMessage(ex.Detail, iScanType, false);
                 LoggerPSC.Default.Error(string.Format("Failed to SetItemViewModelForBatchScan.ErrorCode:{0}", ex.Detail.ErrorCode));
+                return false;
             }
             catch (Exception ex)
             {
