@@ -378,15 +378,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             int iAddStartPageIndex = -1;
             try
             {
-                LoggerPSC.Default.Info(string.Format(CultureInfo.CurrentCulture, "ScanBrowseViewModel.cs S0C002 {0}/{1}", GlobalVariablesModel.m_strJobID, GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName));
-                // The log line above reads documentTypeBean before this null check, so a null
-                // documentTypeBean throws there and is only logged by the general catch.
+                // The log line below reads documentTypeBean, so it follows this null check.
                 if (GlobalVariablesModel.documentTypeBean == null || itemViewModel == null)
                 {
                     ResetButtonStatus();
                     ResetButtonStatus(true, true);
                     return;
                 }
+                LoggerPSC.Default.Info(string.Format(CultureInfo.CurrentCulture, "ScanBrowseViewModel.cs S0C002 {0}/{1}", GlobalVariablesModel.m_strJobID, GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName));
                 //押されたタイミングで、総数を取得して、後で比較する
                 int iOldPageCount = ScanChannel.GetPageCount();
                 int iOldGroupCount = ScanChannel.GetGroupCount();
@@ -441,7 +440,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 else if (iInsertIndex == itemViewModel.Count - 1)
                 {
                     // A leading lamp on the last page with no selection inserts before that page.
-                    if (SelectedPageCount <= 0 && itemViewModel[iInsertIndex].AdornerVisible)
+                    if (SelectedPageCount <= 0 && itemViewModel.Count > 0 && itemViewModel[iInsertIndex].AdornerVisible)
                     {
                         SetScanDisplayInfo(CommonFunc.PROCESS_TYPE.SCAN_INSERT);
                         iAddStartPageIndex = itemViewModel[iInsertIndex].IndexItem;
@@ -546,13 +545,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 LoggerPSC.Default.Error(string.Format(CultureInfo.CurrentCulture, "Failed to execAdd.ErrorCode:{0}", ex.Detail.ErrorCode));
                 Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.SCAN_ADD, false);
                 // A scan fault updates the checked-document count and restores the buttons; other
-                // exceptions are only logged and leave the buttons as set.
+                // exceptions are logged and restore the buttons.
                 CountCheckedDocuments(1, false);
                 ResetButtonStatus(true, true);
             }
             catch (Exception ex)
             {
                 LoggerPSC.Default.Error(string.Format(CultureInfo.CurrentCulture, "Failed to DoAddScan.ErrorCode:{0}", ex.Message));
+                ResetButtonStatus(true, true);
             }
             finally
             {
