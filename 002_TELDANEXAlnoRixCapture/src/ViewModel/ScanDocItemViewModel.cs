@@ -917,6 +917,7 @@ GlobalVariablesModel.settings);
             }
             catch (Exception ex)
             {
+                GlobalVariablesModel.m_bIsScanning = false;
                 LoggerPSC.Default.Error(string.Format("Failed to UploadCommonWorkerCompleted.Error:{0}", ex.Message));
             }
             finally
@@ -1016,6 +1017,8 @@ GlobalVariablesModel.settings);
                             {
                                 m_bIsScanSuccess = false;
                                 AnimationVisibility = false;
+                                Utilities.Instance.SetDoScanHotKey();
+                                GlobalVariablesModel.m_bIsScanStopHotkey = false;
 
                                 GlobalVariablesModel.m_bIsScanBatchFolderEditShow = true;
 
@@ -1055,6 +1058,8 @@ GlobalVariablesModel.settings);
                         {
                             m_bIsScanSuccess = false;
                             AnimationVisibility = false;
+                            Utilities.Instance.SetDoScanHotKey();
+                            GlobalVariablesModel.m_bIsScanStopHotkey = false;
 
                             GlobalVariablesModel.m_bIsScanBatchFolderEditShow = true;
 
@@ -1067,6 +1072,8 @@ GlobalVariablesModel.settings);
                     {
                         m_bIsScanSuccess = false;
                         AnimationVisibility = false;
+                        Utilities.Instance.SetDoScanHotKey();
+                        GlobalVariablesModel.m_bIsScanStopHotkey = false;
 
                         NavigateScanViewer(false, false, false);
 
@@ -1503,11 +1510,17 @@ WorkerStart(new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCall
 
             catch (System.ServiceModel.FaultException<PSCProcException> fex)
             {
+                bIsDoScan = false;
+                AnimationVisibility = false;
+                GlobalVariablesModel.m_bIsScanning = false;
                 Utilities.Instance.ShowScanErrorMessage(fex.Detail, PROCESS_TYPE.SCAN);
                 LoggerPSC.Default.Error(string.Format("Failed to BatchScanWorkerCompleted.ErrorCode:{0}", fex.Detail.ErrorCode));
             }
             catch (Exception ex)
             {
+                bIsDoScan = false;
+                AnimationVisibility = false;
+                GlobalVariablesModel.m_bIsScanning = false;
                 LoggerPSC.Default.Error(string.Format("Failed to BatchScanWorkerCompleted.ErrorCode:{0}", ex.Message));
             }
             LoggerPSC.Default.Debug(string.Format("ScanDocItemViewModel.cs {0}:End", method));
