@@ -2701,7 +2701,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
 
                     // Update and write profile
-                    UpdateAndSaveBatchProfile();
+                    if (!UpdateAndSaveBatchProfile())
+                    {
+                        LoggerPSC.Default.Debug(string.Format("ScanEditableNameschemaViewModel.cs {0}:End", MethodBase.GetCurrentMethod()));
+                        return;
+                    }
                 }
                 else if (m_iMultiStreamNumber == 2)
                 {
@@ -2797,7 +2801,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
 
                     // Update and write profile
-                    UpdateAndSaveBatchProfile();
+                    if (!UpdateAndSaveBatchProfile())
+                    {
+                        LoggerPSC.Default.Debug(string.Format("ScanEditableNameschemaViewModel.cs {0}:End", MethodBase.GetCurrentMethod()));
+                        return;
+                    }
                 }
                 else if (m_iMultiStreamNumber == 3)
                 {
@@ -2930,7 +2938,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     }
 
                     // Update and write profile
-                    UpdateAndSaveBatchProfile();
+                    if (!UpdateAndSaveBatchProfile())
+                    {
+                        LoggerPSC.Default.Debug(string.Format("ScanEditableNameschemaViewModel.cs {0}:End", MethodBase.GetCurrentMethod()));
+                        return;
+                    }
 
                 }
 
@@ -3046,8 +3058,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         SaveBatchProfile3(xmlDoc, ref strReleaseNodeName3, ref strPathTemp3);
                     }
                     // The save runs only after every stream's nodes have been set, so the file is
-                    // written once with all changes. Any save failure is handled inside
-                    // RetrySaveXmlDoc, so this method still returns true when it happens.
+                    // written once with all changes. A save failure is passed on by
+                    // RetrySaveXmlDoc, so this method then returns false.
                     RetrySaveXmlDoc(xmlDoc, strXmlPath);
 
                     // The server profile is updated after the local file is written. It takes its
@@ -3252,7 +3264,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // Tries the save up to five times, waiting 100 ms between tries, so the whole
                 // retry can take up to about 400 ms. Only an IOException starts another try. After
                 // the fifth IOException, or after any other exception, the error goes to the outer
-                // catch, so the caller never sees it.
+                // catch, which logs it and passes it on to the caller.
                 for (int retryCount = 0; retryCount < MAX_RETRY_COUNT; retryCount++)
                 {
                     try
@@ -3284,7 +3296,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (Exception ex)
             {
-                LoggerPSC.Default.Error(string.Format("failed to RetrySaveXmlDoc.", ex.Message));
+                LoggerPSC.Default.Error(string.Format("failed to RetrySaveXmlDoc.ErrorCode:{0}", ex.Message));
+                throw;
             }
             LoggerPSC.Default.Debug(string.Format("ScanEditableNameschemaViewModel.cs {0}:End", MethodBase.GetCurrentMethod()));
         }
@@ -3432,13 +3445,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // earlier choice.
                 if (result == P.DialogResult.OK || result == P.DialogResult.Yes)
                 {
-                    // With batch folders, the manual batch name is added straight after the tail.
-                    // The saved path holds it, and MakeRealFolderPath gets the path as given, so
-                    // it is not added a second time.
+                    // With batch folders, the saved path is the folder without the batch name,
+                    // because the release adds it. The preview gets the manual batch name after
+                    // one backslash, as MakeRealFolderPath adds it to the profile folder.
                     if (m_bIsCheckBatchFolder)
                     {
-                        strTemp = fOpenDlg.SelectedPath + strTemp + GlobalVariablesModel.suspendJobBean.m_ManualInputBatchFolder;
-                        m_strFolderPathSave1 = strTemp;
+                        m_strFolderPathSave1 = fOpenDlg.SelectedPath + strTemp;
+                        strTemp = m_strFolderPathSave1.TrimEnd('\\') + "\\" + GlobalVariablesModel.suspendJobBean.m_ManualInputBatchFolder;
                         txtFolderPath1 = MakeRealFolderPath(strTemp, 1, m_strTxtDocumentCounter1, m_strTxtPageCounter1, m_strTxtEditableString1);
                     }
                     else
@@ -3503,8 +3516,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     if (m_bIsCheckBatchFolder)
                     {
-                        strTemp = fOpenDlg.SelectedPath + strTemp + GlobalVariablesModel.suspendJobBean.m_ManualInputBatchFolder;
-                        m_strFolderPathSave2 = strTemp;
+                        m_strFolderPathSave2 = fOpenDlg.SelectedPath + strTemp;
+                        strTemp = m_strFolderPathSave2.TrimEnd('\\') + "\\" + GlobalVariablesModel.suspendJobBean.m_ManualInputBatchFolder;
                         txtFolderPath2 = MakeRealFolderPath(strTemp, 2, m_strTxtDocumentCounter2, m_strTxtPageCounter2, m_strTxtEditableString2);
                     }
                     else
@@ -3569,8 +3582,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     if (m_bIsCheckBatchFolder)
                     {
-                        strTemp = fOpenDlg.SelectedPath + strTemp + GlobalVariablesModel.suspendJobBean.m_ManualInputBatchFolder;
-                        m_strFolderPathSave3 = strTemp;
+                        m_strFolderPathSave3 = fOpenDlg.SelectedPath + strTemp;
+                        strTemp = m_strFolderPathSave3.TrimEnd('\\') + "\\" + GlobalVariablesModel.suspendJobBean.m_ManualInputBatchFolder;
                         txtFolderPath3 = MakeRealFolderPath(strTemp, 3, m_strTxtDocumentCounter3, m_strTxtPageCounter3, m_strTxtEditableString3);
                     }
                     else
