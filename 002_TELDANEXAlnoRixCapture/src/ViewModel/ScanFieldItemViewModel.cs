@@ -1387,7 +1387,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         {
                             DataRow dr2 = DtDataBase.NewRow();
                             dr2["Result"] = listChoice[i];
-                            if (FieldResult.Equals(listChoice[i]))
+                            if (string.Equals(FieldResult, listChoice[i]))
                             {
                                 isFind = true;
                             }
