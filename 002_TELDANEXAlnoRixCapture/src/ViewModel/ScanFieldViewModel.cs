@@ -190,6 +190,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // Focus is queued on the dispatcher, so the item gets focus after layout
                         // rather than within this setter.
                         this.SetFieldItemFocus();
+                        this.SetFieldItemClipGridVisibility();
 
                         if ((view != null) && (view.list != null))
                         {
