@@ -236,7 +236,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (FaultException<PSCProcException> exp)
             {
-                Utilities.Instance.ShowScanErrorMessage(exp.Detail, CommonFunc.PROCESS_TYPE.FILTER, false);
+                App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, (Action<string>)
+                delegate(string s) { Utilities.Instance.ShowScanErrorMessage(exp.Detail, CommonFunc.PROCESS_TYPE.FILTER, false); }, "");
                 LoggerPSC.Default.Error(string.Format("Failed to DoFilterOff.ErrorCode:{0}", exp.Message));
             }
             catch (Exception e)
@@ -541,8 +542,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (exp.Detail.ErrorCode == 10031
                     || exp.Detail.ErrorCode == 10054)
                 {
-                    Utilities.Instance.PSCMessageBox(Strings.Msg2DBarcodeUnreg, Const.MESSAGE_TYPE.ERROR,
-                        MessageBoxButton.YesNo);
+                    App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, (Action<string>)
+                    delegate(string s)
+                    {
+                        Utilities.Instance.PSCMessageBox(Strings.Msg2DBarcodeUnreg, Const.MESSAGE_TYPE.ERROR,
+                            MessageBoxButton.YesNo);
+                    }, "");
                 }
                 else
                 {

@@ -401,7 +401,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // A service fault carries a PSCProcException with an error code. That code is
                 // shown to the user and logged. Other exceptions are only logged.
-                Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.SCANVIEW_FILTEROFF, false);
+                App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, new Action<string>((s) =>
+                {
+                    Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.SCANVIEW_FILTEROFF, false);
+                }), "");
                 LoggerPSC.Default.Error(string.Format("Failed to FilterOff.ErrorCode:{0}", ex.Detail.ErrorCode));
             }
             catch (Exception ex)

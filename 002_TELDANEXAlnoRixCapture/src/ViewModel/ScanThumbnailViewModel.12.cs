@@ -280,14 +280,17 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                          detailError.ErrorCode == 10054)
                 {
                     //登録に失敗したらメッセージを表示
-                    Utilities.Instance.PSCMessageBox(Properties.Strings.Msg2DBarcodeUnreg, MESSAGE_TYPE.ERROR, System.Windows.MessageBoxButton.YesNo, null);
+                    App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, new Action<string>((s) =>
+                    {
+                        Utilities.Instance.PSCMessageBox(Properties.Strings.Msg2DBarcodeUnreg, MESSAGE_TYPE.ERROR, System.Windows.MessageBoxButton.YesNo, null);
+                    }), "");
                 }
                 else
                 {
                     LoggerPSC.Default.Error(String.Format("Failed to execPageInsert.ErrorCode:{0}", detailError.ErrorCode));
-                    // The general error dialog is marshalled to the main window's dispatcher
-                    // because this method is also called from the insert worker thread; Invoke
-                    // blocks the worker until the dialog code has run.
+                    // Both dialogs are marshalled to the main window's dispatcher because this
+                    // method is also called from the insert worker thread; Invoke blocks the
+                    // worker until the dialog code has run.
                     App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, new Action<string>((s) =>
                     {
                         Utilities.Instance.ShowScanErrorMessage(detailError, CommonFunc.PROCESS_TYPE.IMAGE_INSERT_FILE, false);

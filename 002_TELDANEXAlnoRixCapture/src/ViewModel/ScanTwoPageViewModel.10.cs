@@ -264,7 +264,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (FaultException<PSCProcException> ex)
             {
-                Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.PROCESS_FILTEROFF);
+                App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, new Action<string>(s =>
+                {
+                    Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.PROCESS_FILTEROFF);
+                }), "");
                 LoggerPSC.Default.Error(String.Format("Failed to FilterOff.ErrorCode:{0}", ex.Detail.ErrorCode));
             }
             catch (Exception ex)
@@ -619,11 +622,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             catch (FaultException<PSCProcException> ex)
             {
-                // These two error codes show the Msg2DBarcodeUnreg message. Every other fault is
-                // passed through the dispatcher so the error dialog is raised on the UI thread.
+                // These two error codes show the Msg2DBarcodeUnreg message. Both messages are
+                // passed through the dispatcher so the dialog is raised on the UI thread.
                 if (ex.Detail.ErrorCode == 10031 || ex.Detail.ErrorCode == 10054)
                 {
-                    Utilities.Instance.PSCMessageBox(Strings.Msg2DBarcodeUnreg, Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo, null);
+                    App.mainWin.Dispatcher.Invoke(DispatcherPriority.Background, new Action<string>(s =>
+                    {
+                        Utilities.Instance.PSCMessageBox(Strings.Msg2DBarcodeUnreg, Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo, null);
+                    }), "");
                 }
                 else
                 {
