@@ -162,6 +162,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             LoggerPSC.Default.Debug(string.Format("ScanFullPageViewModel.cs {0}:Start", MethodBase.GetCurrentMethod()));
 
+            int pagecount = -1;
             try
             {
 
@@ -169,7 +170,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 List<int> pageIndexList = new List<int>();
                 
                              
-                int pagecount = ScanChannel.GetPageCount();
+                pagecount = ScanChannel.GetPageCount();
               
                 //塊状マルチ矩形の場合、（同じ文書）のページのインデックス一覧を取得する
                 for (int i = 0; i < moveImageIndexList.Count; i++)
@@ -245,6 +246,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     Utilities.Instance.ShowScanErrorMessage(fe.Detail, CommonFunc.PROCESS_TYPE.IMAGE_MOVE_PROCESS, false);
 
                 }), "");
+
+                // A change in page count means the service partly applied the edit, so it is
+                // committed and the completion handler advances the position.
+                if (pagecount >= 0 && ScanChannel.GetPageCount() != pagecount)
+                {
+                    ScanChannel.DoneEdit();
+                    isMovedImageDone = true;
+                }
             }
             catch (Exception ex)
             {

@@ -193,13 +193,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             LoggerPSC.Default.Debug(string.Format("ScanThumbnailViewModel.cs {0}:Start"
                 , System.Reflection.MethodBase.GetCurrentMethod()));
+            int pagecount = -1;
             try
             {
                 DocumentTypeBean.SEP_INSERT_MODE sep_insert_mode =
                     (DocumentTypeBean.SEP_INSERT_MODE)e.Argument;
 
                 List<int> allImageIndexList = new List<int>();
-                int pagecount = ScanChannel.GetPageCount();
+                pagecount = ScanChannel.GetPageCount();
 
                 for (int i = 0; i < moveImageIndexList.Count; i++)
                 {
@@ -271,6 +272,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                             CommonFunc.PROCESS_TYPE.MOVE_SCANNED_IMAGE, false);
                     }
                     ), "");
+
+                // A change in page count means the service partly applied the edit, so it is
+                // committed and the completion handler rebuilds and reselects.
+                if (pagecount >= 0 && ScanChannel.GetPageCount() != pagecount)
+                {
+                    ScanChannel.DoneEdit();
+                    isMovedImageDone = true;
+                }
             }
             catch (Exception ex)
             {

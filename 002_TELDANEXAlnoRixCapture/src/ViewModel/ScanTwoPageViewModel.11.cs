@@ -316,13 +316,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         private void Worker_MoveImageWork(object sender, DoWorkEventArgs e)
         {
             LoggerPSC.Default.Debug(string.Format("ScanTwoPageViewModel.cs {0}:Start", MethodBase.GetCurrentMethod()));
+            int pageConut = -1;
             try
             {
                 DocumentTypeBean.SEP_INSERT_MODE sepInsertMode = 
                     (DocumentTypeBean.SEP_INSERT_MODE)e.Argument;
                 List<int> drapIndexList = new List<int>();
 
-                int pageConut = ScanChannel.GetPageCount();
+                pageConut = ScanChannel.GetPageCount();
 
                 // Each qualifying page is expanded into all of its stream indexes. The result is
                 // used only for the no-op check below, and the service still receives the original
@@ -376,6 +377,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         Utilities.Instance.ShowScanErrorMessage(addException.Detail, CommonFunc.PROCESS_TYPE.MOVE_IMAGE, false);
                     }), "");
+
+                // A change in page count means the service partly applied the edit, so it is
+                // committed and the completion handler advances the position.
+                if (pageConut >= 0 && ScanChannel.GetPageCount() != pageConut)
+                {
+                    ScanChannel.DoneEdit();
+                    isMovedImageDone = true;
+                }
             }
             catch (Exception ex)
             {
