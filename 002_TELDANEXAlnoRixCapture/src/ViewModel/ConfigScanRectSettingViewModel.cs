@@ -3412,7 +3412,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // magnification becomes 2.
                 if (tempZoomScale * rate > 4)
                 {
-                    rate = rate * (4 / (tempZoomScale * rate));
+                    rate = 4 / tempZoomScale;
                 }
             }
             catch (Exception ex)

@@ -406,9 +406,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     // Scales the rate down so that tempZoomScale * ratemagnify comes to exactly 4.
                     // For example, with a layout width of 800 and a rectangle width of 200 the
-                    // rate is 4; at zoomScale 2 the product 8 exceeds 4, so the rate becomes 4 * 4
-                    // / 8 = 2.
-                    ratemagnify *= 4 / (tempZoomScale * ratemagnify);
+                    // rate is 4; at zoomScale 2 the product 8 exceeds 4, so the rate becomes 4 / 2 = 2.
+                    ratemagnify = 4 / tempZoomScale;
                 }
             }
             catch (Exception ex)

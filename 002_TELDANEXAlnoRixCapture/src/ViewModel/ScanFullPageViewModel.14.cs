@@ -509,7 +509,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // of 2 and a factor of 3 give a product of 6, so the factor becomes 3 × 4/6 = 2.
                 if (tempZoomScale * tmp > 4.0)
                 {
-                    tmp = tmp * (4 / (tempZoomScale * tmp));
+                    tmp = 4 / tempZoomScale;
                 }
             }
             catch (Exception ec)

@@ -896,7 +896,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 //if beyond 400% reset it to 400%
                 if (tempZoomScale * rate > 4)
                 {
-                    rate *= 4 / (tempZoomScale * rate);
+                    rate = 4 / tempZoomScale;
                 }
             }
             catch (Exception ex)
