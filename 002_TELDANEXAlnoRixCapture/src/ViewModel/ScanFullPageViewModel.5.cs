@@ -213,6 +213,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             catch (Exception ex)
             {
                 LoggerPSC.Default.Error(string.Format("Failed to AddScan.ErrorCode:{0}", ex.Message));
+                ResetButtonStatus();
+                ResetButtonStatus(true, true);
             }
             finally
             {
@@ -307,6 +309,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             catch (Exception ex2)
             {
                 LoggerPSC.Default.Error(string.Format("Failed to DoAddScan.ErrorCode:{0}", ex2.Message));
+                ResetButtonStatus();
+                ResetButtonStatus(true, true);
             }
             finally
             {
@@ -380,7 +384,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         && arg.DataDictionary.ContainsKey(CommonFunc.GENERIC_DATA_KEY.IS_BATCH_SCAN_PAGE_STOP_SCAN.ToString()))
                     {
                         // bool.Parse throws on any value other than true/false. The generic catch
-                        // then ends the worker with e.Result left null.
+                        // then ends the worker with the argument as its result.
                         bDoRefresh = bool.Parse(arg.DataDictionary[CommonFunc.GENERIC_DATA_KEY.IS_BATCH_SCAN_PAGE_STOP_SCAN.ToString()].Object.ToString());
                         arg.bDoRefresh = bDoRefresh;
                     }
@@ -396,12 +400,15 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (FaultException<Proc.Interface.Bean.PSCProcException> ex1)
             {
-                Utilities.Instance.ShowScanErrorMessage(ex1.Detail, CommonFunc.PROCESS_TYPE.NONE_PROCESS, false);
+                Application.Current.Dispatcher.BeginInvoke(
+                    new Action(() => Utilities.Instance.ShowScanErrorMessage(ex1.Detail, CommonFunc.PROCESS_TYPE.NONE_PROCESS, false)));
                 LoggerPSC.Default.Error(string.Format("Failed to Worker_ScanDisplayEndWork.ErrorCode:{0}", ex1.Message));
+                e.Result = e.Argument;
             }
             catch (Exception ex2)
             {
                 LoggerPSC.Default.Error(string.Format("Failed to Worker_ScanDisplayEndWork.ErrorCode:{0}", ex2.Message));
+                e.Result = e.Argument;
             }
             finally
             {
@@ -468,7 +475,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 CallBackArgument arg = e.Result as CallBackArgument;
                 // Error codes 10031 and 10054 both map to the unregistered 2D barcode message. The
                 // cancel message is checked before the generic scan error message.
-                if (arg.PSCProcEx != null)
+                if (arg != null && arg.PSCProcEx != null)
                 {
                     if (arg.PSCProcEx.ErrorCode == 10031 
                         || arg.PSCProcEx.ErrorCode == 10054)
@@ -490,8 +497,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 //ページ数、または用紙数が変わった場合表示を更新する
                 int iNewPageCount = ScanChannel.GetPageCount();
                 int iNewGroupCount = ScanChannel.GetGroupCount();
-                if (iNewPageCount != arg.iOldPageCount
-                    || iNewGroupCount != arg.iOldGroupCount)
+                if (arg != null && (iNewPageCount != arg.iOldPageCount
+                    || iNewGroupCount != arg.iOldGroupCount))
                 {
                     // The edit is committed first, so the counts and indexes read below reflect
                     // the new pages.
@@ -562,10 +569,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 Utilities.Instance.ShowScanErrorMessage(ex1.Detail, CommonFunc.PROCESS_TYPE.S1501, false);
                 LoggerPSC.Default.Error(string.Format("Failed to AddScanWorkerCompleted.ErrorCode:{0}", ex1.Detail.ErrorCode));
+                ResetButtonStatus();
+                ResetButtonStatus(true, true);
             }
             catch (Exception ex2)
             {
                 LoggerPSC.Default.Error(string.Format("Failed to AddScanWorkerCompleted.ErrorCode:{0}", ex2.Message));
+                ResetButtonStatus();
+                ResetButtonStatus(true, true);
             }
             finally
             {
