@@ -38,6 +38,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             LoggerPSC.Default.Debug(string.Format("ScanFullPageViewModel.cs {0}:Start", MethodBase.GetCurrentMethod()));
             int iOldPageCount = 0;
             int iTempNextIndexInScanJob = -1;
+            int iOldIndexInScanJob = m_iCurrentPageIndexInScanJob;
             try
             {  
                 if (this.ButtonEnabled == false || !IsPasteEnabled)
@@ -132,6 +133,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         }
                         SetMultiImageSource(true);
                     }
+                    else
+                    {
+                        m_iCurrentPageIndexInScanJob = iOldIndexInScanJob;
+                    }
                     // The buttons are re-enabled on every completion path, including a paste that
                     // changed nothing. Without this the navigation buttons stay disabled after
                     // SetButtonStatus.
@@ -164,6 +169,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 Utilities.Instance.ShowScanErrorMessage(eFault.Detail, CommonFunc.PROCESS_TYPE.PASTE);
                 //粘贴前后页面数变化
                 int iPagesDiff = ScanChannel.GetPageCount();
+                if (iPagesDiff == iOldPageCount)
+                {
+                    m_iCurrentPageIndexInScanJob = iOldIndexInScanJob;
+                }
 
                 //页面数一样不需要刷新画面
                 if (iPagesDiff != iOldPageCount)
@@ -187,6 +196,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 // For any other failure the buttons are re-enabled without a refresh, so the
                 // screen may show the page set from before the paste.
+                m_iCurrentPageIndexInScanJob = iOldIndexInScanJob;
                 ResetButtonStatus(false, true);
                 LoggerPSC.Default.Error(string.Format("Failed to Paste.ErrorCode:{0}", Ex.Message));
             }

@@ -22,6 +22,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             int iOldPageCount = 0;
             int iTempNextIndexInScanJob = -1;
+            int iOldIndexInScanJob = m_iCurrentPageIndexInScanJob;
 
             try
             {
@@ -132,6 +133,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // 画像を再描画
                         SetMultiImageSource(null, false);
                     }
+                    else
+                    {
+                        m_iCurrentPageIndexInScanJob = iOldIndexInScanJob;
+                    }
 
                     // Called whether or not anything changed, so the buttons come back even when
                     // PastePage failed inside the worker.
@@ -176,11 +181,16 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     // 画像を再描画
                     SetMultiImageSource(null, false);
                 }
+                else
+                {
+                    m_iCurrentPageIndexInScanJob = iOldIndexInScanJob;
+                }
                 ResetButtonStatus();
             }
             catch (Exception ex)
             {
                 // Any other failure only restores the buttons. The page display is not refreshed.
+                m_iCurrentPageIndexInScanJob = iOldIndexInScanJob;
                 ResetButtonStatus();
                 LoggerPSC.Default.Error(string.Format("Failed to Paste.ErrorCode:{0}", ex.Message));
             }
