@@ -2192,6 +2192,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // ends as a single selection here.
                 if (_imageIsChecked)
                 {
+                    _imageIsChecked = false;
                     SingleSelect(sender, e);
                 }
             }
@@ -2329,6 +2330,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // release reduce the selection to this item.
                 if (_imageIsChecked)
                 {
+                    _imageIsChecked = false;
                     ScanBrowseView itemView = Utilities.SearchParentItem<ScanBrowseView>(sender as FrameworkElement);
                     if (itemView != null
                         && itemView.VM != null)

@@ -2119,6 +2119,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         // Set only by a single press on an item that was already checked.
         if (_imageIsChecked)
         {
+          _imageIsChecked = false;
           this.SingleSelect(sender, e);
         }
         if (doOpenFullPageView)
@@ -2254,6 +2255,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
         if (_imageIsChecked)
         {
+          _imageIsChecked = false;
           ScanThumbnailView thumbnailView = TELDANEX.AlnoRix.Capture.Util.Utilities.SearchParentItem<ScanThumbnailView>(sender as FrameworkElement);
           if (thumbnailView != null && thumbnailView.VM != null)
           {
