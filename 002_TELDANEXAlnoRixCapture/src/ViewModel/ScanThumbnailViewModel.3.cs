@@ -664,7 +664,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 GlobalVariablesModel.m_EditMode = EDITDELETE_MODE.DELETE;
                 GlobalVariablesModel.m_MarkMode = MARK_MODE.MARK;
                 GlobalVariablesModel.m_UndoRedoMode = UNDOREDO_MODE.UNDO;
-                GlobalVariablesModel.m_DisplayMode = AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean.DISPLAY_MODE.TWOPAGE;
+                GlobalVariablesModel.m_DisplayMode = AlnoRix.Capture.Proc.Interface.Bean.SuspendJobBean.DISPLAY_MODE.THUMBNAIL;
                 GlobalVariablesModel.m_FitToMode = FITTO_MODE.FITTOWHOLE;
                 GlobalVariablesModel.m_TempFitToMode = FITTO_MODE.FITTOWHOLE;
                 GlobalVariablesModel.m_FileMode = FILE_MODE.INSERTFILE;
