@@ -55,6 +55,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             catch (Exception ex)
             {
                 LoggerPSC.Default.Error(string.Format("Failed to AddScan.ErrorCode:{0}", ex.Message));
+                SetMainWindowEventBlock(false);
+                ResetButtonStatus(true, true);
             }
             finally
             {
@@ -75,7 +77,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             int iNextIndex = -1;
             try
             {
-                LoggerPSC.Default.Info(string.Format("ScanThumbnailViewModel.cs S0C002 {0}/{1}", GlobalVariablesModel.m_strJobID, GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName));
+                LoggerPSC.Default.Info(string.Format("ScanThumbnailViewModel.cs S0C002 {0}/{1}", GlobalVariablesModel.m_strJobID, GlobalVariablesModel.documentTypeBean == null ? null : GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName));
                 // If there is no document type or no thumbnail list, the block and buttons set by
                 // AddScan are released here. Without this the window would stay locked.
                 if (GlobalVariablesModel.documentTypeBean == null || itemViewModel == null)
@@ -138,7 +140,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 else if (iIndexInsert == itemViewModel.Count - 1)
                 {
-                    if (SelectedPageCount <= 0 && itemViewModel[iIndexInsert].AdornerVisible)
+                    if (itemViewModel.Count > 0 && SelectedPageCount <= 0 && itemViewModel[iIndexInsert].AdornerVisible)
                     {
                         SetScanDisplayInfo(CommonFunc.PROCESS_TYPE.INSERT_SCAN);
                         iNextIndex = itemViewModel[iIndexInsert].IndexItem;
@@ -261,6 +263,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             catch (Exception ex)
             {
                 LoggerPSC.Default.Error(string.Format("Failed to DoAddScan.ErrorCode:{0}", ex.Message));
+                SetMainWindowEventBlock(false);
+                ResetButtonStatus(true, true);
             }
             finally
             {
@@ -318,7 +322,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             itemViewModel[((CallBackArgument) callBackArgument).iInsertIndex + 1].IndexItem;
                     }
                 }
-                else if (((CallBackArgument) callBackArgument).iInsertIndex == itemViewModel.Count - 1)
+                else if (itemViewModel.Count > 0 && ((CallBackArgument) callBackArgument).iInsertIndex == itemViewModel.Count - 1)
                 {
                     if (SelectedPageCount <= 0)
                     {
@@ -427,10 +431,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 Utilities.Instance.ShowScanErrorMessage(fe.Detail, CommonFunc.PROCESS_TYPE.PROCESS_SCAN);
                 LoggerPSC.Default.Error(string.Format("Failed to AddScanWorkerCompleted.ErrorCode:{0}", fe.Detail.ErrorCode));
+                SetMainWindowEventBlock(false);
+                ResetButtonStatus(true, true);
             }
             catch (Exception ex)
             {
                 LoggerPSC.Default.Error(string.Format("Failed to AddScanWorkerCompleted.ErrorCode:{0}", ex.Message));
+                SetMainWindowEventBlock(false);
+                ResetButtonStatus(true, true);
             }
             LoggerPSC.Default.Debug(string.Format("ScanThumbnailViewModel.cs {0}:End", MethodBase.GetCurrentMethod()));
         }
@@ -513,12 +521,15 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 			}
 			catch (FaultException<PSCProcException> fe)
 			{
-				Utilities.Instance.ShowScanErrorMessage(fe.Detail, CommonFunc.PROCESS_TYPE.INVALID);
+				Application.Current.Dispatcher.BeginInvoke(
+					new Action(() => Utilities.Instance.ShowScanErrorMessage(fe.Detail, CommonFunc.PROCESS_TYPE.INVALID)));
 				LoggerPSC.Default.Error(string.Format("Failed to Worker_ScanDisplayEndWork.ErrorCode:{0}", fe.Detail.ErrorCode));
+				e.Result = e.Argument;
 			}
 			catch (Exception ex)
 			{
 				LoggerPSC.Default.Error(string.Format("Failed to Worker_ScanDisplayEndWork.ErrorCode:{0}", ex.Message));
+				e.Result = e.Argument;
 			}
 			finally
 			{
