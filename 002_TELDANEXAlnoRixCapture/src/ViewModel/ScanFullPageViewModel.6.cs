@@ -261,6 +261,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (Exception ex)
             {
+                ResetButtonStatus();
+                ResetButtonStatus(true, true);
                 LoggerPSC.Default.Error(String.Format("Failed to DoReplaceScan.ErrorCode:{0}", ex.Message));
             }
             finally

@@ -332,6 +332,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (Exception ex)
             {
+                SetMainWindowEventBlock(false);
+                ResetButtonStatus(true, true);
                 LoggerPSC.Default.Error(string.Format("Failed to DoReplaceScan.ErrorCode:{0}", ex.Message));
             }
             finally
@@ -585,6 +587,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             true,
                             null
                         );
+                }
+                else
+                {
+                    DocumentBeanChannel.SetScanMode(false);
+                    ResetButtonStatus(true, true);
                 }
             }
             catch (FaultException<PSCProcException> e1)

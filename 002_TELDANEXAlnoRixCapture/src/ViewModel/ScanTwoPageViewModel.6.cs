@@ -304,7 +304,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (Exception er)
             {
-                
+                ResetButtonStatus();
+                ResetButtonStatus(true, true);
                 LoggerPSC.Default.Error(string.Format("Failed to DoReplaceScan.ErrorCode:{0}", er.Message));
             }
             finally
@@ -517,8 +518,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 List<int> LstPageToReplace;
                 /*Get ImageListGrid's PageCheckBox checked row's useJobPageNo.*/
                 GetSelectedItemPageIndexLst(out LstPageToReplace);
-                // With nothing selected, no correction starts and the buttons stay in their
-                // disabled state.
+                // With nothing selected, no correction starts, so scan mode is switched off again
+                // and the buttons are restored.
                 if (LstPageToReplace != null && LstPageToReplace.Count > 0)
                 {
                     ScanChannel.ASCReplaceScan(LstPageToReplace.ToArray(), true);
@@ -526,6 +527,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN).WorkerStart(
                         new DoWorkEventHandler(WorkSpaceInstance.Instance.Worker_ChannelCallBackWork),
                         new RunWorkerCompletedEventHandler(AfterScanCorrectionWorkerComplete), true);
+                }
+                else
+                {
+                    DocumentBeanChannel.SetScanMode(false);
+                    ResetButtonStatus(true, true);
                 }
 
             }
