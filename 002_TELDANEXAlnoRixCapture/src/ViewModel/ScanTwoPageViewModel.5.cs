@@ -56,8 +56,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     DocumentBeanChannel.SetScanMode(false);
                 }
-                // Any exception from DoAddScan that it does not handle itself is only logged here,
-                // so the toolbar stays in the state set above.
+                // An exception before the scan starts is logged here and the toolbar is
+                // restored.
                 DoAddScan();
             }
             catch (Exception e)
@@ -65,6 +65,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 #region ログ出力
                 LoggerPSC.Default.Error(String.Format("Failed to AddScan.ErrorCode:{0}", e.Message));
                 #endregion
+                ResetButtonStatus();
+                ResetButtonStatus(true, true);
             }
             finally
             {
@@ -87,7 +89,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             try
             {
-                LoggerPSC.Default.Info(String.Format("ScanTwoPageViewModel.cs S0C002 {0}/{1}", GlobalVariablesModel.m_strJobID, GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName));
+                LoggerPSC.Default.Info(String.Format("ScanTwoPageViewModel.cs S0C002 {0}/{1}", GlobalVariablesModel.m_strJobID, GlobalVariablesModel.documentTypeBean == null ? null : GlobalVariablesModel.documentTypeBean.m_strDocumentTypeXmlName));
 
                 Boolean bDocumentAddScan = false;
                 // The page and group counts are taken before the scan starts.
@@ -256,6 +258,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 #region ログ出力
                 LoggerPSC.Default.Error(String.Format("Failed to DoAddScan.ErrorCode:{0}", e.Message));
                 #endregion
+                ResetButtonStatus();
+                ResetButtonStatus(true, true);
             }
             finally
             {
@@ -348,11 +352,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             }
             catch (System.ServiceModel.FaultException<PSCProcException> ex)
             {
-                Utilities.Instance.ShowScanErrorMessage(ex.Detail);
+                e.Result = e.Argument;
+                Application.Current.Dispatcher.BeginInvoke(new Action(() => Utilities.Instance.ShowScanErrorMessage(ex.Detail)));
                 LoggerPSC.Default.Error(String.Format("Failed to Worker_ScanDisplayEndWork.ErrorCode:{0}", ex.Message));
             }
             catch (Exception ex)
             {
+                e.Result = e.Argument;
                 #region ログ出力
                 LoggerPSC.Default.Error(String.Format("Failed to Worker_ScanDisplayEndWork.ErrorCode:{0}", ex.Message));
                 #endregion
@@ -558,12 +564,16 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             {
                 Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.ADD);
                 LoggerPSC.Default.Error(String.Format("Failed to AddScanWorkerCompleted.ErrorCode:{0}", ex.Detail.ErrorCode));
+                ResetButtonStatus();
+                ResetButtonStatus(true, true);
             }
             catch (Exception ex)
             {
                 #region ログ出力
                 LoggerPSC.Default.Error(String.Format("Failed to AddScanWorkerCompleted.ErrorCode:{0}", ex.Message));
                 #endregion
+                ResetButtonStatus();
+                ResetButtonStatus(true, true);
             }
             #region ログ出力
 
