@@ -56,16 +56,15 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 else if (isCheckedLeft == true)
                 {
                     iTempNextIndexInScanJob = WorkSpaceInstance.Instance.GetNextIndexInScanJob(m_iCurrentPageIndexInScanJob);
-                    // The left-hand branch checks the current page against its successor, but its
-                    // fallback tests m_iNextPageIndex, so the end-of-document case depends on the
-                    // right-hand index.
+                    // The left-hand branch checks the current page against its successor, and its
+                    // fallback tests m_iCurrentPageIndex for the end-of-document case.
                     if (m_iCurrentPageIndex < GlobalVariablesModel.m_iDisplaySharpTotalCount - 1 && iTempNextIndexInScanJob >= 0 &&
                         ScanChannel.GetPageInfo(m_iCurrentPageIndexInScanJob).SeparatorIndex != ScanChannel.GetPageInfo(iTempNextIndexInScanJob).SeparatorIndex)
                     {
                         PasteToSeparator(ScanChannel.GetPageInfo(m_iCurrentPageIndexInScanJob).SeparatorIndex);
                         return;
                     }
-                    else if (m_iNextPageIndex == GlobalVariablesModel.m_iDisplaySharpTotalCount - 1)
+                    else if (m_iCurrentPageIndex == GlobalVariablesModel.m_iDisplaySharpTotalCount - 1)
                     {
                         PasteToSeparator(ScanChannel.GetPageInfo(m_iCurrentPageIndexInScanJob).SeparatorIndex);
                         return;
