@@ -285,11 +285,14 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.Util
                         //create
                         var destRoot = destXmlDocument.DocumentElement;
                         var sourceRoot = sourceXmlDocument.DocumentElement;
-                        // The cast to XmlElement throws InvalidCastException if the source root
-                        // has comment, text or whitespace children, and only IOException is
-                        // retried.
-                        foreach (XmlElement node in sourceRoot.ChildNodes)
+                        // Only element children of the source root are merged; comment, text,
+                        // whitespace and processing-instruction children are skipped.
+                        foreach (XmlNode node in sourceRoot.ChildNodes)
                         {
+                            if (node.NodeType != XmlNodeType.Element)
+                            {
+                                continue;
+                            }
                             // Nodes from another document have to be imported into the destination
                             // document before they can be appended to it.
                             XmlNode newNode = destXmlDocument.ImportNode(node, true);
