@@ -107,7 +107,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
         protected override void OnKeyDown(KeyEventArgs e)
         {
             // If input key is not between 0 and 9, event is canceled.
-            if ((e.Key >= System.Windows.Input.Key.D0 && e.Key <= System.Windows.Input.Key.D9) ||
+            if ((e.Key >= System.Windows.Input.Key.D0 && e.Key <= System.Windows.Input.Key.D9 && (Keyboard.Modifiers & ModifierKeys.Shift) == 0) ||
                 (e.Key >= System.Windows.Input.Key.NumPad0 && e.Key <= System.Windows.Input.Key.NumPad9) ||
                 System.Windows.Input.Key.Delete == e.Key ||
                 System.Windows.Input.Key.Back == e.Key ||

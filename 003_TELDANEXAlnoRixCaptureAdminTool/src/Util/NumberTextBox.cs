@@ -89,7 +89,8 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.Util
             // Only the top-row digit keys, numeric pad digits, Delete, Back and Tab are let
             // through; Shift, arrow keys and Ctrl shortcuts are blocked as well.
             if (((int)Key.D0 <= (int)e.Key
-                && (int)e.Key <= (int)Key.D9)
+                && (int)e.Key <= (int)Key.D9
+                && (Keyboard.Modifiers & ModifierKeys.Shift) == 0)
                 || ((int)Key.NumPad0 <= (int)e.Key
                     && (int)e.Key <= (int)Key.NumPad9)
                 || Key.Delete == e.Key || Key.Back == e.Key || Key.Tab == e.Key)
