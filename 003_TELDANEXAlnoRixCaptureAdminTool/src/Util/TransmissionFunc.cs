@@ -191,76 +191,83 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.Util
                 System.IO.Directory.CreateDirectory(tmpDstBasePath);
             }
 
-            FileStream tmpDstStream = new FileStream(tmpDstFileFullName, FileMode.OpenOrCreate, FileAccess.Write);
+            FileStream tmpDstStream = new FileStream(tmpDstFileFullName, FileMode.Create, FileAccess.Write);
 
             TransmissionState downloadState = TransmissionState.START;
             List<byte> temp = new List<byte>();
             int tempLength = 0;
-            while (true)
+            try
             {
-                FileTransmissionMessage fileTransMsg = new FileTransmissionMessage();
-
                 while (true)
                 {
-                    if (work != null && work.CancellationPending)
+                    FileTransmissionMessage fileTransMsg = new FileTransmissionMessage();
+
+                    while (true)
                     {
-                        fileTransMsg.TransmissionState = TransmissionState.CANCEL;
+                        if (work != null && work.CancellationPending)
+                        {
+                            fileTransMsg.TransmissionState = TransmissionState.CANCEL;
+                            break;
+                        }
+
+                        fileTransMsg = client.DownloadFile(srcFileFullName, downloadState, authorization,true);
+
+                        if (fileTransMsg.TransmissionState == TransmissionState.END || fileTransMsg.Md5Code == this.GetMd5Code(fileTransMsg.Buffer))
+                        {
+                            downloadState = TransmissionState.RUNNING;
+                            break;
+                        }
+                        else if(fileTransMsg.TransmissionState == TransmissionState.FILE_NOT_EXIST || fileTransMsg.TransmissionState == TransmissionState.UNEXCEPTED)
+                        {
+                            //サーバー側で何かエラーが出ている可能性があるのでやめます
+                            break;
+                        }
+                        else
+                        {
+                            downloadState = TransmissionState.AGAIN;
+                            continue;
+                        }
+                    }
+
+                    if (fileTransMsg.TransmissionState == TransmissionState.END)
+                    {
+                        tmpDstStream.Write(temp.ToArray(), 0, tempLength);
+                        temp.Clear();
+                        tempLength = 0;
+
+                        tmpDstStream.Close();
+                        if (System.IO.File.Exists(dstFileFullName))
+                        {
+                            System.IO.File.Delete(dstFileFullName);
+                        }
+                        System.IO.File.Move(tmpDstFileFullName, dstFileFullName);
+                        ret = TransmissionState.END;
+                        break;
+                    }
+                    else if (fileTransMsg.TransmissionState == TransmissionState.FILE_NOT_EXIST || fileTransMsg.TransmissionState == TransmissionState.UNEXCEPTED || fileTransMsg.TransmissionState == TransmissionState.CANCEL)
+                    {
+                        LoggerPSC.Default.Error(string.Format("Download file error :{0}, {1}", Path.GetFileName(dstFileFullName), fileTransMsg.TransmissionState.ToString()));
+                        tmpDstStream.Close();
+                        System.IO.File.Delete(tmpDstFileFullName);
+                        ret = fileTransMsg.TransmissionState;
                         break;
                     }
 
-                    fileTransMsg = client.DownloadFile(srcFileFullName, downloadState, authorization,true);
-
-                    if (fileTransMsg.TransmissionState == TransmissionState.END || fileTransMsg.Md5Code == this.GetMd5Code(fileTransMsg.Buffer))
+                    temp.AddRange(fileTransMsg.Buffer);
+                    tempLength += fileTransMsg.TransmissionLength;
+                    if (tempLength >= 8192 * 1024)
                     {
-                        downloadState = TransmissionState.RUNNING;
-                        break;
+                        tmpDstStream.Write(temp.ToArray(), 0, tempLength);
+                        temp.Clear();
+                        tempLength = 0;
                     }
-                    else if(fileTransMsg.TransmissionState == TransmissionState.FILE_NOT_EXIST || fileTransMsg.TransmissionState == TransmissionState.UNEXCEPTED)
-                    {
-                        //サーバー側で何かエラーが出ている可能性があるのでやめます
-                        break;
-                    }
-                    else
-                    {
-                        downloadState = TransmissionState.AGAIN;
-                        continue;
-                    }
-                }
-
-                if (fileTransMsg.TransmissionState == TransmissionState.END)
-                {
-                    tmpDstStream.Write(temp.ToArray(), 0, tempLength);
-                    temp.Clear();
-                    tempLength = 0;
-
-                    tmpDstStream.Close();
-                    if (System.IO.File.Exists(dstFileFullName))
-                    {
-                        System.IO.File.Delete(dstFileFullName);
-                    }
-                    System.IO.File.Move(tmpDstFileFullName, dstFileFullName);
-                    ret = TransmissionState.END;
-                    break;
-                }
-                else if (fileTransMsg.TransmissionState == TransmissionState.FILE_NOT_EXIST || fileTransMsg.TransmissionState == TransmissionState.UNEXCEPTED || fileTransMsg.TransmissionState == TransmissionState.CANCEL)
-                {
-                    LoggerPSC.Default.Error(string.Format("Download file error :{0}, {1}", Path.GetFileName(dstFileFullName), fileTransMsg.TransmissionState.ToString()));
-                    tmpDstStream.Close();
-                    System.IO.File.Delete(tmpDstFileFullName);
-                    ret = fileTransMsg.TransmissionState;
-                    break;
-                }
-
-                temp.AddRange(fileTransMsg.Buffer);
-                tempLength += fileTransMsg.TransmissionLength;
-                if (tempLength >= 8192 * 1024)
-                {
-                    tmpDstStream.Write(temp.ToArray(), 0, tempLength);
-                    temp.Clear();
-                    tempLength = 0;
-                }
-                System.Threading.Thread.Sleep(TimeSpan.FromMilliseconds(10));
-            }// while(true)
+                    System.Threading.Thread.Sleep(TimeSpan.FromMilliseconds(10));
+                }// while(true)
+            }
+            finally
+            {
+                tmpDstStream.Dispose();
+            }
 
             return ret;
         }
