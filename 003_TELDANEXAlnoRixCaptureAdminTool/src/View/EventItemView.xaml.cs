@@ -198,7 +198,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
                     }
 
                     if (iCeckEventScanCount >= EventScanNum ||
-                        strSelectedItemXmlName.Equals(Utilities.m_PSCSettings.m_strEventScanFileList[EventScanNum]))
+                        !Utilities.m_PSCSettings.m_strEventScanFileList.Where((strEventFile, iEventIndex) => iEventIndex != EventScanNum).Contains(strSelectedItemXmlName))
                     {
                         return true;
                     }
