@@ -99,9 +99,9 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
                 {
                     // Editions other than Standard hide the help block and four check boxes, so
                     // the log area gets the window height less 400 plus 50; an 800-high window
-                    // gives 450. There is no lower bound here, so a window under 350 high gives a
-                    // negative height.
-                    this.ScrollLogView.Height = win.RenderSize.Height - SUPPORTRSCROLLLOGVIEWHEIGHT + SUPPORTRSCROLLLOGVIEW;
+                    // gives 450. The result is held at 50 or more, so a short window still leaves
+                    // a small scrollable area.
+                    this.ScrollLogView.Height = Math.Max(SUPPORTRSCROLLLOGVIEW, win.RenderSize.Height - SUPPORTRSCROLLLOGVIEWHEIGHT + SUPPORTRSCROLLLOGVIEW);
                 }
                 else
                 {
@@ -126,8 +126,8 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
                     {
                         // Standard in other cultures hides the help block, so the log area gets
                         // the window height less 300; an 800-high window gives 500. As in the
-                        // non-Standard branch, nothing keeps this from going negative.
-                        this.ScrollLogView.Height = win.RenderSize.Height - SUPPORTRSCROLLLOGVIEWHEIGHT + SUPPORTRSCROLLLOGVIEWHEIGHTPRO;
+                        // non-Standard branch, the result is held at 50 or more.
+                        this.ScrollLogView.Height = Math.Max(SUPPORTRSCROLLLOGVIEW, win.RenderSize.Height - SUPPORTRSCROLLLOGVIEWHEIGHT + SUPPORTRSCROLLLOGVIEWHEIGHTPRO);
                     }
                 }
             };
