@@ -106,13 +106,16 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
             // The insertion order sets the category indices 0 to 6. The switch in CheckSameList,
             // CheckDiffList, CheckOnlyShortcutListSet and VM.SetShortcutListView all depend on
             // this order.
-            CategoryItem.Items.Add(Properties.Strings.LabelCateProfileList);
-            CategoryItem.Items.Add(Properties.Strings.NavigateReview);
-            CategoryItem.Items.Add(Properties.Strings.LabelCateToolbar);
-            CategoryItem.Items.Add(Properties.Strings.LabelCateImageOperation);
-            CategoryItem.Items.Add(Properties.Strings.LabelCateIndexFieldPanel);
-            CategoryItem.Items.Add(Properties.Strings.LabelCateIndexDrawZone);
-            CategoryItem.Items.Add(Properties.Strings.LabelIndexBatchOperation);
+            if (CategoryItem.Items.Count == 0)
+            {
+                CategoryItem.Items.Add(Properties.Strings.LabelCateProfileList);
+                CategoryItem.Items.Add(Properties.Strings.NavigateReview);
+                CategoryItem.Items.Add(Properties.Strings.LabelCateToolbar);
+                CategoryItem.Items.Add(Properties.Strings.LabelCateImageOperation);
+                CategoryItem.Items.Add(Properties.Strings.LabelCateIndexFieldPanel);
+                CategoryItem.Items.Add(Properties.Strings.LabelCateIndexDrawZone);
+                CategoryItem.Items.Add(Properties.Strings.LabelIndexBatchOperation);
+            }
 
             // Setting the index raises SelectionChanged, which fills the grid for the first
             // category.
