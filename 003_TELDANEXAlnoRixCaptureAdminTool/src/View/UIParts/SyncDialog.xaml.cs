@@ -19,6 +19,15 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View.UIParts
         public SyncDialog()
         {
             InitializeComponent();
+            Closed += Window_Closed;
+        }
+
+        private void Window_Closed(object sender, System.EventArgs e)
+        {
+            if (timer != null)
+            {
+                timer.Stop();
+            }
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
