@@ -222,6 +222,16 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
             {
                 //No operation.
             }
+            else if (workspaces[0].GetType().ToString().Contains("SettingsActivateView"))
+            {
+                SettingsActivateView view = Utilities.SearchParentItem<SettingsActivateView>(this);
+                SettingsGeneralViewModel aSettingsGeneralViewModel = new SettingsGeneralViewModel(view.ToolButtonView.SaveButton.IsEnabled);
+
+                workspaces.Clear();
+                workspaces.Add(aSettingsGeneralViewModel);
+                WorkspaceViewModel aWorkspaceViewModel = new WorkspaceViewModel();
+                aWorkspaceViewModel.SetActiveWorkspace(aSettingsGeneralViewModel);
+            }
             else if (workspaces[0].GetType().ToString().Contains("SettingsUsabilityView"))
             {
                 // The hosting page view is found by walking up from this panel. The panel must sit
@@ -379,6 +389,16 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
             {
                 //No operation.
             }
+            else if (workspaces[0].GetType().ToString().Contains("SettingsActivateView"))
+            {
+                SettingsActivateView view = Utilities.SearchParentItem<SettingsActivateView>(this);
+                SettingsStationSettingsViewModel aSettingsUpdateViewModel = new SettingsStationSettingsViewModel(view.ToolButtonView.SaveButton.IsEnabled);
+
+                workspaces.Clear();
+                workspaces.Add(aSettingsUpdateViewModel);
+                WorkspaceViewModel aWorkspaceViewModel = new WorkspaceViewModel();
+                aWorkspaceViewModel.SetActiveWorkspace(aSettingsUpdateViewModel);
+            }
             else if (workspaces[0].GetType().ToString().Contains("SettingsUpdateView"))
             {
                 SettingsUpdateView view = Utilities.SearchParentItem<SettingsUpdateView>(this);
@@ -446,6 +466,16 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
             {
                 //No operation.
             }
+            else if (workspaces[0].GetType().ToString().Contains("SettingsActivateView"))
+            {
+                SettingsActivateView view = Utilities.SearchParentItem<SettingsActivateView>(this);
+                SettingsUpdateViewModel aSettingsUpdateViewModel = new SettingsUpdateViewModel(view.ToolButtonView.SaveButton.IsEnabled);
+
+                workspaces.Clear();
+                workspaces.Add(aSettingsUpdateViewModel);
+                WorkspaceViewModel aWorkspaceViewModel = new WorkspaceViewModel();
+                aWorkspaceViewModel.SetActiveWorkspace(aSettingsUpdateViewModel);
+            }
             else if (workspaces[0].GetType().ToString().Contains("SettingsSupportView"))
             {
                 SettingsSupportView view = Utilities.SearchParentItem<SettingsSupportView>(this);
@@ -460,8 +490,8 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
         }
 
         /// <summary>
-        /// Opens the support page. Only a page type listed in these branches is replaced. Any other
-        /// page at index 0 is left as it is, while the buttons have still been switched.
+        /// Opens the support page, carrying over the current page's unsaved state in the same way as
+        /// the other handlers.
         /// </summary>
         private void Support_MouseLeftButtonDown(object sender, RoutedEventArgs e)
         {
@@ -514,6 +544,16 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
             {
                 //No operation.
             }
+            else if (workspaces[0].GetType().ToString().Contains("SettingsActivateView"))
+            {
+                SettingsActivateView view = Utilities.SearchParentItem<SettingsActivateView>(this);
+                SettingsSupportViewModel aSettingsSupportViewModel = new SettingsSupportViewModel(view.ToolButtonView.SaveButton.IsEnabled);
+
+                workspaces.Clear();
+                workspaces.Add(aSettingsSupportViewModel);
+                WorkspaceViewModel aWorkspaceViewModel = new WorkspaceViewModel();
+                aWorkspaceViewModel.SetActiveWorkspace(aSettingsSupportViewModel);
+            }
 
         }
 
@@ -542,6 +582,16 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
             }
             else if(workspaces[0].GetType().ToString().Contains("SettingsUsabilityView")){
                 //No operation.
+            }
+            else if (workspaces[0].GetType().ToString().Contains("SettingsActivateView"))
+            {
+                SettingsActivateView view = Utilities.SearchParentItem<SettingsActivateView>(this);
+                SettingsUsabilityViewModel aSettingsUsabilityViewModel = new SettingsUsabilityViewModel(view.ToolButtonView.SaveButton.IsEnabled);
+
+                workspaces.Clear();
+                workspaces.Add(aSettingsUsabilityViewModel);
+                WorkspaceViewModel aWorkspaceViewModel = new WorkspaceViewModel();
+                aWorkspaceViewModel.SetActiveWorkspace(aSettingsUsabilityViewModel);
             }
             else if (workspaces[0].GetType().ToString().Contains("SettingsStationSettingsView"))
             {
