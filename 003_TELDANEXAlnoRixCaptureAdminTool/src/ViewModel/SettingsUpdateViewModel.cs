@@ -328,11 +328,11 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.ViewModel
                 bool display = true;
 
                 bool update_available = false;
-                // When UpdateAvailableCheck is set, an update is treated as available without
-                // calling CheckUpdateAvailable.
+                // Availability always comes from CheckUpdateAvailable, whether or not
+                // UpdateAvailableCheck is set.
                 if (UpdateAvailableCheck)
                 {
-                    update_available = true;
+                    update_available = CheckUpdateAvailable();
                 }
                 else{
                     update_available = CheckUpdateAvailable();
