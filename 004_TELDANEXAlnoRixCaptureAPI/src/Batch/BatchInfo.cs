@@ -1054,8 +1054,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Batch
             }
             catch (Exception ex)
             {
-                // The error is built but not thrown, so failures here are swallowed.
-                PSCException.GetPSCEx(MethodBase.GetCurrentMethod(), ex, 2052);
+                throw PSCException.GetPSCEx(MethodBase.GetCurrentMethod(), ex, 2052);
             }
             finally
             {
@@ -1090,7 +1089,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Batch
             }
             catch (Exception ex)
             {
-                PSCException.GetPSCEx(MethodBase.GetCurrentMethod(), ex, 1001);
+                throw PSCException.GetPSCEx(MethodBase.GetCurrentMethod(), ex, 1001);
             }
             finally
             {
@@ -1139,7 +1138,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Batch
             }
             catch (Exception ex)
             {
-                PSCException.GetPSCEx(MethodBase.GetCurrentMethod(), ex, 1001);
+                throw PSCException.GetPSCEx(MethodBase.GetCurrentMethod(), ex, 1001);
             }
             finally
             {
@@ -1172,7 +1171,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Batch
             }
             catch (Exception ex)
             {
-                PSCException.GetPSCEx(MethodBase.GetCurrentMethod(), ex, 1001);
+                throw PSCException.GetPSCEx(MethodBase.GetCurrentMethod(), ex, 1001);
             }
             finally
             {
@@ -2570,7 +2569,13 @@ namespace TELDANEX.AlnoRix.Capture.API.Batch
             }
             catch (Exception ex)
             {
-                PSCException.GetPSCEx(MethodBase.GetCurrentMethod(), ex, 1001);
+                PSCException pscEx = PSCException.GetPSCEx(MethodBase.GetCurrentMethod(), ex, 1001);
+                if (this.scanArgs.PSCEx == null)
+                {
+                    // scanのスレッドで通知させる
+                    this.scanArgs.PSCEx = pscEx;
+                    this.CancelScan();
+                }
             }
             finally
             {
