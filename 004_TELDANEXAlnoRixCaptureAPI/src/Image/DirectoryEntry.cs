@@ -255,9 +255,21 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
                         byte[] dat = ConvertOffsetToBytes(o);
                         dst.Write(dat, 0, dat.Length);
                     }
+                    // Directory Entriデータ書き換え
+                    BitConverter.GetBytes((UInt32)offset).CopyTo(data, 8);
                 }
-                // Directory Entriデータ書き換え
-                BitConverter.GetBytes((UInt32)offset).CopyTo(data, 8);
+                else
+                {
+                    // Directory Entriデータ書き換え
+                    Array.Clear(data, 8, 4);
+                    int pos = 8;
+                    foreach (long o in newOffsets)
+                    {
+                        byte[] dat = ConvertOffsetToBytes(o);
+                        dat.CopyTo(data, pos);
+                        pos += dat.Length;
+                    }
+                }
             }
         }
 
