@@ -707,7 +707,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
                         {
                             // The third argument is true only when Flags equals HasAlpha exactly,
                             // and GetCompression takes it as its grayscale flag.
-                            EncoderValue compressionScheme = GetCompression(compression, srcBitDepth, (dstBmp.Flags == (int)ImageFlags.HasAlpha));
+                            EncoderValue compressionScheme = GetCompression(compression, dstBitDepth, (dstBmp.Flags == (int)ImageFlags.HasAlpha));
                             SaveSingleTiff(dstfileName, orientation, compressionScheme, ici, dstBmp);
                         }
                     }
@@ -734,13 +734,12 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
                 Bitmap bmp = null;
                 if (string.IsNullOrEmpty(srcFileName))
                 {
-                    using (MemoryStream ms = new MemoryStream())
-                    {
-                        // Round-tripping through an in-memory BMP gives a standalone Bitmap for
-                        // the active frame only, detached from the multi-frame source stream.
-                        img.Save(ms, ImageFormat.Bmp);
-                        bmp = new Bitmap(ms);
-                    }
+                    // The stream is left open because the bitmap reads from it for its lifetime.
+                    MemoryStream ms = new MemoryStream();
+                    // Round-tripping through an in-memory BMP gives a standalone Bitmap for
+                    // the active frame only, detached from the multi-frame source stream.
+                    img.Save(ms, ImageFormat.Bmp);
+                    bmp = new Bitmap(ms);
                 }
                 else
                 {
