@@ -204,10 +204,10 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
                 UInt32 c = BitConverter.ToUInt32(res, 0);
                 UInt32 d = BitConverter.ToUInt32(res, 4);
 
-                // Example: 30001/100 = 300.01 rounds to 301, and the numerator becomes 30100 while
+                // Example: 30001/100 = 300.01 rounds to 300, and the numerator becomes 30000 while
                 // the denominator stays 100.
                 double val = (double)c / (double)d;
-                double cVal = Math.Ceiling(val);
+                double cVal = Math.Round(val, MidpointRounding.AwayFromZero);
 
                 // Whole values are left untouched, so an already integral resolution keeps its
                 // exact bytes.

@@ -87,9 +87,9 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
         private void LoadImageInfo(System.Drawing.Image img) {
             this._height = img.Height;
             this._width = img.Width;
-            // The DPI is rounded up, so 199.5 becomes 200.
-            this._resolutionX = (int)Math.Ceiling(img.HorizontalResolution);
-            this._resolutionY = (int)Math.Ceiling(img.VerticalResolution);
+            // The DPI is rounded to the nearest whole number, so 199.5 becomes 200.
+            this._resolutionX = (int)Math.Round(img.HorizontalResolution, MidpointRounding.AwayFromZero);
+            this._resolutionY = (int)Math.Round(img.VerticalResolution, MidpointRounding.AwayFromZero);
             this._bitDepth = GetBitDepth(img.PixelFormat);
             // Only 8-bit images count as gray; an 8-bit palette image is counted as gray too.
             this._isGrayScale = _bitDepth == 8;

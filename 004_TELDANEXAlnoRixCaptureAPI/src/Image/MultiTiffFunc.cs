@@ -96,7 +96,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
         }
 
         /// <summary>
-        /// Tiffファイルの解像度情報を切り上げる
+        /// Rounds the resolution entries of the TIFF file to whole numbers.
         /// </summary>
         /// <param name="filePath">対象ファイルのフルパス</param>
         public void CeilingResolution(string filePath)
