@@ -162,8 +162,27 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
 
             byte[] bits = null;
             isValidWidth = false;
-            // Locking with the requested format makes GDI+ convert the pixels, so a colour source
-            // becomes 8-bit indexed data when gray is chosen.
+            // Gray is computed from 24-bit RGB pixels; otherwise locking with the requested format
+            // makes GDI+ convert the pixels.
+            if (format == PixelFormat.Format8bppIndexed)
+            {
+                BitmapData rgbData = bmp.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
+                byte[] rgb = new byte[rgbData.Stride * rgbData.Height];
+                Marshal.Copy(rgbData.Scan0, rgb, 0, rgb.Length);
+                int rgbStride = rgbData.Stride;
+                bmp.UnlockBits(rgbData);
+                bits = new byte[bmp.Width * bmp.Height];
+                for (int y = 0; y < bmp.Height; y++)
+                {
+                    for (int x = 0; x < bmp.Width; x++)
+                    {
+                        int s = y * rgbStride + x * 3;
+                        bits[y * bmp.Width + x] = (byte)((rgb[s] * 114 + rgb[s + 1] * 587 + rgb[s + 2] * 299) / 1000);
+                    }
+                }
+                isValidWidth = true;
+                return bits;
+            }
             BitmapData bmpData = bmp.LockBits(rect, ImageLockMode.ReadWrite, format);
             bits = new byte[bmpData.Stride * bmpData.Height];
             // True only when rows carry no padding, so the raster can be encoded as it is.
