@@ -49,9 +49,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings.Detect
 
             //Is detection range GUI settings only when.
             if (this.Resolution != 0 &&
-                this.DetectRange.Top != 0 &&
                 this.DetectRange.Bottom != 0 &&
-                this.DetectRange.Left != 0 &&
                 this.DetectRange.Right != 0)
             {
                 //The ratio of resolution of the image and later detection settings.
