@@ -188,6 +188,12 @@ namespace TELDANEX.AlnoRix.Capture.API.Settings
                                 CreateIndexTxtCsvFile(indexFilePath, pageCounter, CurrentPageInfo.StreamCounter, ref fs);
                             }
                         }
+                        else if (docSepIdxTemp != CurrentPageInfo.DocSepIndex)
+                        {
+                            // A new document in the same index file starts its page number at 1.
+                            pageInDocument = 1;
+                            docSepIdxTemp = CurrentPageInfo.DocSepIndex;
+                        }
 
                         // インデックス情報取得
                         string machineName = batchInfo.MachineName;
