@@ -143,7 +143,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Util
             {
                 // FileInfo ctor returns a FileInfo instance even if the file doesn't exist.
                 FileInfo info = new FileInfo(filePath);
-                info.IsReadOnly = false;
+                info.IsReadOnly = isReadOnly;
             }
         }
 
@@ -475,6 +475,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Util
 
             //Start the process
             pProcess.Start();
+            pProcess.BeginErrorReadLine();
 
             pProcess.StandardInput.WriteLine("exit");
 
