@@ -239,10 +239,10 @@ namespace TELDANEX.AlnoRix.Capture.DetectProc.Barcode
                                 }
                                 catch (Exception err)
                                 {
-                                    // This runs while Default is still being built, so logger is
-                                    // null and the call re-enters Default, which reads the
-                                    // settings file again.
-                                    Default.Error(err.Message);
+                                    // This runs while Default is still being built, so the
+                                    // message goes to the debug output instead of through
+                                    // Default.
+                                    System.Diagnostics.Debug.WriteLine(err.Message);
                                 }
                                 break;
                             }
@@ -261,7 +261,7 @@ namespace TELDANEX.AlnoRix.Capture.DetectProc.Barcode
                                 }
                                 catch (Exception err)
                                 {
-                                    Default.Error(err.Message);
+                                    System.Diagnostics.Debug.WriteLine(err.Message);
                                 }
                                 break;
                             }
