@@ -18,6 +18,11 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 
         private void Init(string _address="")
         {
+            if (null != BarcodeFactory)
+            {
+                BarcodeFactory.Abort();
+            }
+            address = _address;
             NetNamedPipeBinding binding = new NetNamedPipeBinding();
             // Open, close, send and receive timeouts of 24 hours mean slow detection calls are
             // never cut off by the binding.
