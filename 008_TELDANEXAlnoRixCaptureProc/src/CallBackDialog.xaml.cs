@@ -57,6 +57,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
                 timer.Interval = new TimeSpan(0, 0, 1);
                 timer.Tick += new EventHandler(timer_Tick);
                 timer.Start();
+                Closed += (s, args) => timer.Stop();
             }
         }
 
