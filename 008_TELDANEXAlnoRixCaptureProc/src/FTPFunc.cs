@@ -178,8 +178,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc
                 {
                     // A skip on an existing file leaves ignore set to OVERWRITE_WARNING_OVERWRITE.
                     // A skip there, or a skip mode, ends the upload without raising an error, even
-                    // when nothing was uploaded.
-                    if (ignore == OVERWRITE_WARNING_OVERWRITE || overwriteMode == OVERWRITE_WARNING_SKIP)
+                    // when nothing was uploaded, unless Stop was chosen.
+                    if ((ignore == OVERWRITE_WARNING_OVERWRITE || overwriteMode == OVERWRITE_WARNING_SKIP)
+                        && doStop != PARA_FILEWARNING_STOP)
                     {
                         return;
                     }
@@ -237,8 +238,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc
             // The local root is removed from the file's directory to get its relative path.
             // Replace removes every occurrence, not just the leading one.
             string subDir = Path.GetDirectoryName(fileName);
+            if (!string.IsNullOrEmpty(subDir))
+            {
+                ConvertFormattedFolder(ref subDir, '\\');
+            }
 
-            subDir = subDir.Replace(localFolder, "");
+            subDir = subDir.Replace(localDir, "");
             subDir = subDir.Replace("\\", "/");
             ftpDir += subDir;
             // Each missing level is created from the top down, because FTP MKD does not create
