@@ -34,6 +34,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
 
                 try
                 {
+                    ag.CurrentDocumentTypeBean = documentTypeBean;
+
                     //Retrieve JOB temp folder path
                     string tempFolder = SuspendJobBeanManager.Instance.GetJobFolderPath(ag.GetJobWorkFolder(false, ""), jobID);
 
@@ -43,8 +45,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                         LoggerPSC.Default.Error(string.Format("Failed to Release:{0}", 10048));
                         throw new Exception(Convert.ToString(10048));
                     }
-
-                    ag.CurrentDocumentTypeBean = documentTypeBean;
 
                     // Clears leftover upload temp files for this destination before any page is
                     // written.
