@@ -621,6 +621,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             catch (Exception ex)
             {
                 LoggerPSC.Default.Error(string.Format("Failed to SetPageIndexList.Error:{0}", ex.Message));
+                throw;
             }
             finally
             {
