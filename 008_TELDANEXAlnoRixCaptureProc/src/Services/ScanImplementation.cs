@@ -1088,6 +1088,11 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                         procEx = ProcFunc.GetPSCProcEx(ex);
                     }
                 }
+                catch (Exception ex)
+                {
+                    LoggerPSC.Default.Error(ProcFunc.GetErrorLog("Failed to DocumentAddScan", ex));
+                    procEx = ProcFunc.GetPSCProcEx(ex, 10033);
+                }
                 if (procEx != null)
                 {
                     MainWin.Topmost = false;
