@@ -306,6 +306,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
             m_bUseNumericValue = field.m_bUseNumericValue;
             m_dMinNumericValue = field.m_dMinNumericValue;
             m_dMaxNumericValue = field.m_dMaxNumericValue;
+            m_dScanStartTime = field.m_dScanStartTime;
             m_bAllPagesApplied = field.m_bAllPagesApplied;
             m_iAppliedPageNo = field.m_iAppliedPageNo;
             BarcodeSetting = field.BarcodeSetting != null ? new BarCode(field.BarcodeSetting) : null;
@@ -328,10 +329,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Bean
             m_iRefSplitFieldUseNo = field.m_iRefSplitFieldUseNo;
             m_iRefCustomSplitStart = field.m_iRefCustomSplitStart;
             m_iRefCustomSplitEnd = field.m_iRefCustomSplitEnd;
+            m_bSplitNumberExceed = field.m_bSplitNumberExceed;
             SplitSetting = field.SplitSetting != null ? new Split(field.SplitSetting) : null;
 
             // Reference JSON PARSING value
             m_strRefJSONPARSINGFieldID = field.m_strRefJSONPARSINGFieldID;
+            m_bJSONObjectNameNotExist = field.m_bJSONObjectNameNotExist;
             // Built as a separate BarCode from BarcodeSetting, so the two settings never share an
             // instance, even in a copy.
             JSONParsingSetting = field.JSONParsingSetting != null ? new BarCode(field.JSONParsingSetting) : null;
