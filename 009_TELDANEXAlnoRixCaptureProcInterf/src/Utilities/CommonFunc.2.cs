@@ -231,7 +231,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                                 ret.Append(Environment.UserName);
                                 break;
                             case BATCHNAME_TYPE.STATION_NAME:
-                                ret.Append(Environment.UserDomainName);
+                                ret.Append(Environment.MachineName);
                                 break;
                             case BATCHNAME_TYPE.BATCH_COUNTER:
                                 ret.Append(GetBatchCounter(documentTypeBean.BatchNameSettings));
