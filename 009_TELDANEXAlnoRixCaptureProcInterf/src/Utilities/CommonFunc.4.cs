@@ -837,12 +837,10 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
 
                     sbString.Append(arrayValues[i]);
                     
-                    // The parts are concatenated, not summed. The first test uses the major part
-                    // alone and the second uses major+minor as one number. For "11.05", the checks
-                    // are 11 and then 1105. For "9.5", they are 9 and then 95, so any minor part
-                    // pushes the value above a two-digit threshold. The result is therefore true
-                    // as soon as either figure reaches AZTECCODE_SUPPORTED_VERSION.
-                    if (Int32.Parse(sbString.ToString()) >= AZTECCODE_SUPPORTED_VERSION)
+                    // Only the major part is compared with AZTECCODE_SUPPORTED_VERSION, so the
+                    // minor part never changes the result. For "11.05" the check is 11, and for
+                    // "9.5" it is 9.
+                    if (Int32.Parse(arrayValues[0]) >= AZTECCODE_SUPPORTED_VERSION)
                     {
                         return true;
                     }
