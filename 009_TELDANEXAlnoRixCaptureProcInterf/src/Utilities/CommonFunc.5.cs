@@ -228,14 +228,14 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
 			LoggerPSC.Default.Debug(string.Format("CommonFunc.cs {0}:Start", MethodBase.GetCurrentMethod()));
 			List<string> result = new List<string>();
 			try {
-				// If either list is null or empty, the result is an empty list, not the input.
-				if (specificName != null && specificName.Length > 0 && fileNameLst != null && fileNameLst.Count > 0) {
+				// If the file list is null or empty, the result is an empty list, not the input.
+				if (fileNameLst != null && fileNameLst.Count > 0) {
 					string fileName;
 					bool isExistFile;
 					foreach (string filePathName in fileNameLst) {
 						fileName = System.IO.Path.GetFileName(filePathName);
 						isExistFile = false;
-						foreach (string exceptFileName in specificName) {
+						foreach (string exceptFileName in specificName ?? new string[0]) {
 							// Names are compared by file name only, case-sensitive and ordinal.
 							if (fileName.Equals(exceptFileName)) {
 								isExistFile = true;
@@ -654,11 +654,11 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
 			bool result = false;
 			// Scales by 10^decimals and fails if any fraction remains. Example: 1.25 with 2
 			// decimals gives 125 and passes; 1.255 gives 125.5 and fails. Binary doubles can leave
-			// a tiny remainder, so some values with the allowed number of places still fail.
+			// a tiny remainder, which is accepted when rounding to the allowed places keeps the value.
 			double tempNumber = number * Math.Pow(10.0, decimals);
 			double tempTruncateNumber = Math.Truncate(tempNumber);
 			double tp = Math.Abs((tempNumber - tempTruncateNumber));
-			if (tp > 0.0) {
+			if (tp > 0.0 && (decimals < 0 || decimals > 15 || Math.Round(number, decimals) != number)) {
 				result = false;
 			}
 			else {
