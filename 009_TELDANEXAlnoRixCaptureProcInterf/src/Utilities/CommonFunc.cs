@@ -420,7 +420,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         // Sublanguage id: the bits above the low 10 bits of the language id
         public static int SUBLANGID(int lcid)
         {
-            return (ushort)lcid >> MAX_TRYTOREAD_XMLFILE_TIMES;
+            return (ushort)lcid >> 10;
         }
 
         //使用GetUserDefaultLangID返回的语言id设置语言
