@@ -137,7 +137,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                     string[] restrictValues = new string[dv.Count];
                     for (int count = 0; count < dv.Count; count++)
                     {
-                        if (restrictions.Rows[count]["RestrictionName"].ToString() == "TABLE_NAME")
+                        if (dv[count]["RestrictionName"].ToString() == "TABLE_NAME")
                         {
                             restrictValues[count] = tableName;
                         }
