@@ -687,7 +687,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                         }
                         // A minimal document with an XML declaration and an empty root is written
                         // first, so that Load has a valid document to start from.
-                        xmlFsCreate = new FileStream(strLocalPathXmlTemp, FileMode.OpenOrCreate, FileAccess.Write);
+                        xmlFsCreate = new FileStream(strLocalPathXmlTemp, FileMode.Create, FileAccess.Write);
                         xmlSwCreate = new StreamWriter(xmlFsCreate);
                         xmlSwCreate
                             .WriteLine(

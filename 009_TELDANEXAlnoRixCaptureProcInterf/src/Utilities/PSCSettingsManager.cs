@@ -233,7 +233,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                         }
 
                         //Save profile list data.
-                        fs = new FileStream(strTempPath, FileMode.OpenOrCreate, FileAccess.Write);
+                        fs = new FileStream(strTempPath, FileMode.Create, FileAccess.Write);
                         writer = new StreamWriter(fs);
                         writer.WriteLine("<?xml version=\"1.0\" encoding=\"utf-8\"?>");  // XML Header.
                         writer.WriteLine("<root>");             // Root start
@@ -394,7 +394,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                         }
 
                         //Save settings data.
-                        fs = new FileStream(strTempPath, FileMode.OpenOrCreate, FileAccess.Write);
+                        fs = new FileStream(strTempPath, FileMode.Create, FileAccess.Write);
                         writer = new StreamWriter(fs);
                         writer.WriteLine("<?xml version=\"1.0\" encoding=\"utf-8\"?>");  // XML Header.
                         writer.WriteLine("<root>");             // Root start
