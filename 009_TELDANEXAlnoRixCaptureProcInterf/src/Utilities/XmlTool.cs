@@ -180,10 +180,10 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         /// </summary>
         public void SetXmlSingleNodeValue(XmlDocument xmlDoc, string strPath, string strName, string strValue)
         {
-            // The "root/" prefix is added only when strPath sorts before "root" under the current
-            // culture's comparison. For example, "common" becomes "root/common", and "root/common"
+            // The "root/" prefix is added unless strPath is already "root" or starts with "root/".
+            // For example, "common" becomes "root/common", and "root/common"
             // is left as is.
-            if (strPath.CompareTo("root") < 0)
+            if (strPath != "root" && !strPath.StartsWith("root/", StringComparison.Ordinal))
             {
                 strPath = "root/" + strPath;
             }
