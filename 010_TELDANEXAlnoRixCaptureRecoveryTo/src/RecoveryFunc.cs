@@ -72,7 +72,7 @@ namespace TELDANEX.AlnoRix.Capture.RecoveryTool
                             listrcStatus.Add(SuspendJobBean.JOB_STATUS.ASSIGNED);
                             listrcStatus.Add(SuspendJobBean.JOB_STATUS.SUSPEND);
                             // For example, "/p:J1 J2 J3" yields the job IDs J1, J2 and J3.
-                            returnCode = AnalyzeSpecificJobArg(spCmdLineInput[1], args, ref lstJobId);
+                            returnCode = spCmdLineInput.Length > 1 ? AnalyzeSpecificJobArg(spCmdLineInput[1], args, ref lstJobId) : 10055;
                         }
                         else
                         {
