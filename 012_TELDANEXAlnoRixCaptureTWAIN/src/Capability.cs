@@ -98,7 +98,7 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN
             // The read uses an Int16 container, while SetCapability(bool) writes with
             // TwainType.Bool.
             Capability cap = new Capability(capability, TwainType.Int16, applicationId, sourceId);
-            BasicCapabilityResult result = cap.GetBasicValue(isCurrent);
+            BasicCapabilityResult result = cap.GetBasicValue(isCurrent, checkSupport);
             if (result.TwainErrorCode != TwainErrorCode.Success &&
                 (checkSupport || result.TwainErrorCode != TwainErrorCode.CapabilityUnsupported))
             {
@@ -138,10 +138,10 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN
         {
             Logger.Default.Debug(string.Format("Capability.cs Start:{0}", System.Reflection.MethodBase.GetCurrentMethod()));
             Capability cap = new Capability(capability, TwainType.UInt16, applicationId, sourceId);
-            // GetBasicValue is called with checkSupport false, so it never reports
-            // CapabilityUnsupported as an error. For an unsupported capability it returns the
-            // read-back value instead of an error code.
-            BasicCapabilityResult result = cap.GetBasicValue(isCurrent, false);
+            // GetBasicValue is called with the caller's checkSupport, so it reports
+            // CapabilityUnsupported as an error only when checkSupport is set. Otherwise it returns
+            // the read-back value instead of an error code.
+            BasicCapabilityResult result = cap.GetBasicValue(isCurrent, checkSupport);
             if (result.TwainErrorCode != TwainErrorCode.Success &&
                 (checkSupport || result.TwainErrorCode != TwainErrorCode.CapabilityUnsupported))
             {
@@ -184,7 +184,7 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN
         {
             Logger.Default.Debug(string.Format("Capability.cs Start:{0}", System.Reflection.MethodBase.GetCurrentMethod()));
             Capability cap = new Capability(capability, TwainType.Int32, applicationId, sourceId);
-            BasicCapabilityResult result = cap.GetBasicValue(isCurrent, false);
+            BasicCapabilityResult result = cap.GetBasicValue(isCurrent, checkSupport);
             if (result.TwainErrorCode != TwainErrorCode.Success &&
                 (checkSupport || result.TwainErrorCode != TwainErrorCode.CapabilityUnsupported))
             {
