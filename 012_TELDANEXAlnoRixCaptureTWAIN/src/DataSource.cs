@@ -2767,6 +2767,7 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN
 				TwainException twainException = new TwainException(ErrorCode.FailedScan, DetailErrorCode.CheckAIQCSettingsError, TwainErrorCode.Error);
 				Logger.Default.Error(String.Format("Failed to Check AIQC Mark Settings.{0}", Utilities.GetExceptionMessage(twainException)));
 				Logger.Default.Debug("DataSource.cs End:" + System.Reflection.MethodBase.GetCurrentMethod().ToString());
+				throw twainException;
 			}
 			Logger.Default.Debug("DataSource.cs End:" + System.Reflection.MethodBase.GetCurrentMethod().ToString());
 		}
