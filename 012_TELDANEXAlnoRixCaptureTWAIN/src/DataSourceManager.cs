@@ -1658,8 +1658,8 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN {
             if (errorCode != TwainErrorCode.DSEvent)
             {
                 // Message is not a TWAIN message
-                handled = true;
-                return hwnd;
+                handled = false;
+                return IntPtr.Zero;
             }
 
             // Check for message from TWAIN data source			
@@ -1789,8 +1789,7 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN {
                     break;
 
                 // An unexpected close from the source only takes the session back to
-                // SourceManagerOpen. It does not clear isWaiting, so the wait loop keeps running
-                // until a later close or transfer message clears it.
+                // SourceManagerOpen. It also clears isWaiting, so the wait loop ends.
                 case Message.CloseDS:
                     // The data source has been closed due to an error
 
@@ -1822,6 +1821,7 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN {
                         Logger.Default.Error(String.Format("Failed to CloseDS.{0}", Utilities.GetExceptionMessage(this.eventException)));
                     }
 
+                    this.isWaiting = false;
                     break;
 
                 case Message.CloseDSReq:
@@ -1969,7 +1969,15 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN {
                         if (this.scanJamEvent != null && this.scanJamEvent.Invoke())
                         {
                             //jamが起きたときはレディを返すはず
-                            this.Scan();
+                            try
+                            {
+                                this.Scan();
+                            }
+                            catch (TwainException twainEx)
+                            {
+                                this.eventException = twainEx;
+                                this.isScanCancelled = false;
+                            }
                         }
                         else
                         {
