@@ -544,10 +544,14 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN
                                        System.Reflection.MethodBase.GetCurrentMethod()));
             Status curStat = new Status();
             bool functionIsSucceeded = true;
-            // The result of this call is ignored. Whatever the wrapper leaves in curStat is read
-            // even when the query fails, so a failed query falls through to whatever ConditionCode
-            // and Reserved hold at that point.
-            this.DsmStatusExp(origin, dest, DataGroup.Control, DataArgumentType.ExtStatus, Message.Get, curStat);
+            // A failed query leaves the extended status unmapped, so curStat is read only after
+            // the query succeeds.
+            if (this.DsmStatusExp(origin, dest, DataGroup.Control, DataArgumentType.ExtStatus, Message.Get, curStat) != TwainResult.Success)
+            {
+                Logger.Default.Debug(string.Format("TwainNative.cs End:{0}",
+                                           System.Reflection.MethodBase.GetCurrentMethod()));
+                return false;
+            }
             // Swaps the two bytes of Reserved before any comparison, so the hex codes below are
             // read with the high and low bytes exchanged relative to the raw field. For example a
             // raw 0x0280 becomes 0x8002, which matches the cover-open case. Removing or repeating
