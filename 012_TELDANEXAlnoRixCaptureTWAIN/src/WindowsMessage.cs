@@ -7,7 +7,7 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN
     /// <summary>
     /// The message.
     /// </summary>
-    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    [StructLayout(LayoutKind.Sequential)]
     internal struct WindowsMessage
     {
         /// <summary>
