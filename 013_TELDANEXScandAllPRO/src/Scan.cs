@@ -497,6 +497,7 @@ namespace TELDANEX.ScandAllPRO
 		{
 			BatchProfile localBatchProfile = null;	
 			bool bError = false;					
+			bool bLocked = false;
 			// Any callback handles left from an earlier operation are freed first, so the fields
 			// can be allocated again without leaking the old handles.
 			this.ClearDgHandle();					
@@ -514,6 +515,8 @@ namespace TELDANEX.ScandAllPRO
 
 				//Scan processing exclusion start
 				ScandAllApi.LockExecute();
+
+				bLocked = true;
 
 				//Makes the profiles for batch scan the incumbent profiles
 				this.execBatchProfile = localBatchProfile;
@@ -556,7 +559,10 @@ namespace TELDANEX.ScandAllPRO
 				//Preservation of execution scan of a profile for batch scan is the false.
 				this.iExecBatchScanType = (int)Scan.BATCH_SCAN_TYPE.BATCH_SCAN;
 
-				ScandAllApi.UnlockExecute();
+				if(bLocked)
+				{
+					ScandAllApi.UnlockExecute();
+				}
 
 				// The scan callbacks are released only after the native scan has returned, so the
 				// delegates stay alive for every callback made during it.
@@ -2325,10 +2331,15 @@ namespace TELDANEX.ScandAllPRO
 			//Scan processing exclusion start
 			ScandAllApi.LockExecute();
 
-			this.execBatchProfile.AddSeparator(separatorString);
-
-			//Scan processing exclusion end
-			ScandAllApi.UnlockExecute();
+			try
+			{
+				this.execBatchProfile.AddSeparator(separatorString);
+			}
+			finally
+			{
+				//Scan processing exclusion end
+				ScandAllApi.UnlockExecute();
+			}
 		}
 
 		/// <summary>
@@ -2352,10 +2363,15 @@ namespace TELDANEX.ScandAllPRO
 
 			// The insert mode is passed on as its number: 0 inserts by group and 1 inserts by
 			// page.
-			this.execBatchProfile.InsertSeparator(index, separatorString, ((int)insertMode));
-
-			//Scan processing exclusion end
-			ScandAllApi.UnlockExecute();
+			try
+			{
+				this.execBatchProfile.InsertSeparator(index, separatorString, ((int)insertMode));
+			}
+			finally
+			{
+				//Scan processing exclusion end
+				ScandAllApi.UnlockExecute();
+			}
 		}
 
 		/// <summary>
@@ -2375,10 +2391,15 @@ namespace TELDANEX.ScandAllPRO
 			ScandAllApi.LockExecute();
 
 			//call DeleteSeparator
-			this.execBatchProfile.DeleteSeparator(sepIndex);
-
-			//Scan processing exclusion end
-			ScandAllApi.UnlockExecute();
+			try
+			{
+				this.execBatchProfile.DeleteSeparator(sepIndex);
+			}
+			finally
+			{
+				//Scan processing exclusion end
+				ScandAllApi.UnlockExecute();
+			}
 		}
 
 
@@ -2400,10 +2421,15 @@ namespace TELDANEX.ScandAllPRO
 			ScandAllApi.LockExecute();
 
 			//call UpdateSeparator
-			this.execBatchProfile.UpdateSeparator(sepIndex, separatorString);
-
-			//Scan processing exclusion end
-			ScandAllApi.UnlockExecute();
+			try
+			{
+				this.execBatchProfile.UpdateSeparator(sepIndex, separatorString);
+			}
+			finally
+			{
+				//Scan processing exclusion end
+				ScandAllApi.UnlockExecute();
+			}
 		}
 
 
