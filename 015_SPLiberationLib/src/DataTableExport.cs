@@ -46,7 +46,7 @@ namespace SPLiberationLib
                   string colCaption = d.GetColumnCaption(col).ColumnName;
                   tw.Write(CommonFuncs.CreateTab(2));
                   tw.Write(FMT_START_TAG, colCaption);  //"<COLUMN_NAME>"
-                  tw.Write(d.GetValue(new int[] { row, col }));
+                  tw.Write(System.Security.SecurityElement.Escape(System.Convert.ToString(d.GetValue(new int[] { row, col }), tw.FormatProvider)));
                   tw.Write(FMT_END_TAG, colCaption);  //"</COLUMN_NAME>"
                   tw.WriteLine();
               }
