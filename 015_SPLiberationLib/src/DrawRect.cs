@@ -73,13 +73,16 @@ namespace SPLiberationLib {
         }
 
         public void Close() {
+            if (_left == null) {
+                return;
+            }
             _left.Close();
             _top.Close();
             _right.Close();
             _bottom.Close();
             
-            // After this, Show, Hide, IsForegroundWindow and a second Close or Dispose all reach
-            // null fields and throw.
+            // After this, Show, Hide and IsForegroundWindow reach null fields and throw; a second
+            // Close or Dispose does nothing.
             _left = null;
             _top = null;
             _right = null;
