@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 namespace SPLiberationLib
@@ -461,20 +462,20 @@ namespace SPLiberationLib
 
             if (node != null)
             {
-                // Parsing uses the current culture, so a server value like "1.5" may not parse on
-                // a machine that uses a comma as the decimal separator.
-                if (!double.TryParse(GetAttributeValue(node.Attributes[COL_MIN]), out _minValue))
+                // Parsing uses the invariant culture, so a server value like "1.5" parses the same
+                // on every machine.
+                if (!double.TryParse(GetAttributeValue(node.Attributes[COL_MIN]), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _minValue))
                 {
                     _minValue = MIN_DOUBLE_VAULE;
                 }
-                if (!double.TryParse(GetAttributeValue(node.Attributes[COL_MAX]), out _maxValue))
+                if (!double.TryParse(GetAttributeValue(node.Attributes[COL_MAX]), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _maxValue))
                 {
                     _maxValue = MAX_DOUBLE_VAULE;
                 }
                 _LCID = GetAttributeValue(node.Attributes[COL_LCID]);
                 // An absent or unparsable Default leaves the default at 0 because TryParse writes
                 // 0 on failure.
-                double.TryParse(GetDefaultValueString(node), out _defaultValue);
+                double.TryParse(GetDefaultValueString(node), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _defaultValue);
                 _decimals = GetAttributeValue(node.Attributes[COL_DECIMALS]);
             }
         }
@@ -531,15 +532,15 @@ namespace SPLiberationLib
 
             if (node != null)
             {
-                if (!double.TryParse(GetAttributeValue(node.Attributes[COL_MIN]), out _minValue))
+                if (!double.TryParse(GetAttributeValue(node.Attributes[COL_MIN]), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _minValue))
                 {
                     _minValue = MIN_DOUBLE_VAULE;
                 }
-                if (!double.TryParse(GetAttributeValue(node.Attributes[COL_MAX]), out _maxValue))
+                if (!double.TryParse(GetAttributeValue(node.Attributes[COL_MAX]), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _maxValue))
                 {
                     _maxValue = MAX_DOUBLE_VAULE;
                 }
-                double.TryParse(GetDefaultValueString(node), out _defaultValue);
+                double.TryParse(GetDefaultValueString(node), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _defaultValue);
                 _decimals = GetAttributeValue(node.Attributes[COL_DECIMALS]);
                 // Reads the "Percentage" attribute; a missing one means the number is not shown as
                 // a percentage.
@@ -672,10 +673,9 @@ namespace SPLiberationLib
 
             if (node != null)
             {
-                // Reads the "Default" attribute, not the COL_USERSELECTIONMODE name declared
-                // above, so UserSelectionMode holds whatever that attribute carries, or empty when
-                // it is absent.
-                _userSelectionMode = GetAttributeValue(node.Attributes[COL_DEFAULTVALUE]);
+                // Reads the COL_USERSELECTIONMODE attribute declared above, so UserSelectionMode
+                // holds whatever that attribute carries, or empty when it is absent.
+                _userSelectionMode = GetAttributeValue(node.Attributes[COL_USERSELECTIONMODE]);
             }
         }
     }
@@ -703,9 +703,9 @@ namespace SPLiberationLib
 
             if (node != null)
             {
-                // Reads the "Default" attribute, not COL_URLFORMAT, so UrlFormat is empty unless
-                // the node has a Default attribute.
-                _urlFormat = GetAttributeValue(node.Attributes[COL_DEFAULTVALUE]);
+                // Reads the COL_URLFORMAT attribute, so UrlFormat is empty unless the node has a
+                // Format attribute.
+                _urlFormat = GetAttributeValue(node.Attributes[COL_URLFORMAT]);
             }
         }
     }
