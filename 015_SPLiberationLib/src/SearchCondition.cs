@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace SPLiberationLib
@@ -306,7 +307,7 @@ namespace SPLiberationLib
                 double bval = double.Parse(value) - 0.1;
 
                 fmt = "{0} >= {1} AND {0} <= {2} ";
-                return string.Format(fmt, _colName, bval, uval);
+                return string.Format(CultureInfo.InvariantCulture, fmt, _colName, bval, uval);
             }
             else if (IsFullTextQueriable)
             {
