@@ -91,13 +91,16 @@ namespace SPLiberationLib {
             List<ContentInfoPacket> resultList = null;
             _contentTypeForDocId = contentTypeForDocId;
             _docName = docName;
-            // The filter is added before listing and removed after. If GetContentTypeList throws,
-            // the filter and both fields stay set.
+            // The filter is added before listing and removed after, even if GetContentTypeList
+            // throws.
             AddFilter(FindContentTypeFilter);
-            resultList = GetContentTypeList();
-            DelFilter(FindContentTypeFilter);
-            _contentTypeForDocId = null;
-            _docName = null;
+            try {
+                resultList = GetContentTypeList();
+            } finally {
+                DelFilter(FindContentTypeFilter);
+                _contentTypeForDocId = null;
+                _docName = null;
+            }
             // Returns the first match in server order, or null when nothing matches.
             if (resultList.Count > 0) {
                 return resultList[0];

@@ -72,11 +72,14 @@ namespace SPLiberationLib {
         public ContentInfoPacket GetContentType(string docId, string docName) {
             List<ContentInfoPacket> resultList = null;
             _docName = docName;
-            // If GetContentTypeList throws, the filter and _docName stay set.
+            // The filter and _docName are cleared even if GetContentTypeList throws.
             AddFilter(BestMatchFilter);
-            resultList = GetContentTypeList(docId);
-            DelFilter(BestMatchFilter);
-            _docName = null;
+            try {
+                resultList = GetContentTypeList(docId);
+            } finally {
+                DelFilter(BestMatchFilter);
+                _docName = null;
+            }
             if (resultList.Count > 0) {
                 // The first match in server order; null when nothing matches.
                 return resultList[0];

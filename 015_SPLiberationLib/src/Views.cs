@@ -69,11 +69,17 @@ namespace SPLiberationLib
         public List<ViewInfoPacket> GetDefaultViewList(string docId)
         {
             List<ViewInfoPacket> views = null;
-            // The filter is added for the duration of a single call. If GetViewList throws,
-            // DelFilter is skipped and the filter stays attached.
+            // The filter is added for the duration of a single call and removed even if
+            // GetViewList throws.
             AddFilter(GetDefaultViewFilter);
-            views = GetViewList(docId);
-            DelFilter(GetDefaultViewFilter);
+            try
+            {
+                views = GetViewList(docId);
+            }
+            finally
+            {
+                DelFilter(GetDefaultViewFilter);
+            }
 
             return views;
         }
