@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using SPLiberationLib;
@@ -51,6 +52,27 @@ namespace TELDANEX.AlnoRix.Capture.Tests.SPLiberationLib
             Assert.Equal(ColumnType.LOOKUP, columns[2].FieldInfoPacket.Type);
             // A content type that the library lacks gives no list.
             Assert.Null(new ColumnsInfo(ws).GetColumnList(libraries[0], "Order"));
+        }
+
+        [Fact]
+        public void NumberLimitsOfAColumnReadTheSameInACommaCulture()
+        {
+            server.Answer("GetContentType", "<ContentType " + NS + " ID=\"0x0101009\" Name=\"Invoice\"><Fields>"
+                + "<Field ID=\"{F1}\" Type=\"Number\" Name=\"Rate\" DisplayName=\"Rate\" Min=\"0.5\" Max=\"99.5\"><Default>1.5</Default></Field>"
+                + "</Fields></ContentType>");
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                List<ColumnInfoPacket> columns = new SiteColumnsInfo(new WebServiceInfo(server.Url)).GetContentTypeColumnList("0x0101009");
+
+                NumberColumnInfo number = Assert.IsType<NumberColumnInfo>(Assert.Single(columns).FieldInfoPacket);
+                Assert.Equal(new[] { 0.5, 99.5, 1.5 }, new[] { number.MinValue, number.MaxValue, number.DefaultValue });
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
