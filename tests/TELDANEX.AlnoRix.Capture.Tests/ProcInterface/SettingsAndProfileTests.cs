@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 using TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities;
 using Xunit;
@@ -47,6 +48,19 @@ namespace TELDANEX.AlnoRix.Capture.Tests.ProcInterface
                 rules.ConvertAll(r => r.rulesType).ToArray());
             Assert.Equal(new object[] { true, "TEMP" }, rules[2].rulesValueList);
             Assert.Equal("F1", rules[3].rulesValueList[0]);
+        }
+
+        [Fact]
+        public void NumberFieldWithTheColumnsDecimalPlacesIsAccepted()
+        {
+            // As CheckFieldProperties checks a SharePoint number column with two decimal places.
+            Field field = new Field();
+            field.m_strFieldResult = "1.15";
+            double number;
+
+            Assert.Equal(CommonFunc.FIELD_PROPERTY_ERROR.NONE, CommonFunc.CheckIsDoubleValue(field, NumberStyles.Number | NumberStyles.AllowExponent, CultureInfo.InvariantCulture, "2", out number));
+            field.m_strFieldResult = "1.155";
+            Assert.Equal(CommonFunc.FIELD_PROPERTY_ERROR.NUMBER, CommonFunc.CheckIsDoubleValue(field, NumberStyles.Number | NumberStyles.AllowExponent, CultureInfo.InvariantCulture, "2", out number));
         }
     }
 }
