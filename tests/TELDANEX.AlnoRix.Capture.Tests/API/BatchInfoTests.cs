@@ -185,6 +185,16 @@ namespace TELDANEX.AlnoRix.Capture.Tests.API
         }
 
         [Fact]
+        public void DeletingASeparatorThatIsNotThereIsReported()
+        {
+            ProfileSettings sett = ApiBatchFolder.Settings(ProfileSettings.FILE_FORMAT.BITMAP);
+            BatchInfo batch = folder.NewBatch(sett, Color.Red, Color.Blue);
+
+            Assert.ThrowsAny<Exception>(() => batch.DeleteDocSep(1));
+            Assert.Equal(1, batch.DocSepCount);
+        }
+
+        [Fact]
         public void FieldWithoutSettingsInTheProfileKeepsTheValueGivenToIt()
         {
             // The profile has settings only for its barcode zones; a field typed in the main
@@ -288,6 +298,38 @@ namespace TELDANEX.AlnoRix.Capture.Tests.API
         public void LibTiffShippedWithTheProjectPassesTheVersionCheck()
         {
             TELDANEX.AlnoRix.Capture.API.Image.LibTiffFunc.Instance.CheckLibTiffVersion();
+        }
+
+        [Fact]
+        public void IndexCountsPagesInEachDocumentFromOne()
+        {
+            ProfileSettings sett = ApiBatchFolder.Settings(ProfileSettings.FILE_FORMAT.MULTIPAGE_TIFF);
+            sett.IndexSett.DoOutputIndexInfo = true;
+            sett.IndexSett.IndexingInfoFileType = (short)Const.INDEXINGINFO_FILETYPE.CSV;
+            sett.IndexSett.BIndexSpecified = true;
+            sett.IndexSett.IndexingInfoFileName = "index";
+            sett.IndexSett.ColumnDelimiter = ",";
+            sett.IndexSett.IndexInfoItemList = new List<Const.INDEXINFOITEM> { Const.INDEXINFOITEM.INDEX_PAGE_IN_DOCUMENT, Const.INDEXINFOITEM.INDEX_STR_TOTAL_PAGE_IN_DOCUMENT };
+            BatchInfo batch = folder.NewBatch(sett, Color.Red, Color.Lime, Color.Blue);
+            batch.InsertDocSeparator(2, "doc2", BatchInfo.INSERT_SEP_MODE.TO_PAGE);
+
+            Save(batch, sett, "out");
+
+            string[] rows = File.ReadAllLines(Path.Combine(folder.Root, "out", "index.csv"));
+            Assert.Equal(new[] { "\"1\",\"2\"", "\"2\",\"2\"", "\"1\",\"1\"" }, rows);
+        }
+
+        [Fact]
+        public void DetectRangeAtTheTopLeftCornerIsScaledToTheImageResolution()
+        {
+            ProfileSettings sett = ApiBatchFolder.Settings(ProfileSettings.FILE_FORMAT.BITMAP);
+            PageInfo page = folder.NewPage(sett, Color.White);
+            page.ResolutionX = 200;
+            TELDANEX.AlnoRix.Capture.API.Settings.Detect.DetectBaseSettings detect = new TELDANEX.AlnoRix.Capture.API.Settings.Detect.DetectBaseSettings();
+            detect.Resolution = 100;
+            detect.DetectRange = new Rectangle(0, 0, 40, 20);
+
+            Assert.Equal(new Rectangle(0, 0, 80, 40), detect.GetDetectImageRange(page));
         }
 
         private string[] Save(BatchInfo batch, ProfileSettings sett, string outName)
