@@ -50,6 +50,7 @@ namespace TELDANEX.AlnoRix.Capture.Tests.Capture
                 Server + "SYS01.xml",
                 Server + "SYS01.png",
                 Server + @"SYS01\Area\zone.xml",
+                Server + @"SYS01\Area\SYS01_zone.xml",
                 Server + "Area1.xml",
                 @"\\server\work\Temp\$$$ScandAllPRO$$$\B07\page1.tif",
             };
@@ -62,6 +63,7 @@ namespace TELDANEX.AlnoRix.Capture.Tests.Capture
                 root + "SYS01.xml",
                 root + "SYS01.png",
                 root + "SYS01/Area/zone.xml",
+                root + "SYS01/Area/SYS01_zone.xml",
                 root + "SYS01/Area1/Area1.xml",
                 root + "SYS01/Temp/$$$ScandAllPRO$$$/B07/page1.tif",
             }, transObj.LocalFileNameList.ConvertAll(Norm).ToArray());
