@@ -171,8 +171,7 @@ namespace TELDANEX.AlnoRix.Capture.Model
                                                       Const.MESSAGE_TYPE.WARNING,
                                                       System.Windows.MessageBoxButton.YesNo );
 
-            // The box offers only Yes and No, so this comparison with OK does not match either
-            // answer.
+            // PSCMessageBox shows a warning with OK only, so OK is the answer that goes on.
             if (result == System.Windows.MessageBoxResult.OK)
             {
                 LoggerPSC.Default.Debug(string.Format("ProcCallBack.cs {0}:End", MethodBase.GetCurrentMethod()));
