@@ -48,7 +48,7 @@ namespace TELDANEX.AlnoRix.Capture
         /// <summary>
         /// Set by the init dialog; startup continues only when it is true.
         /// </summary>
-        public static bool m_bInitializeViewClose = false;//Featrure No.1457 コールバック関数TRACE対応
+        public static bool m_bInitializeViewClose = false;//コールバック関数TRACE対応
 
         public static bool AppExitAfterActiveFailed = true;
 
@@ -532,7 +532,7 @@ namespace TELDANEX.AlnoRix.Capture
                     return;
                 }
 
-                // Featrure No.1456 Mutex生成return値の正しくない処理対応
+                // Mutex生成return値の正しくない処理対応
                 // 確認結果から、2019/02/22「処理なし」で対応することになりました。--- START ---
                 if (bIsLocalMutexCreated())
                 {
@@ -548,7 +548,7 @@ namespace TELDANEX.AlnoRix.Capture
                 {
                     LoggerPSC.Default.Debug(string.Format("Lite global mutex created success!"));
                 }
-                // Featrure No.1456 Mutex生成return値の正しくない処理対応
+                // Mutex生成return値の正しくない処理対応
                 // 確認結果から、2019/02/22「処理なし」で対応することになりました。--- END ---
 
                 if (m_bLocalMutexCreated == true && m_bGlobalMutexCreated == false)
@@ -792,7 +792,7 @@ namespace TELDANEX.AlnoRix.Capture
                     initViewModel.ShowDialog();
                     // The init dialog must set m_bInitializeViewClose to true for startup to
                     // continue; otherwise the app exits without saving settings.
-                    if (!m_bInitializeViewClose)//Featrure No.1457 コールバック関数TRACE対応
+                    if (!m_bInitializeViewClose)//コールバック関数TRACE対応
                     {
                         bIsUsedImpExp = true;
                         System.Windows.Application.Current.Shutdown();
@@ -938,7 +938,6 @@ namespace TELDANEX.AlnoRix.Capture
                     }
                 }
 
-                // PSFU-09-000681 start
                 string strWorkFolder = Path.Combine(GlobalVariablesModel.GetProfileFolder(), "AlnoRixCaptureConfig");
                 try
                 {
@@ -951,7 +950,6 @@ namespace TELDANEX.AlnoRix.Capture
                 {
                     LoggerPSC.Default.Error(string.Format("Failed to OnExit.ErrorCode:{0}", ex.Message));
                 }
-                // PSFU-09-000681 end
 
                 Utilities.Instance.UnregisterScanHotKey();
 

@@ -1859,7 +1859,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
         #endregion Arire Define
 
 		/// <summary>
-        /// Mdify ScanSnap pro resolve problem #255
+        /// Mdify ScanSnap pro resolve problem
         /// </summary>
         public const int RELEASEAPI_START_NUM = 5;
 

@@ -33,7 +33,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             // Stays true when the profile name is too short to check or when nothing needs saving,
             // so callers carry on in those cases.
             bool bRes = true;
-            // story 5617 : ignore 0:Current Setting. user still can save profile even if current setting. 
+            // ignore 0:Current Setting. user still can save profile even if current setting. 
             int sepindex = m_UsingdocumentProfileInfo.m_strProfileSelected.IndexOf(":");
             // With a colon at position 3, as in "001:Scan", sepindex becomes 2 and the name needs
             // more than 2 characters. A colon at position 0, or no colon at all, falls back to 3,
@@ -123,7 +123,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 if (Instance.GetDriverType() == DocumentTypeBean.DRIVER_TYPE.TWAIN
                 && CommonFunc.GetDriverProfileIndexFromName(SelectedDriverName).Equals("000"))
                 {
-                    //story 5617 use 000 for driver selected setting:current setting
+                    //use 000 for driver selected setting:current setting
                     //until user select current setting to do other action, then it can really became current setting.
                     channel_doctypebean.SetDriverSelectedSettingFile("000 : Current Setting");
                 }
@@ -863,7 +863,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             try
             {
                 int count = ScanChannel.GetPageCount();
-                PageInfo pageInfo = ScanChannel.GetPageInfo(pageIndex);//for pro-3562 avoid getting null
+                PageInfo pageInfo = ScanChannel.GetPageInfo(pageIndex);//avoid getting null
                 if (pageInfo != null)
                 {
                     for (int i = pageIndex + 1; i < count; i++)
@@ -899,7 +899,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             try
             {
                 int count = ScanChannel.GetPageCount();
-                PageInfo pageInfo = ScanChannel.GetPageInfo(pageIndex);//for pro-3562 avoid getting null
+                PageInfo pageInfo = ScanChannel.GetPageInfo(pageIndex);//avoid getting null
                 if (pageInfo != null)
                 {
                     for (int i = pageIndex + 1; i < count; i++)

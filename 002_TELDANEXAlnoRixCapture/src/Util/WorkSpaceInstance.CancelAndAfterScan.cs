@@ -539,7 +539,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         // Only on success is its Uploaded node set to True.
                         if (!StorageProfileFunc.Instance.CancelEditAction(GlobalVariablesModel.suspendJobBean.m_JobID, false))
                         {
-                            // 3635 - (CR)Failed to connect Document Server Service.のエラーへの対応
+                            // Failed to connect Document Server Service.のエラーへの対応
                             string reason = Properties.Strings.MsgFailedConnectStorageServerError;
                             ConnectServerFailed(GlobalVariablesModel.suspendJobBean, reason, true, true);
                         }

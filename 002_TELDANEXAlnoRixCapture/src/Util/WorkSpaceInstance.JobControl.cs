@@ -53,7 +53,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         // Result is set before the UI work so it is in place whichever way this
                         // branch returns.
                         e.Result = callbackArg;
-                        // #10453 hide cancel button
+                        // hide cancel button
                         if (App.mainWin != null && GlobalVariablesModel.m_pScanType == CommonFunc.PROCESS_TYPE.JOBSCAN && (bool)App.mainWin.Dispatcher.Invoke(DispatcherPriority.Normal, new Func<bool>(() => App.mainWin.btnCancel.Visibility == Visibility.Visible)))
                         {
                             // Invoke is synchronous, so this worker thread waits until the UI
@@ -65,7 +65,6 @@ namespace TELDANEX.AlnoRix.Capture.Util
                                 App.mainWin.btnCancel.Visibility = Visibility.Hidden;
                             }), string.Empty);
 
-                            // fix bug 83500 
                             System.Threading.Thread.Sleep(TimeSpan.FromSeconds(1));
                         }
                         // The one-second pause above runs only when the button was hidden. Other
@@ -95,7 +94,6 @@ namespace TELDANEX.AlnoRix.Capture.Util
                             }
                         }
 
-                        // Fix bug #83717
                         App.DelayStartProc();
 
                         // OperationCompleted may still be false here. The completed handler gets
@@ -110,7 +108,6 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     {
                         App.CloseProc(CommonFunc.PROC_KEY.SCAN);
 
-                        // Fix bug #83717
                         App.DelayStartProc();
 
                         e.Result = callbackArg;
@@ -179,7 +176,6 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     //合計ジョブ数減算       
                     GlobalVariablesModel.WorkingJobMinus(false, GlobalVariablesModel.m_strJobID, string.Empty, false, false);
 
-                    // Fix bug 56851 
                     if (GlobalVariablesModel.m_ScanFromViewMode != Const.SCANFROMVIEW_MODE.FROMSCANDOCLIST && GlobalVariablesModel.documentTypeBean.m_bReleaseAfterScan)
                     {
                         NavigateOut();
@@ -208,7 +204,6 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
                 {
                     var isBackground = false;
-                    //Fix bug 68490 Thu 20120906
                     isBackground = (GlobalVariablesModel.m_ScanFromViewMode == Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER);
                     SvcResult serviceResult = StorageProfileFunc.Instance.ChangeJobEditStatus(jobId, doReleaseRequest, isBackground, out abortFlg);
                     // The job still exists without an abort, which is treated as a failed storage
@@ -222,7 +217,6 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         ConnectServerFailed(suspendJobBean, strErrReason, false, doReleaseRequest);
                         if (doReleaseRequest)
                         {
-                            // fix bug #83500 
                             GlobalVariablesModel.WorkingJobMinus(true, jobId, documentTypeBean.m_strDocumentTypeXmlName, false, false);
                         }
                         else
@@ -280,14 +274,12 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 }
                 else
                 {
-                    // Fix bug 83500
                     SuspendJobBeanManager.Instance.RewriteJobStatus(GlobalVariablesModel.GetJobShareFolder(), jobId, SuspendJobBean.JOB_STATUS.SUSPEND);
 
                     // Done after the status is rewritten, so the job leaves the working count
                     // already marked as suspended.
                     GlobalVariablesModel.WorkingJobMinus(false, jobId, "", false, false);
 
-                    // Fix bug 83500
                     EventLogInfo eventLog = new EventLogInfo(jobId, false, callBackResultArg.IsNewJob, false, callBackResultArg.oldState);
                     Utilities.Instance.PSCReportEvent(eventLog);
                 }
@@ -401,7 +393,6 @@ namespace TELDANEX.AlnoRix.Capture.Util
             // a colon, a new line and the aborted-batch message.
             var strErr = suspendJobBean.m_Remarks + Utilities.BracketString(System.DateTime.Now.ToString()) + Properties.Strings.StrErrorReason + Properties.Strings.LabelColon + "\r\n" + Properties.Strings.MsgAbortedBatch;
 
-            //For bug fix 48501
             Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), suspendJobBean.m_JobID, SuspendJobBean.JOB_CTRL_STATE.NONE);
             SuspendJobBeanManager.Instance.UpdateJobException(GlobalVariablesModel.GetJobShareFolder(), suspendJobBean.m_JobID, strErr, false, false);
             SuspendJobBeanManager.Instance.UpdateJobCommonNodeValue(GlobalVariablesModel.GetJobShareFolder(), suspendJobBean.m_JobID, "RedoType", ((int)redoType).ToString());
@@ -443,7 +434,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         SuspendJobBeanManager.Instance.UpdateJobException(GlobalVariablesModel.GetJobShareFolder(), suspendJobBean.m_JobID, strErr, doSetEx, false);
                     }
                     SuspendJobBeanManager.Instance.UpdateJobCommonNodeValue(GlobalVariablesModel.GetJobShareFolder(), suspendJobBean.m_JobID, "UploadExOccured", "True");
-                    //fix bug 39480,Scan module:Change edit status was not minusing after cancel scan
+                    //Scan module:Change edit status was not minusing after cancel scan
                     if (doNormalJobMinus)
                     {
                         GlobalVariablesModel.WorkingJobMinus(false, suspendJobBean.m_JobID, "", false, false);
@@ -489,7 +480,6 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     ScanBrowseViewModel scanBrowseViewModel = getBrowseView();
                     if (scanBrowseViewModel != null)
                     {
-                        // Fix bug #62664 
                         scanBrowseViewModel.ResetButtonStatus(false, true);
 
                         scanBrowseViewModel.CountCheckedDocuments(1, false);
@@ -500,7 +490,6 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     ScanThumbnailViewModel scanThumbnailViewModel = getThumbnailView();
                     if (scanThumbnailViewModel != null)
                     {
-                        // Fix bug #62664 
                         scanThumbnailViewModel.ResetButtonStatus(false, true);
 
                         scanThumbnailViewModel.CountCheckedDocuments(1, false);
@@ -511,7 +500,6 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     ScanFullPageViewModel scanFullPageViewModel = getFullPageView();
                     if (scanFullPageViewModel != null)
                     {
-                        // Fix bug #62664 
                         scanFullPageViewModel.ResetButtonStatus(false, true);
                         scanFullPageViewModel.CountCheckedDocuments();
                     }
@@ -521,7 +509,6 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     ScanTwoPageViewModel scanTwoPageViewModel = getTwoPageView();
                     if (scanTwoPageViewModel != null)
                     {
-                        // Fix bug #62664 
                         scanTwoPageViewModel.ResetButtonStatus(false, true);
                         scanTwoPageViewModel.CountCheckedDocuments();
                     }
@@ -553,7 +540,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     // as in the suspend-completed handler.
                     if (!GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
                     {
-                        // #10453 save job
+                        // save job
                         SuspendJobBeanManager.Instance.UpdateJobCommonNodeValue(GlobalVariablesModel.GetJobShareFolder(), strJobID, "JobStatus", ((int)SuspendJobBean.JOB_STATUS.RELEASING).ToString());
                     }
                     Utilities.Instance.UpdateJobCtrlExecStatus(GlobalVariablesModel.GetJobShareFolder(), strJobID, SuspendJobBean.JOB_CTRL_STATE.RELEASE_CTRL);
@@ -568,7 +555,6 @@ namespace TELDANEX.AlnoRix.Capture.Util
             }
             catch (Exception ex)
             {
-                // Fix bug 69959 Fri 20120907 
                 if (GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer)
                 {
                     EventLogInfo eventLog = new EventLogInfo(strJobID, false, false, true, tempJobBean.m_JobState);

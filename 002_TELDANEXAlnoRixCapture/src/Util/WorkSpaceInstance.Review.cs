@@ -206,12 +206,10 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     App.mainWin.VM.AnimationCancelVisibility = true;
                 }
                 //Review.
-                //212683 - IP需要做相应变更 - P2 Start.
                 Utilities.Instance.SetMainWindowButtonEnabled(false);
                 // Buttons and menus stay disabled while the batch opens. Other paths turn them
                 // back on.
                 Utilities.Instance.SetMainWindowMenuStatus(false, false, false, false, false, false);
-                //212683 - IP需要做相应变更 - P2 End.
 
                 if (GlobalVariablesModel.ReadOnlySettings.m_bReviewingDisplayPage)
                 {
@@ -219,9 +217,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     //写入。
                     GlobalVariablesModel.m_strJobID = m_strJobID;
 
-                    //Jul.12 Fix bug.Start.
                     GlobalVariablesModel.m_bBeforeIsQC = false;
-                    //Jul.12 Fix bug.End.
 
                     int iIndex = SuspendItemsList.FindIndex(p => p.JobID == m_strJobID);
 
@@ -240,9 +236,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                         {
                             if (SuspendItemsList[iIndex].JobStateRiviewing == SuspendJobBean.JOB_STATE.QC || SuspendItemsList[iIndex].JobStateRiviewing == SuspendJobBean.JOB_STATE.TEST_QC)
                             {
-                                //Jul.12 Fix bug.Start.
                                 GlobalVariablesModel.m_bBeforeIsQC = true;
-                                //Jul.12 Fix bug.End.
 
                                 main.SetMainWindowButtonChecked(false, true, false, false);
                             }

@@ -55,7 +55,6 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 }
                 else if (e.Error == null)
                 {
-                    //issue791 Start
                     if (this.CheckJob2DBarCode(m_strJobID) == true)
                     {
                         //Get the setting and save in the Globalvariables
@@ -147,7 +146,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     else
                     {
                         this.NavigateBatchManagerViewer(true);
-                    }//issue791 End
+                    }
                 }
                 else
                 {

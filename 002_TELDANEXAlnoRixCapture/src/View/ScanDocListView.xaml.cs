@@ -126,12 +126,12 @@ namespace TELDANEX.AlnoRix.Capture.View
                 {
                     if (e.Key == Key.Return || e.Key == Key.Space)
                     {
-                        // LBBX#1226, No image due to continuous Enter key operation.
+                        // No image due to continuous Enter key operation.
                         if (ScanDocList.Items.Count == 0 || this.enterKey != Key.Return || App.mainWin.VM != null && App.mainWin.VM.AnimationAutoShutdownVisibility)
                         {
                             return;
                         }
-                        // LBBX#1175: Can't edit properly from image.
+                        // Can't edit properly from image.
                         if (splitter.IsDragging)
                         {
                             return;
@@ -180,7 +180,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             double rowListWidth;
             double rowListHeight;
             double gridLeftShowHeight;
-            //Bug 3190: this event is also fired at application startup, when there is not enough information to resize, so use the initial size of the window
+            //this event is also fired at application startup, when there is not enough information to resize, so use the initial size of the window
             MainWindow win = (Application.Current.MainWindow as MainWindow);
             rowListWidth = win.RenderSize.Width;
             rowListHeight = win.RenderSize.Height;
@@ -196,12 +196,11 @@ namespace TELDANEX.AlnoRix.Capture.View
                 }
                 else
                 {
-                    //Bug 3234: when running with a maximized window, the thumbnail pane must be maximized too.
+                    //when running with a maximized window, the thumbnail pane must be maximized too.
                     rowListWidth = SystemParameters.MaximizedPrimaryScreenWidth;
                     rowListHeight = SystemParameters.MaximizedPrimaryScreenHeight;
                 }
             }
-            //Bug 3195
             if (rowListHeight == 0 || rowListWidth == 0)
             {
                 return;
@@ -220,9 +219,9 @@ namespace TELDANEX.AlnoRix.Capture.View
                 // The splitter is 24 higher than the list so it also spans the sort header.
                 splitter.Height = gridLeftShowHeight+24;
 
-                //Bug 3193: modify the DataGridTextColumn's width when the window size changed.
+                //modify the DataGridTextColumn's width when the window size changed.
                 ScanDocDataGridTextColumn.Width = ScanDoclistGrid.ActualWidth;
-                //Bug 3288: minus 29, in order to keep the thumbnail pane showing a horizontal scroll bar instead of extending beyond the screen
+                //minus 29, in order to keep the thumbnail pane showing a horizontal scroll bar instead of extending beyond the screen
                 if (((rowListWidth - ScanDocListSort.ActualWidth) - 29) >= 0)
                 {
                     // Example: window 1200, sort pane 300 gives 871 for details. When the sort
@@ -233,7 +232,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                 DocListInforMation.Width = informationListGrid.Width;
                 DocListInforMation.Height = rowListHeight - 170;
 
-                //Bug 3234: the column grid may grow up to the full window width.
+                //the column grid may grow up to the full window width.
                 ScanDoclistGrid.MaxWidth = rowListWidth-29;
                 if (VM != null)
                 {
@@ -249,7 +248,7 @@ namespace TELDANEX.AlnoRix.Capture.View
         {
             try
             {
-                //6646:Caution:Silent Crash
+                //Caution:Silent Crash
                 if (VM.itemViewModel != null)
                 {
                     // Saves the list width for other views, then redraws the list at that width.
@@ -274,7 +273,6 @@ namespace TELDANEX.AlnoRix.Capture.View
 
                 sortByComboBoxIndex = (int)GlobalVariablesModel.settings.m_ScanDocumentProfileOrderWay;
 
-                //Bug 1701
                 if (!GlobalVariablesModel.settings.m_bScanDocumentOrderUp)
                 {
                     // Restores the saved direction before InitHandler and before the combo box
@@ -445,7 +443,6 @@ namespace TELDANEX.AlnoRix.Capture.View
             }
         }
 
-        //Bug 5910
         private void WindowUnLoaded(Object sender, RoutedEventArgs ex)
         {
             // Releases the splitter registered in WindowLoaded so the workspace does not keep this

@@ -712,7 +712,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 //黑白。
                 case DocumentTypeBean.PIXEL_TYPE_KIND.BIN:
                     {
-                        //No(0001)
                         bitmapImage = new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_BW.png"));
 
                     }
@@ -720,14 +719,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 case DocumentTypeBean.PIXEL_TYPE_KIND.GRAY8:
                     {
-                        //No(0002)
                         bitmapImage = new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_gray.png"));
                     }
                     break;
 
                 case DocumentTypeBean.PIXEL_TYPE_KIND.COLOR24:
                     {
-                        //No(0003)
                         bitmapImage = new BitmapImage(new Uri("pack://application:,,/assets/icn_Destination_color.png"));
                     }
                     break;
@@ -735,14 +732,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // BINARY, AUTO_SELECT2 and BLACKWHITE2 (when INACTIVE) all share the auto icon.
                 case DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT:
                     {
-                        //No(0004)
                         bitmapImage = new BitmapImage(new Uri("pack://application:,,/assets/icn_Config_auto_32.png"));
                     }
                     break;
 
                 case DocumentTypeBean.PIXEL_TYPE_KIND.MULTI_IMAGE:
                     {
-                        //No(0005)
                         bitmapImage = new BitmapImage(new Uri("pack://application:,,/assets/icn_Config_auto_32.png"));
                     }
                     break;
@@ -753,7 +748,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // instead.
                         if (switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.OFF)
                         {
-                            //No(0006)
                             bitmapImage = new BitmapImage(new Uri("pack://application:,,/assets/icn_Config_auto_32.png"));
                         }
 

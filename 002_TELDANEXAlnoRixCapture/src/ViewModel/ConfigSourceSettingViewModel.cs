@@ -125,7 +125,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             // writes m_UsingdocumentProfileInfo through the Mark* properties.
             SetDeviceEnable(UsingdocumentProfileInfo.m_strScannerName);
             SetTrivialProperties();
-            //DMaint_Lib_Enhancement_20150213 SPRINT3
             m_bIsDriverDialogsShowing = false;
             LoggerPSC.Default.Debug(string.Format("ConfigSourceSettingViewModel.cs {0}:End", MethodBase.GetCurrentMethod()));
         }
@@ -289,7 +288,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (value)
                 {
                     ScanDisplayPages = false;
-                    //Sprint3 
                     EnabledAfterScanClose = true;
                 }
                 else
@@ -1530,7 +1528,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 EnabledMarkMultifeed = true;
             }
 
-            //Sprint3 
             EnabledAfterScanClose = m_UsingdocumentProfileInfo.m_bReleaseAfterScan;
             // The Skip Index visibility depends on the newly loaded profile, so it is re-raised.
             this.OnPropertyChanged("IsSkipIndexShow");
@@ -2140,7 +2137,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             LoggerPSC.Default.Debug(string.Format("ConfigScanParamSettingViewModel.cs {0}:Start", MethodBase.GetCurrentMethod()));
             try
             {
-                //DMaint_Lib_Enhancement_20150213 SPRINT3
                 UpdateWizardSource();
                 Utilities.Instance.SetSelectedDriverProfile(ref m_UsingdocumentProfileInfo, SelectedDriverName, isStopMonitor, needGetReleaseInfo);
 
@@ -2183,7 +2179,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             LoggerPSC.Default.Debug(string.Format("ConfigScanParamSettingViewModel.cs {0}:Start", MethodBase.GetCurrentMethod()));
             try
             {
-                //SPRINT3 set IP address for scanner name
+                //set IP address for scanner name
                 string scannerNameSrc = Utilities.GetScannerNameWithoutPort(srcScanner);
                 string scannerNameDst = Utilities.GetScannerNameWithoutPort(dstScanner);
                 rtnValue = scannerNameSrc.Equals(scannerNameDst);

@@ -530,12 +530,12 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     GlobalVariablesModel.m_bIsScanning = true;
 
                     // Record whether batch folder is output with barcode counter
-                    // MVN.130420.01 Query request "Print Batch Folder Counter"
+                    // Query request "Print Batch Folder Counter"
                     bool isBatchCounter = GlobalVariablesModel.documentTypeBean.DestinationSettings.m_BatchFolderAndImprinter.m_bLinkUpWithPrinter && 
                         GlobalVariablesModel.documentTypeBean.DestinationSettings.m_BatchFolderAndImprinter.m_bUseBatchFolder && 
                         GlobalVariablesModel.documentTypeBean.DestinationSettings.m_BatchFolderAndImprinter.m_bPrintPageCounter == false;
                     GlobalVariablesModel.m_bIsScanBatchFolderUsingPrinter = isBatchCounter;
-                    // ended MVN.130420.01 Query request Print Batch Folder Counter
+                    // ended Query request Print Batch Folder Counter
 
                     SetScanDisplayInfo(CommonFunc.PROCESS_TYPE.BATCH_SCAN);
                     LoggerPSC.Default.Info(string.Format("ScanBrowseViewModel.cs S0C001 {0}/{1}", 

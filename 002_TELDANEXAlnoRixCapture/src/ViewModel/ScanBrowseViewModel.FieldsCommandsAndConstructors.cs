@@ -49,7 +49,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         private List<int> moveImageIndexList = new List<int>();
         public int editSepIndex = -1;
         private int deleteSepIndex = -1;
-        // SD-1223-8642
         public int m_iMaxMultiStreamNum = 1;
         /// <summary>
         /// 1 is 100 percent. For example, 0.5 displays pages at half size.
@@ -464,12 +463,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 Const.MESSAGE_TYPE.ERROR,
                                 MessageBoxButton.YesNo);
 
-                    // 22051 Start
                     //Clear all JobInformation data.
                     this.ReleaseMemory(false);
-                    // update MCS-2068 End
                     WorkSpaceInstance.Instance.RestoreJob(false);
-                    // 22051 End
                     return;
                 }
             }
@@ -488,12 +484,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 LoggerPSC.Default.Error(
                             String.Format("Failed to Load ScanBrowseViewModel.{0}", e.Message));
 
-                // 22051 Start
                 //Clear all JobInformation data.
                 this.ReleaseMemory(false);
-                // update MCS-2068 End
                 WorkSpaceInstance.Instance.RestoreJob(false);
-                // 22051 End
                 return;
             }
             finally
@@ -510,9 +503,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             LoggerPSC.Default.Debug(string.Format("ScanBrowseViewModel.cs {0}:Start", MethodBase.GetCurrentMethod()));
             try
             {
-                // MCS-2646
                 this.IsStyleChange = GlobalVariablesModel.LANGUAGESTYLE.m_bStyleChange;
-                // MCS-5978 Russian
+                // Russian
                 if (GlobalVariablesModel.LANGUAGESTYLE.m_bRussianStyle)
                 {
                     // With the Russian language style, overflow wrapping is turned off. Every
@@ -653,29 +645,23 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     GlobalVariablesModel.suspendJobBean.m_ReleaseSettingsInfo :
                     GlobalVariablesModel.documentTypeBean.ReleaseSettingsInfo;
 
-                // 22282
                 // If Assisted function is not enabled in Docuemnt Type.
                 if (!CommonFunc.IsAssistedScanEnableFromReleaseSettings(releaseSettingsInfo))
                 {
-                    // 1912.14
                     this.m_bHasCheckedAssistedScan = true;
 
-                    // 2106.10
                     this.assistedScanEnabled = false;
                     this.IsAssistedAddScanEnabled = false;
                     this.IsAssistedReplaceScanEnabled = false;
                 }
-                // AD-002 #2355 start
                 // Get displaySharpColorList color from Document Type and job settings.
                 this.DisplaySharpColorList = WorkSpaceInstance.Instance.GetDisPlaySharp1Color();
                 // Setting DisplaySharpButton Color.
                 this.SetDisplaySharpButtonColor();
-                // AD-002 #2355 end
                 DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE switchByCodeSheetMode = (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER) ?
                     GlobalVariablesModel.suspendJobBean.m_SwitchByCodeSheetMode :
                     GlobalVariablesModel.documentTypeBean.m_SwitchByCodeSheetMode;
                 // Update image mode, initialize ScanningOptionManager and LineImagePosition
-                // SD-1223-8642
                 if (!WorkSpaceInstance.Instance.GetOldMaxMultiStream(releaseSettingsInfo, switchByCodeSheetMode))
                 {
                     return false;

@@ -67,11 +67,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         return;
                     }
                 }
-                bool unicode = TELDANEX.AlnoRix.Capture.Util.FileExist.IsUnicode(SeparatorContent);//#001 start
+                bool unicode = TELDANEX.AlnoRix.Capture.Util.FileExist.IsUnicode(SeparatorContent);
                 if (unicode == true)
                 {
                     string msg = string.Format(Strings.MsgUnSupportChar, Strings.LabelInputSeparatorString);
-                    TELDANEX.AlnoRix.Capture.Util.Utilities.Instance.PSCMessageBox(msg, Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo, null);//#001 end
+                    TELDANEX.AlnoRix.Capture.Util.Utilities.Instance.PSCMessageBox(msg, Const.MESSAGE_TYPE.ERROR, MessageBoxButton.YesNo, null);
                     return;
                 }
 
@@ -206,7 +206,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     itemViewModel[lstSelectedItem[iSel]].isChecked = true;
                     lstChecked.Add(itemViewModel[lstSelectedItem[iSel]]);
                 }
-                CountCheckedDocuments(1, false, false, lstChecked);//IMG_C_014_002
+                CountCheckedDocuments(1, false, false, lstChecked);
             }
             catch (Exception ex)
             {
@@ -627,7 +627,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (StartIndex == 0
                     && EndIndex == itemViewModel.Count - 1)
                 {
-                    CheckStatus = 3;//IMG_C_014_002
+                    CheckStatus = 3;
                 }
 
                 List<ScanBrowseItemViewModel> lstChecked = new List<ScanBrowseItemViewModel>();
@@ -643,7 +643,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         itemViewModel[iCount].isChecked = false;
                     }
                 }
-                CountCheckedDocuments(CheckStatus, false, false, lstChecked);//IMG_C_014_002
+                CountCheckedDocuments(CheckStatus, false, false, lstChecked);
             }
             catch (Exception ex)
             {

@@ -34,14 +34,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                  string.Format("ScanBrowseViewModel.cs {0}:Start",
                  MethodBase.GetCurrentMethod()));
 
-            //Bug 5476対応 Start
             bool bSingleSelectedState = false;
-            //Bug 5476対応 End
 
             try
             {
 
-                //Bug 5467対応
                 if (ButtonEnabled == false || IsUndoEnabled == false || IsSeparatorWinVisible || EventBlockListVisibility)
                 {
                     LoggerPSC.Default.Debug(
@@ -50,7 +47,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     return;
                 }
 
-                //Bug 5476対応 Start
                 if (SelectedPageCount == 1)
                 {
                     //1ページ選択時はITEMに対して変更処理を行うので、
@@ -59,7 +55,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     //起動後のサムネイル選択はReleaseMemmoryで行うので以下の関数では行わない
                     bSingleSelectedState = true;
                 }
-                //Bug 5476対応 End
 
                 GlobalVariablesModel.m_UndoRedoMode = Const.UNDOREDO_MODE.UNDO;
 
@@ -90,7 +85,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         Worker.ProgressChanged -= chgHandler;
                     }
 
-                    //Bug 5938 Resident m_iCurrentMultiStreamNumber Fromが1以上の時は再起動したStreamに変更する
+                    //Resident m_iCurrentMultiStreamNumber Fromが1以上の時は再起動したStreamに変更する
                     if (GlobalVariablesModel.m_iCurrentMultiStreamNumber != 1)
                     {
                         // When the current stream number is not 1, the maximum stream count is
@@ -98,7 +93,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         this.m_iMaxMultiStreamNum = Util.WorkSpaceInstance.Instance.GetMaxStreamCount();
                     }
 
-                    //Bug 5938 Resident m_iCurrentMultiStreamNumber Fromが１以上の時
+                    //Resident m_iCurrentMultiStreamNumber Fromが１以上の時
                     if (GlobalVariablesModel.m_iCurrentMultiStreamNumber > m_iMaxMultiStreamNum)
                     {
                         //サムネイル一覧ボタンを押下
@@ -111,7 +106,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         SetScanViewModel();
                         if (itemViewModel != null && itemViewModel.Count > 0)
                         {
-                            //Bug 5476対応 Start
                             if (bSingleSelectedState)
                             {
                                 // The saved index can point past the end when the undo removed
@@ -148,7 +142,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             {
                                 CountCheckedDocuments(2, false);
                             }
-                            //Bug 5476対応 End
                         }
                         else
                         {
@@ -189,13 +182,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 LoggerPSC.Default.Error(string.Format(
                     "Failed to Undo Edit.ErrorCode:{0}", faultEx.Detail.ErrorCode));
 
-                //Bug 5938 Resident m_iCurrentMultiStreamNumber Fromが1以上の時は再起動したStreamに変更する
+                //Resident m_iCurrentMultiStreamNumber Fromが1以上の時は再起動したStreamに変更する
                 if (GlobalVariablesModel.m_iCurrentMultiStreamNumber != 1)
                 {
                     this.m_iMaxMultiStreamNum = Util.WorkSpaceInstance.Instance.GetMaxStreamCount();
                 }
 
-                //Bug 5938 Resident m_iCurrentMultiStreamNumber Fromが１以上の時
+                //Resident m_iCurrentMultiStreamNumber Fromが１以上の時
                 if (GlobalVariablesModel.m_iCurrentMultiStreamNumber > m_iMaxMultiStreamNum)
                 {
                     //サムネイル一覧ボタンを押下
@@ -206,7 +199,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     SetScanViewModel();
                     if (itemViewModel != null && itemViewModel.Count > 0)
                     {
-                        //Bug 5476対応 Start
                         if (bSingleSelectedState)
                         {
                             // This is the same clamp as in the completion handler. The list may
@@ -234,7 +226,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         {
                             CountCheckedDocuments(2, false);
                         }
-                        //Bug 5476対応 End
                     }
                     else
                     {
@@ -311,13 +302,10 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                  string.Format("ScanBrowseViewModel.cs {0}:Start",
                  MethodBase.GetCurrentMethod()));
 
-            //Bug 5476対応 Start
             bool bSingleSelectedState = false;
-            //Bug 5476対応 End
 
             try
             {
-                //Bug 5467対応
                 if (ButtonEnabled == false || IsRedoEnabled == false || IsSeparatorWinVisible || EventBlockListVisibility)
                 {
                     LoggerPSC.Default.Debug(
@@ -326,7 +314,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     return;
                 }
 
-                //Bug 5476対応 Start
                 if (SelectedPageCount == 1)
                 {
                     //1ページ選択時はITEMに対して変更処理を行うので、
@@ -335,7 +322,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     //起動後のサムネイル選択はReleaseMemmoryで行うので以下の関数では行わない
                     bSingleSelectedState = true;
                 }
-                //Bug 5476対応 End
 
                 GlobalVariablesModel.m_UndoRedoMode = Const.UNDOREDO_MODE.REDO;
 
@@ -360,13 +346,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         Worker.ProgressChanged -= chgHandler;
                     }
 
-                    //Bug 5938 Resident m_iCurrentMultiStreamNumber Fromが1以上の時は再起動したStreamに変更する
+                    //Resident m_iCurrentMultiStreamNumber Fromが1以上の時は再起動したStreamに変更する
                     if (GlobalVariablesModel.m_iCurrentMultiStreamNumber != 1)
                     {
                         this.m_iMaxMultiStreamNum = Util.WorkSpaceInstance.Instance.GetMaxStreamCount();
                     }
 
-                    //Bug 5938 Resident m_iCurrentMultiStreamNumber Fromが１以上の時
+                    //Resident m_iCurrentMultiStreamNumber Fromが１以上の時
                     if (GlobalVariablesModel.m_iCurrentMultiStreamNumber > m_iMaxMultiStreamNum)
                     {
                         //サムネイル一覧ボタンを押下
@@ -377,7 +363,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         SetScanViewModel();
                         if (itemViewModel != null && itemViewModel.Count > 0)
                         {
-                            //Bug 5476対応 Start
                             if (bSingleSelectedState)
                             {
                                 // A redo can also shrink the list, so the saved single index is
@@ -407,7 +392,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             {
                                 CountCheckedDocuments(2, false);
                             }
-                            //Bug 5476対応 End
                         }
                         else
                         {
@@ -437,13 +421,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // buttons, as Undo does.
                 LoggerPSC.Default.Error(string.Format(
                     "Failed to Redo Edit.ErrorCode:{0}", faultEx.Detail.ErrorCode));
-                //Bug 5938 Resident m_iCurrentMultiStreamNumber Fromが1以上の時は再起動したStreamに変更する
+                //Resident m_iCurrentMultiStreamNumber Fromが1以上の時は再起動したStreamに変更する
                 if (GlobalVariablesModel.m_iCurrentMultiStreamNumber != 1)
                 {
                     this.m_iMaxMultiStreamNum = Util.WorkSpaceInstance.Instance.GetMaxStreamCount();
                 }
 
-                //Bug 5938 Resident m_iCurrentMultiStreamNumber Fromが１以上の時
+                //Resident m_iCurrentMultiStreamNumber Fromが１以上の時
                 if (GlobalVariablesModel.m_iCurrentMultiStreamNumber > m_iMaxMultiStreamNum)
                 {
                     //サムネイル一覧ボタンを押下
@@ -454,7 +438,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     SetScanViewModel();
                     if (itemViewModel != null && itemViewModel.Count > 0)
                     {
-                        //Bug 5476対応 Start
                         if (bSingleSelectedState)
                         {
                             // This is the same clamp. The scan-job index is reset together with
@@ -482,7 +465,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         {
                             CountCheckedDocuments(2, false);
                         }
-                        //Bug 5476対応 End
                     }
                     else
                     {

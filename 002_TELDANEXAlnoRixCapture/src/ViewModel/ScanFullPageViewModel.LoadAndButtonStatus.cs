@@ -37,7 +37,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 if (GlobalVariablesModel.m_ScanFromViewMode == Util.Const.SCANFROMVIEW_MODE.FROMBATCHMANAGER)
                 {
-                    // Show message use BatchFolder(UP-520)
+                    // Show message use BatchFolder
                     App.mainWin.Dispatcher.BeginInvoke(
                             System.Windows.Threading.DispatcherPriority.Input, new Action(
                                 delegate ()
@@ -154,7 +154,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     bDisplayFieldView = true;
                 }
 
-                //#IM145 Set bFieldOrMarkImageFromFile
+                //Set bFieldOrMarkImageFromFile
                 bImageFromFile = !GlobalVariablesModel.IsPSCProVersion() &&
                                  GlobalVariablesModel.suspendJobBean.m_ImageFromFile;
 

@@ -413,7 +413,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 else
                 {
-                    CountCheckedDocuments(1, false); // [Case 5122]
+                    CountCheckedDocuments(1, false);
                 }
                 // The window and buttons are released on every normal completion path, including
                 // when nothing was scanned.

@@ -133,7 +133,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             try
             {
                 // The batch buttons stay disabled until ResetButtonStatus turns them back on.
-                ButtonEnabled = false;	//ボタンスリップ防止対応_20150521_No.30+
+                ButtonEnabled = false;
                 IsCompleteBatchEnabled = false;
                 IsSuspendBatchOpenEnabled = false;
                 IsCancelBatchEnabled = false;
@@ -191,7 +191,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     Application.Current.MainWindow.Focus();
                 }), "");
 
-                ButtonEnabled = true;	//ボタンスリップ防止対応_20150521_No.30+
+                ButtonEnabled = true;
                 IsCompleteBatchEnabled = true;
                 IsSuspendBatchOpenEnabled = true;
                 IsCancelBatchEnabled = true;

@@ -209,7 +209,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             itemViewModel.Add(scanThumbnailItemViewModel);
                         }
                     }
-                    //BUG41586 - v1.0.58 対応 Add by 20210726 Start
                     //m_FilterModeを更新する
                     if (false == RefreshFilterMode())
                     {
@@ -217,7 +216,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         LoggerPSC.Default.Debug(String.Format("ScanThumbnailViewModel.cs {0}:End", MethodBase.GetCurrentMethod()));
                         return false;
                     }
-                    //BUG41586 - v1.0.58 対応 Add by 20210726 End
                 }
 
                 // errorScanPageCount is reset to 0 in SetFrameData, so here it only reduces the
@@ -464,14 +462,11 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // Page 0 decides the filter mode for the whole list, so callers must make sure at
                 // least one page exists before calling this.
                 PageInfo scanPage = ScanChannel.GetPageInfo(0);
-                //BUG39589 - v1.0.54対応 using MODEL, will be released together with v1.0.54. Start
                 //前のフィルターからページを再度スキャンすると、
                 //m_FilterModeは前のフィルターのままになり、フィルターのページが表示されなくなりました
                 //GetPageInfoから得られたのscanPage.Filterに同期させると、何も表示しなくても問題出ていない
                 GlobalVariablesModel.m_FilterMode = Utilities.ConvertFilterKind2Mode(scanPage.Filter);
                 SetFilterVisibility();
-                //BUG39589 - v1.0.54対応 using MODEL, will be released together with v1.0.54. End
-                //BUG41586 - v1.0.58 対応 Update by 20210726 Start
                 //フォルダThumbnailModeの時、Thumbnailのページ数は0以下なら、ファイルにアクセスできないと見なす
                 if (GlobalVariablesModel.m_FilterMode == SuspendJobBean.FILTER_MODE.FILTEROFF)
                 {
@@ -480,7 +475,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         return false;
                     }
                 }
-                //BUG41586 - v1.0.58 対応 Update by 20210726 End
                 //フォルダで選択した以外のページ、「サムネイルError」のページ枚数が0枚なら、画面上枚数表示領域にその情報を出す
                 if (GlobalVariablesModel.m_FilterMode != SuspendJobBean.FILTER_MODE.FILTEROFF && itemViewModel != null && itemViewModel.Count <= 0)
                 {

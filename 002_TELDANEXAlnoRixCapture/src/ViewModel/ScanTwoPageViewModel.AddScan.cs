@@ -106,7 +106,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (GlobalVariablesModel.documentTypeBean == null)
                 {
                     ResetButtonStatus();
-                    ResetButtonStatus(true, true);//< MLPST-130
+                    ResetButtonStatus(true, true);
                     return;
                 }
 
@@ -475,9 +475,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     // These two error codes get the barcode message instead of the general scan
                     // error.
-                    if (10031 == argument.PSCProcEx.ErrorCode || 10054 == argument.PSCProcEx.ErrorCode)// MLPED-156
+                    if (10031 == argument.PSCProcEx.ErrorCode || 10054 == argument.PSCProcEx.ErrorCode)
                     {
-                        Utilities.Instance.PSCMessageBox(Strings.Msg2DBarcodeUnreg, Const.MESSAGE_TYPE.ERROR);//# MLPST-30
+                        Utilities.Instance.PSCMessageBox(Strings.Msg2DBarcodeUnreg, Const.MESSAGE_TYPE.ERROR);
                     }
                     else if (GlobalVariablesModel.m_bIsScanCancelled == true)
                     {
@@ -551,7 +551,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 // ボタンの状態を設定
                 ResetButtonStatus();
-                ResetButtonStatus(true, true);//< MLPST-130
+                ResetButtonStatus(true, true);
                 // The worker handlers are detached so a later scan does not fire this completion a
                 // second time.
                 if (this.Worker != null)

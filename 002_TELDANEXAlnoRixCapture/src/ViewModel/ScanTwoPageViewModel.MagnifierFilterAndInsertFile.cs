@@ -351,7 +351,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 // The main window's input bindings are cleared on every stream-mode change.
                 Application.Current.MainWindow.InputBindings.Clear();
-                //Defect: 5854
                 if (GlobalVariablesModel.m_iCurrentMultiStreamNumber == 1)
                 {
                     // Focus is set at SystemIdle so it runs after the new image sources are laid

@@ -113,7 +113,6 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     scanModel.SourcePaths = new List<System.Windows.Media.Imaging.BitmapImage>();
 
-                    // Add V2.1.0.0 No.2
                     if (view != null)
                     {
                         view.MainGridRight.Visibility = System.Windows.Visibility.Collapsed;
@@ -124,16 +123,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         isCheckedLeft = true;
                         isCheckedRight = false;
                     }
-                    // End Add V2.1.0.0 No.2
                 }
                 else
                 {
                     if (view != null)
                     {
-                        // Add V2.1.0.0 No.2
                         view.MainGridRight.Visibility = System.Windows.Visibility.Visible;
                         view.checkBoxRight.Visibility = System.Windows.Visibility.Visible;
-                        // End add V2.1.0.0 No.2
                     }
 
                     //Scan Display Page count at first time

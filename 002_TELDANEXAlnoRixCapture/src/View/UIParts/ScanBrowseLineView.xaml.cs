@@ -294,11 +294,11 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                 for (int i = 0; i < itemsSource.Count; ++i) {
                     //該当アイテム取得
                     ListBoxItem lbi = (ListBoxItem)this.linedList.ItemContainerGenerator.ContainerFromIndex(i);
-                    //fix #2618 [#6282]ListBox コレクション取得処理の修正acquire=>guid
+                    //ListBox コレクション取得処理の修正acquire=>guid
                     Point tmpGuid = this.linedList.PointFromScreen(lbi.PointToScreen(new Point(lbi.ActualWidth / 2, 0)));
                     //該当アイテムViewModel取得
                     ScanBrowseItemViewModel sbivm = lbi.DataContext as ScanBrowseItemViewModel;
-                    //fix #2618 [#6282]ListBox コレクション取得処理の修正acquire=>guid
+                    //ListBox コレクション取得処理の修正acquire=>guid
                     if (i != itemsSource.Count - 1) {
                         
                         // Within a non-last thumbnail, a drop on the right half targets the page
@@ -327,9 +327,9 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                         }
                     }
                     else if (i == itemsSource.Count - 1) {
-                        //fix #2618 [#6282]ListBox コレクション取得処理の修正acquire=>guid
+                        //ListBox コレクション取得処理の修正acquire=>guid
                         pageNum = Int32.Parse(itemsSource[itemsSource.Count -1].PageVal);
-                        //#6776【HT】スキャン後に仕分け線を付けた時のドキュメント数が改ページ後に増えるを参考に、下記条件が追加する
+                        //スキャン後に仕分け線を付けた時のドキュメント数が改ページ後に増えるを参考に、下記条件が追加する
                         if (pageNum < itemsViewModel.Count) {
                             // When the after-marker mode is on, the target is the first page of
                             // the following document. It steps back by one if the last page here
@@ -358,7 +358,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                         }
                         (DataContext as ScanBrowseLineViewModel).parentViewModel.bVerticalIndicatorAfter = true;
                         break;
-                        //#6776【HT】スキャン後に仕分け線を付けた時のドキュメント数が改ページ後に増えるを参考に、上記条件が追加する
+                        //スキャン後に仕分け線を付けた時のドキュメント数が改ページ後に増えるを参考に、上記条件が追加する
                     }
                 }
                 // No thumbnail matched the X position, for example when the row is empty or the
@@ -381,7 +381,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                 }
 
                 PageInfo pageInfo = null;
-                //#4538【HT】複数ドキュメント機能を利用時にドキュメント移動の問題を直す修正
+                //複数ドキュメント機能を利用時にドキュメント移動の問題を直す修正
                 if (pageNum != 0) {
                     pageInfo = this.ScanChannel.GetPageInfo(itemsViewModel[pageNum -1].IndexItem);
                 }
@@ -403,11 +403,11 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                     (DataContext as ScanBrowseLineViewModel).parentViewModel.MoveImage(dstItemIndex, itemIndexList, DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE, false);
                 }
                 dadController.DraggingMode = false;
-            //#7011 現在スキャン中の画像を操作は、再挑戦と続行のみが許可される。 E60ドラッグの処理中に例外が投げられた   ADD  START 
+            //現在スキャン中の画像を操作は、再挑戦と続行のみが許可される。 E60ドラッグの処理中に例外が投げられた   ADD  START 
             } catch (FaultException<PSCProcException> fe) {
                 Utilities.Instance.ShowScanErrorMessage(fe.Detail, (CommonFunc.PROCESS_TYPE)(-1), false);
                 LoggerPSC.Default.Error(String.Format("Failed to listBox_Drop.ErrorCode:{0}", fe.Message));
-            //#7011 現在スキャン中の画像を操作は、再挑戦と続行のみが許可される。 E60ドラッグの処理中に例外が投げられた   ADD  END
+            //現在スキャン中の画像を操作は、再挑戦と続行のみが許可される。 E60ドラッグの処理中に例外が投げられた   ADD  END
             } catch (Exception ex) {
                 LoggerPSC.Default.Error(String.Format("Failed to listBox_Drop.ErrorCode:{0}", ex.Message));
             }
@@ -494,17 +494,16 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
         			dadController.DraggingItem = sender as ListBoxItem;
                     dadController.DragStartPoint = e.GetPosition(dadController.baseListBox);
                     dadController.DraggingMode = true;
-                    //#1747-[サムネイル/ページビュー]ドラッグ＆ドロップ処理成功後にキーボード操作が出来ない QAT　#2531 [HT]サムネイル/ページビュー　ドラッグ＆ドロップ処理成功後にキーボード操作が出来ない 
+                    //[サムネイル/ページビュー]ドラッグ＆ドロップ処理成功後にキーボード操作が出来ない 
                     dadController.DraggingItem.Focusable = false;
-                    //#2531 [HT]サムネイル/ページビュー　ドラッグ＆ドロップ処理成功後にキーボード操作が出来ない  QAT
-                    //#1747-[サムネイル/ページビュー]ドラッグ＆ドロップ処理成功後にキーボード操作が出来ない
-                    //#4632[HT]サムネイル/ページビュー　 ドラッグ＆ドロップ処理の後のキーボード操作が出来ない  start 安全方法を取るために、システム優先度を係して同期操作を行う
+                    //[サムネイル/ページビュー]ドラッグ＆ドロップ処理成功後にキーボード操作が出来ない
+                    //サムネイル/ページビュー　 ドラッグ＆ドロップ処理の後のキーボード操作が出来ない  start 安全方法を取るために、システム優先度を係して同期操作を行う
                     App.mainWin.Dispatcher.BeginInvoke(DispatcherPriority.SystemIdle,
                                               new Action<String>(s =>
                                                     {
                                                         Application.Current.MainWindow.Focus(); 
                                                     }),""); 
-                    //#4632[HT]サムネイル/ページビュー　 ドラッグ＆ドロップ処理の後のキーボード操作が出来ない  end
+                    //サムネイル/ページビュー　 ドラッグ＆ドロップ処理の後のキーボード操作が出来ない  end
                 }
             } catch (Exception ex) {
                 LoggerPSC.Default.Error(String.Format("Failed to listBoxItem_PreviewMouseLeftButtonDown.ErrorCode:{0}", ex.Message));
@@ -517,14 +516,13 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                 if (dadController != null) {
                     dadController.DraggingMode = false;
                     dadController.DraggingItem = null;
-                    //#1747-[サムネイル/ページビュー]ドラッグ＆ドロップ処理成功後にキーボード操作が出来ない QAT　#2531 [HT]サムネイル/ページビュー　ドラッグ＆ドロップ処理成功後にキーボード操作が出来ない
+                    //[サムネイル/ページビュー]ドラッグ＆ドロップ処理成功後にキーボード操作が出来ない
                     App.mainWin.Dispatcher.BeginInvoke(DispatcherPriority.SystemIdle, 
                                               new Action<String>(s =>
                                                     {
                                                         Application.Current.MainWindow.Focus(); 
                                                     }),""); 
-                    //#2531 [HT]サムネイル/ページビュー　ドラッグ＆ドロップ処理成功後にキーボード操作が出来ない  QAT
-                    //#1747-[サムネイル/ページビュー]ドラッグ＆ドロップ処理成功後にキーボード操作が出来ない
+                    //[サムネイル/ページビュー]ドラッグ＆ドロップ処理成功後にキーボード操作が出来ない
                 }
             } catch (Exception ex) {
                 LoggerPSC.Default.Error(String.Format("Failed to listBoxItem_PreviewMouseLeftButtonUp.ErrorCode:{0}", ex.Message));
@@ -543,7 +541,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                     // This is cleared on every move, so a stale page number can't suppress markers
                     // after a drag ends.
                     dragItemPageVal = String.Empty;
-                    //#1141 [HT]サムネイル/ページビュー　ドラッグ＆ドロップのドラッグが失敗した場合はダイアログを表示して処理を止める
+                    //サムネイル/ページビュー　ドラッグ＆ドロップのドラッグが失敗した場合はダイアログを表示して処理を止める
                     ScanBrowseView sbv = Util.Utilities.SearchParentItem<ScanBrowseView>(this);
 
                     // A drag starts only under all of these conditions. The left button is held,
@@ -593,16 +591,16 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                         e.Handled = false;
                     }
                 }
-                //#7011 現在スキャン中の画像を操作は、再挑戦と続行のみが許可される。 E60ドラッグの処理中に例外が投げられたADD  START 
+                //現在スキャン中の画像を操作は、再挑戦と続行のみが許可される。 E60ドラッグの処理中に例外が投げられたADD  START 
                 } catch (FaultException<PSCProcException> fe) {
                     Utilities.Instance.ShowScanErrorMessage(fe.Detail, (CommonFunc.PROCESS_TYPE)(-1), false);
                     LoggerPSC.Default.Error(String.Format("Failed to listBoxItem_PreviewMouseMove.ErrorCode:{0}", fe.Message));
-                //#7011 [HT]スキャン動作中は、ドラッグ＆ドロップ処理が動作できるようにする END
+                //スキャン動作中は、ドラッグ＆ドロップ処理が動作できるようにする END
                 } catch (Exception ex) {
                     LoggerPSC.Default.Error(String.Format("Failed to listBoxItem_PreviewMouseMove.ErrorCode:{0}", ex.Message));
                 }
         }
-        //#7011 現在スキャン中の画像を操作は、再挑戦と続行のみが許可される。 E60ドラッグの処理中に例外が投げられた:END 
+        //現在スキャン中の画像を操作は、再挑戦と続行のみが許可される。 E60ドラッグの処理中に例外が投げられた:END 
 
         private void listBoxItem_QueryContinueDrag(object sender, QueryContinueDragEventArgs e)
         {
@@ -894,13 +892,13 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                     for (int i = 0; i < itemsSource.Count; ++i) {
                         //該当アイテム取得
                         ListBoxItem lbi = (ListBoxItem)this.linedList.ItemContainerGenerator.ContainerFromIndex(i);
-                        //fix #2618 [#6282]ListBox コレクション取得処理の修正acquire=>guid
+                        //ListBox コレクション取得処理の修正acquire=>guid
                         Point tmpGuid = this.linedList.PointFromScreen(lbi.PointToScreen(new Point(lbi.ActualWidth, 0)));
                         //該当アイテムViewModel取得
                         ScanBrowseItemViewModel sel = lbi.DataContext as ScanBrowseItemViewModel;
                         sel.AdornerVisible = false;
                         sel.AdornerVisibleAfter = false;
-                        //fix #2618 [#6282]ListBox コレクション取得処理の修正acquire=>guid
+                        //ListBox コレクション取得処理の修正acquire=>guid
                         double tmpActualWidth = lbi.ActualWidth;
                         //同一ページにおいてマウスを移動する場合、前部の標識を表示して、マウスを移動する位置を一部のページの赤線を提示してください。
                         if (pos.X > tmpGuid.X - tmpActualWidth && pos.X <= tmpGuid.X) {
@@ -918,7 +916,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                             //前部にはだ位置
                             if (pos.X > 0 && pos.X <= tmpActualWidth / 2) {
                                     sel.AdornerVisible = true;
-                                    //#674 [HT]サムネイル　垂直改行２行削除問題 start
+                                    //サムネイル　垂直改行２行削除問題 start
                                     nToSetByIndex = nCurrentIndex -1;
                                 }
                             //後部表記の場合
@@ -938,7 +936,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                             // the new document.
                             viewModel.iVerticalIndicatorIndex = nToSetByIndex;
                             break;
-                            //#674 [HT]サムネイル　垂直改行２行削除問題 end
+                            //サムネイル　垂直改行２行削除問題 end
                         }
                     }
                 }
@@ -954,7 +952,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                 if (viewModel != null) {
                     Collection<ScanBrowseItemViewModel> items = viewModel.itemViewModel;
                     if (items != null) {
-                        //#3435 サムネイルビューの表示異常 Start  【Bug #7938 画面解像度により、表示異常となる 】（2）『3枚目のドキュメントを改ページ操作しようとすると、その前のドキュメントの境界線が濃くなる』の場合
+                        //サムネイルビューの表示異常 Start  【画面解像度により、表示異常となる 】（2）『3枚目のドキュメントを改ページ操作しようとすると、その前のドキュメントの境界線が濃くなる』の場合
                         for(int i = 0; i < items.Count; i++) {
                             if (items[i].IndicatorIsChecked || items[i].IndicatorAfterIsChecked || viewModel.bIsCtrlOrShiftPressed) {
                                 // While Ctrl/Shift is held, unchecked marker previews are hidden,
@@ -967,11 +965,11 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                                 }
                             }
                         }  
-                        //#3435 サムネイルビューの表示異常 End
+                        //サムネイルビューの表示異常 End
                         for(int i = 0; i < items.Count; i++) {
-                            //#3435 サムネイルビューの表示異常 Start
+                            //サムネイルビューの表示異常 Start
                             if (items[i].IndicatorIsChecked == true || items[i].IndicatorAfterIsChecked == true) {
-                            //#3435 サムネイルビューの表示異常 End
+                            //サムネイルビューの表示異常 End
                                 return;
                             }
                             items[i].AdornerVisible = false;

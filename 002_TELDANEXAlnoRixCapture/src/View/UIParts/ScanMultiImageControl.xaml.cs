@@ -74,7 +74,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
     
     #region layout_SizeChanged
     /// <summary>
-    /// 画面サイズが変更されていく時に自動的にビュー表示エリアに合わせて画像をスケール調整する（Trac#3289対応）
+    /// 画面サイズが変更されていく時に自動的にビュー表示エリアに合わせて画像をスケール調整する
     /// </summary>
     public void Layout_SizeChanged()
     {
