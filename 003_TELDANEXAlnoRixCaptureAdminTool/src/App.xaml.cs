@@ -39,8 +39,8 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool
 
 		private bool bIsLoadSettingSuc;
         private static System.Threading.Mutex _mutexAdmin;
-        private static Mutex _globlemutexAdmin; //ConverityCheck#76919 22/May/2017 MultipleInstanceCheck
-        private static Mutex _globlemutexLiteAdmin; //ConverityCheck#76919 22/May/2017 MultipleInstanceCheck
+        private static Mutex _globlemutexAdmin; //MultipleInstanceCheck
+        private static Mutex _globlemutexLiteAdmin; //MultipleInstanceCheck
         private bool m_bLocalMutexCreated;
 		private bool m_bGlobalMutexCreated;
 		private bool m_bLiteGlobalMutexCreated;

@@ -84,7 +84,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool
                 MinHeight = defaultMinHeight;
             }
             
-            // UiQ017:AdminTool画面位置が保存できない不具合を修正。
+            // AdminTool画面位置が保存できない不具合を修正。
             SetWindowPos();
             //add begin
             (this.DataContext as MainWindowViewModel).MainWindow_Loded();
@@ -95,7 +95,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool
         }
 
         /// <summary>
-        /// UiQ017:AdminTool 画面位置の保存
+        /// AdminTool 画面位置の保存
         /// </summary>
         public void SetWindowPos()
         {

@@ -199,7 +199,7 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View
         /// <param name="e">Information of the event</param>
         private void HotKeyKeyDown(object sender, KeyEventArgs e)
         {
-            // 201504のSprintのタスク「Task#8803：［タブレット版］ホットキーとバッチセパレータシートでForge画面入力が出来ない」対応する。
+            // 「［タブレット版］ホットキーとバッチセパレータシートでForge画面入力が出来ない」対応する。
             // コントロールにTab入力可能。退出場合
             if (e.Key == Key.Tab)
             {
