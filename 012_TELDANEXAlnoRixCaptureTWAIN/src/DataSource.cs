@@ -1662,13 +1662,13 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN
 				Capability.SetCapability(Capabilities.ExtSplitImage, scanSettingsInfo.IsDriverDivideMode, m_applicationId, m_sourceId, false);
 			}
 
-			// ImportRestriction-02 ディスクイメージインポータでは給紙方式は変更しない ここから
+			// ImportRestriction ディスクイメージインポータでは給紙方式は変更しない ここから
 			if (m_sourceId.ProductName.IndexOf("AlnoRix IP Import") < 0)
 			{
 				// 給紙方式が設定されているかどうか
 				SetPaperSupply(scanSettingsInfo);
 			}
-			// ImportRestriction-02 ここまで
+			// ImportRestriction ここまで
 
 			// 読取方式が設定されているかどうか。
 			SetPixTypes(scanSettingsInfo, isSaveMode);
@@ -1815,9 +1815,9 @@ namespace TELDANEX.AlnoRix.Capture.TWAIN
 			// written for it.
 			if (scanSettingsInfo.PixelTypeInfoList[0].PixelTypeKind == TwainConstants.PixelTypeKind.CodeSheet)
 			{
-				// ImportRestriction-01 バーコードシートが選択されている場合はCodeSheetEnabledを設定する ここから
+				// ImportRestriction バーコードシートが選択されている場合はCodeSheetEnabledを設定する ここから
 				Capability.SetCapability(Capabilities.CodeSheetEnabled, true, m_applicationId, m_sourceId, false);
-				// ImportRestriction-01 ここまで
+				// ImportRestriction ここまで
 			}
 			else
 			{
