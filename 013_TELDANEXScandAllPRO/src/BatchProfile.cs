@@ -624,7 +624,7 @@ namespace TELDANEX.ScandAllPRO
                                                                     ,               "SP-170"
                                                                     ,               "SP-150"
 
-																	,				"S1100"     //#1520
+																	,				"S1100"
 																	};
 
 		/// <summary>
