@@ -284,7 +284,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 case CommonFunc.CONFIG_MODE.ADD:
                     //ADD_NEW用の設定取得
                     documentTypeBean = new DocumentTypeBean(driverType);
-                    // Issue842対応<TASK#630用>
                     documentTypeBean.m_strIconList = pscSettings.m_strIconList;
                     // For ADD_NEW, xmlName is not read; the bean starts empty and a scanner is
                     // picked automatically.
@@ -1108,7 +1107,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 //ページ番号8桁化の物理的に有効を場合
                 if ((isScan && isPageCounterFix == true) || !isScan)
                 {
-                    //5桁化処理を行う場合、エラーが発生しならば装置を初期化してください。のエラーがフルエラーが発生する。 issue653対策
+                    //5桁化処理を行う場合、エラーが発生しならば装置を初期化してください。のエラーがフルエラーが発生する。
                     if (ReplaceFileNameOrNameSchemaString(ref nameRule, CommonFunc.NAME_SCHEMA_CHANGE_ITEM.IS_PcStartingValueDigitsFix, string.Empty))
                         pageCounterFixProcess =  CommonFunc.PAGECOUNTER_FIX_PROCESS.NO_FIXED_PAGECOUNTER_BY_EMBOSSER;
                 }
@@ -1455,7 +1454,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     batchProfile.ScannerName = scannerName;
                     
 
-                    //issue841対応
                     ProfileSettings.DRIVER_TYPE Drivertype = batchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN ? 
                                                             ProfileSettings.DRIVER_TYPE.TWAIN 
                                                             : ProfileSettings.DRIVER_TYPE.ISIS;
@@ -1474,7 +1472,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     // The bean is updated only after the check succeeds, so a failed check leaves
                     // the bean with its earlier scanner name while batchProfile already holds the
                     // new one.
-                    documentTypeBean.m_strScannerName = scannerName;//issue841対応
+                    documentTypeBean.m_strScannerName = scannerName;
                    
                 }
                 catch (Exception ex)
@@ -1506,7 +1504,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             MainWin.PermanetBatchProfile.ScannerName = documentTypeBean.m_strScannerName;
             SetDefaultBatchProfile(ref MainWin.PermanetBatchProfile);
 
-            //Issue441　アプリに指定したスキャナのドライバを選択する　１月前提
+            //アプリに指定したスキャナのドライバを選択する　１月前提
             AutoSearchSetScanner(driverType, ref MainWin.PermanetBatchProfile, ref documentTypeBean);
              
 
@@ -1591,9 +1589,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                                 //「AlnoRix 製品名」の最初のスキャナ名を初期値として設定し、初期表示する。
                                 string driverFirst = ProcFunc.GetDefaultDriver(Scannerkind);
                                 batchProfile.ScannerName = driverFirst;
-                                //issue841対応　ここから
                                 documentTypeBean.m_strScannerName = driverFirst;
-                                //issue841対応　ここまで
                             }
                         }
                     }
@@ -1602,9 +1598,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                         // On any failure the profile and the bean are both cleared, so a partly
                         // set scanner name never remains.
                         batchProfile.ScannerName = string.Empty;
-                        //issue841対応　ここから
                         documentTypeBean.m_strScannerName = string.Empty;
-                        //issue841対応　ここまで
 
 
                         LoggerPSC.Default.Error(ProcFunc.GetErrorLog("Failed to InitBatchProfile", ex));
@@ -1785,7 +1779,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
         //OCR処理設定Ｂ対応　ここから
         private void SetDefaultBatchProfile(ref ProfileSettings batchprofile)
         {
-            //SDD271
             LoggerPSC.Default.Debug("DocumentTypeBeanImplementation.cs " + MethodBase.GetCurrentMethod() + ":Start");
 
             // These are the defaults for a new profile; values loaded afterwards may overwrite

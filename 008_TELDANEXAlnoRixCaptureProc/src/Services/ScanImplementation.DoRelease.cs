@@ -57,7 +57,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                     LoggerPSC.Default.Info(string.Format("ScanImplementation.cs E0F010 {0}", ag.CurrentSuspendJobBean.m_JobID));
 
                     /*
-                    Fixed BTS Problem on SPII-15757 Financial Instant + Server - Radioscan with Separator Pages didn't fill in Counter.accdb
+                    Financial Instant + Server - Radioscan with Separator Pages didn't fill in Counter.accdb
                     */
                     if (ag.PermanetReadOnlySettings.m_bRunWithServer && (!ag.UpdateCounter(ag.CurrentSuspendJobBean.m_JobID, documentTypeBean.m_strDocumentTypeXmlName, ag.CurrentSuspendJobBean, pageCounterList)))
                     {

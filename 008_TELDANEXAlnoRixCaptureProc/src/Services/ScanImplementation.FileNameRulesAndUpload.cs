@@ -72,14 +72,14 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             //PC桁数
             fileNameRule.PageMinDigit = folderAndNameSchema.m_iPcMinDigit;
 
-            // #3350.01　排他処理見送りのため、再修正 Issue.1335.01.Redmine 対応 ↓
+            // 排他処理見送りのため、再修正 ↓
             //        FileNameRulePageCounterLinkingImprinterを設定
             fileNameRule.IsPcLinkingImprinter = CommonFunc.GetSwitchByCodeSheetMode(releaseSettingsInfo, codeSheetMode)
                 != DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE
                 && batchFolderAndImprinter.m_bLinkUpWithPrinter
                 && batchFolderAndImprinter.m_bPrintPageCounter
                 && CommonFunc.Contains(folderAndNameSchema.m_strImageFileName, "Page Counter");
-            // #3350.01　排他処理見送りのため、再修正 Issue.1335.01.Redmine 対応 ↑
+            // 排他処理見送りのため、再修正 ↑
 
             // 編集可能文字データ
             fileNameRule.EditString = folderAndNameSchema.m_strEditableString;
@@ -151,8 +151,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
         {
             LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:Start", MethodBase.GetCurrentMethod());
 
-            //#3398+#3401：　情報確認 
-            // Redmineの対応内容：MessageBox表記修正で仮固定ネームの場合、ドキュメントカウンタを指示するタイミング部は無過失ファイルのみ行う仕様となりました。
+            // 対応内容：MessageBox表記修正で仮固定ネームの場合、ドキュメントカウンタを指示するタイミング部は無過失ファイルのみ行う仕様となりました。
             if (DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION == documentTypeBean.DestinationSettings.m_ReleaseTo
                 && documentTypeBean.DestinationSettings.m_bUseFixedNameChecked)
             {
@@ -179,7 +178,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 // resolve to an empty string.
                 string scanBatchName = isImageFromScanView ? string.Empty : suspendJobBean.m_JobName;
 
-                batchProfile.NameSchema = MakeFileNameRule(folderAndSchemaSetting, folderAndImprinter, documentTypeBean, scanBatchName, //#3475.No.2 GetNameRules→MakeFileNameRuleに変更
+                batchProfile.NameSchema = MakeFileNameRule(folderAndSchemaSetting, folderAndImprinter, documentTypeBean, scanBatchName, //GetNameRules→MakeFileNameRuleに変更
                                                            suspendJobBean.SkipIndex,
                                                            isImageFromScanView ? documentTypeBean.ReleaseSettingsInfo
                                                                                : suspendJobBean.m_ReleaseSettingsInfo,
@@ -197,8 +196,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                                                             ? isImageFromScanViewUsingPrinter
                                                             : suspendJobBean.m_BatchFolderWithPrinter;
 
-                //#3398+#3401：　情報確認  
-                // Redmineの対応内容：MessageBox表記修正でPC桁数固定処理での変更処理を行います。
+                // 対応内容：MessageBox表記修正でPC桁数固定処理での変更処理を行います。
                 if (suspendJobBeanUsingPrinter && sharpType == DocumentTypeBean.SHARP_TYPE.SHARP1
                     && CommonFunc.Contains(folderAndSchemaSetting.m_strImageFileName, "Page Counter"))
                 {
@@ -251,8 +249,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                                                         ? isImageFromScanViewUsingPrinter
                                                         : suspendJobBean.m_BatchFolderWithPrinter;
 
-            //#3398+#3401：　情報確認  
-            // Redmineの対応内容：MessageBox表記修正でPC桁数固定処理での変更処理を行います。
+            // 対応内容：MessageBox表記修正でPC桁数固定処理での変更処理を行います。
             if (suspendJobBeanUsingPrinter && sharpType == DocumentTypeBean.SHARP_TYPE.SHARP1
                 && CommonFunc.Contains(folderAndSchemaSetting.m_strImageFileName, "Page Counter"))
             {
@@ -526,7 +523,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                                     errorcode = 10037;
                                     break;
                             }
-                            LoggerPSC.Default.ErrorFormat("Failed to Upload SPS.ErrorCode:{0}", errorcode); //#857 : エラーログを規定日数以前は削除する機能
+                            LoggerPSC.Default.ErrorFormat("Failed to Upload SPS.ErrorCode:{0}", errorcode); //エラーログを規定日数以前は削除する機能
                             throw new Exception(errorcode.ToString());
                         }
                     }
@@ -543,7 +540,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 {
                     errorcode = 10037;
                 }
-                LoggerPSC.Default.ErrorFormat("Failed to Upload SPS.ErrorCode:{0}, Error:{1}", errorcode, ex.Message); //#857 : エラーログを規定日数以前は削除する機能
+                LoggerPSC.Default.ErrorFormat("Failed to Upload SPS.ErrorCode:{0}, Error:{1}", errorcode, ex.Message); //エラーログを規定日数以前は削除する機能
                 throw new Exception(errorcode.ToString());
             }
             finally
@@ -718,9 +715,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             NameRule nameRule    = new NameRule();
             nameRule.PageMinDigit = 4;
 
-            // #3370.Scan起動横17(事象2)、LinkAppの修正不備で2回以上EjectすれためNameRuleの定義をJob.csに移動 ↓
+            // LinkAppの修正不備で2回以上EjectすれためNameRuleの定義をJob.csに移動 ↓
             nameRule.PageStartingValue    = startVal;
-            // #3370.Scan起動横17(事象2)、LinkAppの修正不備で2回以上EjectすれためNameRuleの定義をJob.csに移動 ↑
+            // LinkAppの修正不備で2回以上EjectすれためNameRuleの定義をJob.csに移動 ↑
             nameRule.IsPcStartingValueAutoUpdate = true;
 
             NameRuleItem item             = new NameRuleItem() { RuleItem = ProfileSettings.NAME_RULE_ITEM.PAGE_COUNTER };

@@ -214,7 +214,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 // ライセンスによるチェック
                 ProcFunc.CheckScannerByLicense(this.PermanetBatchProfile.ScannerName, this.PermanetBatchProfile, this.PermanetReadOnlySettings);
 
-                batchInfo.BatchScan(tempFolder, batchProfile, GetThumbnailFactor(), doCreateThumbnail, this.twainBatchScan_RunWorkerCompleted);   // バグ77987 #2183255 対応 (#1402 #1/2)
+                batchInfo.BatchScan(tempFolder, batchProfile, GetThumbnailFactor(), doCreateThumbnail, this.twainBatchScan_RunWorkerCompleted);
             }
             catch (FaultException<PSCProcException> ex)
             {
@@ -236,7 +236,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                         {
                             try
                             {
-                                batchInfo.BatchScan(tempFolder, batchProfile, GetThumbnailFactor(), doCreateThumbnail, this.twainBatchScan_RunWorkerCompleted);  // バグ77987 #2183255 対応 (#1402 #2/2)
+                                batchInfo.BatchScan(tempFolder, batchProfile, GetThumbnailFactor(), doCreateThumbnail, this.twainBatchScan_RunWorkerCompleted);
                             }
                             catch (Exception error)
                             {
