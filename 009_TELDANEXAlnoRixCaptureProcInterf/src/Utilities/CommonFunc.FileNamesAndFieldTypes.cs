@@ -11,7 +11,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
     using TELDANEX.AlnoRix.Capture.Proc.Interface.Bean;
 
     /// <summary>
-    /// [*6] (22) *1
     /// 共通関数
     /// </summary>
     public partial class CommonFunc
@@ -19,7 +18,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         #region メソッド
 
         /// <summary>
-        /// [*30] lpfcap_double_feed_check_ek.3.md.doc.rd.rdd3.3_20151203.md.doc.​rdp3       
         /// 出力ファイル名が同じかどうか
         /// </summary>
         /// <param name="schema1">スキーマ情報</param>
@@ -41,8 +39,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         }
 
         /// <summary>
-        /// [*33] board board#3203最終成果物記載.docx
-        /// SC3407 Lite UX向上：アシストスキャンの無効化
+        /// Lite UX向上：アシストスキャンの無効化
         /// 設定情報よりアシストスキャンの有効化の可否を判定する
         /// </summary>
         /// <param name="releaseSettingsInfo">釈放設定情報</param>
@@ -52,7 +49,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             // 対象外のため無効化のFalseを返す
             if (releaseSettingsInfo == null) return false;
             
-            // [*133]全機種対応：「分割読み込みを行う」を追加
+            // 全機種対応：「分割読み込みを行う」を追加
             if (releaseSettingsInfo.IsDivideMode) return false;
 
             // Carrier-sheet feeding disables assisted scan, whichever of the three carrier-sheet
@@ -80,7 +77,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         }
 
         /// <summary>
-        ///  [*30] lpfcap_double_feed_check_ek.3.md.doc.rd.rdd3.3_20151203.md.doc.​rdp3       
         /// 出力ファイル名が同じかどうか
         ///  除外条件付き
         /// </summary>
@@ -153,7 +149,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         }
 
         /// <summary>
-        /// [*30] lpfcap_double_feed_check_ek.3.md.doc.rd.rdd3.3_20151203.md.doc.​rdp3       
         /// ファイル名を取得
         /// </summary>
         /// <param name="schema">スキーマ情報</param>
@@ -164,7 +159,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         }
 
         /// <summary>
-        ///  [*30] lpfcap_double_feed_check_ek.3.md.doc.rd.rdd3.3_20151203.md.doc.​rdp3       
         /// 画像ファイル拡張子の取得
         /// </summary>
         /// <param name="srcFormat">source</param>
@@ -204,7 +198,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         }
 
         /// <summary>
-        ///  [*30] lpfcap_double_feed_check_ek.3.md.doc.rd.rdd3.3_20151203.md.doc.​rdp3       
         /// 文字列を含んでいるか確認
         /// </summary>
         /// <param name="srcString">元文字列</param>
@@ -219,7 +212,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         }
 
         /// <summary>
-        /// [*41] lpfcap_double_feed_check_ek.3.md.doc.rd.rdd3.3_20151203.md.doc.​rdp3.3.7
         /// F655ビューア：プロファイルで使用するフィールド
         /// フィールドタイプの取得
         /// </summary>
@@ -511,7 +503,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         }
 
         /// <summary>
-        /// [*41] lpfcap_double_feed_check_ek.3.md.doc.rd.rdd3.3_20151203.md.doc.​rdp3.3.7
         /// F655ビューア：プロファイルで使用するフィールド
         /// フィールドタイプ名称の取得（XML作成用）
         /// </summary>
@@ -781,7 +772,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         }
 
         /// <summary>
-        /// [*125] board board#5090_課題対応表.xlsx
         /// Choice List用のStringの取得
         /// </summary>
         /// <param name="strChoice">Choice Listの文字列</param>
@@ -811,7 +801,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         }
 
         /// <summary>
-        /// [*10] QRコード,AzetecCode バージョンのチェック
+        /// QRコード,AzetecCode バージョンのチェック
         /// </summary>
         /// <param name="str2DBarCodeIssue">発行バージョン</param>
         /// <param name="iStationType">ステーションタイプ</param>
@@ -857,7 +847,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         }
 
         /// <summary>
-        /// [*6] (22) *1
         /// インストールディレクトリを取得する
         /// </summary>
         /// <returns>インストールパス</returns>
@@ -980,7 +969,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                 // the catch branch and return 1.
                 DriveInfo drive = new System.IO.DriveInfo(pathRoot);
 
-                // [*181] board board#12030 リファクタメッセージ対応.xlsx
                 // プロパティ利用
                 return drive.AvailableFreeSpace;
             }

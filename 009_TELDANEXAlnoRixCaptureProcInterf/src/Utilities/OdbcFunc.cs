@@ -213,7 +213,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             // The return value has three meanings: null when the table or a column is missing or
             // the check failed, an empty table after an exception, and rows otherwise.
             OdbcConnection conn = null;
-            //Ver2038対応 BUNDLES-96保留対応
             DataTable returnTable = new DataTable();
             selectErr = false;
             isTableAndColumnExist = false;
@@ -255,7 +254,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                 }
                 else
                 {
-                    //Ver2038 対応 sktsQC330行目修正点 (EXCELのSQLクエリでKeyColumnがおかしく構築される部分の対応)
+                    //Ver2038 対応 (EXCELのSQLクエリでKeyColumnがおかしく構築される部分の対応)
                     searchColums = FilterSearchColums(keyColumn, searchColums);
                     for (int i = 0; i < searchColums.Length; i++)
                     {
@@ -358,7 +357,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
 
             selectErr = false;
             isTableAndColumnExist = false;
-            //Ver2038対応 BUNDLES-96保留対応
             List<string> choiceList = new List<string>();
             try
             {
@@ -435,7 +433,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         /// <summary>
         /// Key項目設定の誤設定を防止する
         /// SelectされてないKeyColumnが増えすぎないように補正する。
-        /// Ver2038 対応 sktsQC330行目修正点 (EXCELのSQLクエリでKeyColumnがおかしく構築される部分の対応)
+        /// Ver2038 対応 (EXCELのSQLクエリでKeyColumnがおかしく構築される部分の対応)
         /// </summary>
         /// <param name="keyColumn"></param>
         /// <param name="srcColums"></param>

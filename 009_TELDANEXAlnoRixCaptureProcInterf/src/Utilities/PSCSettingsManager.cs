@@ -841,7 +841,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             // class.
             xmlItem[iItemCount].SetAttribute("value", pscSettings.m_strSettingsVersion);
             iItemCount++;
-            // VP-403対応 ver1.0.5 2014.08.28 ここから
             xmlItem.Add(doc.CreateElement("item"));
             // StorageSever is spelled this way in both the key and the load case. Changing the
             // spelling on one side only makes the value stop round-tripping.
@@ -852,9 +851,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             xmlItem[iItemCount].SetAttribute("name", "MyStorageSever");
             xmlItem[iItemCount].SetAttribute("value", (pscSettings.m_bIsMyStorageSever ? 1 : 0).ToString());
             iItemCount++;
-            // VP-403対応 ver1.0.5 2014.08.28 ここまで
 
-            // VP-426対応 2014/05/07 ここから
             xmlItem.Add(doc.CreateElement("item"));
             // The key CheckAutomaticall is spelled this way here and in LoadSettings. Both must
             // stay the same.
@@ -892,7 +889,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             // An unreadable value loads as 100.
             xmlItem[iItemCount].SetAttribute("value", pscSettings.m_iMaxDocumentProfileNumber.ToString());
             iItemCount++;
-            // VP-426対応 2014/05/07 ここまで
 
             //Append all child element.
             foreach (System.Xml.XmlElement v in xmlItem) { xmlNode[iNodeCount].AppendChild(v); }
@@ -1377,7 +1373,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             xmlItem.Add(doc.CreateElement("item"));
             xmlItem[iItemCount].SetAttribute("name", "OutPutEndQCLogEvent");
             xmlItem[iItemCount].SetAttribute("value", (pscSettings.m_bOutPutEndQCLog ? 1 : 0).ToString());
-            //VP-613対応 続き 2014/05/07 ここから
             iItemCount++;
             xmlItem.Add(doc.CreateElement("item"));
             xmlItem[iItemCount].SetAttribute("name", "OutPutStartScanLog");
@@ -1386,7 +1381,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             xmlItem.Add(doc.CreateElement("item"));
             xmlItem[iItemCount].SetAttribute("name", "OutPutEndScanLog");
             xmlItem[iItemCount].SetAttribute("value", (pscSettings.m_bOutPutEndScanLog ? 1 : 0).ToString());
-            //VP-613対応 続き 2014/05/07 ここまで
             iItemCount++;
             xmlItem.Add(doc.CreateElement("item"));
             xmlItem[iItemCount].SetAttribute("name", "OutPutStartIndexingLogEvent");
@@ -1631,7 +1625,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                                 }
                             }
                             break;
-                        //VP-426 2014/05/07 ここから
                         case "IsCheckedHigh":
                             {
                                 try
@@ -1656,8 +1649,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                                 }
                             }
                             break;
-                        //VP-426 2014/05/07 ここまで
-                        //[MWIS1.3対応][SSTblNO.36対応]2014/09/16 ここから
+                        //[MWIS1.3対応]2014/09/16 ここから
                         case "MaxDocumentProfileNumber":
                             {
                                 try
@@ -1671,7 +1663,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                                 }
                             }
                             break;
-                        //[MWIS1.3対応][SSTblNO.36対応]2014/09/16 ここまで
+                        //[MWIS1.3対応]2014/09/16 ここまで
                         case "JobOrderWay":
                             {
                                 try
@@ -1944,7 +1936,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                                 }
                             }
                             break;
-                        //VP-613対応 続き 2014/05/07 ここから
                         case "OutPutStartScanLog":
                             {
                                 try
@@ -1969,7 +1960,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                                 }
                             }
                             break;
-                        //VP-613対応 続き 2014/05/07 ここまで
                         case "OutPutStartIndexingLogEvent"://OutPutStartIndexingLogEvent
                             {
                                 try
@@ -2358,7 +2348,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                                 }
                             }
                             break;
-                        //VP-424対応[Settings.xmlの不正対応]2015/07/10 ここから
+                        //[Settings.xmlの不正対応]2015/07/10 ここから
                         //重要な設定ファイルがなくPSC起動が失敗する。
                         //</ボタン押下後メッセージを表示させる　表示設定>
                         case "ShowConfirmingMessage":
@@ -2439,7 +2429,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                             }
                             break;
 
-                        // VP-403対応 ver1.0.5 2014.08.28 ここから
                         case "StorageSeverWorkFolder":
                             // Stored and read as a plain string.
                             pscSettings.m_strStorageSeverWorkFolder = ret[i].strValue;
@@ -2458,9 +2447,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                                 }
                             }
                             break;
-                        // VP-403対応 ver1.0.5 2014.08.28 ここまで
 
-                        // VP-426対応 2014/05/07 ここから
                         case "CheckAutomaticall":
                             {
                                 try
@@ -2508,7 +2495,6 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                         case "LastUpdateNotification":
                             pscSettings.m_strLastUpdateNotification = ret[i].strValue;
                             break;
-                        // VP-426対応 2014/05/07 ここまで
                         default:
                             {
                             }
