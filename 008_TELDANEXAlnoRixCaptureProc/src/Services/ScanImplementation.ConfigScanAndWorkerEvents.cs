@@ -322,7 +322,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 procEx = ProcFunc.GetPSCProcEx(e.Error, 10033);
             }
 
-            #region redmine #6330
+            #region page error stop
             // Tells the next step that a page error stopped the batch scan.
             if (isPageScanHasEx)
             {
@@ -351,7 +351,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 procEx = ProcFunc.GetPSCProcEx(e.Error, 10033);
             }
 
-            #region redmine #6330
+            #region page error stop
             if (isPageScanHasEx)
             {
                 arg = new Dictionary<string, GenericData>();
