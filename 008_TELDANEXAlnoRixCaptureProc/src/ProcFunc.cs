@@ -246,8 +246,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 				break;
 			case RULES_TYPE.DATE:
 			{
-				bool flag = (bool)rulesValueList[0];
-				if (flag)
+				bool useYearDay = (bool)rulesValueList[0];
+				if (useYearDay)
 				{
 					nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.DATE_YYDDD;
 					nameRuleItem.ParaList.Add((int)rulesValueList[1]);
@@ -610,8 +610,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			Separator patchCodeSeparator = ProcFunc.GetPatchCodeSeparator(documentTypeBean);
 			Separator barcodeSeparator = ProcFunc.GetBarcodeSeparator(documentTypeBean);
 			// The OCR and hardware separators are looked up but never turned into settings here.
-			Separator separator = ProcFunc.GetOCRSeparator(documentTypeBean);
-			Separator separator2 = ProcFunc.GetHardwareSeparator(documentTypeBean);
+			Separator ocrSeparator = ProcFunc.GetOCRSeparator(documentTypeBean);
+			Separator hardwareSeparator = ProcFunc.GetHardwareSeparator(documentTypeBean);
 			if (barcodeSeparator != null)
 			{
 				BarcodeSepSettings barcodeSepSettings = new BarcodeSepSettings();
@@ -672,8 +672,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 						// The merge requires a BARCODE_AND_PATCHCODE type here, but the value set
 						// by the barcode branch is a plain BarcodeSepSettings. The outcome depends
 						// on what SeparatorType that class reports.
-						bool flag2 = batchProfile.DocSepSett != null && batchProfile.DocSepSett.SeparatorType == ProfileSettings.SEPARATOR_TYPE.BARCODE_AND_PATCHCODE;
-						if (flag2)
+						bool docIsBarcodeAndPatchCode = batchProfile.DocSepSett != null && batchProfile.DocSepSett.SeparatorType == ProfileSettings.SEPARATOR_TYPE.BARCODE_AND_PATCHCODE;
+						if (docIsBarcodeAndPatchCode)
 						{
 							BarcodeAndPathcodeSepSettings barcodeAndPathcodeSepSettings = new BarcodeAndPathcodeSepSettings();
 							// "as" yields null when the earlier setting is not a
@@ -691,13 +691,13 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 				}
 				else
 				{
-					bool flag3 = batchProfile.BatchSepSett != null && batchProfile.BatchSepSett.SeparatorType == ProfileSettings.SEPARATOR_TYPE.BARCODE_AND_PATCHCODE;
-					if (flag3)
+					bool batchIsBarcodeAndPatchCode = batchProfile.BatchSepSett != null && batchProfile.BatchSepSett.SeparatorType == ProfileSettings.SEPARATOR_TYPE.BARCODE_AND_PATCHCODE;
+					if (batchIsBarcodeAndPatchCode)
 					{
-						BarcodeAndPathcodeSepSettings barcodeAndPathcodeSepSettings2 = new BarcodeAndPathcodeSepSettings();
-						barcodeAndPathcodeSepSettings2.BarcodeSepSettings = (batchProfile.BatchSepSett as BarcodeSepSettings);
-						barcodeAndPathcodeSepSettings2.PatchcodeSepSettings = patchCodeSepSettings;
-						batchProfile.BatchSepSett = barcodeAndPathcodeSepSettings2;
+						BarcodeAndPathcodeSepSettings barcodeAndPathcodeSepSettings = new BarcodeAndPathcodeSepSettings();
+						barcodeAndPathcodeSepSettings.BarcodeSepSettings = (batchProfile.BatchSepSett as BarcodeSepSettings);
+						barcodeAndPathcodeSepSettings.PatchcodeSepSettings = patchCodeSepSettings;
+						batchProfile.BatchSepSett = barcodeAndPathcodeSepSettings;
 					}
 					else
 					{
@@ -798,16 +798,16 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		public static PSCProcException GetPSCProcEx(Exception ex, int errorCode = 10033)
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
-			FaultException<PSCProcException> ex2 = ex as FaultException<PSCProcException>;
-			TELDANEX.AlnoRix.Capture.API.Util.PSCException ex3 = ex as TELDANEX.AlnoRix.Capture.API.Util.PSCException;
+			FaultException<PSCProcException> faultException = ex as FaultException<PSCProcException>;
+			TELDANEX.AlnoRix.Capture.API.Util.PSCException apiException = ex as TELDANEX.AlnoRix.Capture.API.Util.PSCException;
 			PSCProcException result;
-			if (ex2 != null)
+			if (faultException != null)
 			{
-				result = ex2.Detail;
+				result = faultException.Detail;
 			}
-			else if (ex3 != null)
+			else if (apiException != null)
 			{
-				result = ProcFunc.GetPSCProcEx(ex3);
+				result = ProcFunc.GetPSCProcEx(apiException);
 			}
 			else
 			{
@@ -815,12 +815,12 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 				{
 					ParaList = new List<string>()
 				};
-				int num;
+				int code;
 				// Numeric messages follow the convention used elsewhere in this file of throwing
 				// new Exception(code.ToString()).
-				if (int.TryParse(ex.Message, out num))
+				if (int.TryParse(ex.Message, out code))
 				{
-					result.ErrorCode = num;
+					result.ErrorCode = code;
 				}
 				else
 				{
@@ -959,20 +959,20 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
 			System.IO.FileInfo fileInfo = null;
-			int num = 0;
+			int step = 0;
 			for (int i = 0; i < 5; i++)
 			{
 				try
 				{
-					// num records progress, so later attempts retry only the delete and never copy
+					// step records progress, so later attempts retry only the delete and never copy
 					// again.
-					if (num == 0)
+					if (step == 0)
 					{
 						fileInfo = new System.IO.FileInfo(srcPath);
 						fileInfo.CopyTo(dstPath, true);
-						num = 1;
+						step = 1;
 					}
-					if (num == 1)
+					if (step == 1)
 					{
 						fileInfo.Delete();
 						break;
@@ -986,7 +986,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 					}
 					else
 					{
-						if (num != 1)
+						if (step != 1)
 						{
 							throw;
 						}
@@ -1428,20 +1428,20 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
 			string result = string.Empty;
-			int num = 0;
-			TELDANEX.AlnoRix.Capture.API.Util.PSCException ex2 = ex as TELDANEX.AlnoRix.Capture.API.Util.PSCException;
+			int code = 0;
+			TELDANEX.AlnoRix.Capture.API.Util.PSCException apiException = ex as TELDANEX.AlnoRix.Capture.API.Util.PSCException;
 			FaultException<PSCProcException> faultException = ex as FaultException<PSCProcException>;
-			if (ex2 != null)
+			if (apiException != null)
 			{
-				result = ProcFunc.GetErrorLog(msg, ex2.ErrCode);
+				result = ProcFunc.GetErrorLog(msg, apiException.ErrCode);
 			}
 			else if (faultException != null)
 			{
 				result = ProcFunc.GetErrorLog(msg, faultException.Detail.ErrorCode);
 			}
-			else if (int.TryParse(ex.Message, out num))
+			else if (int.TryParse(ex.Message, out code))
 			{
-				result = ProcFunc.GetErrorLog(msg, num);
+				result = ProcFunc.GetErrorLog(msg, code);
 			}
 			else
 			{
@@ -1647,8 +1647,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 					break;
 				case RULES_TYPE.DATE:
 				{
-					bool flag = (bool)paraList[0];
-					if (flag)
+					bool useYearDay = (bool)paraList[0];
+					if (useYearDay)
 					{
 						// Year-day form: two-digit year, the separator chosen by index, and a
 						// three-digit day of year. For example, 3 February 2024 with separator "-"
@@ -1719,35 +1719,35 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			{
 				"\\"
 			};
-			string[] array = itemString.Split(separator, StringSplitOptions.None);
-			for (int i = 0; i < array.Length; i++)
+			string[] segments = itemString.Split(separator, StringSplitOptions.None);
+			for (int i = 0; i < segments.Length; i++)
 			{
 				// A leading backslash gives an empty first segment. It adds only the YEN, and the
 				// separator after it is not added twice.
-				if (i == 0 && string.IsNullOrEmpty(array[i]))
+				if (i == 0 && string.IsNullOrEmpty(segments[i]))
 				{
-					NameRuleItem item = new NameRuleItem
+					NameRuleItem separatorItem = new NameRuleItem
 					{
 						RuleItem = ProfileSettings.NAME_RULE_ITEM.FOLDER_SEPARATOR
 					};
-					nameRule.NameRuleItemList.Add(item);
+					nameRule.NameRuleItemList.Add(separatorItem);
 				}
 				else
 				{
-					if (!string.IsNullOrEmpty(array[i]))
+					if (!string.IsNullOrEmpty(segments[i]))
 					{
 						NameRuleItem nameRuleItem = new NameRuleItem();
 						nameRuleItem.RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING;
-						nameRuleItem.ParaList.Add(array[i]);
+						nameRuleItem.ParaList.Add(segments[i]);
 						nameRule.NameRuleItemList.Add(nameRuleItem);
 					}
-					if (i != array.Length - 1)
+					if (i != segments.Length - 1)
 					{
-						NameRuleItem item2 = new NameRuleItem
+						NameRuleItem separatorItem = new NameRuleItem
 						{
 							RuleItem = ProfileSettings.NAME_RULE_ITEM.FOLDER_SEPARATOR
 						};
-						nameRule.NameRuleItemList.Add(item2);
+						nameRule.NameRuleItemList.Add(separatorItem);
 					}
 				}
 			}
@@ -1839,21 +1839,21 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		public static int GetDigitsFixPageIndex(int iPageIndex, int iPageDigit)
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
-			int num = iPageIndex;
-			string text = iPageIndex.ToString();
-			if (text.Length > iPageDigit)
+			int result = iPageIndex;
+			string indexText = iPageIndex.ToString();
+			if (indexText.Length > iPageDigit)
 			{
 				// 10^n is formatted and parsed back into int, which overflows for 10 or more
 				// digits. A negative index counts its minus sign toward the length.
-				int num2 = int.Parse(Math.Pow(10.0, (double)iPageDigit).ToString());
-				num = iPageIndex % num2;
+				int divisor = int.Parse(Math.Pow(10.0, (double)iPageDigit).ToString());
+				result = iPageIndex % divisor;
 			}
 			else
 			{
-				num = iPageIndex;
+				result = iPageIndex;
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
-			return num;
+			return result;
 		}
 
 		/// <summary>
@@ -1870,23 +1870,23 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		/// </summary>
 		public static FieldInfo[] GetFiledLst(int pageIndex, int[] docPageIndexLst, int fieldCnt, BatchInfo batchInfo)
 		{
-			List<int> list = new List<int>();
-			list.Add(pageIndex);
+			List<int> pageIndexList = new List<int>();
+			pageIndexList.Add(pageIndex);
 			if (docPageIndexLst != null && docPageIndexLst.Length > 0)
 			{
-				list.AddRange(docPageIndexLst);
+				pageIndexList.AddRange(docPageIndexLst);
 			}
-			List<FieldInfo> list2 = new List<FieldInfo>();
-			foreach (int current in list)
+			List<FieldInfo> fieldList = new List<FieldInfo>();
+			foreach (int current in pageIndexList)
 			{
 				TELDANEX.AlnoRix.Capture.API.Batch.PageInfo pageInfo = batchInfo.GetPageInfo(current);
-				ProcFunc.GetFiledLst(pageInfo, ref list2);
-				if (list2.Count == fieldCnt)
+				ProcFunc.GetFiledLst(pageInfo, ref fieldList);
+				if (fieldList.Count == fieldCnt)
 				{
 					break;
 				}
 			}
-			return list2.ToArray();
+			return fieldList.ToArray();
 		}
 
 		public static void GetFiledLst(TELDANEX.AlnoRix.Capture.API.Batch.PageInfo pageInfo, ref List<FieldInfo> fieldLst)
@@ -1900,8 +1900,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 				foreach (FieldInfo current in pageInfo.FieldList)
 				{
 					FieldInfo fi = current;
-					int num = fieldLst.FindIndex((FieldInfo f) => f.FieldID == fi.FieldID);
-					if (num < 0)
+					int index = fieldLst.FindIndex((FieldInfo f) => f.FieldID == fi.FieldID);
+					if (index < 0)
 					{
 						fieldLst.Add(fi);
 					}
@@ -2250,15 +2250,15 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		{
 			try
 			{
-				IList list = src as IList;
-				IList list2 = compared as IList;
-				if (list.Count != list2.Count)
+				IList srcList = src as IList;
+				IList comparedList = compared as IList;
+				if (srcList.Count != comparedList.Count)
 				{
 					return false;
 				}
-				for (int i = 0; i < list.Count; i++)
+				for (int i = 0; i < srcList.Count; i++)
 				{
-					if (!ProcFunc.DeepValueCompare(list[i], list2[i]))
+					if (!ProcFunc.DeepValueCompare(srcList[i], comparedList[i]))
 					{
 						return false;
 					}
@@ -2269,17 +2269,17 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			{
 				try
 				{
-					IDictionary dictionary = src as IDictionary;
-					IDictionary dictionary2 = compared as IDictionary;
-					if (dictionary.Count != dictionary2.Count)
+					IDictionary srcDictionary = src as IDictionary;
+					IDictionary comparedDictionary = compared as IDictionary;
+					if (srcDictionary.Count != comparedDictionary.Count)
 					{
 						return false;
 					}
-					foreach (object current in dictionary.Keys)
+					foreach (object current in srcDictionary.Keys)
 					{
 						// Looking up a missing key on a Hashtable returns null, so a key present
 						// only in the source compares null against a value and yields false.
-						if (!ProcFunc.DeepValueCompare(dictionary2[current], dictionary[current]))
+						if (!ProcFunc.DeepValueCompare(comparedDictionary[current], srcDictionary[current]))
 						{
 							return false;
 						}
@@ -2336,8 +2336,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 					}
 					// PDF output with JPG_PDF or PACKBITS compression clears the compression,
 					// while the PDF file format is kept.
-					bool flag = (schemaInfo.m_CompressionType == DocumentTypeBean.COMPRESSION_TYPE.JPEG || schemaInfo.m_CompressionType == DocumentTypeBean.COMPRESSION_TYPE.PACKBITS) && (schemaInfo.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PDF || schemaInfo.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PDF_A);
-					if (flag)
+					bool pdfWithJpegOrPackBits = (schemaInfo.m_CompressionType == DocumentTypeBean.COMPRESSION_TYPE.JPEG || schemaInfo.m_CompressionType == DocumentTypeBean.COMPRESSION_TYPE.PACKBITS) && (schemaInfo.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PDF || schemaInfo.m_OutputFileType == DocumentTypeBean.FILE_FORMAT.PDF_A);
+					if (pdfWithJpegOrPackBits)
 					{
 						batchProfile.CompressionType = ProfileSettings.COMPRESSION_TYPE.NONE;
 					}
@@ -2345,8 +2345,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 					return;
 				}
 			}
-			bool flag2 = false;
-			bool flag3 = false;
+			bool uncompressedTiffOrBmp = false;
+			bool blackAndWhite = false;
 			for (int i = 0; i < releaseSettingsInfo.ReleaseSettingsInfoList.Count; i++)
 			{
 				PixelTypeInfo pixelTypeInfo = releaseSettingsInfo.ReleaseSettingsInfoList[i];
@@ -2364,45 +2364,45 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 						// Indexes the schema list by output position, so the list must have at
 						// least as many entries as OutPutFileInfoList. Both callers build three.
 						schemaInfo = schemaInfoList[j];
-						if (!flag2)
+						if (!uncompressedTiffOrBmp)
 						{
-							flag2 = ProcFunc.IsTiffOrBmpWithNoCompression(schemaInfo.m_CompressionType, schemaInfo.m_OutputFileType);
-							if (flag2)
+							uncompressedTiffOrBmp = ProcFunc.IsTiffOrBmpWithNoCompression(schemaInfo.m_CompressionType, schemaInfo.m_OutputFileType);
+							if (uncompressedTiffOrBmp)
 							{
-								// Leaves only the inner loop. The outer check on flag2 then ends
+								// Leaves only the inner loop. The outer check on uncompressedTiffOrBmp then ends
 								// the scan, and the uncompressed rule wins over the
 								// black-and-white rule.
 								break;
 							}
 						}
-						if (!flag3)
+						if (!blackAndWhite)
 						{
-							flag3 = (pixelTypeInfo.OutPutFileInfoList[j] == DocumentTypeBean.PIXEL_TYPE_KIND.BIN);
+							blackAndWhite = (pixelTypeInfo.OutPutFileInfoList[j] == DocumentTypeBean.PIXEL_TYPE_KIND.BIN);
 						}
 					}
 					break;
 				default:
-					if (!flag2)
+					if (!uncompressedTiffOrBmp)
 					{
-						flag2 = ProcFunc.IsTiffOrBmpWithNoCompression(schemaInfo.m_CompressionType, schemaInfo.m_OutputFileType);
+						uncompressedTiffOrBmp = ProcFunc.IsTiffOrBmpWithNoCompression(schemaInfo.m_CompressionType, schemaInfo.m_OutputFileType);
 					}
-					if (!flag3)
+					if (!blackAndWhite)
 					{
-						flag3 = (pixelTypeInfo.PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.BIN);
+						blackAndWhite = (pixelTypeInfo.PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.BIN);
 					}
 					break;
 				}
-				if (flag2)
+				if (uncompressedTiffOrBmp)
 				{
 					break;
 				}
 			}
-			if (flag2)
+			if (uncompressedTiffOrBmp)
 			{
 				batchProfile.FileFormat = ProfileSettings.FILE_FORMAT.BITMAP;
 				batchProfile.CompressionType = ProfileSettings.COMPRESSION_TYPE.NONE;
 			}
-			else if (flag3)
+			else if (blackAndWhite)
 			{
 				batchProfile.FileFormat = ProfileSettings.FILE_FORMAT.BITMAP;
 				// A black-and-white result is captured as BMP, with the JPG_PDF compression code
@@ -2438,13 +2438,13 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		private static void GetEnvironmentValue(string srcString, ref bool mode, ref string pathValue)
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
-			string text = null;
-			CommonFunc.SplitValue(srcString, '-', out text, out pathValue);
-			if (text == "User variables")
+			string variableKind = null;
+			CommonFunc.SplitValue(srcString, '-', out variableKind, out pathValue);
+			if (variableKind == "User variables")
 			{
 				mode = true;
 			}
-			else if (text == "System variables")
+			else if (variableKind == "System variables")
 			{
 				mode = false;
 			}
@@ -2458,138 +2458,138 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		private static long GetBarCodeType(BarCode barCode)
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
-			long num = 0L;
-			num |= (barCode.IsBarcodeTypeUpcEanJan ? 432L : 0L);
-			num |= (barCode.IsBarcodeTypeCode39 ? 2L : 0L);
-			num |= (barCode.IsBarcodeTypeCode128 ? 536870916L : 0L);
-			num |= (barCode.IsBarcodeTypeCodabar ? 8L : 0L);
-			num |= (barCode.IsBarcodeTypeITF ? 1L : 0L);
-			num |= (barCode.IsBarcodeTypePDF417 ? 2048L : 0L);
-			num |= (barCode.IsBarcodeTypeQRCode ? 1073741824L : 0L);
-			num |= (barCode.IsBarcodeTypeDataMatrix ? 2097152L : 0L);
-			num |= (barCode.IsBarcodeTypeAztecCode ? 131072L : 0L);
+			long typeMask = 0L;
+			typeMask |= (barCode.IsBarcodeTypeUpcEanJan ? 432L : 0L);
+			typeMask |= (barCode.IsBarcodeTypeCode39 ? 2L : 0L);
+			typeMask |= (barCode.IsBarcodeTypeCode128 ? 536870916L : 0L);
+			typeMask |= (barCode.IsBarcodeTypeCodabar ? 8L : 0L);
+			typeMask |= (barCode.IsBarcodeTypeITF ? 1L : 0L);
+			typeMask |= (barCode.IsBarcodeTypePDF417 ? 2048L : 0L);
+			typeMask |= (barCode.IsBarcodeTypeQRCode ? 1073741824L : 0L);
+			typeMask |= (barCode.IsBarcodeTypeDataMatrix ? 2097152L : 0L);
+			typeMask |= (barCode.IsBarcodeTypeAztecCode ? 131072L : 0L);
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
-			return num;
+			return typeMask;
 		}
 
 		private static List<INDEXINFOITEM> IndexOutputItems(string IndexingInfoStr)
 		{
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs Start:{0}", MethodBase.GetCurrentMethod()));
-			List<INDEXINFOITEM> list = new List<INDEXINFOITEM>();
+			List<INDEXINFOITEM> items = new List<INDEXINFOITEM>();
 			// A null string throws here, and nothing in this method catches it.
-			string[] array = IndexingInfoStr.Split(new char[]
+			string[] itemNames = IndexingInfoStr.Split(new char[]
 			{
 				'/'
 			});
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < itemNames.Length; i++)
 			{
-				if (array[i].Equals("SeparatorNo"))
+				if (itemNames[i].Equals("SeparatorNo"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_JOB_SEP_NO);
+					items.Add(INDEXINFOITEM.INDEX_JOB_SEP_NO);
 				}
-				else if (array[i].Equals("TotalPagesInCurrentDocument"))
+				else if (itemNames[i].Equals("TotalPagesInCurrentDocument"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_STR_TOTAL_PAGE_IN_DOCUMENT);
+					items.Add(INDEXINFOITEM.INDEX_STR_TOTAL_PAGE_IN_DOCUMENT);
 				}
-				else if (array[i].Equals("PageNumberInDocument"))
+				else if (itemNames[i].Equals("PageNumberInDocument"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_PAGE_IN_DOCUMENT);
+					items.Add(INDEXINFOITEM.INDEX_PAGE_IN_DOCUMENT);
 				}
-				else if (array[i].Equals("PageNumber"))
+				else if (itemNames[i].Equals("PageNumber"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_PAGE_COUNTER);
+					items.Add(INDEXINFOITEM.INDEX_PAGE_COUNTER);
 				}
-				else if (array[i].Equals("ActualPageNumber"))
+				else if (itemNames[i].Equals("ActualPageNumber"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_ACTUAL_PAGE_NUMBER);
+					items.Add(INDEXINFOITEM.INDEX_ACTUAL_PAGE_NUMBER);
 				}
-				else if (array[i].Equals("DateTime"))
+				else if (itemNames[i].Equals("DateTime"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_STR_DATE_AND_TIME);
+					items.Add(INDEXINFOITEM.INDEX_STR_DATE_AND_TIME);
 				}
-				else if (array[i].Equals("ComputerName"))
+				else if (itemNames[i].Equals("ComputerName"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_STR_COMPUTER_NAME);
+					items.Add(INDEXINFOITEM.INDEX_STR_COMPUTER_NAME);
 				}
-				else if (array[i].Equals("UserName"))
+				else if (itemNames[i].Equals("UserName"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_STR_USER_NAME);
+					items.Add(INDEXINFOITEM.INDEX_STR_USER_NAME);
 				}
-				else if (array[i].Equals("FullPath"))
+				else if (itemNames[i].Equals("FullPath"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_FULL_PATH);
+					items.Add(INDEXINFOITEM.INDEX_FULL_PATH);
 				}
-				else if (array[i].Equals("FileName"))
+				else if (itemNames[i].Equals("FileName"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_FILE_NAME);
+					items.Add(INDEXINFOITEM.INDEX_FILE_NAME);
 				}
-				else if (array[i].Equals("FolderName"))
+				else if (itemNames[i].Equals("FolderName"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_FOLDER_NAME);
+					items.Add(INDEXINFOITEM.INDEX_FOLDER_NAME);
 				}
-				else if (array[i].Equals("ScannerName"))
+				else if (itemNames[i].Equals("ScannerName"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_SCANNER_NAME);
+					items.Add(INDEXINFOITEM.INDEX_SCANNER_NAME);
 				}
-				else if (array[i].Equals("Resolution"))
+				else if (itemNames[i].Equals("Resolution"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_RESOLUTION);
+					items.Add(INDEXINFOITEM.INDEX_RESOLUTION);
 				}
-				else if (array[i].Equals("Width"))
+				else if (itemNames[i].Equals("Width"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_IMAGE_WIDTH);
+					items.Add(INDEXINFOITEM.INDEX_IMAGE_WIDTH);
 				}
-				else if (array[i].Equals("Height"))
+				else if (itemNames[i].Equals("Height"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_IMAGE_HEIGHT);
+					items.Add(INDEXINFOITEM.INDEX_IMAGE_HEIGHT);
 				}
-				else if (array[i].Equals("Barcode"))
+				else if (itemNames[i].Equals("Barcode"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_STR_BARCODE);
+					items.Add(INDEXINFOITEM.INDEX_STR_BARCODE);
 				}
-				else if (array[i].Equals("BarcodeType"))
+				else if (itemNames[i].Equals("BarcodeType"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_STR_BARCODE_TYPE);
+					items.Add(INDEXINFOITEM.INDEX_STR_BARCODE_TYPE);
 				}
-				else if (array[i].Equals("ZoneOCR"))
+				else if (itemNames[i].Equals("ZoneOCR"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_STR_ZONE_OCR);
+					items.Add(INDEXINFOITEM.INDEX_STR_ZONE_OCR);
 				}
-				else if (array[i].Equals("BitDepth"))
+				else if (itemNames[i].Equals("BitDepth"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_BITDEPTH);
+					items.Add(INDEXINFOITEM.INDEX_BITDEPTH);
 				}
-				else if (array[i].Equals("MarkUser"))
+				else if (itemNames[i].Equals("MarkUser"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_MARK_USER);
+					items.Add(INDEXINFOITEM.INDEX_MARK_USER);
 				}
-				else if (array[i].Equals("MarkMultifeed"))
+				else if (itemNames[i].Equals("MarkMultifeed"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_MARK_MULTIFEED);
+					items.Add(INDEXINFOITEM.INDEX_MARK_MULTIFEED);
 				}
-				else if (array[i].Equals("MarkAIQC"))
+				else if (itemNames[i].Equals("MarkAIQC"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_MARK_AIQC);
+					items.Add(INDEXINFOITEM.INDEX_MARK_AIQC);
 				}
-				else if (array[i].Equals("MarkBlankPage"))
+				else if (itemNames[i].Equals("MarkBlankPage"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_MARK_BLANKPAGE);
+					items.Add(INDEXINFOITEM.INDEX_MARK_BLANKPAGE);
 				}
-				else if (array[i].Equals("BarcodeSep"))
+				else if (itemNames[i].Equals("BarcodeSep"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_STR_BARCODE_SEP);
+					items.Add(INDEXINFOITEM.INDEX_STR_BARCODE_SEP);
 				}
-				else if (array[i].Equals("BarcodeSepType"))
+				else if (itemNames[i].Equals("BarcodeSepType"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_STR_BARCODE_SEP_TYPE);
+					items.Add(INDEXINFOITEM.INDEX_STR_BARCODE_SEP_TYPE);
 				}
-				else if (array[i].Equals("ZoneOCRSep"))
+				else if (itemNames[i].Equals("ZoneOCRSep"))
 				{
-					list.Add(INDEXINFOITEM.INDEX_STR_ZONE_OCR_SEP);
+					items.Add(INDEXINFOITEM.INDEX_STR_ZONE_OCR_SEP);
 				}
 			}
 			LoggerPSC.Default.Debug(string.Format("ProcFunc.cs End:{0}", MethodBase.GetCurrentMethod()));
-			return list;
+			return items;
 		}
 
 		/// <summary>
@@ -2806,28 +2806,28 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		/// </summary>
 		public static void CalcThumbnailSize(int width, int height, int factor, out int thumbWidth, out int thumbHeight)
 		{
-			double num = (double)width;
-			double num2 = (double)height;
-			double num3 = (double)width / (double)factor;
+			double exactWidth = (double)width;
+			double exactHeight = (double)height;
+			double divisor = (double)width / (double)factor;
 			// The 0.45 test and the 0.85 divisor use different multipliers, so tall pages are
 			// scaled by height with more room than the test alone suggests. Change both together
 			// or thumbnails will change size.
-			if ((double)height / ((double)factor * 0.45) > num3)
+			if ((double)height / ((double)factor * 0.45) > divisor)
 			{
-				num3 = (double)height / ((double)factor * 0.85);
+				divisor = (double)height / ((double)factor * 0.85);
 			}
-			double num4 = 100.0;
-			if (num3 > 1.0)
+			double percent = 100.0;
+			if (divisor > 1.0)
 			{
-				double num5 = (double)width / num3;
-				num4 = num5 / (double)width * 100.0;
+				double scaledWidth = (double)width / divisor;
+				percent = scaledWidth / (double)width * 100.0;
 			}
 			// Casting to int truncates toward zero, so a 180.2 width becomes 180. A divisor above
 			// the image size can therefore produce a zero-pixel side.
-			num = num4 / 100.0 * (double)width;
-			num2 = num4 / 100.0 * (double)height;
-			thumbWidth = (int)num;
-			thumbHeight = (int)num2;
+			exactWidth = percent / 100.0 * (double)width;
+			exactHeight = percent / 100.0 * (double)height;
+			thumbWidth = (int)exactWidth;
+			thumbHeight = (int)exactHeight;
 		}
 	}
 }
