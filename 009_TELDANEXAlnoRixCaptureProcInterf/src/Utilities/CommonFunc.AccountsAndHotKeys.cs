@@ -467,14 +467,14 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                 // If the argument is not an IList, the cast yields null and .Count throws. The
                 // catch is what moves control on to the dictionary attempt.
                 IList srcObj = src as IList;
-                IList obj1 = compared as IList;
-                if (srcObj.Count != obj1.Count)
+                IList comparedObj = compared as IList;
+                if (srcObj.Count != comparedObj.Count)
                 {
                     return false;
                 }
                 for (int i = 0; i < srcObj.Count; i++)
                 {
-                    if (!DeepValueCompare(srcObj[i], obj1[i]))
+                    if (!DeepValueCompare(srcObj[i], comparedObj[i]))
                     {
                         return false;
                     }
@@ -489,8 +489,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
             try
             {
                 IDictionary srcObj = src as IDictionary;
-                IDictionary obj1 = compared as IDictionary;
-                if (srcObj.Count != obj1.Count)
+                IDictionary comparedObj = compared as IDictionary;
+                if (srcObj.Count != comparedObj.Count)
                 {
                     return false;
                 }
@@ -498,7 +498,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                 // reads as null there, so it matches a src value that is null.
                 foreach (object key in srcObj.Keys)
                 {
-                    if (!DeepValueCompare(obj1[key], srcObj[key]))
+                    if (!DeepValueCompare(comparedObj[key], srcObj[key]))
                     {
                         return false;
                     }
