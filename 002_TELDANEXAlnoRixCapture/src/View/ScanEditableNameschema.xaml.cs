@@ -90,46 +90,46 @@ namespace TELDANEX.AlnoRix.Capture.View
 		/// </summary>
 		public void CheckInputEditableString()
 		{
-			string text = string.Empty;
-			string text2 = string.Empty;
-			string text3 = string.Empty;
-			bool flag = false;
+			string characterString1 = string.Empty;
+			string characterString2 = string.Empty;
+			string characterString3 = string.Empty;
+			bool anyBlank = false;
 			try
 			{
 				if (this.txtCharacterString1.IsEnabled)
 				{
-					text = this.txtCharacterString1.Text.Trim(new char[]
+					characterString1 = this.txtCharacterString1.Text.Trim(new char[]
 					{
 						' '
 					});
-					if (string.IsNullOrEmpty(text))
+					if (string.IsNullOrEmpty(characterString1))
 					{
-						flag = true;
+						anyBlank = true;
 					}
 				}
 				if (this.txtCharacterString2.IsEnabled)
 				{
-					text2 = this.txtCharacterString2.Text.Trim(new char[]
+					characterString2 = this.txtCharacterString2.Text.Trim(new char[]
 					{
 						' '
 					});
-					if (string.IsNullOrEmpty(text2))
+					if (string.IsNullOrEmpty(characterString2))
 					{
-						flag = true;
+						anyBlank = true;
 					}
 				}
 				if (this.txtCharacterString3.IsEnabled)
 				{
-					text3 = this.txtCharacterString3.Text.Trim(new char[]
+					characterString3 = this.txtCharacterString3.Text.Trim(new char[]
 					{
 						' '
 					});
-					if (string.IsNullOrEmpty(text3))
+					if (string.IsNullOrEmpty(characterString3))
 					{
-						flag = true;
+						anyBlank = true;
 					}
 				}
-				if (flag)
+				if (anyBlank)
 				{
 					this.btnOK.IsEnabled = false;
 				}
@@ -200,7 +200,7 @@ namespace TELDANEX.AlnoRix.Capture.View
 			try
 			{
 				TextBox textBox = sender as TextBox;
-				long num = 0L;
+				long number = 0L;
 				// The error handler set this flag. The revert is queued at Loaded priority so it
 				// runs after the current text change ends instead of re-entering this handler
 				// mid-update.
@@ -216,7 +216,7 @@ namespace TELDANEX.AlnoRix.Capture.View
 				{
 					// Text that isn't a number is put back to the last accepted value once the
 					// current change ends. Only parsable text updates oldNum.
-					if (!long.TryParse(textBox.Text, out num))
+					if (!long.TryParse(textBox.Text, out number))
 					{
 						string restore;
 						this.oldNum = this.lastNums.TryGetValue(textBox, out restore) ? restore : "1";
@@ -280,18 +280,18 @@ namespace TELDANEX.AlnoRix.Capture.View
 					}
 					else
 					{
-						long num = 0L;
+						long number = 0L;
 						// Text that isn't a number, or that starts with "0", is kept only if the
 						// box text still parses; for example "007" parses, so it is kept as typed.
-						if (!long.TryParse(e.Error.ErrorContent.ToString(), out num) || e.Error.ErrorContent.ToString().StartsWith("0"))
+						if (!long.TryParse(e.Error.ErrorContent.ToString(), out number) || e.Error.ErrorContent.ToString().StartsWith("0"))
 						{
-							if (long.TryParse(textBox.Text.ToString(), out num))
+							if (long.TryParse(textBox.Text.ToString(), out number))
 							{
 								this.m_bIsNeedRestoreText = true;
 								this.oldNum = textBox.Text;
 							}
 						}
-						else if (num < 1L)
+						else if (number < 1L)
 						{
 							this.m_bIsNeedRestoreText = true;
 							this.oldNum = "1";
@@ -300,7 +300,7 @@ namespace TELDANEX.AlnoRix.Capture.View
 						{
 							// Values above the cap are clamped; for example 2500000000 becomes
 							// "2000000000".
-							if (num > 2000000000L)
+							if (number > 2000000000L)
 							{
 								this.m_bIsNeedRestoreText = true;
 								this.oldNum = "2000000000";
