@@ -1135,13 +1135,13 @@ namespace TELDANEX.AlnoRix.Capture.Model
         if (!string.IsNullOrEmpty(jobId))
         {
           CommonFunc.PROCESS_TYPE type = CommonFunc.PROCESS_TYPE.ADD_JOB_MANAGER;
-          bool flag = false;
+          bool removed = false;
           for (int i = 0; i < ReleasingJobList.Count; i++)
           {
             if (jobId == ReleasingJobList[i].JobId)
             {
               type = CommonFunc.PROCESS_TYPE.ADD_RELEASE_MANAGER;
-              flag = true;
+              removed = true;
               // Removing at i while counting up skips the element that shifts into slot i, so a
               // second entry with the same id right after the first stays in the list.
               // WorkingJobAdd never adds a duplicate id, so in practice one match is removed.
@@ -1150,20 +1150,20 @@ namespace TELDANEX.AlnoRix.Capture.Model
           }
           // The suspending list is searched only when the id was not found among releasing jobs,
           // so an id present in both lists loses only its releasing entry.
-          if (!flag)
+          if (!removed)
           {
             for (int i = 0; i < SuspendingJobList.Count; i++)
             {
               if (jobId == SuspendingJobList[i].JobId)
               {
                 type = CommonFunc.PROCESS_TYPE.ADD_JOB_MANAGER;
-                flag = true;
+                removed = true;
                 SuspendingJobList.RemoveAt(i);
               }
             }
           }
 
-          if (flag)
+          if (removed)
           {
             // The view model entry is removed only when a list entry was removed, which keeps the
             // UI list and these lists the same length.

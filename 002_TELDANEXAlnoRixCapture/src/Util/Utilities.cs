@@ -305,17 +305,17 @@ namespace TELDANEX.AlnoRix.Capture.Util
         /// <returns></returns>
         private int ReturnStringToAscll(string SetString)
         {
-            int num = 0;
+            int sum = 0;
             try
             {
                 foreach (char ch in SetString)
                 {
-                    char[] buffer1 = new char[] { ch };
+                    char[] chars = new char[] { ch };
                     ASCIIEncoding encoding = new ASCIIEncoding();
                     // ASCIIEncoding turns characters outside ASCII into '?', so each of them adds
                     // 63.
-                    int num2 = encoding.GetBytes(buffer1)[0];
-                    num += num2;
+                    int code = encoding.GetBytes(chars)[0];
+                    sum += code;
                 }
             }
             catch (Exception exp)
@@ -324,7 +324,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
             }
             // An empty string gives 0; if the sum fails partway, the total reached so far is
             // returned.
-            return num;
+            return sum;
         }
     }
 }

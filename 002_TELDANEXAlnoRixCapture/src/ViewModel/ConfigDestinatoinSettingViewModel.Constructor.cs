@@ -135,8 +135,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             // filled, so the list still holds the full stored value.
             if (!this.m_strSharePointURL.Contains("_vti_bin/cmis/rest?getRepositories") && this.m_strSharePointLibraryUrl.Contains("/"))
             {
-                int num = this.m_strSharePointLibraryUrl.LastIndexOf("/");
-                this.m_strSharePointLibraryUrl = this.m_strSharePointLibraryUrl.Substring(num + 1, (this.m_strSharePointLibraryUrl.Length - num) - 1);
+                int lastSlash = this.m_strSharePointLibraryUrl.LastIndexOf("/");
+                this.m_strSharePointLibraryUrl = this.m_strSharePointLibraryUrl.Substring(lastSlash + 1, (this.m_strSharePointLibraryUrl.Length - lastSlash) - 1);
             }
             this._ContentTypeList = new List<string>();
             // Same pattern as the library list: one stored content type becomes the sole entry at

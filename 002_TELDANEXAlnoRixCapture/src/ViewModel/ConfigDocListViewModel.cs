@@ -1090,7 +1090,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             LoggerPSC.Default.Debug(string.Format("ConfigDocListViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod()));
 
-            bool flag = GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer;
+            bool runWithServer = GlobalVariablesModel.ReadOnlySettings.m_bRunWithServer;
 
             try
             {
@@ -1114,7 +1114,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                     {
                         Util.Utilities.Instance.PSCMessageBox(Strings.MsgErrCloneDocTypeNameTooLong, MESSAGE_TYPE.ERROR);
                         LoggerPSC.Default.Debug(string.Format("ConfigDocListViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
-                        RevertAnimation(false, flag, flag);
+                        RevertAnimation(false, runWithServer, runWithServer);
                         LoggerPSC.Default.Debug(string.Format("ConfigDocListViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
                         return;
                     }
@@ -1191,8 +1191,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         if (result == MessageBoxResult.No)
                         {
                             // Declining the confirmation releases the server locks only in server
-                            // mode, since flag mirrors m_bRunWithServer.
-                            RevertAnimation(false, flag, flag);
+                            // mode, since runWithServer mirrors m_bRunWithServer.
+                            RevertAnimation(false, runWithServer, runWithServer);
                             return;
                         }
                     }
@@ -1267,14 +1267,14 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 if (ep.Detail.ErrorCode == 10012)
                 {
                     Util.Utilities.Instance.PSCMessageBox(Strings.MsgFailedToLoadProfile, MESSAGE_TYPE.ERROR);
-                    RevertAnimation(false, flag, flag);
+                    RevertAnimation(false, runWithServer, runWithServer);
                     LoggerPSC.Default.Debug(string.Format("ConfigDocListViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));
                     return;
                 }
             }
             catch (Exception e)
             {
-                RevertAnimation(false, flag, flag);
+                RevertAnimation(false, runWithServer, runWithServer);
                 LoggerPSC.Default.Error(string.Format("Failed to DoEdit.ErrorCode:{0}", e.Message));
             }
             LoggerPSC.Default.Debug(string.Format("ConfigDocListViewModel.cs {0}:End", System.Reflection.MethodBase.GetCurrentMethod()));

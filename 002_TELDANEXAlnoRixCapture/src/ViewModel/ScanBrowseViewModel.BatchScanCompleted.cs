@@ -356,7 +356,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                                 GlobalVariablesModel.m_strJobID = CommonFunc.CreateJobID(GlobalVariablesModel.ReadOnlySettings);
                             }
                             LoggerPSC.Default.Info("ScanBrowseViewModel.cs S0F001 " + GlobalVariablesModel.m_strJobID);
-                            bool flag = WorkSpaceInstance.Instance.ScanSuspendBatch(
+                            bool suspended = WorkSpaceInstance.Instance.ScanSuspendBatch(
                                 CommonFunc.PROCESS_TYPE.PROC_SCAN,
                                 null, false,
                                 SuspendJobBean.DISPLAY_MODE.BROWSE,
@@ -365,7 +365,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             // The command-line path never builds the page view. The view refresh
                             // below is skipped even if suspending the job fails.
                             noScanImage = true;
-                            if (flag == false)
+                            if (suspended == false)
                             {
                                 // When suspending fails, the command-line flags are reset so the
                                 // application is not closed as if the job had been saved.
