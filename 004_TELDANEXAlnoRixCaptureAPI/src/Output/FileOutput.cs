@@ -182,12 +182,12 @@ namespace TELDANEX.AlnoRix.Capture.API.Output
                     case ProfileSettings.NAME_RULE_ITEM.SYS_ENVIRONMENT_VALUE:
                         if (nameRuleItem.ParaList != null && nameRuleItem.ParaList.Count > 0)
                         {
-                            EnvironmentVariableTarget flag = EnvironmentVariableTarget.User;
+                            EnvironmentVariableTarget target = EnvironmentVariableTarget.User;
                             if (nameRuleItem.RuleItem == ProfileSettings.NAME_RULE_ITEM.SYS_ENVIRONMENT_VALUE)
                             {
-                                flag = EnvironmentVariableTarget.Machine;
+                                target = EnvironmentVariableTarget.Machine;
                             }
-                            sb.Append(Environment.GetEnvironmentVariable((string)nameRuleItem.ParaList[0], flag));
+                            sb.Append(Environment.GetEnvironmentVariable((string)nameRuleItem.ParaList[0], target));
                         }
                         break;
 
@@ -875,7 +875,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Output
         private void CallOverWriteFunc(string saveFileFullName)
         {
             Logger.Default.Debug(string.Format("FileOutput.cs Start:{0}", MethodBase.GetCurrentMethod())); //$NON-NLS-1$
-            bool flag = true;
+            bool overwrite = true;
             if (overWriteMode == ProfileSettings.OVER_WRITE_MODE.QUESTION)
             {
                 if (overWriteFunc != null)
@@ -886,21 +886,21 @@ namespace TELDANEX.AlnoRix.Capture.API.Output
                     overWriteMode = overWriteFunc(saveFileFullName);
                     if (overWriteMode != ProfileSettings.OVER_WRITE_MODE.YES)
                     {
-                        flag = false;
+                        overwrite = false;
                     }
                 }
                 else
                 {
                     // With no prompt handler, the QUESTION mode is treated as refusal.
-                    flag = false;
+                    overwrite = false;
                 }
             }
             else if (overWriteMode == ProfileSettings.OVER_WRITE_MODE.NO)
             {
-                flag = false;
+                overwrite = false;
             }
 
-            if (!flag)
+            if (!overwrite)
             {
                 Logger.Default.Debug(string.Format("FileOutput.cs End:{0}", MethodBase.GetCurrentMethod())); //$NON-NLS-1$
                 throw PSCException.GetPSCEx(1121, 121, new string[0]);
