@@ -108,14 +108,14 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
 		private static string GetJobFolder(PSCSettings settings, PSCReadOnlySettings readOnlySettings)
 		{
 			LoggerPSC.Default.Debug(string.Format("CommonFunc.cs {0}:Start", MethodBase.GetCurrentMethod()));
-			string text = settings.m_strSharingFolder;
+			string jobFolder = settings.m_strSharingFolder;
 			// When not running with a server, jobs live in a "work" subfolder of the storage work
 			// folder; otherwise they use the sharing folder.
 			if (!readOnlySettings.m_bRunWithServer) {
-				text = Path.Combine(settings.m_strStorageSeverWorkFolder, "work");
+				jobFolder = Path.Combine(settings.m_strStorageSeverWorkFolder, "work");
 			}
 			LoggerPSC.Default.Debug(string.Format("CommonFunc.cs {0}:End", MethodBase.GetCurrentMethod()));
-			return text;
+			return jobFolder;
 		}
 
 		public static string GetJobFolder(PSCSettings settings, PSCReadOnlySettings readOnlySettings, string profileFileName)

@@ -661,7 +661,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                     // An empty or null work folder falls back to the common settings directory.
                     strWorkFolder=CommonFunc.SettingFilesDirectory; // 设定文件的保存路径
                 }
-                bool flag = false;
+                bool copied = false;
                 //本地存放PSC XML文件路径 
                 string strLocalPath = strWorkFolder;
                 // The timestamp is used as a prefix on the profile's file name, so the temporary
@@ -713,10 +713,10 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                         // The copy overwrites the target in one step, so a failure while building
                         // the XML leaves the existing profile file untouched.
                         t.CopyTo(strLocalPath, true);
-                        // flag marks that the target now holds the new content. A later failure,
+                        // copied marks that the target now holds the new content. A later failure,
                         // for example in Delete, then ends the loop and the method still reports
                         // success.
-                        flag = true;
+                        copied = true;
                         //文件删除
                         t.Delete();
                         // the function ends successfully
@@ -724,7 +724,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                     }
                     catch (Exception e)
                     {
-                        if (flag)
+                        if (copied)
                         {
                             break;
                         }
@@ -794,7 +794,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                     }
                 }
             }
-            // This is reached after a successful break, after a break taken once flag was set, or
+            // This is reached after a successful break, after a break taken once copied was set, or
             // when the input was null.
             bReturnResult = true;
             return bReturnResult;
