@@ -654,7 +654,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 pageInfoCurrent = ScanChannel.GetPageInfo(iIndex);
 
                 int iPageCountInScanJob = ScanChannel.GetPageCount();
-                int i2 = 0;
+                int docPageNo = 0;
                 // Counts the pages of the current document from 1; iAppliedPageNo is therefore
                 // 1-based.
                 for (int i = iIndex; i < iPageCountInScanJob; i++)
@@ -665,8 +665,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
                     if (pageInfoCurrent != null && pageInfoTemp != null && pageInfoCurrent.StreamCount == pageInfoTemp.StreamCount
                         && pageInfoCurrent.SeparatorIndex == pageInfoTemp.SeparatorIndex)
                     {
-                        i2++;
-                        if (i2 == iAppliedPageNo)
+                        docPageNo++;
+                        if (docPageNo == iAppliedPageNo)
                         {
                             // When the requested page is not filtered the search stops and -1 is
                             // returned rather than moving on to a later page.

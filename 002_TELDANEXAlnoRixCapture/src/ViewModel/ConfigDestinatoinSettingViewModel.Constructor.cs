@@ -302,8 +302,8 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             LoggerPSC.Default.Debug(string.Format("ConfigDestinatoinSettingViewModel.cs {0}:Start", System.Reflection.MethodBase.GetCurrentMethod()));
             List<string> list = new List<string>();
-            List<DocumentTypeBean.COMPRESSION_TYPE> list2 = CommonFunc.GetCompressionList(fileFormat, pixelType, MultiColor);
-            foreach (DocumentTypeBean.COMPRESSION_TYPE compression_type in list2)
+            List<DocumentTypeBean.COMPRESSION_TYPE> compressionTypes = CommonFunc.GetCompressionList(fileFormat, pixelType, MultiColor);
+            foreach (DocumentTypeBean.COMPRESSION_TYPE compression_type in compressionTypes)
             {
                 // A compression value with no case here is dropped, which shifts the positions of
                 // all later labels.
