@@ -123,14 +123,14 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.ViewModel
                     }
 
                     fs = File.Open(strImagePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                    using (BinaryReader b2 = new BinaryReader(fs))
+                    using (BinaryReader reader = new BinaryReader(fs))
                     {
                         System.IO.FileInfo f = new System.IO.FileInfo(strImagePath);
                         // The bytes are copied into memory before the BitmapImage is built, so the
                         // image stays usable after the reader has closed the file.
-                        byte[] bytes = b2.ReadBytes((int)f.Length);
-                        b2.Close();
-                        b2.Dispose();
+                        byte[] bytes = reader.ReadBytes((int)f.Length);
+                        reader.Close();
+                        reader.Dispose();
 
                         
                         bi = new BitmapImage();
