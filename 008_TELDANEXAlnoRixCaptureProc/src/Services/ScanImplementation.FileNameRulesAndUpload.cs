@@ -745,13 +745,13 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             nameRule.PageStartingValue = startValue;
             nameRule.IsPcStartingValueAutoUpdate = updatePageCounter;
 
-            NameRuleItem item = new NameRuleItem() {RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING };
-            item.ParaList.Add("image");
+            NameRuleItem textItem = new NameRuleItem() {RuleItem = ProfileSettings.NAME_RULE_ITEM.STRING };
+            textItem.ParaList.Add("image");
 
-            NameRuleItem item2 = new NameRuleItem() { RuleItem = ProfileSettings.NAME_RULE_ITEM.PAGE_COUNTER };
+            NameRuleItem counterItem = new NameRuleItem() { RuleItem = ProfileSettings.NAME_RULE_ITEM.PAGE_COUNTER };
 
-            nameRule.NameRuleItemList.Add(item);
-            nameRule.NameRuleItemList.Add(item2);
+            nameRule.NameRuleItemList.Add(textItem);
+            nameRule.NameRuleItemList.Add(counterItem);
             LoggerPSC.Default.DebugFormat("ScanImplementation.cs {0}:End", MethodBase.GetCurrentMethod());
             return nameRule;
         }
