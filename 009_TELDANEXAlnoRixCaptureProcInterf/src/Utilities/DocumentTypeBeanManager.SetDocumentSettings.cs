@@ -1245,11 +1245,11 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                 metaID++;
                 // The choice field names follow the fixed DatabaseLookup items. They are told
                 // apart only by their name attribute, and there may be zero or more of them.
-                for (int i2 = 0; i2 < documentTypeBean.FieldSettingsList[listSet].DatabaseLookup.m_strChoiceFieldList.Count; i2++)
+                for (int choiceIndex = 0; choiceIndex < documentTypeBean.FieldSettingsList[listSet].DatabaseLookup.m_strChoiceFieldList.Count; choiceIndex++)
                 {
                     metaIDList.Add(doc.CreateElement("item"));
                     metaIDList[metaID].SetAttribute("name", "DataBaseLookUpChoiceFieldList");
-                    metaIDList[metaID].SetAttribute("value", documentTypeBean.FieldSettingsList[listSet].DatabaseLookup.m_strChoiceFieldList[i2]);
+                    metaIDList[metaID].SetAttribute("value", documentTypeBean.FieldSettingsList[listSet].DatabaseLookup.m_strChoiceFieldList[choiceIndex]);
                     metaID++;
                 }
                 foreach (XmlElement xml in metaIDList)
@@ -1293,11 +1293,11 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
                 metaID++;
                 // The database field names follow the seven fixed ChoiceList items, one item per
                 // entry and in list order.
-                for (int i2 = 0; i2 < documentTypeBean.FieldSettingsList[listSet].ChoiceList.m_ChoiceListDataBase.m_strChoiceFieldList.Count; i2++)
+                for (int choiceIndex = 0; choiceIndex < documentTypeBean.FieldSettingsList[listSet].ChoiceList.m_ChoiceListDataBase.m_strChoiceFieldList.Count; choiceIndex++)
                 {
                     metaIDList.Add(doc.CreateElement("item"));
                     metaIDList[metaID].SetAttribute("name", "ChoiceListDataBaseFieldList");
-                    metaIDList[metaID].SetAttribute("value", documentTypeBean.FieldSettingsList[listSet].ChoiceList.m_ChoiceListDataBase.m_strChoiceFieldList[i2]);
+                    metaIDList[metaID].SetAttribute("value", documentTypeBean.FieldSettingsList[listSet].ChoiceList.m_ChoiceListDataBase.m_strChoiceFieldList[choiceIndex]);
                     metaID++;
                 }
                 foreach (XmlElement xml in metaIDList)
