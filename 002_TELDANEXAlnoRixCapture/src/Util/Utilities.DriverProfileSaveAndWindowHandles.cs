@@ -1015,8 +1015,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
         ///<returns>CultureInfo</returns>
         public static System.Globalization.CultureInfo GetThreadCultureInfo()
         {
-            System.Globalization.CultureInfo culInfo = System.Globalization.CultureInfo.CurrentCulture;
-            return culInfo;
+            return System.Globalization.CultureInfo.CurrentCulture;
         }
         /// <summary>
         /// Get MaxDocumentProfileNumber

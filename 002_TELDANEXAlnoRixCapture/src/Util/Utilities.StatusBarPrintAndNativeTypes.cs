@@ -512,8 +512,7 @@ namespace TELDANEX.AlnoRix.Capture.Util
 		public static string GetPrintDocumentName()
 		{
 			// The print name is the document type name and the job ID, separated by a space.
-			string name = GlobalVariablesModel.documentTypeBean.m_strDocumentTypeName + " " + GlobalVariablesModel.m_strJobID;
-			return name;
+			return GlobalVariablesModel.documentTypeBean.m_strDocumentTypeName + " " + GlobalVariablesModel.m_strJobID;
 		}
 		#endregion
 

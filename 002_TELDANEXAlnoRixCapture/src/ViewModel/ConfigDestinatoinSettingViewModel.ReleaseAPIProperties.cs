@@ -103,8 +103,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                string strOptions = string.Empty;
-                return strOptions;
+                return string.Empty;
             }
         }
 

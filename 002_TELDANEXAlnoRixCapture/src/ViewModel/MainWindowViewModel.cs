@@ -460,8 +460,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                string result = string.Format(Strings.LabelSuspendingList, suspendingBatchsCount);
-                return result;
+                return string.Format(Strings.LabelSuspendingList, suspendingBatchsCount);
             }
         }
 
@@ -469,8 +468,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
         {
             get
             {
-                string result = string.Format(Strings.LabelReleasingList, releasingBatchsCount);
-                return result;
+                return string.Format(Strings.LabelReleasingList, releasingBatchsCount);
             }
         }
 

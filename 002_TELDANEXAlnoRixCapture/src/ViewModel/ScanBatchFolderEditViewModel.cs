@@ -30,8 +30,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // A fresh process controller and scan channel are looked up on every read of this
                 // property. The result is not cached.
                 ProcChannel _proc = CommunicationTool.Instance.GetProc(CommonFunc.PROC_KEY.SCAN, true, true, "", "");
-                IScan WorkChannelLocal = _proc.GetScanChannel(true);
-                return WorkChannelLocal;
+                return _proc.GetScanChannel(true);
             }
         }
         #endregion

@@ -294,29 +294,25 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             ScanMultiImageControlViewModel tmp = GetCurrentMultiImageControlViewModelForRect();
             // Scales the ratio to the real image size, for example 0.25 times a PixelWidth of 2480
             // gives 620. If no image is loaded, Source1 is null and this throws.
-            double startPointX = tmp.Source1.PixelWidth * KeyWordStartPointRatioX();
-            return startPointX;
+            return tmp.Source1.PixelWidth * KeyWordStartPointRatioX();
         }
 
         public double actualKeyWordStartY()
         {
             ScanMultiImageControlViewModel tmp = GetCurrentMultiImageControlViewModelForRect();
-            double startPointY = tmp.Source1.PixelHeight * KeyWordStartPointRatioY();
-            return startPointY;
+            return tmp.Source1.PixelHeight * KeyWordStartPointRatioY();
         }
 
         public double actualKeyWordEndX()
         {
             ScanMultiImageControlViewModel tmp = GetCurrentMultiImageControlViewModelForRect();
-            double endPointX = tmp.Source1.PixelWidth * KeyWordEndPointRatioX();
-            return endPointX;
+            return tmp.Source1.PixelWidth * KeyWordEndPointRatioX();
         }
 
         public double actualKeyWordEndY()
         {
             ScanMultiImageControlViewModel tmp = GetCurrentMultiImageControlViewModelForRect();
-            double endPointY = tmp.Source1.PixelHeight * KeyWordEndPointRatioY();
-            return endPointY;
+            return tmp.Source1.PixelHeight * KeyWordEndPointRatioY();
         }
 
         public double getImageHeight()

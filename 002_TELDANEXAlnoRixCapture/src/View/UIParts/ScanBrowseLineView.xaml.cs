@@ -220,8 +220,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts {
                 if (parentViewModel == null) {
                     return null;
                 }
-                ScanBrowseView parentView = parentViewModel.view;
-                return parentView;
+                return parentViewModel.view;
             }
         }
         #endregion
