@@ -156,8 +156,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
             {
                 // Converted lazily on each read through the WPF pipeline with the 256-level gray
                 // palette and no alpha threshold.
-                System.Windows.Media.Imaging.FormatConvertedBitmap grayBitmap = new System.Windows.Media.Imaging.FormatConvertedBitmap(img, PixelFormats.Gray8, BitmapPalettes.Gray256, 0.0);
-                return grayBitmap;
+                return new System.Windows.Media.Imaging.FormatConvertedBitmap(img, PixelFormats.Gray8, BitmapPalettes.Gray256, 0.0);
             }
             return img;
         }

@@ -289,8 +289,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Util
 
             // Returns a format string, not a name: 10 random characters, a "{0:D5}" slot for a
             // zero-padded counter, then the extension, e.g. counter 7 gives "…00007.tif".
-            string fileFormatString = GetNewId(10) + "{0:D5}" + ext;
-            return fileFormatString;
+            return GetNewId(10) + "{0:D5}" + ext;
         }
 
         public string GetTempFileExt(TwainConstants.FileFormatType fileFormat)
@@ -480,8 +479,7 @@ namespace TELDANEX.AlnoRix.Capture.API.Util
             pProcess.StandardInput.WriteLine("exit");
 
             //Get program output
-            string strOutput = pProcess.StandardOutput.ReadToEnd();
-            return strOutput;
+            return pProcess.StandardOutput.ReadToEnd();
 
         }
 
