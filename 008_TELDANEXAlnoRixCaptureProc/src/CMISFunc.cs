@@ -78,8 +78,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
             parameters[SessionParameter.Password] = password;
             //Set NTLM Sso
             parameters["org.apache.chemistry.dotcmis.binding.auth.classname"] = "DotCMIS.Binding.NtlmAuthenticationProvider";
-            IList<IRepository> repositories = factory.GetRepositories(parameters);
-            return repositories;
+            return factory.GetRepositories(parameters);
         }
         #endregion
 

@@ -193,8 +193,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             try
             {
                 //スキャン方法を取得する
-                bool ret = MainWin.PermanetBatchProfile.ScanMode != 0;
-                return ret;
+                return MainWin.PermanetBatchProfile.ScanMode != 0;
             }
             catch (Exception ex)
             {
@@ -218,8 +217,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
             try
             {
                 // Every driver type other than TWAIN is reported as ISIS.
-                DocumentTypeBean.DRIVER_TYPE ret = MainWin.PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN ? DocumentTypeBean.DRIVER_TYPE.TWAIN : DocumentTypeBean.DRIVER_TYPE.ISIS;
-                return ret;
+                return MainWin.PermanetBatchProfile.DriverType == ProfileSettings.DRIVER_TYPE.TWAIN ? DocumentTypeBean.DRIVER_TYPE.TWAIN : DocumentTypeBean.DRIVER_TYPE.ISIS;
             }
             catch (Exception ex)
             {

@@ -207,8 +207,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Services
                 // Any failure, including a bad index or a missing batch, returns null instead of a
                 // fault. Callers must check for null.
                 API.Batch.PageInfo apiPageInfo = this.PermanetBatch.GetPageInfo(pageIndex);
-                PageInfo captureInfo = ProcFunc.ConvertPageInfoToCapture(apiPageInfo);
-                return captureInfo;
+                return ProcFunc.ConvertPageInfoToCapture(apiPageInfo);
             }
             catch
             {
