@@ -623,8 +623,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         {
             // Trailing backslashes on the share path are trimmed so "share\" and "share" both give
             // "share\ID\ID.XML"; the job ID is used twice, as folder and file name.
-            string jobXMLPath = string.Format(@"{0}\{1}\{1}.XML", strSharingFolderPath.TrimEnd('\\'), jobID);
-            return jobXMLPath;
+            return string.Format(@"{0}\{1}\{1}.XML", strSharingFolderPath.TrimEnd('\\'), jobID);
         }
 
         /// <summary>
@@ -635,8 +634,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         /// <returns></returns>
         public string GetJobFolderPath(string strSharingFolderPath, string jobID)
         {
-            string jobXMLPath = string.Format(@"{0}\{1}", strSharingFolderPath.TrimEnd('\\'), jobID);
-            return jobXMLPath;
+            return string.Format(@"{0}\{1}", strSharingFolderPath.TrimEnd('\\'), jobID);
         }
 
         /// <summary>
@@ -649,8 +647,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc.Interface.Utilities
         {
             // The backup folder lives under Temp in the share root, separate from the job folders,
             // keyed by the given number.
-            string jobBackupTempFolderPath = strSharingFolderPath.TrimEnd('\\') + "\\Temp\\$$$ScandAllPRO$$$\\" + backupTempFolderNo;
-            return jobBackupTempFolderPath;
+            return strSharingFolderPath.TrimEnd('\\') + "\\Temp\\$$$ScandAllPRO$$$\\" + backupTempFolderNo;
         }
 
 
