@@ -46,8 +46,7 @@ namespace SPLiberationLib {
         /// Static so that ContentsInfoForDoc builds the same packets and columns.
         /// </summary>
         public static DataPacketBase ContentGetDataPacket(XmlNode sub) {
-            var data = new ContentInfoPacket( sub);
-            return data;
+            return new ContentInfoPacket( sub);
         }
 
         public static void ContentSetTableColumnDefinitions(DataTable dt) {

@@ -25,8 +25,7 @@ namespace SPLiberationLib {
         }
 
         protected override DataPacketBase GetDataPacket(XmlNode sub) {
-            var data = new SiteInfoPacket( sub);
-            return data;
+            return new SiteInfoPacket( sub);
         }
 
         protected override void SetTableColumnDefinitions(DataTable dt) {

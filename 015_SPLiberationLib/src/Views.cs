@@ -23,8 +23,7 @@ namespace SPLiberationLib
 
         protected override DataPacketBase GetDataPacket(XmlNode sub)
         {
-            ViewInfoPacket vip = new ViewInfoPacket(sub);
-            return vip;
+            return new ViewInfoPacket(sub);
         }
 
         protected override void SetTableColumnDefinitions(DataTable dt)
