@@ -1077,122 +1077,122 @@ namespace TELDANEX.AlnoRix.Capture.API.Image
             /// <summary>
             /// 圧縮を行わない。
             /// </summary>
-            NONE = (int)1,
+            NONE = 1,
 
             /// <summary>
             /// CCITT の変更ハフマン符号化。一次元のみの圧縮方式で、CCITTG への移行を容易にしている。
             /// </summary>
-            CCITTRLE = (int)2,
+            CCITTRLE = 2,
 
             /// <summary>
             /// CITT の G3 ファックスの圧縮。これは一次元または二次元（一次元は効率が悪く、そのため非推奨）のハフマン符号化である。
             /// </summary>
-            CCITTFAX3 = (int)3,
+            CCITTFAX3 = 3,
 
             /// <summary>
             /// CCITT の G4 ファックスの圧縮。
             /// </summary>
-            CCITTFAX4 = (int)4,
+            CCITTFAX4 = 4,
 
             /// <summary>
             /// LZW。
             /// </summary>
-            LZW = (int)5,
+            LZW = 5,
 
             /// <summary>
             /// OJPEG。
             /// </summary>
-            OJPEG = (int)6,
+            OJPEG = 6,
 
             /// <summary>
             /// JPEG。
             /// </summary>
-            JPEG = (int)7,
+            JPEG = 7,
 
             /// <summary>
             /// ADOBE_DEFLATE。
             /// </summary>
-            ADOBE_DEFLATE = (int)8,
+            ADOBE_DEFLATE = 8,
 
             /// <summary>
             /// NeXT。
             /// </summary>
-            NEXT = (int)32766,
+            NEXT = 32766,
 
             /// <summary>
             /// CCITTRLEW。
             /// </summary>
-            CCITTRLEW = (int)32771,
+            CCITTRLEW = 32771,
 
             /// <summary>
             /// PACKBITS。
             /// </summary>
-            PACKBITS = (int)32773,
+            PACKBITS = 32773,
 
             /// <summary>
             /// THUNDERSCAN。
             /// </summary>
-            THUNDERSCAN = (int)32809,
+            THUNDERSCAN = 32809,
 
             /// <summary>
             /// IT8CTPAD。
             /// </summary>
-            IT8CTPAD = (int)32895,
+            IT8CTPAD = 32895,
 
             /// <summary>
             /// IT8LW。
             /// </summary>
-            IT8LW = (int)32896,
+            IT8LW = 32896,
 
             /// <summary>
             /// IT8MP。
             /// </summary>
-            IT8MP = (int)32897,
+            IT8MP = 32897,
 
             /// <summary>
             /// IT8BL。
             /// </summary>
-            IT8BL = (int)32898,
+            IT8BL = 32898,
 
             /// <summary>
             /// PIXARFILM。
             /// </summary>
-            PIXARFILM = (int)32908,
+            PIXARFILM = 32908,
 
             /// <summary>
             /// PIXARLOG。
             /// </summary>
-            PIXARLOG = (int)32909,
+            PIXARLOG = 32909,
 
             /// <summary>
             /// DEFLATE。
             /// </summary>
-            DEFLATE = (int)32946,
+            DEFLATE = 32946,
 
             /// <summary>
             /// DCS。
             /// </summary>
-            DCS = (int)32947,
+            DCS = 32947,
 
             /// <summary>
             /// JBIG。
             /// </summary>
-            JBIG = (int)34661,
+            JBIG = 34661,
 
             /// <summary>
             /// SGILOG。
             /// </summary>
-            SGILOG = (int)34676,
+            SGILOG = 34676,
 
             /// <summary>
             /// SGILOG24。
             /// </summary>
-            SGILOG24 = (int)34677,
+            SGILOG24 = 34677,
 
             /// <summary>
             /// JP2000。
             /// </summary>
-            JP2000 = (int)34712,
+            JP2000 = 34712,
         }
 
         #endregion
