@@ -164,7 +164,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             scanThumbnailItemModel.multiStreamNum = scanPage.StreamCount;
                             scanThumbnailItemModel.ResolutionX = scanPage.ResolutionX.ToString();
                             scanThumbnailItemModel.ResolutionY = scanPage.ResolutionY.ToString();
-                            scanThumbnailItemModel.TwoSidesFlag = (bool)true;
+                            scanThumbnailItemModel.TwoSidesFlag = true;
                             scanThumbnailItemModel.DepthVal = scanPage.BitCount.ToString();
                             if (scanPage.BitCount == 1)
                             {
