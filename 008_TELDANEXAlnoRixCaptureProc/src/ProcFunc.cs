@@ -2188,10 +2188,9 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			// a base class go unnoticed.
 			BindingFlags bindingAttr = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 			MemberInfo[] members = type.GetMembers(bindingAttr);
-			MemberInfo[] array = members;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < members.Length; i++)
 			{
-				MemberInfo memberInfo = array[i];
+				MemberInfo memberInfo = members[i];
 				// As soon as a member with one of these names is reached, the whole object counts
 				// as equal and any members after it are not checked. Members declared earlier are
 				// still compared, so reordering members in those types changes the result.
@@ -2777,19 +2776,15 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 		private static ImageCodecInfo GetEncoder(ImageFormat format)
 		{
 			ImageCodecInfo[] imageDecoders = ImageCodecInfo.GetImageDecoders();
-			ImageCodecInfo[] array = imageDecoders;
-			ImageCodecInfo result;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < imageDecoders.Length; i++)
 			{
-				ImageCodecInfo imageCodecInfo = array[i];
+				ImageCodecInfo imageCodecInfo = imageDecoders[i];
 				if (imageCodecInfo.FormatID == format.Guid)
 				{
-					result = imageCodecInfo;
-					return result;
+					return imageCodecInfo;
 				}
 			}
-			result = null;
-			return result;
+			return null;
 		}
 
 		private static bool ThumbnailCallback()
