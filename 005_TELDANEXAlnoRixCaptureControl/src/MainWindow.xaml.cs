@@ -102,7 +102,7 @@ namespace TELDANEX.AlnoRix.Capture.Control
                     // ControlService
                     NetTcpContextBinding TCPControlBinding = new NetTcpContextBinding();
                     SetBindingTimeOut(TCPControlBinding);
-                    TCPControlBinding.Security.Mode = SecurityMode.None;
+                    TCPControlBinding.Security.Mode = SecurityMode.Transport;
                     string controlAddress = string.Format("net.tcp://localhost:{0}/{1}",port, ConstInfo.CONTROL_SERVICE_ADDRESS);
                     this.ControlServiceHost = new ServiceHost(typeof(ControlImplementation), new Uri[0]);
                     this.ControlServiceHost.AddServiceEndpoint(typeof(IControl), TCPControlBinding, controlAddress);

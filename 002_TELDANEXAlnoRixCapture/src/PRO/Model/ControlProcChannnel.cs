@@ -59,7 +59,7 @@ namespace TELDANEX.AlnoRix.Capture.PRO.Model
 				binding.CloseTimeout = new TimeSpan(24, 0, 0);
 				binding.SendTimeout = new TimeSpan(24, 0, 0);
 				binding.ReceiveTimeout = new TimeSpan(24, 0, 0);
-				binding.Security.Mode = SecurityMode.None;
+				binding.Security.Mode = SecurityMode.Transport;
 
 				string controlAddress = string.Format("net.tcp://{0}/{1}", address, ConstInfo.CONTROL_SERVICE_ADDRESS);
 
