@@ -319,7 +319,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
                     WSDualHttpBinding binding = new WSDualHttpBinding();
                     this.SetBindingTimeOut(binding);
                     binding.MaxReceivedMessageSize = 2147483647;
-                    binding.Security.Mode = WSDualHttpSecurityMode.None;
+                    binding.Security.Mode = WSDualHttpSecurityMode.Message;
                     string uri = "http://" + this.ip + ":" + this.port + "/" + "LiteDocumentTypeBeanService" + procKey;
 
                     // ドキュメントタイプサービス

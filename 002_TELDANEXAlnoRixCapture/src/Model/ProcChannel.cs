@@ -77,8 +77,8 @@ namespace TELDANEX.AlnoRix.Capture.Model
                 binding.SendTimeout = new TimeSpan(24, 0, 0);
                 binding.ReceiveTimeout = new TimeSpan(24, 0, 0);
                 binding.MaxReceivedMessageSize = Int32.MaxValue;
-                // The HTTP binding runs without security.
-                binding.Security.Mode = WSDualHttpSecurityMode.None;
+                // The HTTP binding signs and encrypts its messages under the callers' Windows accounts.
+                binding.Security.Mode = WSDualHttpSecurityMode.Message;
 
                 string url = string.Format("http://{0}:{1}/{2}", ip, httpPort, CommonFunc.PROCFUNC.LiteDocumentTypeBeanService.ToString() + procKey);
                 Uri uri = new Uri(url);
