@@ -217,7 +217,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 {
                     sharpOneEqualTwoType = true;
                     // 当背面取色为自动黑白切换时
-                    if (releaseSettingsInfo.ReleaseSettingsInfoList[1].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT)
+                    if (releaseSettingsInfo.ReleaseSettingsInfoList[1].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.AUTOCOLOR_DETECT
+                        || (releaseSettingsInfo.ReleaseSettingsInfoList[1].PixcelTypeKind == DocumentTypeBean.PIXEL_TYPE_KIND.SWITCH_BY_CODE_SHEET
+                            && switchByCodeSheetMode == DocumentTypeBean.SWITCH_BY_CODE_SHEET_MODE.AUTOCOLOR_DETECT_STYLE))
                     {
                         BackPixelSharpOne = releaseSettingsInfo.ReleaseSettingsInfoList[1].OutPutFileInfoList[0];
                         // The back side's results are ORed into the same flags as the front, so
