@@ -2169,7 +2169,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 else
                 {
-                    m_UsingdocumentProfileInfo.OutPutIndexInfo.m_bAutomatically = false;
+                    m_UsingdocumentProfileInfo.OutPutIndexInfo.m_bAutomatically = automaticallyCheck;
                     AutomaticallyTbxEnable = automaticallyCheck;
                 }
                 UpdateToolSaveButtonEnable();
@@ -2232,7 +2232,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 }
                 else
                 {
-                    m_UsingdocumentProfileInfo.OutPutIndexInfo.m_bAutomatically = true;
+                    m_UsingdocumentProfileInfo.OutPutIndexInfo.m_bAutomatically = !specifiedCheck;
                     SpecifiedtbxEnable = specifiedCheck;
                 }
                 UpdateToolSaveButtonEnable();
