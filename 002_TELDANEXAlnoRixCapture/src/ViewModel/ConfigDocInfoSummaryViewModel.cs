@@ -518,9 +518,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 AddSummaryItem(Strings.TextApplicationWorkFolder, m_UsingdocumentProfileInfo.DestinationSettings.m_strApplicationWorkFolder, 2);
                 AddSummaryItem(Strings.ChkOtherAppUseFixedName, Utilities.GetBoolShowString(m_UsingdocumentProfileInfo.DestinationSettings.m_bUseFixedNameChecked), 2);
             }
-            else if (release == DocumentTypeBean.LINKING_TYPE.SPS && GlobalVariablesModel.IsPSCProVersion())
+            else if (release == DocumentTypeBean.LINKING_TYPE.RELEASEAPI && GlobalVariablesModel.IsPSCProVersion())
             {
-                AddSummaryItem(Strings.ExpanderDestination, Strings.RadioNone, 1);
+                AddSummaryItem(Strings.ExpanderDestination, Strings.RadioSharePoint, 1);
                 AddSummaryItem(Strings.LabURL, m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseAPIInfo.m_strURL, 2);
                 AddSummaryItem(Strings.LabID, m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseAPIInfo.m_strID, 2);
                 AddSummaryItem(Strings.LabelWindowsAuth, Utilities.GetBoolShowString(m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseAPIInfo.m_bIsWindowsAuth), 2);
@@ -533,7 +533,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             // SharePoint destinations always overwrite, so the profile's overwrite flag is ignored
             // for them.
-            if (DocumentTypeBean.LINKING_TYPE.SPS == release || DocumentTypeBean.LINKING_TYPE.SPS == release)
+            if (DocumentTypeBean.LINKING_TYPE.SPS == release || DocumentTypeBean.LINKING_TYPE.RELEASEAPI == release)
             {
                 AddSummaryItem(Strings.TextSameNameOverWrite, Strings.StrConfigUseYes, 2);
             }
@@ -548,7 +548,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             // Batch folders apply only to folder-style destinations; for FTP, SharePoint,
             // SharePoint Online and applications the value shows as "none".
-            if (DocumentTypeBean.LINKING_TYPE.SPS != release && DocumentTypeBean.LINKING_TYPE.FTP != release && DocumentTypeBean.LINKING_TYPE.SPS != release && DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION != release )
+            if (DocumentTypeBean.LINKING_TYPE.SPS != release && DocumentTypeBean.LINKING_TYPE.FTP != release && DocumentTypeBean.LINKING_TYPE.RELEASEAPI != release && DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION != release )
             {
                 AddSummaryItem(Strings.CheckBoxUseBatchFolder, Utilities.GetBoolShowString(m_UsingdocumentProfileInfo.DestinationSettings.m_BatchFolderAndImprinter.m_bUseBatchFolder), 2);
             }
@@ -573,7 +573,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                         // Folder paths are only checked for counters on destinations that use an
                         // output folder path; the SharePoint, SharePoint Online and application
                         // destinations skip it.
-                        if( !(DocumentTypeBean.LINKING_TYPE.SPS == release || DocumentTypeBean.LINKING_TYPE.SPS == release || DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION == release))
+                        if( !(DocumentTypeBean.LINKING_TYPE.SPS == release || DocumentTypeBean.LINKING_TYPE.RELEASEAPI == release || DocumentTypeBean.LINKING_TYPE.ANOTHER_APPLICATION == release))
                         {
                             CommonFunc.CheckPageCounterOrDocumentCounter(m_UsingdocumentProfileInfo, m_UsingdocumentProfileInfo.DestinationSettings.m_FolderAndSchemaSettingList[iSharp].m_strOutputFolder, false, ref existCounter, ref bExistPageCount, ref bExistDocumentCount);
                         }
@@ -606,7 +606,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                             }
                         }
 
-                        if (DocumentTypeBean.LINKING_TYPE.FTP == release || DocumentTypeBean.LINKING_TYPE.SPS == release || DocumentTypeBean.LINKING_TYPE.SPS == release)
+                        if (DocumentTypeBean.LINKING_TYPE.FTP == release || DocumentTypeBean.LINKING_TYPE.SPS == release || DocumentTypeBean.LINKING_TYPE.RELEASEAPI == release)
                         {
                             // The unique-folder check always reads entry 1 of the folder list,
                             // whichever iSharp the loop is on, so it needs at least two entries;
@@ -799,7 +799,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // overwrite.
                 if (DocumentTypeBean.LINKING_TYPE.FTP != m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo)
                 {
-                    if (DocumentTypeBean.LINKING_TYPE.SPS == m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo || DocumentTypeBean.LINKING_TYPE.SPS == m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo || m_UsingdocumentProfileInfo.OutPutIndexInfo.m_bIndexInfoOverwrite)
+                    if (DocumentTypeBean.LINKING_TYPE.SPS == m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo || DocumentTypeBean.LINKING_TYPE.RELEASEAPI == m_UsingdocumentProfileInfo.DestinationSettings.m_ReleaseTo || m_UsingdocumentProfileInfo.OutPutIndexInfo.m_bIndexInfoOverwrite)
                     {
                         AddSummaryItem(Strings.ConfigMetaDataCkbOverwrite, Strings.StrOverWrite, 2);
                     }
@@ -1723,7 +1723,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
             string folder = destinationSettings.m_FolderAndSchemaSettingList[iSharp].m_strOutputFolder;
             string imageName = destinationSettings.m_FolderAndSchemaSettingList[iSharp].m_strImageFileName;
 
-            if (DocumentTypeBean.LINKING_TYPE.SPS == destinationSettings.m_ReleaseTo || DocumentTypeBean.LINKING_TYPE.SPS == destinationSettings.m_ReleaseTo)
+            if (DocumentTypeBean.LINKING_TYPE.SPS == destinationSettings.m_ReleaseTo || DocumentTypeBean.LINKING_TYPE.RELEASEAPI == destinationSettings.m_ReleaseTo)
             {
                 // SharePoint targets have no folder path, so only the file name is shown; an
                 // application with a fixed name shows nothing.
