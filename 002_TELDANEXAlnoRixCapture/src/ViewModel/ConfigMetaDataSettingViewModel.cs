@@ -4021,9 +4021,9 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
             // The length rule is disabled except for TEXT columns. The numeric rule is disabled
             // except for NUMBER and CURRENCY columns.
-            FieldRuleLengthPanelEnable = field.SPSColumnInfo.ColumnType != SPSColType.TEXT;
-            FieldRuleNumericPanelEnable = field.SPSColumnInfo.ColumnType != SPSColType.NUMBER
-                && field.SPSColumnInfo.ColumnType != SPSColType.CURRENCY;
+            FieldRuleLengthPanelEnable = field.SPSColumnInfo.ColumnType == SPSColType.TEXT;
+            FieldRuleNumericPanelEnable = field.SPSColumnInfo.ColumnType == SPSColType.NUMBER
+                || field.SPSColumnInfo.ColumnType == SPSColType.CURRENCY;
         }
 
         /// <summary>
