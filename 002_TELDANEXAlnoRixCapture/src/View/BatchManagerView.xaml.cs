@@ -1894,7 +1894,8 @@ namespace TELDANEX.AlnoRix.Capture.View
                         if (batchChange.JobStatus != Convert.ToInt32(SuspendJobBean.JOB_STATUS.RELEASING).ToString()
                              && batchChange.JobState != Convert.ToInt32(SuspendJobBean.JOB_STATE.NONE).ToString()
                                && batchChange.JobState != Convert.ToInt32(SuspendJobBean.JOB_STATE.RELEASED).ToString()
-                                   && !batchChange.NeedToUploadAgain && batchChange.RedoType == SuspendJobBean.JOB_REDOTYPE.NONE)
+                                   && !batchChange.NeedToUploadAgain && batchChange.RedoType == SuspendJobBean.JOB_REDOTYPE.NONE
+                                   && (batchChange.JobOperator == string.Empty || batchChange.JobOperator == System.Environment.UserName.ToString()))
                         {
                             //編集開始なのでリストを表示できないが動作させるために永続的データを使う
                             string strJobID = batchChange.JobID;
