@@ -2385,7 +2385,11 @@ namespace TELDANEX.AlnoRix.Capture.View
             {
                 Util.Utilities.Instance.SetMainWindowButtonEnabled(bEnabled);
                 Util.Utilities.Instance.SetMainWindowMenuStatus(bEnabled, bEnabled, bEnabled, bEnabled, bEnabled, bEnabled);
-                ((BatchManagerViewModel)this.DataContext).IsDeleteEnabled = bEnabled;
+                // Delete follows the row selection rule: an administrator and a selected row that
+                // is not being released.
+                BatchManagerModel selectedModel = BatchDataGrid.SelectedItem as BatchManagerModel;
+                ((BatchManagerViewModel)this.DataContext).IsDeleteEnabled = bEnabled && Utilities.Instance.IsAdministrator() && selectedModel != null
+                    && selectedModel.JobStatus != Convert.ToInt32(SuspendJobBean.JOB_STATUS.RELEASING).ToString();
                 ((BatchManagerViewModel)this.DataContext).IsReloadEnabled = bEnabled;
                 // Resume All is only forced off here. When the buttons are enabled again,
                 // BatchManagerLoad decides it.
