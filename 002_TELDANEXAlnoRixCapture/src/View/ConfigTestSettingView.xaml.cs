@@ -130,22 +130,21 @@ namespace TELDANEX.AlnoRix.Capture.View
             try
             {
                 TELDANEX.AlnoRix.Capture.Util.Utilities.Instance.UnregisterHotKey(100);
-                if (GlobalVariablesModel.settings == null || GlobalVariablesModel.settings.DocumentProfileList == null || GlobalVariablesModel.settings.DocumentProfileList.Count <= 0)
+                if (GlobalVariablesModel.settings != null && GlobalVariablesModel.settings.DocumentProfileList != null && GlobalVariablesModel.settings.DocumentProfileList.Count > 0)
                 {
-                    return;
-                }
-                for (int i = 0; i < GlobalVariablesModel.settings.DocumentProfileList.Count; i++)
-                {
-                    // On the scan terminal, auto profiles get no hotkey.
-                    if (Utilities.IsScanTerminal() && GlobalVariablesModel.settings.DocumentProfileList[i].m_ProfileType == DocumentTypeBean.PROFILE_TYPE.PUBLIC)
+                    for (int i = 0; i < GlobalVariablesModel.settings.DocumentProfileList.Count; i++)
                     {
-                        continue;
-                    }
-                    // The profile under test is skipped here; its key is registered separately as
-                    // id 300. Ids are 101 plus the list index, so they stay stable across skips.
-                    if (!String.IsNullOrEmpty(GlobalVariablesModel.settings.DocumentProfileList[i].m_strHotKey) && GlobalVariablesModel.settings.DocumentProfileList[i].m_strDocumentXmlFileName != VM.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName)
-                    {
-                        TELDANEX.AlnoRix.Capture.Util.Utilities.Instance.SetStringToHotKey(101 + i, GlobalVariablesModel.settings.DocumentProfileList[i].m_strHotKey);
+                        // On the scan terminal, auto profiles get no hotkey.
+                        if (Utilities.IsScanTerminal() && GlobalVariablesModel.settings.DocumentProfileList[i].m_ProfileType == DocumentTypeBean.PROFILE_TYPE.PUBLIC)
+                        {
+                            continue;
+                        }
+                        // The profile under test is skipped here; its key is registered separately as
+                        // id 300. Ids are 101 plus the list index, so they stay stable across skips.
+                        if (!String.IsNullOrEmpty(GlobalVariablesModel.settings.DocumentProfileList[i].m_strHotKey) && GlobalVariablesModel.settings.DocumentProfileList[i].m_strDocumentXmlFileName != VM.m_UsingdocumentProfileInfo.m_strDocumentTypeXmlName)
+                        {
+                            TELDANEX.AlnoRix.Capture.Util.Utilities.Instance.SetStringToHotKey(101 + i, GlobalVariablesModel.settings.DocumentProfileList[i].m_strHotKey);
+                        }
                     }
                 }
             }
@@ -154,8 +153,7 @@ namespace TELDANEX.AlnoRix.Capture.View
             }
 
 
-            // Still reached when the profile list is empty, because the early return only leaves
-            // the try block.
+            // Still reached when the settings or the profile list are missing.
             TELDANEX.AlnoRix.Capture.Util.Utilities.Instance.SetStringToHotKey(300, VM.m_UsingdocumentProfileInfo.m_strHotKey);
 
             ToolButtonView.SaveButton.IsEnabled = Util.Utilities.Instance.IsDocumentTypeModify(VM.m_ReadOnlydocumentProfile, VM.m_UsingdocumentProfileInfo, VM.m_bIsDocumentTypeModify);
