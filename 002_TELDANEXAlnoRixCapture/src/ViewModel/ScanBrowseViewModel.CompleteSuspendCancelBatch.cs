@@ -63,7 +63,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // largest index. For example, 4,5,6 gives 3 == 6 - 4 + 1. In AFTER mode, dropping
                 // a contiguous run onto one of its own images changes nothing, so no move is made
                 // and isMovedImageDone stays false.
-                if (sEP_INSERT_MODE == Proc.Interface.Bean.DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE && allMovedImageCount == tmpList[allMovedImageCount - 1] - tmpList[0] + 1)
+                if (sEP_INSERT_MODE == Proc.Interface.Bean.DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE && allMovedImageCount > 0 && allMovedImageCount == tmpList[allMovedImageCount - 1] - tmpList[0] + 1)
                 {//拖拉过来的是连续的
                     for (int i = 0; i < allMovedImageCount; i++)
                     {

@@ -233,6 +233,7 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
 
                 //for avoid insert duplicate image
                 if (sep_insert_mode == DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE
+                    && allMovedImageCount > 0
                     && allMovedImageCount
                         == allImageIndexList[allMovedImageCount - 1] - allImageIndexList[0] + 1)
                 {

@@ -344,14 +344,13 @@ namespace TELDANEX.AlnoRix.Capture.ViewModel
                 // stored by reference.
                 moveImageIndexList.Sort();
                 drapIndexList.Sort();
-                // If no page qualifies, allCnt is 0. In END mode, indexing drapIndexList[-1] then
-                // throws, and the catch below leaves isMovedImageDone false.
+                // If no page qualifies, allCnt is 0 and the run check below is skipped.
                 int allCnt = drapIndexList.Count;
 
                 // In END mode, when the dragged streams form one unbroken run, for example 4,5,6
                 // (count 3 = 6-4+1), and the target lies inside that run, the move would change
                 // nothing. So the move is skipped and isMovedImageDone stays false.
-                if (sepInsertMode == DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE && 
+                if (sepInsertMode == DocumentTypeBean.SEP_INSERT_MODE.INSERTSEPA_PAGE && allCnt > 0 && 
                     allCnt == (drapIndexList[allCnt - 1] - drapIndexList[0] + 1))
                 {
                     for(int i = 0; i < allCnt; ++i )
