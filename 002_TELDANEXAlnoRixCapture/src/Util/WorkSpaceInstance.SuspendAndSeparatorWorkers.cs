@@ -22,8 +22,8 @@ namespace TELDANEX.AlnoRix.Capture.Util
         /// <summary>
         /// Suspends, or queues for release, the batch currently being scanned. It fills the shared
         /// suspendJobBean, registers the job in the working list, reports server events and starts
-        /// the channel worker. It returns false only for the up-front folder, disk and creation
-        /// checks. Once those pass, it returns true even if a later step throws.
+        /// the channel worker. It returns false when the up-front folder, disk and creation
+        /// checks fail or a later step throws; the job is then taken off the working list.
         /// </summary>
         public bool ScanSuspendBatch(CommonFunc.PROCESS_TYPE processType,List<int> pageIndexList , bool bImageFromFile,
                             SuspendJobBean.DISPLAY_MODE displayMode, SuspendJobBean.FILTER_MODE filterMode, bool bCommandLineExit = false)
@@ -263,10 +263,14 @@ namespace TELDANEX.AlnoRix.Capture.Util
                 {
                     Utilities.Instance.ShowScanErrorMessage(ex.Detail, CommonFunc.PROCESS_TYPE.ERR_CONTINUE, false);
                 }), "");
+                GlobalVariablesModel.WorkingJobMinus(false, GlobalVariablesModel.m_strJobID, string.Empty, false, false);
+                return false;
             }
             catch (Exception Ex)
             {
                 LoggerPSC.Default.Error(String.Format("Failed to SuspendBatchResult.ErrorCode:{0}", Ex.Message));
+                GlobalVariablesModel.WorkingJobMinus(false, GlobalVariablesModel.m_strJobID, string.Empty, false, false);
+                return false;
             }
             return true;
         }
