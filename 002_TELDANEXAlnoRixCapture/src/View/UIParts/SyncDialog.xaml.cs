@@ -22,17 +22,17 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
 
         public SyncDialog()
         {
+            Complete = false;
+            result = true;
             InitializeComponent();
         }
 
         /// <summary>
-        /// Complete and result are reset here, so values set before the window loads are lost. Set
-        /// them after Loaded.
+        /// Complete and result are set in the constructor, not here, so values set before the window
+        /// loads are kept.
         /// </summary>
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            Complete = false;
-            result = true;
             timer = new DispatcherTimer();
             timer.Interval = TimeSpan.FromMilliseconds(50);
             timer.Tick += timer_Tick;

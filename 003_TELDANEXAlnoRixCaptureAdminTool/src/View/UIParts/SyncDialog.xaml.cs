@@ -18,6 +18,11 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View.UIParts
 
         public SyncDialog()
         {
+            // Both flags are set here, not on Loaded, so a result set before the dialog was shown
+            // is kept.
+            Complete = false;
+            result = true;
+
             InitializeComponent();
             Closed += Window_Closed;
         }
@@ -32,11 +37,6 @@ namespace TELDANEX.AlnoRix.Capture.AdminTool.View.UIParts
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            // Both flags are reset on every load, so a result set before the dialog was shown is
-            // discarded.
-            Complete = false;
-            result = true;
-
             timer = new System.Windows.Threading.DispatcherTimer();
             // Completion is noticed within about 50 milliseconds of Complete being set.
             timer.Interval = System.TimeSpan.FromMilliseconds(50);
