@@ -1010,9 +1010,7 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 			try
 			{
 				ScanSettingsInfo scanSettingsInfo = batchProfile.GetScanSettingsInfo(isBackToPrevStatus);
-				// An empty pixel-type list leaves the bean untouched. The result is still
-				// overwritten with true, because the assignment after the if/else runs on both
-				// branches.
+				// An empty pixel-type list leaves the bean untouched and the result null.
 				if (scanSettingsInfo.PixelTypeInfoList.Count == 0)
 				{
 					result = null;
@@ -1061,8 +1059,8 @@ namespace TELDANEX.AlnoRix.Capture.Proc
 						CommonFunc.UpdateDefaultFileFormatAndCompressionType(ref documentTypeBean);
 					}
 					ProcFunc.GetParamsFromScanSettingsInfo(scanSettingsInfo, documentTypeBean);
+					result = new bool?(true);
 				}
-				result = new bool?(true);
 			}
 			catch (Exception er)
 			{
