@@ -1761,9 +1761,8 @@ namespace TELDANEX.ScandAllPRO
 		/// This undoes the scaling in SetJobSeparationBarcodeDetectRange. It keys on
 		/// f_BarcodeDetectRangeMeasure, which SetRangeUnit sets, not on the unit the setter was
 		/// given, so both must agree for a value to round-trip. Unit 2 multiplies back by the
-		/// stored resolution: 1.0 at 300 gives 300. Unit 1 multiplies by 25.4 only when
-		/// f_BarcodeDetectPageDirection is at least 1800 and f_Attribute is non-zero. Otherwise the
-		/// stored value comes back unchanged.
+		/// stored resolution: 1.0 at 300 gives 300. Unit 1 multiplies by 25.4. Any other unit
+		/// returns the stored value unchanged.
 		/// </summary>
 		private unsafe double GetBarcodeDetectRangePos(double dBarcodeDetectRangePos)
 		{
@@ -1772,11 +1771,7 @@ namespace TELDANEX.ScandAllPRO
 			switch (f_BarcodeDetectRangeMeasure)
 			{
 			case 1:
-				if (pBean->f_BarcodeDetectPageDirection >= 1800 && pBean->f_Attribute != 0)
-				{
-					return dBarcodeDetectRangePos * 25.4;
-				}
-				return dBarcodeDetectRangePos;
+				return dBarcodeDetectRangePos * 25.4;
 			case 2:
 				return (double)pBean->f_BarcodeDetectResolutionXY * dBarcodeDetectRangePos;
 			default:
