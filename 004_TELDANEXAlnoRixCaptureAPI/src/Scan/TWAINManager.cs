@@ -502,10 +502,11 @@ namespace TELDANEX.AlnoRix.Capture.API.Scan
 
         public override void DoScan(TELDANEX.AlnoRix.Capture.API.Batch.BatchInfo.SCAN_MODE scanMode, TELDANEX.AlnoRix.Capture.API.Settings.ProfileSettings bpSettings, string tempFolder, RunWorkerCompletedEventHandler completedEventHandler, TELDANEX.AlnoRix.Capture.API.Settings.ASCSettings ascSettings = null)
         {
+            // The busy check comes first, so a running scan keeps its settings and session.
+            this.InitTwainWorker(completedEventHandler);
             // Kept so errors raised on the worker can include the profile that started the scan.
             this.sett = bpSettings;
             this.SetScanSettings(bpSettings, ascSettings, tempFolder, ref this.dsm);
-            this.InitTwainWorker(completedEventHandler);
             // Scan only starts the driver; the worker below waits for it to finish before checking
             // the results.
             this.dsm.Scan();
