@@ -1431,9 +1431,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
         }
 
         /// <summary>
-        /// JSON parsing repeats the barcode condition above it, so the barcode branch always takes
-        /// that case first. Other field types leave an empty string, which is written to all three
-        /// fields.
+        /// Other field types leave an empty string, which is written to all three fields.
         /// </summary>
         private void SetcanFieldViewModelShowFieldType(Proc.Interface.Bean.Field field)
         {
@@ -1456,7 +1454,7 @@ namespace TELDANEX.AlnoRix.Capture.View.UIParts
                     // バーコード
                     strShowString = TELDANEX.AlnoRix.Capture.Properties.Strings.CheckConfigBarcode;
                 }
-                else if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.BARCODE)
+                else if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                 {
                     //  JSON解析
                     strShowString = TELDANEX.AlnoRix.Capture.Properties.Strings.MetaDataJSONParsing;
