@@ -2011,20 +2011,36 @@ namespace TELDANEX.AlnoRix.Capture.View
                         }
                         else if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.MANUAL_ENTRY)
                         {
-                            rectLeft = img.Width * ((double)field.ManualEntryDetectRange.m_iDetectRangeLeft / (double)img.PixelWidth) / imageShowDpiRatio;
                             rectTop = img.Height * ((double)field.ManualEntryDetectRange.m_iDetectRangeTop / (double)img.PixelHeight) / imageShowDpiRatio;
-                            rectRight = img.Width * ((double)field.ManualEntryDetectRange.m_iDetectRangeRight / (double)img.PixelWidth) / imageShowDpiRatio;
                             rectBottom = img.Height * ((double)field.ManualEntryDetectRange.m_iDetectRangeBottom / (double)img.PixelHeight) / imageShowDpiRatio;
+                            if ((int)CommonFunc.GetLanguageId() != ARABIC_LANGUAGE_ID)
+                            {
+                                rectLeft = img.Width * ((double)field.ManualEntryDetectRange.m_iDetectRangeLeft / (double)img.PixelWidth) / imageShowDpiRatio;
+                                rectRight = img.Width * ((double)field.ManualEntryDetectRange.m_iDetectRangeRight / (double)img.PixelWidth) / imageShowDpiRatio;
+                            }
+                            else
+                            {
+                                rectLeft = img.Width * ((double)(img.PixelWidth - (int)field.ManualEntryDetectRange.m_iDetectRangeRight) / (double)img.PixelWidth) / imageShowDpiRatio;
+                                rectRight = img.Width * ((double)(img.PixelWidth - (int)field.ManualEntryDetectRange.m_iDetectRangeLeft) / (double)img.PixelWidth) / imageShowDpiRatio;
+                            }
                         }
                         else if (field.m_FieldType == DocumentTypeBean.FIELD_TYPE.JSONPARSING)
                         {
                             if (field.JSONParsingSetting.m_bAreaSelected)
                             {
                                 DetectRange BarcodeRange = field.JSONParsingSetting.BarcodeSepRange;
-                                rectLeft = img.Width * ((double)BarcodeRange.m_iDetectRangeLeft / (double)img.PixelWidth) / imageShowDpiRatio;
                                 rectTop = img.Height * ((double)BarcodeRange.m_iDetectRangeTop / (double)img.PixelHeight) / imageShowDpiRatio;
-                                rectRight = img.Width * ((double)BarcodeRange.m_iDetectRangeRight / (double)img.PixelWidth) / imageShowDpiRatio;
                                 rectBottom = img.Height * ((double)BarcodeRange.m_iDetectRangeBottom / (double)img.PixelHeight) / imageShowDpiRatio;
+                                if ((int)CommonFunc.GetLanguageId() != ARABIC_LANGUAGE_ID)
+                                {
+                                    rectLeft = img.Width * ((double)BarcodeRange.m_iDetectRangeLeft / (double)img.PixelWidth) / imageShowDpiRatio;
+                                    rectRight = img.Width * ((double)BarcodeRange.m_iDetectRangeRight / (double)img.PixelWidth) / imageShowDpiRatio;
+                                }
+                                else
+                                {
+                                    rectLeft = img.Width * ((double)(img.PixelWidth - (int)BarcodeRange.m_iDetectRangeRight) / (double)img.PixelWidth) / imageShowDpiRatio;
+                                    rectRight = img.Width * ((double)(img.PixelWidth - (int)BarcodeRange.m_iDetectRangeLeft) / (double)img.PixelWidth) / imageShowDpiRatio;
+                                }
                             }
                         }
                     }
