@@ -1489,50 +1489,57 @@ namespace TELDANEX.AlnoRix.Capture.View
                 //画面の読み込みを実行
                 App.mainWin.Dispatcher.BeginInvoke(DispatcherPriority.SystemIdle, new Action<string>((s) =>
                 {
-                    BatchManagerLoad(false);
-
-                    if (!string.IsNullOrEmpty(GlobalVariablesModel.m_strSelectedJobID))
+                    try
                     {
-                        BatchDataGrid.Focus();
-                        int i = 0;
-                        foreach (BatchManagerModel bItem in ((BatchManagerViewModel)BatchDataGrid.DataContext).itemViewModel)
+                        BatchManagerLoad(false);
+
+                        if (!string.IsNullOrEmpty(GlobalVariablesModel.m_strSelectedJobID))
                         {
-                            if (bItem.JobID == GlobalVariablesModel.m_strSelectedJobID)
+                            BatchDataGrid.Focus();
+                            int i = 0;
+                            foreach (BatchManagerModel bItem in ((BatchManagerViewModel)BatchDataGrid.DataContext).itemViewModel)
                             {
-                                ((BatchManagerViewModel)this.DataContext).SelectedIndex = i;
-                                BatchDataGrid.ScrollIntoView(BatchDataGrid.SelectedItem);
-                                break;
+                                if (bItem.JobID == GlobalVariablesModel.m_strSelectedJobID)
+                                {
+                                    ((BatchManagerViewModel)this.DataContext).SelectedIndex = i;
+                                    BatchDataGrid.ScrollIntoView(BatchDataGrid.SelectedItem);
+                                    break;
+                                }
+                                i++;
                             }
-                            i++;
+                        }
+
+                        if (BatchDataGrid.SelectedItem != null)
+                        {
+                            //選択行の取得
+                            DataGridRow ObjRow = (DataGridRow)this.BatchDataGrid.ItemContainerGenerator.ContainerFromIndex(BatchDataGrid.SelectedIndex);
+                            if (ObjRow != null)
+                            {
+                                //取得した行からDataGridCellsPresenterを取得            
+                                DataGridCellsPresenter ObjPresenter = GetVisualChild<DataGridCellsPresenter>(ObjRow);
+                                if (ObjPresenter != null)
+                                {
+                                    DataGridCell ObjCell = null;
+                                    if (BatchDataGrid.CurrentColumn != null && BatchDataGrid.CurrentColumn.DisplayIndex >= 0)
+                                    {
+                                        //目的のセルを取得　(List-6の3個目)
+                                        ObjCell = (DataGridCell)ObjPresenter.ItemContainerGenerator.ContainerFromIndex(BatchDataGrid.CurrentColumn.DisplayIndex);
+                                    }
+                                    else
+                                    {
+                                        //目的のセルを取得　(List-6の3個目)
+                                        ObjCell = (DataGridCell)ObjPresenter.ItemContainerGenerator.ContainerFromIndex(0);
+                                    }
+                                    if (ObjCell != null)
+                                        ObjCell.Focus();
+                                }
+                            }
+
                         }
                     }
-
-                    if (BatchDataGrid.SelectedItem != null)
+                    catch (Exception ex)
                     {
-                        //選択行の取得
-                        DataGridRow ObjRow = (DataGridRow)this.BatchDataGrid.ItemContainerGenerator.ContainerFromIndex(BatchDataGrid.SelectedIndex);
-                        if (ObjRow != null)
-                        {
-                            //取得した行からDataGridCellsPresenterを取得            
-                            DataGridCellsPresenter ObjPresenter = GetVisualChild<DataGridCellsPresenter>(ObjRow);
-                            if (ObjPresenter != null)
-                            {
-                                DataGridCell ObjCell = null;
-                                if (BatchDataGrid.CurrentColumn != null && BatchDataGrid.CurrentColumn.DisplayIndex >= 0)
-                                {
-                                    //目的のセルを取得　(List-6の3個目)
-                                    ObjCell = (DataGridCell)ObjPresenter.ItemContainerGenerator.ContainerFromIndex(BatchDataGrid.CurrentColumn.DisplayIndex);
-                                }
-                                else
-                                {
-                                    //目的のセルを取得　(List-6の3個目)
-                                    ObjCell = (DataGridCell)ObjPresenter.ItemContainerGenerator.ContainerFromIndex(0);
-                                }
-                                if (ObjCell != null)
-                                    ObjCell.Focus();
-                            }
-                        }
-
+                        LoggerPSC.Default.Error($"Failed to BatchDataGrid_Sorting.ErrorCode:{ex.Message}");
                     }
                 }), "");
 
