@@ -2121,8 +2121,8 @@ namespace TELDANEX.AlnoRix.Capture.View
                                                 StorageProfileFunc.Instance.EditServerJobInfo(strID, "JobStatus", jobStatus);
                                                 XmlTool.Instance.UpdateXMLCommonVal("JobStatus", jobStatus, strPath);
                                             }
-                                            StorageProfileFunc.Instance.CancelEditAction(strID, false);
                                         }
+                                        StorageProfileFunc.Instance.CancelEditAction(strID, false);
                                     }
                                     else if (res.State == FileState.JOB_COMPLETE || res.State == FileState.NOT_EXIST)
                                     {
