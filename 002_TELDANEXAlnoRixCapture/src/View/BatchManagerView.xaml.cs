@@ -2113,6 +2113,10 @@ namespace TELDANEX.AlnoRix.Capture.View
                                     {
                                         if (StorageProfileFunc.Instance.EditServerJobInfo(strID, commonNode, newValue))
                                         {
+                                            if (FileExist.IsFileExist(strPath))
+                                            {
+                                                XmlTool.Instance.UpdateXMLCommonVal(commonNode, newValue, strPath);
+                                            }
                                             if (commonNode == "Operator")
                                             {
                                                 string jobStatus = (string.IsNullOrEmpty(newValue)
