@@ -2090,7 +2090,7 @@ namespace TELDANEX.AlnoRix.Capture.View
                         newValue = (dataGridCombobox.CellTemplate.FindName("txbBatchName", element) as TextBox).Text;
                         commonNode = Properties.Strings.LabelBatchName;
 
-                        // An empty name is not saved, but the editing flag is already cleared.
+                        // An empty name is not saved. The list, buttons and edit flag are reset either way.
                         if (!string.IsNullOrEmpty(newValue))
                         {
                             commonNode = "JobName";
@@ -2149,26 +2149,26 @@ namespace TELDANEX.AlnoRix.Capture.View
                                     }
                                 }
                             }
+                        }
 
-                            BatchManagerLoad();
-                            SetMainWindowButtonStatus(true);
-                            bEditBegin = false;
-                            if (bIsRightOrLeft)
-                            {
-                                ((BatchManagerViewModel)this.DataContext).SelectedIndex = -1;
-                                GlobalVariablesModel.m_strSelectedJobID = string.Empty;
-                                ((BatchManagerViewModel)this.DataContext).IsDeleteEnabled = false;
-                                bIsRightEndEdit = true;
-                            }
-                            else
-                            {
-                                bIsRightEndEdit = false;
-                            }
+                        BatchManagerLoad();
+                        SetMainWindowButtonStatus(true);
+                        bEditBegin = false;
+                        if (bIsRightOrLeft)
+                        {
+                            ((BatchManagerViewModel)this.DataContext).SelectedIndex = -1;
+                            GlobalVariablesModel.m_strSelectedJobID = string.Empty;
+                            ((BatchManagerViewModel)this.DataContext).IsDeleteEnabled = false;
+                            bIsRightEndEdit = true;
+                        }
+                        else
+                        {
+                            bIsRightEndEdit = false;
+                        }
 
-                            if (bIsEnterEnd)
-                            {
-                                e.Handled = true;
-                            }
+                        if (bIsEnterEnd)
+                        {
+                            e.Handled = true;
                         }
                     }
                 }
